@@ -1,0 +1,7 @@
+/// <summary>
+/// A view is handed each IMessage through OnMessage and returns no reply.
+/// </summary>
+public interface IView
+{
+    void OnMessage(IMessage message);
+}

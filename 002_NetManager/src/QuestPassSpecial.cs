@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Progress is sCopies, which AddPassSpecialFight(int) can overwrite.
+/// </summary>
+public class QuestPassSpecial : Quest{
+	
+	public QuestPassSpecial(){
+		
+	}
+	
+	public override void Init(TaskDB taskDB, int progress, int status){
+		
+        base.Init(taskDB, progress,status);
+        m_CurProgress = DataCollectionSystem.GetInstance().TaskOtherData.sCopies;
+	}
+	
+	public override void Destroy(){
+		
+	}
+	
+	public override void OnFixQuestEvent(EventCustom ev){
+		
+	}
+
+    public override void CheckCondition()
+    {
+        int level = ManagerHelper.GetGameDataManager().GetPlayerInfo().Level;
+        m_CurProgress = DataCollectionSystem.GetInstance().TaskOtherData.sCopies;
+
+        if (m_CurProgress >= m_Progress)
+        {
+            m_State = 1;
+
+        }
+        else
+        {
+            m_State = 0;
+        }
+
+        if (level < m_OpenLevel)
+        {
+            m_State = -1;
+        }
+        
+
+        if (m_State == 1 || m_State == 0)
+        {
+            TaskDataManager.GetInstance().UpdateTask(m_QuestId);
+        }
+    }
+}
