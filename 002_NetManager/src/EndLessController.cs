@@ -1,5 +1,4 @@
 using UnityEngine;
-using XNetwork;
 using System.Collections.Generic;
 using System;
 

@@ -178,7 +178,7 @@ public class FriendLobbyController : MonoBehaviour, ISoldierInfoView
     private void Init()
     {
         friendInfoData = PlayerDataManager.GetInstance().GetFriendInfoData();
-        // mainArm is cast directly to TeamIndex; any value other than ARM_A falls back to team B.
+        // mainArm is cast directly to TeamIndex; any value other than A falls back to team B.
         curTeamIndex = (TeamIndex)friendInfoData.mainArm;
         // pInfo is replaced here, so the default Friend from the field is only used before Awake
         // runs.
@@ -190,7 +190,7 @@ public class FriendLobbyController : MonoBehaviour, ISoldierInfoView
 
     private void InitMembers()
     {
-        if (curTeamIndex == TeamIndex.ARM_A)
+        if (curTeamIndex == TeamIndex.A)
         {
             teamSoldiers = teamA;
         }
@@ -226,7 +226,7 @@ public class FriendLobbyController : MonoBehaviour, ISoldierInfoView
 
     private List<PlayerSoldier> GetTeamSoldiers(TeamIndex index)//查找当前队伍的角色属性
     {
-        if (index == TeamIndex.ARM_A)
+        if (index == TeamIndex.A)
         {
             return teamA;
         }

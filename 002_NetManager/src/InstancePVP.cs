@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DataTable;
 /// <summary>
 /// Panel for choosing endless, arena and boss modes, paged left and right through a tweened row of
 /// buttons.

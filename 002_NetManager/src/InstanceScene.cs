@@ -1,9 +1,6 @@
 using UnityEngine;
-using Cross.Message;
 using System;
-using Cross;
 using System.Collections.Generic;
-using DataTable;
 
 using Spine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// Keeps at most three chapter maps alive, side by side 1136 units apart, adding and removing them

@@ -1404,7 +1404,7 @@ public class PlayerDataManager
 		default:
 			break;
 		}
-		if(sortMode == SortMode.Desc)
+		if(sortMode == SortMode.Descending)
 		{
 			m_Soldiers.Reverse();
 		}

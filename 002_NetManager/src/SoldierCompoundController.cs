@@ -27,7 +27,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
     public UIButton upgradeButton;
 
     public GameObject sortBtnsNode;
-    private SoldierSortBase sortBase = null;
+    private SoldierSortBase sortBase;
     private SortMode sortMode = SortMode.Descending;
 
     private PlayerSoldier draggingSoldier;

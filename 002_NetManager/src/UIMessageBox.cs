@@ -19,12 +19,13 @@ public class UIMessageBox : MonoBehaviour
     /// Every call instantiates a new box; existing boxes are neither reused nor closed, so two
     /// calls leave two stacked boxes.
     /// </summary>
-    public static void ShowMessageBox(string content, UIMessageBoxEvent callback)
+    public static void ShowMessageBox(string content, UIMessageBoxEvent callback = null)
     {
         GameObject prefab = ManagerHelper.GetResManager().GetSharedGameObject("UIMessageBox");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
         UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.Show(content, callback);
+        if (callback == null) stb.Show(content);
+        else stb.Show(content, callback);
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using Debuger;
 using LuaFramework.Manager;
 using LuaInterface;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using LuaFramework.Manager;
 using SimpleJson;
 using NetManager;
 using System.Text;
-using ClassLibrary;
 using Fight;
 
 namespace LuaFramework {

@@ -37,5 +37,10 @@ namespace Pomelo.DotNetClient
         /// </summary>
         [Description("netwrok error")]
         ERROR,
+        /// <summary>
+        /// state = 6
+        /// </summary>
+        [Description("client initialized, not connected")]
+        INITD,
     };
 }

@@ -1,0 +1,131 @@
+// Stand-in for NGUI 3.x input: UICamera delivers a click UICamera-style (OnPress true, OnPress
+// false, OnClick sent to the object) when the object is active, its layer is in the event mask and
+// its button and collider are enabled; UIEventListener keeps the game's delegates.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+    public enum ControlScheme { Mouse, Touch, Controller }
+    public enum ClickNotification { None, Always, BasedOnDelta }
+
+    public class MouseOrTouch
+    {
+        public Vector2 pos;
+        public Vector2 delta;
+        public GameObject current;
+        public GameObject pressed;
+        public ClickNotification clickNotification = ClickNotification.Always;
+    }
+
+    public static readonly List<UICamera> list = new List<UICamera>();
+    public static ControlScheme currentScheme = ControlScheme.Touch;
+    public static MouseOrTouch currentTouch;
+    public static GameObject hoveredObject;
+
+    public LayerMask eventReceiverMask = -1;
+
+    public static Camera mainCamera
+    {
+        get { return list.Count > 0 ? list[0].GetComponent<Camera>() : null; }
+    }
+
+    void OnEnable()
+    {
+        list.Add(this);
+    }
+
+    void OnDisable()
+    {
+        list.Remove(this);
+    }
+
+    /// <summary>True when a tap on the object would reach it.</summary>
+    public static bool CanClick(GameObject go)
+    {
+        if (go == null || !go.activeInHierarchy) return false;
+        if (list.Count > 0 && (list[0].eventReceiverMask.value & (1 << go.layer)) == 0) return false;
+        UIButton button = go.GetComponent<UIButton>();
+        if (button != null && !button.isEnabled) return false;
+        Collider collider = go.GetComponent<Collider>();
+        return collider == null || collider.enabled;
+    }
+
+    /// <summary>A tap on the object: OnPress(true), OnPress(false), OnClick. False when it cannot be tapped.</summary>
+    public static bool Click(GameObject go)
+    {
+        if (!CanClick(go)) return false;
+        currentTouch = new MouseOrTouch { current = go, pressed = go };
+        hoveredObject = go;
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+        currentTouch = null;
+        return true;
+    }
+}
+
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+    public delegate void BoolDelegate(GameObject go, bool state);
+    public delegate void VectorDelegate(GameObject go, Vector2 delta);
+    public delegate void ObjectDelegate(GameObject go, GameObject obj);
+
+    public object parameter;
+    public VoidDelegate onClick;
+    public VoidDelegate onDoubleClick;
+    public BoolDelegate onHover;
+    public BoolDelegate onPress;
+    public BoolDelegate onSelect;
+    public VectorDelegate onDrag;
+    public ObjectDelegate onDrop;
+
+    void OnClick() { if (onClick != null) onClick(gameObject); }
+    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
+    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
+    void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+    void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
+    void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
+    void OnDrop(GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
+
+    public static UIEventListener Get(GameObject go)
+    {
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        if (listener == null) listener = go.AddComponent<UIEventListener>();
+        return listener;
+    }
+}
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    readonly Callback m_Callback;
+
+    public EventDelegate(Callback call)
+    {
+        m_Callback = call;
+    }
+
+    public void Execute()
+    {
+        if (m_Callback != null) m_Callback();
+    }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        foreach (EventDelegate d in list.ToArray()) d.Execute();
+    }
+
+    public static void Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        list.Add(new EventDelegate(callback));
+    }
+
+    public static void Add(List<EventDelegate> list, Callback callback)
+    {
+        list.Add(new EventDelegate(callback));
+    }
+}

@@ -1,0 +1,233 @@
+// Stand-in for NGUI 3.x layout and scrolling: UIGrid lays out and sorts its children, UIWrapContent
+// hands each child its index, panels and scroll views keep their values; nothing is drawn.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIGrid : MonoBehaviour
+{
+    public enum Arrangement { Horizontal, Vertical }
+    public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
+
+    public Arrangement arrangement;
+    public Sorting sorting;
+    public int maxPerLine;
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+    public bool hideInactive = true;
+    public bool repositionNow;
+    public Comparison<Transform> onCustomSort;
+
+    void Start()
+    {
+        Reposition();
+    }
+
+    void Update()
+    {
+        if (repositionNow)
+        {
+            repositionNow = false;
+            Reposition();
+        }
+    }
+
+    /// <summary>The children that take part in the layout, in layout order.</summary>
+    public List<Transform> GetChildList()
+    {
+        List<Transform> list = new List<Transform>();
+        foreach (Transform child in transform)
+        {
+            if (!hideInactive || child.gameObject.activeSelf) list.Add(child);
+        }
+        if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
+        else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+        else if (sorting == Sorting.Custom && onCustomSort != null) list.Sort(onCustomSort);
+        return list;
+    }
+
+    public Transform GetChild(int index)
+    {
+        List<Transform> list = GetChildList();
+        return index < list.Count ? list[index] : null;
+    }
+
+    public void AddChild(Transform trans)
+    {
+        trans.parent = transform;
+        Reposition();
+    }
+
+    public bool RemoveChild(Transform trans)
+    {
+        List<Transform> list = GetChildList();
+        if (!list.Remove(trans)) return false;
+        Place(list);
+        return true;
+    }
+
+    public void Reposition()
+    {
+        Place(GetChildList());
+    }
+
+    void Place(List<Transform> list)
+    {
+        for (int i = 0; i < list.Count; i++)
+        {
+            int line = maxPerLine > 0 ? i / maxPerLine : 0;
+            int pos = maxPerLine > 0 ? i % maxPerLine : i;
+            list[i].localPosition = arrangement == Arrangement.Horizontal
+                ? new Vector3(pos * cellWidth, -line * cellHeight, 0f)
+                : new Vector3(line * cellWidth, -pos * cellHeight, 0f);
+        }
+    }
+}
+
+public class UIPanel : UIRect
+{
+    public enum ClipMethod { None, TextureMask, AlphaClip, SoftClip, ConstrainButDontClip }
+
+    public delegate void OnClippingMoved(UIPanel panel);
+
+    public int depth;
+    public ClipMethod clipping;
+    public Vector2 clipOffset;
+    public Vector4 baseClipRegion = new Vector4(0f, 0f, 300f, 300f);
+    public OnClippingMoved onClipMove;
+
+    public Vector2 GetViewSize()
+    {
+        return new Vector2(baseClipRegion.z, baseClipRegion.w);
+    }
+}
+
+public class UIScrollView : MonoBehaviour
+{
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+
+    public delegate void OnDragNotification();
+
+    public Movement movement = Movement.Vertical;
+    public Vector3 currentMomentum;
+    public OnDragNotification onDragFinished;
+
+    public UIPanel panel { get { return GetComponent<UIPanel>(); } }
+    public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; } }
+    public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted; } }
+
+    public void MoveRelative(Vector3 relative)
+    {
+        transform.localPosition += relative;
+        UIPanel p = panel;
+        if (p != null)
+        {
+            p.clipOffset = p.clipOffset - new Vector2(relative.x, relative.y);
+            if (p.onClipMove != null) p.onClipMove(p);
+        }
+    }
+
+    public void Scroll(float delta) { }
+    public void ResetPosition() { currentMomentum = Vector3.zero; }
+    public void DisableSpring() { SpringPanel sp = GetComponent<SpringPanel>(); if (sp != null) sp.enabled = false; }
+}
+
+/// <summary>Lays its children out one itemSize apart and hands each its index (0, -1, -2, ... downwards).</summary>
+public class UIWrapContent : MonoBehaviour
+{
+    public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
+
+    public int itemSize = 100;
+    public bool cullContent = true;
+    public int minIndex;
+    public int maxIndex;
+    public OnInitializeItem onInitializeItem;
+
+    bool Horizontal
+    {
+        get
+        {
+            UIScrollView sv = NGUITools.FindInParents<UIScrollView>(gameObject);
+            return sv != null && sv.movement == UIScrollView.Movement.Horizontal;
+        }
+    }
+
+    void Start()
+    {
+        SortBasedOnScrollMovement();
+        WrapContent();
+    }
+
+    public void SortBasedOnScrollMovement()
+    {
+        int i = 0;
+        bool horizontal = Horizontal;
+        foreach (Transform child in transform)
+        {
+            child.localPosition = horizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+            i++;
+        }
+    }
+
+    public void WrapContent()
+    {
+        bool horizontal = Horizontal;
+        int i = 0;
+        foreach (Transform child in transform)
+        {
+            int realIndex = Mathf.RoundToInt((horizontal ? child.localPosition.x : child.localPosition.y) / itemSize);
+            if (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex))
+            {
+                if (onInitializeItem != null) onInitializeItem(child.gameObject, i, realIndex);
+            }
+            else if (cullContent)
+            {
+                child.gameObject.SetActive(false);
+            }
+            i++;
+        }
+    }
+}
+
+public class UICenterOnChild : MonoBehaviour
+{
+    public GameObject centeredObject;
+
+    public void CenterOn(Transform target)
+    {
+        centeredObject = target == null ? null : target.gameObject;
+    }
+}
+
+public class UIDragScrollView : MonoBehaviour
+{
+    public UIScrollView scrollView;
+}
+
+/// <summary>Moves its object to the target on the next frame.</summary>
+public class SpringPanel : MonoBehaviour
+{
+    public Vector3 target;
+    public float strength = 10f;
+    public delegate void OnFinished();
+    public OnFinished onFinished;
+
+    void Update()
+    {
+        transform.localPosition = target;
+        enabled = false;
+        if (onFinished != null) onFinished();
+    }
+
+    public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
+    {
+        SpringPanel sp = go.GetComponent<SpringPanel>();
+        if (sp == null) sp = go.AddComponent<SpringPanel>();
+        sp.target = pos;
+        sp.strength = strength;
+        sp.onFinished = null;
+        sp.enabled = true;
+        return sp;
+    }
+}

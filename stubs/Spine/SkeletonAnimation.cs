@@ -1,0 +1,107 @@
+// Stand-in for the spine-unity 2.x runtime: SkeletonAnimation records the animation it is given and
+// completes a non-looping one on the next frame, calling the complete listeners; skeleton data and
+// atlas assets are blank. Nothing is drawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Spine
+{
+    public class AnimationState
+    {
+        public delegate void CompleteDelegate(AnimationState state, int trackIndex, int loopCount);
+
+        public event CompleteDelegate Complete;
+
+        internal void OnComplete(int trackIndex, int loopCount)
+        {
+            if (Complete != null) Complete(this, trackIndex, loopCount);
+        }
+    }
+
+    public class Bone
+    {
+        public string name;
+        public float worldX;
+        public float worldY;
+    }
+
+    public class Skeleton
+    {
+        readonly Dictionary<string, Bone> m_Bones = new Dictionary<string, Bone>();
+
+        public Bone FindBone(string boneName)
+        {
+            Bone bone;
+            if (!m_Bones.TryGetValue(boneName, out bone))
+            {
+                bone = new Bone { name = boneName };
+                m_Bones[boneName] = bone;
+            }
+            return bone;
+        }
+    }
+
+    public class AtlasPage
+    {
+        public string name;
+    }
+
+    public class Event
+    {
+        public string name;
+    }
+}
+
+public class AtlasAsset : ScriptableObject
+{
+    public Material[] materials = { new Material() };
+}
+
+public class SkeletonDataAsset : ScriptableObject
+{
+    public AtlasAsset atlasAsset;
+}
+
+public class SkeletonAnimation : MonoBehaviour
+{
+    public SkeletonDataAsset skeletonDataAsset;
+    public bool loop;
+    public float timeScale = 1f;
+    public Spine.Skeleton skeleton = new Spine.Skeleton();
+    public Spine.AnimationState state = new Spine.AnimationState();
+    [SerializeField] string m_AnimationName;
+    int m_SetFrame = -1;
+
+    /// <summary>The animation set last; setting it plays that animation with the loop flag.</summary>
+    public string AnimationName
+    {
+        get { return m_AnimationName; }
+        set { SetAnim(value, loop); }
+    }
+
+    public void SetAnim(string name, bool loop)
+    {
+        this.loop = loop;
+        m_AnimationName = name;
+        m_SetFrame = loop || name == null ? -1 : Time.frameCount;
+    }
+
+    public void AddCompleteListener(Spine.AnimationState.CompleteDelegate listener)
+    {
+        state.Complete += listener;
+    }
+
+    public void Reset()
+    {
+        m_AnimationName = null;
+        m_SetFrame = -1;
+        skeleton = new Spine.Skeleton();
+    }
+
+    void Update()
+    {
+        if (m_SetFrame < 0 || Time.frameCount <= m_SetFrame) return;
+        m_SetFrame = -1;
+        state.OnComplete(0, 1);
+    }
+}

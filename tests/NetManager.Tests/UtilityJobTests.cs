@@ -1,0 +1,127 @@
+using System.IO;
+using Altelix.Debuger;
+using UnityEngine;
+using Xunit;
+
+public class UtilityJobTests : GameTest
+{
+    [Fact] // JOBS.md #108
+    public void DebugerLogWarningFormatsAndLogsOnlyWhenEnabled()
+    {
+        Debuger.LogWarning("{0} soldiers in {1}", 3, "team A");
+        Debuger.enableLog = false;
+        Debuger.LogWarning("hidden {0}", 1);
+        Debuger.enableLog = true;
+        Assert.Equal(new[] { "Warning: 3 soldiers in team A" }, Logged);
+    }
+
+    [Fact] // JOBS.md #99
+    public void VersionDataNeedsFiveParts()
+    {
+        VersionData version = VersionData.Create("0.0.3.12.7");
+        Assert.Equal("0.0.3.12", version.GetVersion());
+        Assert.Equal(7, version.BuildId);
+        Assert.Null(VersionData.Create("1.2.3.4"));
+    }
+
+    static StarLevelController Stars()
+    {
+        GameObject go = new GameObject("Stars");
+        StarLevelController stars = go.AddComponent<StarLevelController>();
+        stars.m_spriteList = new System.Collections.Generic.List<UISprite>();
+        for (int i = 0; i < 8; i++)
+        {
+            GameObject star = new GameObject("star" + i);
+            star.transform.parent = go.transform;
+            star.SetActive(false);
+            stars.m_spriteList.Add(star.AddComponent<UISprite>());
+        }
+        return stars;
+    }
+
+    [Fact] // JOBS.md #109
+    public void StarLevelLightsOneSpritePerStarAndScales()
+    {
+        StarLevelController stars = Stars();
+        stars.SetLevel(3, false);
+        Assert.Equal(new[] { true, true, true, false, false }, System.Array.ConvertAll(stars.m_spriteList.GetRange(0, 5).ToArray(), s => s.gameObject.activeSelf));
+        Assert.Equal("Public_stars_01", stars.m_spriteList[2].spriteName);
+        Assert.Equal(0.7f, stars.transform.localScale.x);
+    }
+
+    [Fact]
+    public void StarLevelAboveFiveShowsOnlyItsOwnSprite()
+    {
+        StarLevelController stars = Stars();
+        stars.SetTeamLevel(7, false);
+        Assert.True(stars.m_spriteList[6].gameObject.activeSelf);
+        Assert.Single(stars.m_spriteList, s => s.gameObject.activeSelf);
+        Assert.Equal(Vector3.zero, stars.m_spriteList[6].transform.localPosition);
+    }
+
+    [Fact] // JOBS.md #111
+    public void ToggleOnClickActivatesThenDeactivates()
+    {
+        GameObject button = new GameObject("Tab");
+        ToggleController toggle = button.AddComponent<ToggleController>();
+        GameObject page = new GameObject("Page");
+        GameObject other = new GameObject("Other");
+        page.SetActive(false);
+        toggle.activate = new System.Collections.Generic.List<GameObject> { page, other };
+        toggle.deactivate = new System.Collections.Generic.List<GameObject> { other };
+        Assert.True(UICamera.Click(button));
+        Assert.True(page.activeSelf);
+        Assert.False(other.activeSelf);
+    }
+
+    [Fact]
+    public void CharacterLimitKeepsLettersAndDigits()
+    {
+        GameObject go = new GameObject("Name");
+        UIInput input = go.AddComponent<UIInput>();
+        go.AddComponent<UIInputCharacterLimit>();
+        input.Type("ab_c 12!");
+        Assert.Equal("abc12", input.value);
+    }
+
+    [Fact]
+    public void ClickSoundWaitsForTheCoolDown()
+    {
+        GameObject listener = new GameObject("Camera");
+        listener.AddComponent<AudioListener>();
+        GameObject go = new GameObject("Button");
+        UIPlaySoundTime sound = go.AddComponent<UIPlaySoundTime>();
+        sound.audioClip = new AudioClip();
+        UICamera.Click(go);
+        Assert.Null(listener.GetComponent<AudioSource>());
+        Engine.Wait(3.1f);
+        UICamera.Click(go);
+        Assert.NotNull(listener.GetComponent<AudioSource>());
+    }
+
+    [Fact] // JOBS.md #83
+    public void ChatTextPlacesAnEmojiSpriteForEachTag()
+    {
+        GameObject go = new GameObject("Chat");
+        ChatText chat = go.AddComponent<ChatText>();
+        chat.label = go.AddComponent<UILabel>();
+        chat.textFieldWidth = 300;
+        chat.emojiWidth = 20;
+        chat.prefab = new GameObject("EmojiTemplate");
+        chat.prefab.AddComponent<UISprite>();
+        chat.SetText("hi #e012 there");
+        Transform emoji = go.transform.GetChild(0);
+        Assert.Equal("Chat_biaoqing_12", emoji.GetComponent<UISprite>().spriteName);
+        Assert.Equal("hi " + new string(' ', 7) + " there", chat.label.text);
+    }
+
+    [Fact] // JOBS.md #112
+    public void SceneAssetConfigLogsEachSceneEntry()
+    {
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, SceneAssetConfig.LocalSceneConfig),
+            "<dict><Scene Name=\"Lobby\"><Asset Name=\"lobby_ui\"/><Prefeb Name=\"LobbyPanel\"/></Scene></dict>");
+        SceneAssetConfig.GetInstance().LoadConfig();
+        Assert.Equal(new[] { "Log: Lobby:Asset:lobby_ui", "Log: Lobby:Prefeb:LobbyPanel" }, Logged);
+    }
+}
