@@ -135,7 +135,7 @@ public class BossFightController : MonoBehaviour
         m_bossData = SQLiteDataManager.GetInstance().GetBossData(_bossId);
         m_propKill = ManagerHelper.GetDBDataManager().GetPropSkillData(m_bossData.SkillId);
 
-        BossDB _bosskBack = SQLiteDataManager.GetInstance().GetBossDBData(_bossId);
+        BossCopies _bosskBack = SQLiteDataManager.GetInstance().GetBossDBData(_bossId);
 
         m_backGround.mainTexture = Resources.Load<Texture2D>("Boss/Texture/BossBackground" + _bosskBack.BottomPicture);
 

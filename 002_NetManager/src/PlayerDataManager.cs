@@ -825,7 +825,7 @@ public class PlayerDataManager
 		if (vipData != null && vipData.playerVIPInfo.flag == 1) {
 						value += (int)(value * 0.5);
 				}
-		PlayerUpgradeExp playerUpgradedate = SQLiteDataManager.GetInstance().GetPlayerUpgradeData(ManagerHelper.GetGameDataManager().GetPlayerInfo().Type,ManagerHelper.GetGameDataManager().GetPlayerInfo().Level);
+		SoldierExpInfo playerUpgradedate = SQLiteDataManager.GetInstance().GetPlayerUpgradeData(ManagerHelper.GetGameDataManager().GetPlayerInfo().Type,ManagerHelper.GetGameDataManager().GetPlayerInfo().Level);
 		int expLined = playerUpgradedate.MaxExp;
 		// A level whose MaxExp is zero or less ends the method before any exp is added, which
 		// stops the loop below from never ending.

@@ -261,7 +261,7 @@ public class WinSettleController : MonoBehaviour
 
     void ShowPlayerLevelUp()
     {
-        PlayerUpgradeExp _upExp = SQLiteDataManager.GetInstance().GetPlayerUpgradeData(m_NewLvInfo.type, m_NewLvInfo.level);
+        SoldierExpInfo _upExp = SQLiteDataManager.GetInstance().GetPlayerUpgradeData(m_NewLvInfo.type, m_NewLvInfo.level);
         PlayerLevelUpNotice _notice = PlayerLevelUpNotice.Create(transform.parent.gameObject, m_NewLvInfo.level, _upExp.Power, _upExp.Diamond);
         int oldMaxPower = ManagerHelper.GetGameDataManager().GetPlayerInfo().MaxPower;
         int newMaxPower = m_Result.SettlePlayer.MaxPower;

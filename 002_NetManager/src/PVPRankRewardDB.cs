@@ -1,0 +1,6 @@
+using System;
+
+public class PVPRankRewardDB
+{
+    public Int32 Id { get; set; }
+}

@@ -1,0 +1,6 @@
+using System;
+
+public class TribeContributeDB
+{
+    public Int32 Id { get; set; }
+}

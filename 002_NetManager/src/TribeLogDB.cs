@@ -1,0 +1,6 @@
+using System;
+
+public class TribeLogDB
+{
+    public Int32 Id { get; set; }
+}

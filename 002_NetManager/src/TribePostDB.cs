@@ -1,0 +1,6 @@
+using System;
+
+public class TribePostDB
+{
+    public Int32 Id { get; set; }
+}

@@ -1,0 +1,6 @@
+using System;
+
+public class YingCaiShenData
+{
+    public Int32 ID { get; set; }
+}
