@@ -1,0 +1,9 @@
+/// <summary>
+/// Kind of a task row (TaskDB.Type).
+/// </summary>
+public enum QuestType_ParserType
+{
+    Timer,
+    Main,
+    Daily
+}
