@@ -29,8 +29,7 @@ public class ServerDataManager
     }
 
     /// <summary>
-    /// Only mobile builds get the three preset servers; on other platforms the list stays empty
-    /// until LoadServerConfig runs.
+    /// Mobile builds get the three preset servers; other platforms read Config/ServerList.ini.
     /// </summary>
     public void Init()
     {
@@ -60,6 +59,10 @@ public class ServerDataManager
             rServerInfo.Port = 6000;
             rServerInfo.State = ServerState.Smooth;
             m_ServerList.Add(rServerInfo);
+        }
+        else
+        {
+            LoadServerConfig();
         }
     }
 

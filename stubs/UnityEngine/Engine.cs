@@ -30,6 +30,12 @@ namespace UnityEngine
         static readonly Dictionary<Type, List<FieldInfo>> s_Fields = new Dictionary<Type, List<FieldInfo>>();
         internal static bool s_InFrame;
 
+        /// <summary>
+        /// Held while a frame runs. Another thread that hands data to the game (the pomelo
+        /// stand-in's socket thread) takes it, so its callbacks never run in the middle of a frame.
+        /// </summary>
+        public static readonly object SyncRoot = new object();
+
         internal static void AddRoot(GameObject go)
         {
             if (!s_Roots.Contains(go)) s_Roots.Add(go);
@@ -63,6 +69,14 @@ namespace UnityEngine
 
         /// <summary>Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, end of frame, Destroy.</summary>
         public static void RunFrame(float deltaTime = 1f / 30f)
+        {
+            lock (SyncRoot)
+            {
+                RunFrameLocked(deltaTime);
+            }
+        }
+
+        static void RunFrameLocked(float deltaTime)
         {
             s_InFrame = true;
             try
