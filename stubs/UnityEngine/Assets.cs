@@ -31,6 +31,7 @@ namespace UnityEngine
     {
         public Texture mainTexture;
         public Color color = Color.white;
+        public int renderQueue = 3000;
         public void SetColor(string propertyName, Color value) { if (propertyName == "_Color") color = value; }
         public void SetTextureOffset(string propertyName, Vector2 offset) { }
     }
