@@ -1,0 +1,56 @@
+using SimpleJson;
+namespace NetManager
+{
+    /// <summary>
+    /// 数据版本: the counters that light the lobby's "new" marks (mail, roulette).
+    /// </summary>
+    public class VersionReq
+    {
+        //响应字段
+        private const string KEY_GUID = "GUID";
+
+        /// <summary>
+        /// Set by SendRequestVersionWithScene: the next reply returns to the lobby.
+        /// </summary>
+        private static bool m_ToLobby = false;
+
+        public static void SendRequestVersion()
+        {
+            JsonObject jsonDic = new JsonObject();
+            jsonDic[KEY_GUID] = PlayerDataManager.GetInstance().GetPlayerGUID();
+            ManagerHelper.GetNetManager().SendMessage("connector.playerHandler.getDataVersion", jsonDic);
+        }
+
+        /// <summary>
+        /// Used by the screens' return buttons: fresh versions first, then the lobby.
+        /// </summary>
+        public static void SendRequestVersionWithScene()
+        {
+            m_ToLobby = true;
+            SendRequestVersion();
+        }
+
+        public static void OnResponseVersion(NetEventBase ev)
+        {
+            CommonResult<NetVersionData> result = NetCommonTools.AnalysisData<NetVersionData>(ev.eventValue);
+            bool toLobby = m_ToLobby;
+            m_ToLobby = false;
+            if (result.errcode == -1)
+            {
+                PlayerDataManager.GetInstance().VersionData.SetValue(result.data);
+                // The friend and lobby screens keep their "seen" marks here.
+                if (PlayerDataManager.GetInstance().VersionDataTemp.Value == null)
+                {
+                    PlayerDataManager.GetInstance().VersionDataTemp.SetValue(new VersionDataTemp());
+                }
+            }
+
+            EventHelper.OnRespone("connector.playerHandler.getDataVersion", result.errcode);
+
+            if (toLobby)
+            {
+                ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.Lobby);
+            }
+        }
+    }
+}
