@@ -70,7 +70,7 @@ public class PlayerDataManager
 	public ModuleDataList<ArenaRewardData> PVPRewardList = new ModuleDataList<ArenaRewardData>();
 	public ModuleData<NetArenaMatchData> PVPMatch = new ModuleData<NetArenaMatchData>();
 	public ModuleData<ArenaCostType> PVPCost = new ModuleData<ArenaCostType>();
-	public ModuleData<NetPvpSettle> pvpSettleShow = new ModuleData<NetPvpSettle>();
+	public ModuleData<NetPVPSettlement> pvpSettleShow = new ModuleData<NetPVPSettlement>();
 	public ModuleData<UpgradeData> UpgradeData = new ModuleData<UpgradeData>();
 	public ModuleData<int> sellGetGold = new ModuleData<int>();
 	public ModuleData<int> shopTempVar = new ModuleData<int>();

@@ -1,0 +1,7 @@
+/// <summary>
+/// Animation state of the lobby.
+/// </summary>
+public enum AniState
+{
+    Change,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The result of a power purchase.
+/// </summary>
+public class BuyGetPower
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A diamond shop goods.
+/// </summary>
+public class DiamondShopBase
+{
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The endless screen's data.
+/// </summary>
+public class EndLessShow
+{
+    public int curTime;
+    public List<RankBase> friend;
+    public NetEndlessRank myEndless;
+}

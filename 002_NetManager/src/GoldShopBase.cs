@@ -1,0 +1,6 @@
+/// <summary>
+/// A gold shop goods.
+/// </summary>
+public class GoldShopBase
+{
+}

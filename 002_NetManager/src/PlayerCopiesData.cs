@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// 副本数据: opened chapters, the special chapters and the stars of the normal copies.
+/// </summary>
+public class PlayerCopiesData
+{
+    public List<int> chapter;
+    public List<SpecialInfoData> specialInfo;
+    public List<NormalCopiesData> star;
+}

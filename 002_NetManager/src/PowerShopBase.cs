@@ -1,0 +1,6 @@
+/// <summary>
+/// A power shop goods.
+/// </summary>
+public class PowerShopBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The result of a technology upgrade.
+/// </summary>
+public class UpgradeData
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// How often copy copiesId was cleared.
+/// </summary>
+public class stageData
+{
+    public int copiesId;
+    public int clearC;
+}
