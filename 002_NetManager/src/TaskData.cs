@@ -1,9 +1,9 @@
 /// <summary>
-/// A current task of the server: task id, status and progress.
+/// A task the player holds, as the server and the saved data give it.
 /// </summary>
 public class TaskData
 {
-    public int id;
-    public int status;
-    public int progress;
+    public int id { get; set; }
+    public int status { get; set; }
+    public int progress { get; set; }
 }
