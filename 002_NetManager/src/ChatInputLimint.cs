@@ -33,7 +33,7 @@ public class ChatInputLimint: MonoBehaviour
     private char OnInputValidate(string text, int charIndex, char addedChar)
     {
         //如果已经到达限制长度，则返回字符串结束符
-        if ((characterLimit > 0 &&  PublicTools.GetStringLength(text) >= characterLimit))
+        if ((characterLimit > 0 &&  LuaFramework.LuaHelper.getStringLength(text) >= characterLimit))
         {
             // NGUI drops a returned char 0, so the character is rejected once the measured length
             // reaches the limit; a limit of 0 or less disables the check.

@@ -38,7 +38,7 @@ public class PowRecover : MonoBehaviour
             // Progress carried into the current interval, e.g. 2000 s since NeedTime gives 2000 %
             // 900 = 200 s.
             m_LifeTime = diffTime % (int)m_RecoverInterval;
-            if (playerInfo.CurPower >= playerInfo.MaxPower)
+            if (GetPower(playerInfo) >= GetMaxPower(playerInfo))
             {
                 m_LifeTime = 0;
             }
@@ -49,7 +49,7 @@ public class PowRecover : MonoBehaviour
     void ServerTimer(float delay)
     {
         PlayerInfo playerInfo = ManagerHelper.GetGameDataManager().GetPlayerInfo();
-        if (playerInfo != null && playerInfo.CurPower < playerInfo.MaxPower)
+        if (playerInfo != null && GetPower(playerInfo) < GetMaxPower(playerInfo))
         {
             m_LifeTime += delay;
             if (m_LifeTime >= m_RecoverInterval)
@@ -57,7 +57,7 @@ public class PowRecover : MonoBehaviour
                 // Catches up several points at once, e.g. 1850 s gives 2 points with 50 s left
                 // over.
                 int count = (int)(m_LifeTime / m_RecoverInterval);
-                PlayerDataManager.GetInstance().AddPlayerPow(count);
+                AddPower(count);
                 m_LifeTime = m_LifeTime - count * m_RecoverInterval;
             }
         }
@@ -67,6 +67,21 @@ public class PowRecover : MonoBehaviour
             // interval.
             m_LifeTime = 0;
         }
+    }
+
+    protected virtual int GetPower(PlayerInfo playerInfo)
+    {
+        return playerInfo.CurPower;
+    }
+
+    protected virtual int GetMaxPower(PlayerInfo playerInfo)
+    {
+        return playerInfo.MaxPower;
+    }
+
+    protected virtual void AddPower(int count)
+    {
+        PlayerDataManager.GetInstance().AddPlayerPow(count);
     }
 
     /// <summary>

@@ -108,6 +108,11 @@ public class SQLiteDataManager
         return QueryOne<MonsterBase>("SELECT * FROM monster WHERE Id = @p0", id);
     }
 
+    public List<MonsterBase> GetMonsterList()
+    {
+        return Query<MonsterBase>("SELECT * FROM monster ORDER BY Id");
+    }
+
     public BossMonsterBase GetBossData(int id)
     {
         return QueryOne<BossMonsterBase>("SELECT * FROM boss WHERE Id = @p0", id);
