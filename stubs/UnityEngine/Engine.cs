@@ -124,7 +124,11 @@ namespace UnityEngine
         /// <summary>Empties the scene and resets the clock, without messages (for tests).</summary>
         public static void Reset()
         {
-            foreach (GameObject go in AllSceneObjects()) go.m_Destroyed = true;
+            foreach (GameObject go in AllSceneObjects())
+            {
+                go.m_Destroyed = true;
+                foreach (Component c in go.m_Components) c.m_Destroyed = true;
+            }
             s_Roots.Clear();
             s_Destroy.Clear();
             Time.ResetClock();

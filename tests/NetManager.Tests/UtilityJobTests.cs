@@ -115,6 +115,20 @@ public class UtilityJobTests : GameTest
         Assert.Equal("hi " + new string(' ', 7) + " there", chat.label.text);
     }
 
+    [Fact] // JOBS.md #83
+    public void ChatInputCountsChineseAsTwoAgainstItsLimit()
+    {
+        GameObject go = new GameObject("ChatInput");
+        go.SetActive(false);
+        UIInput input = go.AddComponent<UIInput>();
+        ChatInputLimint limit = go.AddComponent<ChatInputLimint>();
+        limit.input = input;
+        limit.characterLimit = 4;
+        go.SetActive(true);
+        input.Type("a中b文c");
+        Assert.Equal("a中b", input.value);
+    }
+
     [Fact] // JOBS.md #112
     public void SceneAssetConfigLogsEachSceneEntry()
     {
