@@ -3,6 +3,7 @@
 // whose asset is not here: it grows a blank child or engine/NGUI/spine component when the game's
 // code asks for one it lacks.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -218,32 +219,53 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A placeholder prefab's unset serialized fields of GameObject or engine/NGUI/spine
-        /// component type get a blank child named after the field; unset lists and arrays are empty.
+        /// A placeholder prefab's unset serialized fields of GameObject or component type get a
+        /// blank child named after the field, carrying that component. Unset or empty lists and arrays
+        /// of art (textures, sounds, materials...) get one blank asset; other unset ones are empty.
         /// </summary>
         internal void FillPlaceholderFields(Component c)
         {
             foreach (FieldInfo f in Engine.SerializedFields(c.GetType()))
             {
-                if (f.GetValue(c) != null) continue;
+                object value = f.GetValue(c);
                 Type t = f.FieldType;
-                if (t == typeof(GameObject))
+                bool isList = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+                if (t.IsArray || isList)
+                {
+                    Type item = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+                    IList list = value as IList;
+                    if (list != null && list.Count > 0) continue;
+                    bool art = typeof(Object).IsAssignableFrom(item) && !typeof(GameObject).IsAssignableFrom(item) && !typeof(Component).IsAssignableFrom(item);
+                    if (t.IsArray) list = Array.CreateInstance(item, art ? 1 : 0);
+                    else if (list == null) list = (IList)Activator.CreateInstance(t);
+                    if (art && t.IsArray) list[0] = Resources.Load(f.Name, item);
+                    else if (art) list.Add(Resources.Load(f.Name, item));
+                    f.SetValue(c, list);
+                }
+                else if (value != null)
+                {
+                    continue;
+                }
+                else if (t == typeof(GameObject))
                 {
                     f.SetValue(c, m_Transform.Find(f.Name).gameObject);
                 }
-                else if (typeof(Component).IsAssignableFrom(t) && IsStandInType(t) && !t.IsAbstract)
+                else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !CarriedAbove(t))
                 {
-                    f.SetValue(c, m_Transform.Find(f.Name).gameObject.GetComponent(t));
-                }
-                else if (t.IsArray)
-                {
-                    f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-                }
-                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    f.SetValue(c, Activator.CreateInstance(t));
+                    GameObject child = m_Transform.Find(f.Name).gameObject;
+                    f.SetValue(c, child.GetComponent(t) ?? child.AddComponent(t));
                 }
             }
+        }
+
+        /// <summary>True when this object or a parent carries a component of the type.</summary>
+        bool CarriedAbove(Type t)
+        {
+            for (Transform p = m_Transform; p != null; p = p.m_Parent)
+            {
+                foreach (Component c in p.m_GameObject.m_Components) if (t.IsInstanceOfType(c)) return true;
+            }
+            return false;
         }
 
         /// <summary>Copies a tree with its components, as Instantiate does, into the scene.</summary>

@@ -1,0 +1,106 @@
+// host/: does Unity's part for the game and no more. It starts the game server stand-in on a free
+// port and gives the game a data folder whose server list names it, loads the boot scene (the UI
+// camera, the scene singletons and the object carrying LuaFramework.GlobalGenerator), tells the
+// engine stand-in which game MonoBehaviours each prefab's root carries, runs frames and takes a
+// player's typed commands on stdin:
+//   click <path>          tap an object (path from a root, or the end of one, or a name;
+//                         paths hold no spaces)
+//   input <path> <text>   type text into an input (or set a label)
+//   wait <seconds>        let the game run
+//   show [path]           print the active tree with label texts, sprite names, button states
+//   quit
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+namespace Host
+{
+    public static class Program
+    {
+        const float FrameTime = 1f / 30f;
+        static bool s_Quit;
+
+        public static int Main(string[] args)
+        {
+            GameServer.Server server = new GameServer.Server();
+            int port = server.Start(0);
+            Application.dataPath = DataFolder(port);
+            Application.persistentDataPath = Path.Combine(Application.dataPath, "persistent");
+            Application.quitting += () => s_Quit = true;
+            Scenes.Boot();
+            Console.WriteLine("host: game server stand-in on 127.0.0.1:" + port);
+            Run(1f);
+            string line;
+            while (!s_Quit && (line = Console.ReadLine()) != null)
+            {
+                Command(line.Trim());
+            }
+            server.Stop();
+            return 0;
+        }
+
+        /// <summary>
+        /// A copy of the game's data folder for this run: its own Config/ServerList.ini naming the
+        /// stand-in's port, and the game's Resources.
+        /// </summary>
+        static string DataFolder(int port)
+        {
+            string game = Application.dataPath;
+            string data = Path.Combine(Path.GetTempPath(), "netmanager-host-" + Environment.ProcessId);
+            Directory.CreateDirectory(Path.Combine(data, "Config"));
+            string ini = File.ReadAllText(Path.Combine(game, "Config", "ServerList.ini"));
+            ini = System.Text.RegularExpressions.Regex.Replace(ini, @"PORT=\d+", "PORT=" + port);
+            File.WriteAllText(Path.Combine(data, "Config", "ServerList.ini"), ini);
+            string resources = Path.Combine(data, "Resources");
+            if (!Directory.Exists(resources)) Directory.CreateSymbolicLink(resources, Path.Combine(game, "Resources"));
+            return data;
+        }
+
+        /// <summary>Runs frames for the given game time, giving the socket threads real time too.</summary>
+        static void Run(float seconds)
+        {
+            int frames = Math.Max(1, (int)Math.Ceiling(seconds / FrameTime));
+            for (int i = 0; i < frames && !s_Quit; i++)
+            {
+                Engine.RunFrame(FrameTime);
+                Thread.Sleep(5);
+            }
+        }
+
+        static void Command(string line)
+        {
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string arg = parts.Length > 1 ? parts[1].Trim() : "";
+            switch (parts[0])
+            {
+                case "":
+                    return;
+                case "click":
+                    GameObject target = Screen.Find(arg);
+                    Console.WriteLine(target != null && UICamera.Click(target) ? "clicked " + Screen.PathOf(target) : "cannot click " + arg);
+                    Run(0.2f);
+                    return;
+                case "input":
+                    int space = arg.IndexOf(' ');
+                    GameObject field = space > 0 ? Screen.Find(arg.Substring(0, space)) : null;
+                    Console.WriteLine(field != null && Screen.Type(field, arg.Substring(space + 1)) ? "typed into " + Screen.PathOf(field) : "cannot type into " + arg);
+                    Run(0.2f);
+                    return;
+                case "wait":
+                    float seconds;
+                    Run(float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds) ? seconds : 1f);
+                    return;
+                case "show":
+                    Screen.Show(arg);
+                    return;
+                case "quit":
+                    s_Quit = true;
+                    return;
+                default:
+                    Console.WriteLine("commands: click <path>, input <path> <text>, wait <seconds>, show [path], quit");
+                    return;
+            }
+        }
+    }
+}
