@@ -1,0 +1,16 @@
+-- CreateCtrl(module, name, ...) opens the panel <module>/<name>Panel through PanelManager and hands
+-- it its arguments: the panel table's Init(go, ...), when it has one.
+CtrlManager = {}
+
+function CtrlManager.Start()
+end
+
+function CtrlManager.CreateCtrl(module, name, ...)
+    local args = { ... }
+    LuaHelper.GetPanelManager():CreatePanel(module, name, function(go)
+        local panel = _G[name .. "Panel"]
+        if panel.Init ~= nil then
+            panel.Init(go, table.unpack(args))
+        end
+    end)
+end

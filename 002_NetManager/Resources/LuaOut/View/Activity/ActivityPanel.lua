@@ -1,0 +1,2 @@
+-- The Activity panel.
+ActivityPanel = {}

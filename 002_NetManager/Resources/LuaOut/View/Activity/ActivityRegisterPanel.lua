@@ -1,0 +1,2 @@
+-- The ActivityRegister panel.
+ActivityRegisterPanel = {}

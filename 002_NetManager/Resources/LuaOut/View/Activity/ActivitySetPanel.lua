@@ -1,0 +1,2 @@
+-- The ActivitySet panel.
+ActivitySetPanel = {}

@@ -1,0 +1,2 @@
+-- The AdvancedMaterial scene's panel.
+AdvancedMaterialPanel = {}

@@ -1,0 +1,2 @@
+-- The ArenaIntroduce panel.
+ArenaIntroducePanel = {}

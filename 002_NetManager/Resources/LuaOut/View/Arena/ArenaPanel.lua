@@ -1,0 +1,2 @@
+-- The Arena scene's panel.
+ArenaPanel = {}

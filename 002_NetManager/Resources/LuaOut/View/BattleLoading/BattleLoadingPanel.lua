@@ -1,0 +1,2 @@
+-- The BattleLoading scene's panel.
+BattleLoadingPanel = {}

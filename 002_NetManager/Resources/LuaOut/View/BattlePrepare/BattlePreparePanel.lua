@@ -1,0 +1,2 @@
+-- The BattlePrepare scene's panel.
+BattlePreparePanel = {}

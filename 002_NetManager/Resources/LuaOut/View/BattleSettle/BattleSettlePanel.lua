@@ -1,0 +1,2 @@
+-- The BattleSettle scene's panel.
+BattleSettlePanel = {}

@@ -1,0 +1,2 @@
+-- The BossFight scene's panel.
+BossFightPanel = {}

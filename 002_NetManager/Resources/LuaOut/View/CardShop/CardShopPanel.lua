@@ -1,0 +1,2 @@
+-- The CardShop panel.
+CardShopPanel = {}

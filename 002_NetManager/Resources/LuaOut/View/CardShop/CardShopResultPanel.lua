@@ -1,0 +1,2 @@
+-- The CardShopResult panel.
+CardShopResultPanel = {}

@@ -1,0 +1,2 @@
+-- The Collection scene's panel.
+CollectionPanel = {}

@@ -1,0 +1,2 @@
+-- The EndLess scene's panel.
+EndLessPanel = {}

@@ -1,0 +1,2 @@
+-- The Fight scene's panel.
+FightPanel = {}

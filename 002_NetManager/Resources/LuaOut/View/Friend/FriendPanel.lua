@@ -1,0 +1,2 @@
+-- The Friend scene's panel.
+FriendPanel = {}

@@ -1,0 +1,2 @@
+-- The FriendFight scene's panel.
+FriendFightPanel = {}

@@ -1,0 +1,2 @@
+-- The GoldFight scene's panel.
+GoldFightPanel = {}

@@ -1,0 +1,2 @@
+-- The GoldFightPrepare scene's panel.
+GoldFightPreparePanel = {}

@@ -1,0 +1,2 @@
+-- The Instance scene's panel.
+InstancePanel = {}

@@ -1,0 +1,2 @@
+-- The InstanceChange scene's panel.
+InstanceChangePanel = {}

@@ -1,0 +1,2 @@
+-- The InstancePVP scene's panel.
+InstancePVPPanel = {}

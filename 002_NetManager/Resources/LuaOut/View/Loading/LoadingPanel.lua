@@ -1,0 +1,2 @@
+-- The Loading scene's panel.
+LoadingPanel = {}

@@ -1,0 +1,2 @@
+-- The Lobby scene's panel.
+LobbyPanel = {}

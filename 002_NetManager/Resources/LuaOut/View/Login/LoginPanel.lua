@@ -1,0 +1,2 @@
+-- The Login scene's panel.
+LoginPanel = {}

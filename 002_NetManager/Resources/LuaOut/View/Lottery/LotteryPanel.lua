@@ -1,0 +1,2 @@
+-- The Lottery scene's panel.
+LotteryPanel = {}

@@ -1,0 +1,2 @@
+-- The LotteryResult scene's panel.
+LotteryResultPanel = {}

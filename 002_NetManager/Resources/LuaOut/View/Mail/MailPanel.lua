@@ -1,0 +1,2 @@
+-- The Mail panel.
+MailPanel = {}

@@ -1,0 +1,2 @@
+-- The Recipe scene's panel.
+RecipePanel = {}

@@ -1,0 +1,2 @@
+-- The Roulette scene's panel.
+RoulettePanel = {}

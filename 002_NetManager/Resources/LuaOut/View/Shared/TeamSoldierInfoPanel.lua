@@ -1,0 +1,2 @@
+-- The TeamSoldierInfo panel.
+TeamSoldierInfoPanel = {}

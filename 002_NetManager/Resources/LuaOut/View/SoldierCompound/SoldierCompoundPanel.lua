@@ -1,0 +1,2 @@
+-- The SoldierCompound scene's panel.
+SoldierCompoundPanel = {}

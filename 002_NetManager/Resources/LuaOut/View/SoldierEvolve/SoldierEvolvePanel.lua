@@ -1,0 +1,2 @@
+-- The SoldierEvolve scene's panel.
+SoldierEvolvePanel = {}

@@ -1,0 +1,2 @@
+-- The SpecialLevel scene's panel.
+SpecialLevelPanel = {}

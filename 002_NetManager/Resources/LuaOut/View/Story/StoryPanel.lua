@@ -1,0 +1,2 @@
+-- The Story scene's panel.
+StoryPanel = {}

@@ -1,0 +1,2 @@
+-- The Task panel.
+TaskPanel = {}

@@ -1,0 +1,2 @@
+-- The Team scene's panel.
+TeamPanel = {}

@@ -1,0 +1,2 @@
+-- The Treasure scene's panel.
+TreasurePanel = {}

@@ -1,0 +1,2 @@
+-- The Upgrade scene's panel.
+UpgradePanel = {}
