@@ -27,13 +27,9 @@ public class AppFacade
         }
     }
 
-    /// <summary>
-    /// Runs StartUpCommand. It is named here, not typed, so that the facade builds before every
-    /// manager StartUpCommand adds.
-    /// </summary>
     public void StartUp()
     {
-        RegisterCommand(NotiConst.START_UP, Type.GetType("StartUpCommand"));
+        RegisterCommand(NotiConst.START_UP, typeof(StartUpCommand));
         SendMessageCommand(NotiConst.START_UP, null);
     }
 

@@ -23,14 +23,10 @@ public class LuaScriptMgr
         lua = new LuaState(translator);
     }
 
-    /// <summary>
-    /// Registers the generated wraps: the game's LuaBinder.Bind, found by name so that this file
-    /// builds before the wrapped classes do.
-    /// </summary>
+    /// <summary>Registers the generated wraps (the game's LuaBinder).</summary>
     public void Start()
     {
-        Type binder = typeof(LuaScriptMgr).Assembly.GetType("LuaBinder");
-        if (binder != null) binder.GetMethod("Bind").Invoke(null, new object[] { lua.L });
+        LuaBinder.Bind(lua.L);
     }
 
     /// <summary>Runs LuaOut/&lt;fileName&gt;.lua and gives back what it returns.</summary>

@@ -1,30 +1,36 @@
+using System;
 using LuaFramework;
 using LuaFramework.Manager;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-public class LuaBridgeTests : GameTest
+public class LuaBridgeTests : GameTest, IDisposable
 {
     readonly LuaScriptMgr m_Lua;
 
     /// <summary>
-    /// Registers the managers as StartUpCommand does (those in the build) and lets GameManager
-    /// start Lua.
+    /// Starts the game as the boot scene does (GlobalGenerator); the "Game" level it loads has the
+    /// UI camera the panels go under.
     /// </summary>
     public LuaBridgeTests()
     {
-        new GameObject("GameManager");
-        m_Lua = new LuaScriptMgr();
-        AppFacade.Instance.AddManager(ManagerName.Lua, m_Lua);
-        AppFacade.Instance.AddManager<PanelManager>(ManagerName.Panel);
-        AppFacade.Instance.AddManager<ControlManager>(ManagerName.Control);
-        AppFacade.Instance.AddManager<LuaFramework.Manager.SceneManager>(ManagerName.Scene);
-        AppFacade.Instance.AddManager<TimerManager>(ManagerName.Timer);
-        AppFacade.Instance.AddManager<ResourcesManager>(ManagerName.Resource);
-        AppFacade.Instance.AddManager<GameManager>(ManagerName.Game);
+        Application.levelLoaded += BuildGameLevel;
+        new GameObject("Boot").AddComponent<GlobalGenerator>();
         Engine.RunFrame();
         Engine.RunFrame();
+        Engine.RunFrame();
+        m_Lua = AppFacade.Instance.GetManager<LuaScriptMgr>(ManagerName.Lua);
+    }
+
+    public void Dispose()
+    {
+        Application.levelLoaded -= BuildGameLevel;
+    }
+
+    static void BuildGameLevel(string level)
+    {
+        new GameObject("Camera").tag = "MainCamera";
     }
 
     void RunLua(string code)
@@ -59,12 +65,11 @@ public class LuaBridgeTests : GameTest
     [Fact] // JOBS.md #88, #92: game events and network replies reach the panel's Lua handlers
     public void MessagesAndSocketRepliesReachTheLuaHandlers()
     {
-        AppFacade.Instance.RegisterCommand("NetDispatchMessage", typeof(SocketCommand));
         RunLua(@"Mail = { got = '' }
             function Mail.Start()
                 local behaviour = Mail.gameObject:GetComponent(LuaBehaviour)
                 behaviour:AddMessage('refresh_money', function(name, ev) Mail.got = Mail.got .. name .. '=' .. ev:GetInt('Gold') .. ' ' end)
-                behaviour:AddOnSocket('connector.mailHandler.getMailData', function(name, data) Mail.got = Mail.got .. data end)
+                behaviour:AddOnSocket('onChat', function(name, data) Mail.got = Mail.got .. data end)
             end");
         GameObject panel = new GameObject("Mail");
         panel.AddComponent<LuaBehaviour>();
@@ -73,11 +78,12 @@ public class LuaBridgeTests : GameTest
         EventCustom money = new EventCustom("refresh_money");
         money.SetInt("Gold", 30);
         EventDispatcher.GetInstance().DispatchEvent(money);
-        AppFacade.Instance.SendMessageCommand("NetDispatchMessage", new NetEventBase("connector.mailHandler.getMailData", null, "{\"Mails\":[]}"));
-        AppFacade.Instance.SendMessageCommand("NetDispatchMessage", new NetEventBase("connector.other", null, "x"));
+        NetworkManager.AddEvent("onChat", null, "{\"Mails\":[]}");
+        NetworkManager.AddEvent("onOther", null, "x");
+        Engine.RunFrame();
 
         Assert.Equal("refresh_money=30 {\"Mails\":[]}", m_Lua.lua["Mail.got"]);
-        Object.Destroy(panel);
+        UnityEngine.Object.Destroy(panel);
         Engine.RunFrame();
         EventDispatcher.GetInstance().DispatchEvent(money);
         Assert.Equal("refresh_money=30 {\"Mails\":[]}", m_Lua.lua["Mail.got"]);
@@ -117,7 +123,7 @@ public class LuaBridgeTests : GameTest
         panel.AddComponent<LuaBehaviour>().AddTimer(0.5f, (LuaFunction)m_Lua.lua["Ticker.Tick"]);
         Engine.Wait(0.65f, 0.1f);
 
-        Object.Destroy(panel);
+        UnityEngine.Object.Destroy(panel);
         Engine.Wait(2f, 0.1f);
 
         Assert.Equal(1.0, m_Lua.lua["Ticker.ticks"]);
@@ -133,5 +139,49 @@ public class LuaBridgeTests : GameTest
         Assert.Contains("GameObject.Find", (string)m_Lua.lua["Result"]);
         LuaScriptException e = Assert.Throws<LuaScriptException>(() => RunLua("local x = nil; x.y = 1"));
         Assert.Contains("attempt to index", e.Message);
+    }
+
+    [Fact] // JOBS.md #91, #90: the start opens the Login scene; a scene change opens the next panel
+    public void TheStartOpensLoginAndASceneChangeOpensTheNextPanel()
+    {
+        Assert.Equal("Login", ManagerHelper.GetSceneManager().CurScene);
+        Assert.NotNull(GameObject.Find("Camera").transform.FindChild("LoginPanel").GetComponent<LuaBehaviour>());
+
+        Util.CallMethod("StoryAnimationCtrl", "End");
+        Engine.RunFrame();
+        Engine.RunFrame();
+
+        Transform camera = GameObject.FindWithTag("MainCamera").transform;
+        Assert.Equal(1, camera.childCount);
+        Assert.Equal("LobbyPanel", camera.GetChild(0).name);
+        Assert.Equal("Lobby", ManagerHelper.GetSceneManager().CurScene);
+        Assert.Equal("Login", ManagerHelper.GetSceneManager().LastScene);
+    }
+
+    [Fact] // JOBS.md #84, #91: CreateCtrl("Shared", "MessageBox", text) opens a message box showing the text
+    public void CreateCtrlOpensAMessageBoxShowingItsText()
+    {
+        ManagerHelper.GetControlManager().CreateCtrl("Shared", "MessageBox", "敬请期待");
+
+        Transform box = GameObject.FindWithTag("MainCamera").transform.FindChild("MessageBoxPanel");
+        Assert.Equal("敬请期待", box.FindChild("Label").GetComponent<UILabel>().text);
+        Engine.RunFrame();
+        Assert.True(UICamera.Click(box.gameObject));
+        Engine.RunFrame();
+        Assert.False(box.gameObject);
+    }
+
+    [Fact] // JOBS.md #95: a Lua script reads and sets a PlayerSoldier field through its wrap and calls its methods
+    public void LuaUsesPlayerSoldierThroughItsWrap()
+    {
+        RunLua(@"local soldier = PlayerSoldier.Create(7, 500101)
+            soldier.lv = 3.8
+            Result = soldier.id .. ' ' .. soldier.lv .. ' ' .. soldier:GetBaseData().Name
+            Soldier = soldier");
+
+        Assert.Equal("7 3 刀盾兵", m_Lua.lua["Result"]);
+        Assert.Equal(3, ((PlayerSoldier)m_Lua.lua["Soldier"]).lv);
+        LuaScriptException e = Assert.Throws<LuaScriptException>(() => RunLua("Soldier.maxExp = 1"));
+        Assert.Contains("maxExp", e.Message);
     }
 }

@@ -19,10 +19,12 @@ namespace LuaFramework.Manager
             LuaManager.DoFile("StoryAnimationCtrl");
             initialize = true;
 
-            SceneManager sceneManager = facade.GetManager<SceneManager>(ManagerName.Scene);
-            sceneManager.OnInit();
-            facade.GetManager<ControlManager>(ManagerName.Control).OnInit();
-            sceneManager.ChangeScene("Login");
+            ManagerHelper.GetSceneManager().OnInit();
+            ManagerHelper.GetControlManager().OnInit();
+            ManagerHelper.GetNetManager().OnInit();
+            ManagerHelper.GetDBDataManager().OnInit();
+            GameConfig.GetInstance().LoadConfig();
+            ManagerHelper.GetSceneManager().ChangeScene(GameScene.Login);
         }
     }
 }
