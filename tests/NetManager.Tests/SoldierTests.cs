@@ -4,7 +4,7 @@ using Xunit;
 
 public class SoldierTests : GameTest
 {
-    // Table rows: 500101 刀盾兵 and 500201 弓箭手, star 1, level cap 10, ProExp 50; level 1 needs
+    // Table rows: 500101 刀盾兵, 500201 弓箭手, 501101 骑兵: star 1, level cap 10, ProExp 50; level 1 needs
     // 100 exp; a level 1, star 1 soldier sells for 60 gold.
     static PlayerSoldier Soldier(int id, int keyId)
     {
@@ -13,51 +13,15 @@ public class SoldierTests : GameTest
         return soldier;
     }
 
-    [Fact] // JOBS.md #17
-    public void CompoundPreviewAddsExpLevelsAndCostWithoutTouchingTheTarget()
+    static T Make<T>(string name) where T : Component
     {
-        TestManagers.Start(new NetLoginData { Level = 5 });
-        PlayerSoldier target = Soldier(1, 500101);
-        List<PlayerSoldier> food = new List<PlayerSoldier> { Soldier(2, 500201), Soldier(3, 500201), Soldier(4, 500101) };
-
-        SoldierCaculate.CompoundResult preview = SoldierCaculate.CompoundSoldier(target, food);
-
-        Assert.Equal(180, preview.cost);
-        Assert.Equal(2, preview.result.lv);
-        Assert.Equal(50, preview.result.curExp);
-        // The duplicate 刀盾兵 breaks through: one evolve step, five more levels of cap.
-        Assert.Equal(1, preview.result.evolve);
-        Assert.Equal(15, preview.result.maxLv);
-        Assert.Equal(PublicTools.CalculateAtt(30, 1, 2), preview.result.Atk);
-        Assert.Equal(1, target.lv);
-        Assert.Equal(0, target.evolve);
+        Resources.RegisterPrefab("Test/" + name, typeof(T));
+        return ((GameObject)Object.Instantiate(Resources.Load<GameObject>("Test/" + name))).GetComponent<T>();
     }
 
-    [Fact]
-    public void CompoundStopsAtTheLevelCapAndAFullyEvolvedSoldierGainsNoCap()
+    /// <summary>The shared card prefab: SoldierCard with its star widget.</summary>
+    static void CardPrefab()
     {
-        TestManagers.Start(new NetLoginData { Level = 5 });
-        PlayerSoldier target = Soldier(1, 500101);
-        target.lv = 9;
-        target.evolve = 4;
-        List<PlayerSoldier> food = new List<PlayerSoldier>();
-        for (int i = 0; i < 30; i++)
-        {
-            food.Add(Soldier(10 + i, 500101));
-        }
-
-        SoldierCaculate.CompoundResult preview = SoldierCaculate.CompoundSoldier(target, food);
-
-        Assert.Equal(10, preview.result.lv);
-        Assert.Equal(10, preview.result.maxLv);
-        Assert.Equal(0, preview.result.curExp);
-    }
-
-    [Fact] // JOBS.md #17
-    public void CardGridSortsByTheChosenKeyAndDescendingTurnsItRound()
-    {
-        TestManagers.Start(new NetLoginData { Level = 5 });
-        // The card prefab: SoldierCard with its star widget.
         Resources.RegisterPrefab("Shared/SoldierCard", typeof(SoldierCard));
         GameObject prefab = Resources.Load<GameObject>("Shared/SoldierCard");
         StarLevelController stars = prefab.transform.Find("Stars").gameObject.AddComponent<StarLevelController>();
@@ -67,6 +31,69 @@ public class SoldierTests : GameTest
             stars.m_spriteList.Add(prefab.transform.Find("Stars/s" + i).GetComponent<UISprite>());
         }
         prefab.GetComponent<SoldierCard>().m_starSprite = stars;
+    }
+
+    [Fact] // JOBS.md #17
+    public void FeedingSlotsPreviewsLevelExpAndGoldWithoutTouchingTheTarget()
+    {
+        TestManagers.Start(new NetLoginData { Level = 5, Gold = 1000 });
+        CardPrefab();
+        new GameObject("Guide").AddComponent<GuideHelpManager>();
+        PlayerSoldier target = Soldier(1, 500101);
+        PlayerSoldier[] food = { Soldier(2, 500201), Soldier(3, 500201), Soldier(4, 501101) };
+        SceneShardData.GetInstance().SetInt("SoldierId", 1);
+        SceneShardData.GetInstance().SetInt("UpgradeIsNot", 0);
+        Resources.RegisterPrefab("SoldierCompound/SoldierCompoundPanel", typeof(SoldierCompoundController));
+        SoldierCompoundController prefab = Resources.Load<GameObject>("SoldierCompound/SoldierCompoundPanel").GetComponent<SoldierCompoundController>();
+        prefab.sourceSoldier = Make<SourceSoldier>("SourceSoldier");
+        prefab.resouceSoldiers = new List<ResourceSoldier>();
+        for (int i = 0; i < 3; i++)
+        {
+            prefab.resouceSoldiers.Add(Make<ResourceSoldier>("Slot" + i));
+            prefab.resouceSoldiers[i].m_Index = i;
+        }
+        SoldierCompoundController screen = ((GameObject)Object.Instantiate(prefab.gameObject)).GetComponent<SoldierCompoundController>();
+        Engine.RunFrame();
+
+        for (int i = 0; i < 3; i++)
+        {
+            screen.StartDragSoldierCard(food[i]);
+            screen.resouceSoldiers[i].OnDrop(null);
+        }
+
+        Assert.Equal("Lv1", screen.originalLevel.text);
+        Assert.Equal("Lv2", screen.newLevel.text);
+        Assert.Equal("25%", screen.newExp.text);
+        Assert.Equal("180", screen.costLabel.text);
+        Assert.Equal(1, target.lv);
+    }
+
+    [Fact] // JOBS.md #18
+    public void ADuplicateBreaksThroughUntilEvolveFourAndTheCapKeepsNoExp()
+    {
+        TestManagers.Start(new NetLoginData { Level = 5 });
+        PlayerSoldier target = Soldier(1, 500101);
+        List<PlayerSoldier> duplicate = new List<PlayerSoldier> { Soldier(2, 500101) };
+
+        SoldierCaculate.CompoundResult preview = SoldierCaculate.CompoundSoldier(target, duplicate);
+        Assert.Equal(1, preview.result.evolve);
+        Assert.Equal(15, preview.result.maxLv);
+        Assert.Equal(PublicTools.CalculateAtt(30, 1, 1), preview.result.Atk);
+        Assert.Equal(0, target.evolve);
+
+        target.lv = 10;
+        target.evolve = 4;
+        preview = SoldierCaculate.CompoundSoldier(target, duplicate);
+        Assert.Equal(10, preview.result.maxLv);
+        Assert.Equal(10, preview.result.lv);
+        Assert.Equal(0, preview.result.curExp);
+    }
+
+    [Fact] // JOBS.md #17
+    public void CardGridSortsByTheChosenKeyAndDescendingTurnsItRound()
+    {
+        TestManagers.Start(new NetLoginData { Level = 5 });
+        CardPrefab();
 
         GameObject gridObj = new GameObject("Grid");
         UIGrid grid = gridObj.AddComponent<UIGrid>();
