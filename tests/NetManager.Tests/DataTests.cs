@@ -153,6 +153,21 @@ public class DataTests : GameTest
         Assert.Equal("天下太平", sql.ShieldWords("天下太平"));
     }
 
+    [Fact] // JOBS.md #4: the manual login stops at a shielded name and saves nothing
+    public void ManualLoginRefusesAShieldedName()
+    {
+        TestManagers.Start(new NetLoginData());
+        new GameObject("LoadingDataTip").AddComponent<LoadingDataTip>();
+        LoginController login = new GameObject("LoginPanel").AddComponent<LoginController>();
+        login.m_AccountName = new GameObject("AccountName").AddComponent<UILabel>();
+        login.m_AccountName.text = "GM小王";
+        Util.SetString("AccountName", "test");
+
+        login.OnLogin(null);
+
+        Assert.Equal("test", Util.GetString("AccountName"));
+    }
+
     [Fact] // JOBS.md #84: the random-name button makes a name from a family and a given name part
     public void RandomNamesAreMadeFromTheParts()
     {
