@@ -132,7 +132,7 @@ namespace NetManager
 				PVPFightData data = new PVPFightData();
 				data.enemyInfo = result.data.enemyInfo;
 				data.enemyS = result.data.enemyS;
-				data.treasure = data.treasure;
+				data.treasure = result.data.treasure;
 				// The enemy id and battle id are kept for the later settlement request.
 				PlayerDataManager.GetInstance().pvpOtherId.SetValue (data.enemyInfo.Id);
 				PlayerDataManager.GetInstance().battleId.SetValue(result.data.battleId);
