@@ -184,4 +184,42 @@ public class LuaBridgeTests : GameTest, IDisposable
         LuaScriptException e = Assert.Throws<LuaScriptException>(() => RunLua("Soldier.maxExp = 1"));
         Assert.Contains("maxExp", e.Message);
     }
+
+    [Fact] // JOBS.md #89: a panel finds the prefabs it lists, in its own module or the shared one
+    public void PanelFindsItsPrefabsByName()
+    {
+        GameObject panel = new GameObject("LoginPanel");
+        panel.AddComponent<LuaBehaviour>().OnInit("Login");
+        panel.AddComponent<GetLuaBehaviour>();
+
+        Assert.Equal("ServerInfo", GetLuaBehaviour.LuaInstance.GetGameObject("ServerInfo").name);
+        Assert.Equal("UIMessageBox", GetLuaBehaviour.LuaInstance.GetSharedGameObject("UIMessageBox").name);
+        Assert.Null(GetLuaBehaviour.LuaInstance.GetGameObject("Unknown"));
+        Assert.Contains("Error: GetGameObject nameUnknown not found", Logged);
+    }
+
+    [Fact] // JOBS.md #93, #101: Lua reaches LuaHelper and the managers, the resource manager through its wrap
+    public void LuaReachesLuaHelperAndTheManagers()
+    {
+        RunLua(@"local resMgr = LuaHelper.GetResManager()
+            Result = LuaHelper.getStringLength('ab中') .. ' ' .. LuaHelper.TimeToString(90061) .. ' '
+                .. tostring(resMgr:GetLuaFile('Network').text:find('Network = {}', 1, true) ~= nil) .. ' '
+                .. tostring(resMgr:GetLuaFile('Missing'))");
+
+        Assert.Equal("4 1天01:01:01 true nil", m_Lua.lua["Result"]);
+        Assert.Throws<LuaScriptException>(() => RunLua("LuaHelper.GetResManager():GetLuaFile()"));
+    }
+
+    [Fact] // JOBS.md #96: a drag behaviour added from Lua calls Lua on a press
+    public void DragBehaviourCallsLuaOnPress()
+    {
+        GameObject card = new GameObject("Card");
+        RunLua(@"Presses = ''
+            local card = GameObject.Find('Card')
+            LuaHelper.AddLuaDragBehaviour(card):AddPress(function(go, state) Presses = Presses .. go.name .. ':' .. tostring(state) .. ' ' end)");
+
+        UICamera.Click(card);
+
+        Assert.Equal("Card:true Card:false ", m_Lua.lua["Presses"]);
+    }
 }
