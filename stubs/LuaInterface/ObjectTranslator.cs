@@ -56,6 +56,7 @@ return wrap, class
         readonly Dictionary<int, object> m_Objects = new Dictionary<int, object>();
         readonly Dictionary<Type, int> m_Metatables = new Dictionary<Type, int>();
         readonly List<KeraLua.LuaFunction> m_Alive = new List<KeraLua.LuaFunction>();
+        readonly KeraLua.LuaFunction m_CallMethod;
         int m_NextHandle = 1;
         int m_ErrorRef, m_WrapRef, m_ClassRef, m_ObjectMeta;
 
@@ -69,6 +70,7 @@ return wrap, class
             // The wrapper is made by the bootstrap, which wraps these three itself.
             state.LoadString(Bootstrap, "LuaInterface");
             state.RawGetInteger(LuaRegistry.Index, m_ErrorRef);
+            m_CallMethod = Keep(CallMethod);
             state.PushCFunction(Keep(Index));
             state.PushCFunction(Keep(NewIndex));
             state.PushCFunction(Keep(FindType));
@@ -113,12 +115,17 @@ return wrap, class
             return trampoline;
         }
 
-        /// <summary>Pushes a C# function (a closure over the `upvalues` values pushed before it).</summary>
-        internal void PushFunction(Lua l, LuaCSFunction func, int upvalues = 0)
+        internal void PushFunction(Lua l, LuaCSFunction func)
+        {
+            PushFunction(l, Keep(func), 0);
+        }
+
+        /// <summary>Pushes a kept C# function, a closure over the `upvalues` values pushed before it.</summary>
+        void PushFunction(Lua l, KeraLua.LuaFunction trampoline, int upvalues)
         {
             l.RawGetInteger(LuaRegistry.Index, m_WrapRef);
             l.Insert(-(upvalues + 1));
-            l.PushCClosure(Keep(func), upvalues);
+            l.PushCClosure(trampoline, upvalues);
             l.Call(1, 1);
         }
 
@@ -339,7 +346,7 @@ return wrap, class
                 {
                     l.PushCopy(1);
                     l.PushString(name);
-                    PushFunction(l, CallMethod, 2);
+                    PushFunction(l, m_CallMethod, 2);
                     return 1;
                 }
             }
