@@ -28,6 +28,7 @@ namespace Host
             Application.dataPath = DataFolder(port);
             Application.persistentDataPath = Path.Combine(Application.dataPath, "persistent");
             Application.quitting += () => s_Quit = true;
+            Application.logMessageReceived = (c, st, t) => { if (t == LogType.Exception) Console.WriteLine(st); };
             Scenes.Boot();
             Console.WriteLine("host: game server stand-in on 127.0.0.1:" + port);
             Run(1f);

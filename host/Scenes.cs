@@ -74,8 +74,23 @@ namespace Host
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
             }
-            Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip));
+            Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
 
+            // The loading tip, the guide state and the stamina clock live on one object that
+            // LoadingDataTip keeps across level loads.
+            GameObject tip = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Boot/LoadingDataTip"));
+            tip.name = "LoadingDataTip";
+            tip.GetComponent<LoadingDataTip>().CloseMessageBox();
+            Application.levelLoaded += level => BuildGameLevel();
+            BuildGameLevel();
+        }
+
+        /// <summary>
+        /// The "Game" level, loaded again on every scene change: the UI camera that panels go
+        /// under, the shared popup parent, and the object carrying GlobalGenerator.
+        /// </summary>
+        static void BuildGameLevel()
+        {
             GameObject uiRoot = new GameObject("UIRoot");
             GameObject camera = new GameObject("Camera");
             camera.tag = "MainCamera";
@@ -88,12 +103,6 @@ namespace Host
             publicPanel.tag = "PublicPanel";
             publicPanel.layer = camera.layer;
             publicPanel.transform.parent = uiRoot.transform;
-
-            GameObject tip = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Boot/LoadingDataTip"));
-            tip.name = "LoadingDataTip";
-            tip.GetComponent<LoadingDataTip>().CloseMessageBox();
-            new GameObject("GuideHelpManager").AddComponent<GuideHelpManager>();
-            new GameObject("PowRecover").AddComponent<PowRecover>();
             new GameObject("Boot").AddComponent<GlobalGenerator>();
         }
     }

@@ -75,7 +75,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = this;
             m_Components.Add(c);
-            if (m_Placeholder) FillPlaceholderFields(c);
+            if (m_Placeholder && !IsStandInType(type)) FillPlaceholderFields(c);
             if (activeInHierarchy) Engine.Activate(c);
             return c;
         }
