@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+public class SdkTests : GameTest
+{
+    [Fact] // JOBS.md #77
+    public void AMonthCardPurchaseStaysUnpaidUnlessTheTestPays()
+    {
+        TestManagers.Start(new NetLoginData { Level = 5 });
+        SDKHelp.Init();
+        Resources.RegisterPrefab("Activity/MonthCard", typeof(MonthCard));
+        MonthCard card = Object.Instantiate(Resources.Load<GameObject>("Activity/MonthCard")).GetComponent<MonthCard>();
+        // A paid answer makes the screen raise its buyMonthCard success.
+        int bought = 0;
+        EventListener listener = EventDispatcher.GetInstance().RegisterCustomEventListener("connector.shopHandler.buyMonthCard", ev => bought++);
+        try
+        {
+            card.OnBuyButtonClick();
+            Assert.Equal(0, bought);
+
+            UCGameSdk.SetPaidForTest(true);
+            card.OnBuyButtonClick();
+            Assert.Equal(1, bought);
+        }
+        finally
+        {
+            UCGameSdk.SetPaidForTest(false);
+            EventDispatcher.GetInstance().UnRegisterCustomEventListener(listener);
+            Object.Destroy(card.gameObject);
+            Engine.RunFrame();
+        }
+    }
+}
