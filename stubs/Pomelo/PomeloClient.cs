@@ -149,12 +149,9 @@ namespace Pomelo.DotNetClient
 
         void NetWorkChanged(NetWorkState state)
         {
-            lock (Engine.SyncRoot)
+            if (NetWorkStateChangedEvent != null)
             {
-                if (NetWorkStateChangedEvent != null)
-                {
-                    NetWorkStateChangedEvent(state);
-                }
+                Run(() => NetWorkStateChangedEvent(state));
             }
         }
 
@@ -331,22 +328,34 @@ namespace Pomelo.DotNetClient
             }
             else if (type == MessageType.MSG_PUSH && m_PushHandler != null)
             {
-                lock (Engine.SyncRoot)
-                {
-                    m_PushHandler(route, body);
-                }
+                Run(() => m_PushHandler(route, body));
             }
         }
 
         static void Deliver(Action<JsonObject> callback, JsonObject data)
         {
-            if (callback == null)
+            if (callback != null)
             {
-                return;
+                Run(() => callback(data));
             }
+        }
+
+        /// <summary>
+        /// Runs game code between frames. An exception is logged, as Unity does for a thread, and
+        /// does not end the socket's thread or the process.
+        /// </summary>
+        static void Run(Action action)
+        {
             lock (Engine.SyncRoot)
             {
-                callback(data);
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
         }
 

@@ -33,14 +33,13 @@ public class NetworkTests : GameTest, IDisposable
         }
         TestManagers.Start(new NetLoginData { GUID = "10001", Id = 10001, Level = 5 });
         AppFacade.Instance.AddManager<SceneManager>(ManagerName.Scene);
-        // NetworkManager's route table and queues are static and a second Awake throws on a
-        // duplicate route, so each test starts them empty.
-        foreach (string name in new[] { "_ResponseDic", "sEvents", "sEventCustoms" })
-        {
-            object value = typeof(NetworkManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            value.GetType().GetMethod("Clear").Invoke(value, null);
-        }
+        ClearNetworkStatics();
         AppFacade.Instance.AddManager<NetworkManager>(ManagerName.Network);
+        // Screens of earlier tests went without OnDestroy; their listeners on these events go.
+        foreach (string name in new[] { CGNetConst.NETWORK_STATE_CHANGE, "sdk_init", "sdk_login", "connector.entryHandler.entry" })
+        {
+            EventDispatcher.GetInstance().UnRegisterNetEventListener(name);
+        }
         m_StateListener = EventDispatcher.GetInstance().RegisterFixedEventListener(CGNetConst.NETWORK_STATE_CHANGE, ev => m_States.Add(ev.GetInt("StateCode")));
     }
 
@@ -53,6 +52,20 @@ public class NetworkTests : GameTest, IDisposable
             UnityEngine.Object.Destroy(go);
         }
         Engine.RunFrame();
+        ClearNetworkStatics();
+    }
+
+    /// <summary>
+    /// NetworkManager's route table and queues are static and a second Awake throws on a
+    /// duplicate route, so each test (and whatever starts the game after it) finds them empty.
+    /// </summary>
+    static void ClearNetworkStatics()
+    {
+        foreach (string name in new[] { "_ResponseDic", "sEvents", "sEventCustoms" })
+        {
+            object value = typeof(NetworkManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            value.GetType().GetMethod("Clear").Invoke(value, null);
+        }
     }
 
     /// <summary>Runs frames until the condition holds (the replies arrive on the socket's thread).</summary>
@@ -168,8 +181,10 @@ public class NetworkTests : GameTest, IDisposable
     public void ADroppedConnectionIsReportedAndTheNextRequestReconnectsAndGoesOut()
     {
         Connect();
+        // Leaving the gate for the game server already raised one disconnect.
+        int disconnects = m_States.FindAll(code => code == (int)CGNETWORK_EVENT.NETWORK_DISCONNECT).Count;
         s_Server.Drop();
-        RunUntil(() => m_States.Contains((int)CGNETWORK_EVENT.NETWORK_DISCONNECT));
+        RunUntil(() => m_States.FindAll(code => code == (int)CGNETWORK_EVENT.NETWORK_DISCONNECT).Count > disconnects);
         int before = s_Server.Requests.Count;
         // LoadingDataTip resends the queued requests once the game server is back.
         EventListener resend = EventDispatcher.GetInstance().RegisterFixedEventListener(CGNetConst.NETWORK_STATE_CHANGE, ev =>

@@ -8,6 +8,8 @@ public class SdkTests : GameTest
     {
         TestManagers.Start(new NetLoginData { Level = 5 });
         SDKHelp.Init();
+        // Screens of earlier tests went without OnDestroy; their purchase listeners go.
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("sdk_buy_success");
         Resources.RegisterPrefab("Activity/MonthCard", typeof(MonthCard));
         MonthCard card = Object.Instantiate(Resources.Load<GameObject>("Activity/MonthCard")).GetComponent<MonthCard>();
         // A paid answer makes the screen raise its buyMonthCard success.
