@@ -294,6 +294,7 @@ public class FightTests : GameTest, IDisposable
         JsonObject sent = Sent("connector.bossHandler.checkoutBoss");
         Assert.Equal("8000", sent["SCORE"].ToString());
         Assert.Equal("4", sent["SKILLNUM"].ToString());
+        Until(() => PlayerDataManager.GetInstance().BattleResult.Value != null);
     }
 
     [Fact] // JOBS.md #38, #50, #63: arena and friend losses name the opponent
@@ -305,11 +306,14 @@ public class FightTests : GameTest, IDisposable
         JsonObject arena = Sent("connector.arenaHandler.checkoutArena");
         Assert.Equal("20002", arena["ENEMYID"].ToString());
         Assert.Equal("0", arena["ISWIN"].ToString());
+        Until(() => PlayerDataManager.GetInstance().BattleResult.Value != null);
+        PlayerDataManager.GetInstance().BattleResult.SetValue(null);
 
         Enter(FriendFight.Name, "connector.battleHandler.entryFriend", entry);
         BattleUIController.Instance.SettleMement(true);
         JsonObject friend = Sent("connector.friendHandler.fightOver");
         Assert.Equal("1", friend["ISWIN"].ToString());
+        Until(() => PlayerDataManager.GetInstance().BattleResult.Value != null);
     }
 
     [Fact] // JOBS.md #35: the walls and the copy's towers are built from the fight data and the tables
