@@ -21,7 +21,9 @@ public class FightTests : GameTest, IDisposable
     public FightTests()
     {
         s_Logged = Logged;
+        // Screens of earlier tests were never destroyed: their listeners go.
         EventDispatcher.GetInstance().RemoveAllEventListeners();
+        EventDispatcher.GetInstance().UnRegisterNetEventListener(CGNetConst.NETWORK_STATE_CHANGE);
         m_GameManager = new GameObject("GameManager");
         AppFacade.Instance.AddManager(ManagerName.Lua, null);
         AppFacade.Instance.AddManager<ResourcesManager>(ManagerName.Resource);
