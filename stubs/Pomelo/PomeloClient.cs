@@ -4,6 +4,8 @@
 // interval the server gives, data packages carry messages (a flag byte of MessageType << 1, a
 // base-128 request id for requests and responses, a length-prefixed route for requests, notifies
 // and pushes, then a plain JSON body). Route compression and protobuf bodies are not used.
+// disconnect(), a closed socket and a kick raise DISCONNECTED, a failed connect ERROR, two heartbeat
+// intervals without a package TIMEOUT.
 // Callbacks and state changes run on the socket's thread, each while holding Engine.SyncRoot, so
 // they never run in the middle of a frame.
 using System;
