@@ -4,6 +4,8 @@
 // interval the server gives, data packages carry messages (a flag byte of MessageType << 1, a
 // base-128 request id for requests and responses, a length-prefixed route for requests, notifies
 // and pushes, then a plain JSON body). Route compression and protobuf bodies are not used.
+// disconnect(), a closed socket and a kick raise DISCONNECTED, a failed connect ERROR, two heartbeat
+// intervals without a package TIMEOUT.
 // Callbacks and state changes run on the socket's thread, each while holding Engine.SyncRoot, so
 // they never run in the middle of a frame.
 using System;
@@ -149,12 +151,9 @@ namespace Pomelo.DotNetClient
 
         void NetWorkChanged(NetWorkState state)
         {
-            lock (Engine.SyncRoot)
+            if (NetWorkStateChangedEvent != null)
             {
-                if (NetWorkStateChangedEvent != null)
-                {
-                    NetWorkStateChangedEvent(state);
-                }
+                Run(() => NetWorkStateChangedEvent(state));
             }
         }
 
@@ -331,22 +330,34 @@ namespace Pomelo.DotNetClient
             }
             else if (type == MessageType.MSG_PUSH && m_PushHandler != null)
             {
-                lock (Engine.SyncRoot)
-                {
-                    m_PushHandler(route, body);
-                }
+                Run(() => m_PushHandler(route, body));
             }
         }
 
         static void Deliver(Action<JsonObject> callback, JsonObject data)
         {
-            if (callback == null)
+            if (callback != null)
             {
-                return;
+                Run(() => callback(data));
             }
+        }
+
+        /// <summary>
+        /// Runs game code between frames. An exception is logged, as Unity does for a thread, and
+        /// does not end the socket's thread or the process.
+        /// </summary>
+        static void Run(Action action)
+        {
             lock (Engine.SyncRoot)
             {
-                callback(data);
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
         }
 
