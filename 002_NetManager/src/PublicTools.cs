@@ -70,7 +70,7 @@ public static class PublicTools
 
     public static void CreateSoldierStar(GameObject parentPosition, int starLevel)
     {
-        CreateSoldierStar(parentPosition, starLevel, Vector3.zero, true);
+        TabController.CreateSoldierStar(parentPosition, starLevel);
     }
 
     /// <summary>

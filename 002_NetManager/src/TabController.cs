@@ -70,6 +70,19 @@ public class TabController : MonoBehaviour
 
     public static void CreateSoldierStar(GameObject parentPosition, int starLevel)
     {
-        PublicTools.CreateSoldierStar(parentPosition, starLevel);
+        // Only child 0 is removed. Destroy takes effect at the end of the frame, so the old star
+        // still exists while the new one is added.
+        if (parentPosition.transform.childCount > 0)
+        {
+            Transform star = parentPosition.transform.GetChild(0);
+            if (star != null)
+            {
+                Destroy(star.gameObject);
+            }
+        }
+        GameObject starObj = ManagerHelper.GetResManager().GetSharedGameObject("StarLevel");
+        GameObject newStar = PublicTools.NewGameObject(starObj, Vector3.zero, parentPosition);
+        // true uses the four-star lit and dim display at 0.7 scale.
+        newStar.GetComponent<StarLevelController>().SetLevel(starLevel, true);
     }
 }
