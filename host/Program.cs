@@ -25,10 +25,9 @@ namespace Host
         {
             GameServer.Server server = new GameServer.Server();
             int port = server.Start(0);
-            Application.dataPath = DataFolder(port);
+            Application.dataPath = DataFolder(Application.dataPath, port);
             Application.persistentDataPath = Path.Combine(Application.dataPath, "persistent");
             Application.quitting += () => s_Quit = true;
-            Application.logMessageReceived = (c, st, t) => { if (t == LogType.Exception) Console.WriteLine(st); };
             Scenes.Boot();
             Console.WriteLine("host: game server stand-in on 127.0.0.1:" + port);
             Run(1f);
@@ -45,10 +44,9 @@ namespace Host
         /// A copy of the game's data folder for this run: its own Config/ServerList.ini naming the
         /// stand-in's port, and the game's Resources.
         /// </summary>
-        static string DataFolder(int port)
+        public static string DataFolder(string game, int port)
         {
-            string game = Application.dataPath;
-            string data = Path.Combine(Path.GetTempPath(), "netmanager-host-" + Environment.ProcessId);
+            string data = Path.Combine(Path.GetTempPath(), "netmanager-host-" + Environment.ProcessId + "-" + port);
             Directory.CreateDirectory(Path.Combine(data, "Config"));
             string ini = File.ReadAllText(Path.Combine(game, "Config", "ServerList.ini"));
             ini = System.Text.RegularExpressions.Regex.Replace(ini, @"PORT=\d+", "PORT=" + port);

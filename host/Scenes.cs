@@ -9,7 +9,7 @@ namespace Host
     /// scene's objects, and the game MonoBehaviours that the root of each prefab carries. Panels are
     /// loaded as "module/name" (e.g. Lobby/LobbyPanel); the rest of each prefab is a placeholder.
     /// </summary>
-    static class Scenes
+    public static class Scenes
     {
         static readonly object[] Panels =
         {
@@ -81,15 +81,16 @@ namespace Host
             GameObject tip = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Boot/LoadingDataTip"));
             tip.name = "LoadingDataTip";
             tip.GetComponent<LoadingDataTip>().CloseMessageBox();
-            Application.levelLoaded += level => BuildGameLevel();
-            BuildGameLevel();
+            Application.levelLoaded -= BuildGameLevel;
+            Application.levelLoaded += BuildGameLevel;
+            BuildGameLevel("Game");
         }
 
         /// <summary>
         /// The "Game" level, loaded again on every scene change: the UI camera that panels go
         /// under, the shared popup parent, and the object carrying GlobalGenerator.
         /// </summary>
-        static void BuildGameLevel()
+        static void BuildGameLevel(string level)
         {
             GameObject uiRoot = new GameObject("UIRoot");
             GameObject camera = new GameObject("Camera");

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Host
 {
     /// <summary>What a player sees and touches: objects found by path, typing, and the printed screen.</summary>
-    static class Screen
+    public static class Screen
     {
         public static string PathOf(GameObject go)
         {

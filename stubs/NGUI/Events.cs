@@ -27,7 +27,11 @@ public class UICamera : MonoBehaviour
 
     public static Camera mainCamera
     {
-        get { return list.Count > 0 ? list[0].GetComponent<Camera>() : null; }
+        get
+        {
+            list.RemoveAll(c => c == null);
+            return list.Count > 0 ? list[0].GetComponent<Camera>() : null;
+        }
     }
 
     void OnEnable()
@@ -44,6 +48,7 @@ public class UICamera : MonoBehaviour
     public static bool CanClick(GameObject go)
     {
         if (go == null || !go.activeInHierarchy) return false;
+        list.RemoveAll(c => c == null);
         if (list.Count > 0 && (list[0].eventReceiverMask.value & (1 << go.layer)) == 0) return false;
         UIButton button = go.GetComponent<UIButton>();
         if (button != null && !button.isEnabled) return false;
