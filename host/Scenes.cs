@@ -28,7 +28,7 @@ namespace Host
             "SpecialLevel", typeof(InstanceScene),
             "InstanceChange", typeof(InstanceChangeController),
             "InstancePVP", typeof(InstancePVP),
-            "Arena", typeof(ArenaController),
+            "Arena", new[] { typeof(ArenaController), typeof(ArenaPlayerCurrency) },
             "EndLess", typeof(EndLessController),
             "BossFight", typeof(BossFightController),
             "BattlePrepare", typeof(BattlePrepareController),
@@ -57,6 +57,11 @@ namespace Host
             "LoseSettle", typeof(LoseSettleController),
             "DupNowTag", typeof(DupNowTag),
             "LevelUnlockAnim", typeof(LevelUnlockAnim),
+            "EarthRanking", typeof(ArenaEveryInfo),
+            "FriendRanking", typeof(ArenaEveryInfo),
+            "EndLessRanking", typeof(ArenaEveryInfo),
+            "ArenaBattleInfo", typeof(ArenaRecordInfo),
+            "ArenaReward", typeof(ArenaRewardInfo),
         };
 
         public static void Boot()

@@ -127,6 +127,8 @@ namespace UnityEngine
             string name = Path.GetFileName(path);
             GameObject prefab = new GameObject(name, true);
             prefab.m_Placeholder = true;
+            // The game's prefabs are NGUI widgets, made on the UI layer, and so are their children.
+            prefab.layer = LayerMask.NameToLayer("UI");
             Type[] components;
             if (s_Prefabs.TryGetValue(path, out components) || s_Prefabs.TryGetValue(name, out components))
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using System.Threading;
 using LuaFramework.Manager;
 using UnityEngine;
@@ -38,6 +39,7 @@ static class TestGame
             value.GetType().GetMethod("Clear").Invoke(value, null);
         }
         Empty(typeof(EventDispatcher), "g_Dispatcher");
+        Empty(typeof(SDKHelp), "m_BuyListener");
         Empty(typeof(ServerDataManager), "m_Instance");
         Empty(typeof(GameConfig), "m_Instance");
         PlayerDataManager.ResetInstance();
@@ -83,6 +85,76 @@ static class TestGame
     public static GameObject Find(string path)
     {
         return Host.Screen.Find(path);
+    }
+
+    /// <summary>Runs until the active object at path is there and one frame more (its Start), and returns it.</summary>
+    public static GameObject WaitFor(string path)
+    {
+        RunUntil(() => Find(path) != null);
+        Engine.RunFrame();
+        return Find(path);
+    }
+
+    /// <summary>Does what sends a request on route, and runs until the game has handled its reply.</summary>
+    public static void Await(string route, Action send)
+    {
+        bool answered = false;
+        EventListener listener = EventDispatcher.GetInstance().RegisterCustomEventListener(route, ev => answered = true);
+        try
+        {
+            send();
+            RunUntil(() => answered);
+        }
+        finally
+        {
+            EventDispatcher.GetInstance().UnRegisterCustomEventListener(listener);
+        }
+    }
+
+    /// <summary>The text of the active label at path.</summary>
+    public static string Text(string path)
+    {
+        GameObject go = Find(path);
+        Assert.True(go != null, "no active object " + path);
+        return go.GetComponent<UILabel>().text;
+    }
+
+    /// <summary>The body of the last request the server saw on route.</summary>
+    public static JsonObject LastSent(string route)
+    {
+        System.Collections.Generic.List<GameServer.Server.Seen> seen = Server.Requests;
+        for (int i = seen.Count - 1; i >= 0; i--)
+        {
+            if (seen[i].Route == route) return seen[i].Body;
+        }
+        Assert.Fail("no request on " + route);
+        return null;
+    }
+
+    /// <summary>Answers route with {errcode, data} until disposed; then the seeded reply is back.</summary>
+    public static IDisposable Answer(string route, string data, int errcode = -1)
+    {
+        string seeded;
+        Server.Replies.TryGetValue(route, out seeded);
+        lock (Server.Replies)
+        {
+            Server.Replies[route] = "{\"code\": 200, \"errcode\": " + errcode + ", \"data\": " + data + "}";
+        }
+        return new Restore(() =>
+        {
+            lock (Server.Replies)
+            {
+                if (seeded == null) Server.Replies.Remove(route);
+                else Server.Replies[route] = seeded;
+            }
+        });
+    }
+
+    class Restore : IDisposable
+    {
+        readonly Action m_Undo;
+        public Restore(Action undo) { m_Undo = undo; }
+        public void Dispose() { m_Undo(); }
     }
 
     /// <summary>A player's tap on an active object; fails when it cannot be tapped.</summary>
