@@ -59,6 +59,36 @@ namespace Host
             "LevelUnlockAnim", typeof(LevelUnlockAnim),
         };
 
+        /// <summary>
+        /// Buttons below a prefab's root, as its asset wires them (NGUI UIButtonMessage): the
+        /// prefab, the button, and the method of the root's component that a tap calls.
+        /// </summary>
+        static readonly string[] Buttons =
+        {
+            "Login/LoginPanel", "m_SelectServerBtn", "OnSelectServerClick",
+            "Lobby/LobbyPanel", "mBtnFriend", "OnFriendButtonClick",
+            "Lobby/LobbyPanel", "mBtnCollection", "OnCollectButtonClick",
+            "Lobby/LobbyPanel", "mBtnTask", "OnTaskButtonClick",
+            "Lobby/LobbyPanel", "mBtnLottery", "OnLotteryButtonClick",
+            "Lobby/LobbyPanel", "mBtnRoulette", "OnRouletteButtonClick",
+            "Lobby/LobbyPanel", "mailBoxAnim", "OnMailBoxClick",
+            "Lobby/LobbyPanel", "m_Activity", "OpenActivityPanel",
+            "Lobby/LobbyPanel", "m_CardShop", "OnClickCardShop",
+            "Lobby/LobbyPanel", "FundButton", "OnFundButtonClick",
+            "Lobby/LobbyPanel", "ActivitySetButton", "OnClickActivitySet",
+            "Lobby/LobbyPanel", "OptionButton", "ClickOptionBut",
+        };
+
+        /// <summary>
+        /// Popups below a prefab's root, saved hidden until the screen shows them, with the game
+        /// MonoBehaviour each carries (or none).
+        /// </summary>
+        static readonly object[] Popups =
+        {
+            "Login/LoginPanel", "m_SelectServer", typeof(SelectServerController),
+            "Lobby/LobbyPanel", "OptionPanel", null,
+        };
+
         public static void Boot()
         {
             for (int i = 0; i < Panels.Length; i += 2)
@@ -69,10 +99,25 @@ namespace Host
                 roots.CopyTo(all, 0);
                 all[roots.Length] = typeof(GetLuaBehaviour);
                 Resources.RegisterPrefab(scene + "/" + scene + "Panel", all);
+                OnUILayer(Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform);
             }
             for (int i = 0; i < Prefabs.Length; i += 2)
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
+                OnUILayer(Resources.Load<GameObject>((string)Prefabs[i]).transform);
+            }
+            for (int i = 0; i < Buttons.Length; i += 3)
+            {
+                GameObject prefab = Resources.Load<GameObject>(Buttons[i]);
+                UIButtonMessage message = prefab.transform.Find(Buttons[i + 1]).gameObject.AddComponent<UIButtonMessage>();
+                message.target = prefab;
+                message.functionName = Buttons[i + 2];
+            }
+            for (int i = 0; i < Popups.Length; i += 3)
+            {
+                GameObject popup = Resources.Load<GameObject>((string)Popups[i]).transform.Find((string)Popups[i + 1]).gameObject;
+                if (Popups[i + 2] != null) popup.AddComponent((Type)Popups[i + 2]);
+                popup.SetActive(false);
             }
             Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
 
@@ -84,6 +129,13 @@ namespace Host
             Application.levelLoaded -= BuildGameLevel;
             Application.levelLoaded += BuildGameLevel;
             BuildGameLevel("Game");
+        }
+
+        /// <summary>The screens' prefabs are saved on the UI layer, their parts with them.</summary>
+        static void OnUILayer(Transform t)
+        {
+            t.gameObject.layer = LayerMask.NameToLayer("UI");
+            foreach (Transform child in t) OnUILayer(child);
         }
 
         /// <summary>

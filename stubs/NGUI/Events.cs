@@ -1,6 +1,7 @@
 // Stand-in for NGUI 3.x input: UICamera delivers a click UICamera-style (OnPress true, OnPress
 // false, OnClick sent to the object) when the object is active, its layer is in the event mask and
-// its button and collider are enabled; UIEventListener keeps the game's delegates.
+// its button and collider are enabled; UIEventListener keeps the game's delegates; UIButtonMessage
+// sends a prefab's click to the method it names.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -99,6 +100,18 @@ public class UIEventListener : MonoBehaviour
         UIEventListener listener = go.GetComponent<UIEventListener>();
         if (listener == null) listener = go.AddComponent<UIEventListener>();
         return listener;
+    }
+}
+
+/// <summary>NGUI's UIButtonMessage as a prefab sets it: a click sends functionName, with this object, to target.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        if (enabled && target != null) target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }
 

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class ServerListTests : GameTest
+{
+    [Fact] // JOBS.md #2: the list shows the last server and a row per server; a row picks the server to log in to
+    public void ServerListPicksTheServerToLogInTo()
+    {
+        TestGame.Boot();
+        TestGame.Click("LoginPanel/m_SelectServerBtn");
+        Engine.RunFrame();
+
+        SelectServerController popup = TestGame.Find("LoginPanel/m_SelectServer").GetComponent<SelectServerController>();
+        Assert.Equal(ServerDataManager.GetInstance().GetServerDataByID(GameConfig.GetInstance().LastServerID1).Name, popup.m_LastServerID1.m_ServerName.text);
+        List<ServerDataNode> rows = new List<ServerDataNode>();
+        foreach (Transform row in popup.m_GridParent.transform) rows.Add(row.GetComponent<ServerDataNode>());
+        Assert.Equal(new[] { "本地服务器", "本地火爆服", "本地维护服" }, rows.ConvertAll(r => r.m_ServerName.text));
+        Assert.Equal(new[] { "Login_7", "Login_6", "Login_8" }, rows.ConvertAll(r => r.m_ServerState.spriteName));
+
+        // A server under maintenance cannot be chosen.
+        Assert.True(UICamera.Click(rows[2].gameObject));
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.True(UICamera.Click(rows[1].gameObject));
+
+        Assert.False(popup.gameObject.activeSelf);
+        LoginController login = TestGame.Find("LoginPanel").GetComponent<LoginController>();
+        Assert.Equal("本地火爆服", login.m_SelectServerNode.m_ServerName.text);
+        Assert.Equal("Login_6", login.m_SelectServerNode.m_ServerState.spriteName);
+        Assert.True(login.m_LoginServerBtn.isEnabled);
+    }
+}
