@@ -42,7 +42,6 @@ static class TestGame
         Empty(typeof(SDKHelp), "m_BuyListener");
         Empty(typeof(ServerDataManager), "m_Instance");
         Empty(typeof(GameConfig), "m_Instance");
-        Empty(typeof(SDKHelp), "m_BuyListener");
         PlayerDataManager.ResetInstance();
         CollectionDataManager.ResetInstance();
         FightDataManager.ResetInstance();
