@@ -57,6 +57,17 @@ namespace Host
             "LoseSettle", typeof(LoseSettleController),
             "DupNowTag", typeof(DupNowTag),
             "LevelUnlockAnim", typeof(LevelUnlockAnim),
+            "Task/TaskPanel", typeof(TaskPanelController),
+            "Activity/ActivityPanel", typeof(TaskActivityController),
+            "Activity/ActivityRegisterPanel", typeof(Login7Reword),
+            "Activity/Reward_Power", typeof(UILabel),
+            "Activity/Reward_SpPower", typeof(UILabel),
+            "Activity/Reward_Diamond", typeof(UILabel),
+            "Activity/Reward_Gold", typeof(UILabel),
+            "Activity/Reward_FriendShip", typeof(UILabel),
+            "Activity/Reward_Skill", typeof(UILabel),
+            "Activity/Reward_Item", typeof(UILabel),
+            "Activity/Reward_Exp", typeof(UILabel),
         };
 
         public static void Boot()

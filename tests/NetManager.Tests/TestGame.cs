@@ -58,6 +58,12 @@ static class TestGame
     public static void Login()
     {
         Boot();
+        SignIn();
+    }
+
+    /// <summary>From the Login screen, signs in through the SDK button and runs to the Lobby.</summary>
+    public static void SignIn()
+    {
         Click("LoginPanel/btnSDKLogin");
         RunUntil(() => Find("LobbyPanel") != null);
         Engine.RunFrame();
@@ -91,5 +97,12 @@ static class TestGame
         GameObject go = Find(path);
         Assert.True(go != null && UICamera.Click(go), "cannot click " + path);
         Engine.RunFrame();
+    }
+
+    /// <summary>The text of the open message box (Lua "Shared/MessageBox"), or null.</summary>
+    public static string MessageBox()
+    {
+        GameObject box = Find("MessageBoxPanel");
+        return box == null ? null : box.transform.FindChild("Label").GetComponent<UILabel>().text;
     }
 }
