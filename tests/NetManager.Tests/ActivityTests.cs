@@ -90,7 +90,7 @@ public class ActivityTests : GameTest
         Assert.Equal(0, PlayerDataManager.GetInstance().GetPlayerReward().getR);
         Assert.Null(TestGame.MessageBox());
 
-        Engine.Wait(1.1f);
+        Engine.Wait(1.1f, 0.25f);
         Assert.Equal(Vector3.one, TestGame.Find(days + "Day1/mReciviedAnim").transform.localScale);
         Assert.Equal("奖励已发送到邮箱，请注意查收", TestGame.MessageBox());
     }

@@ -40,6 +40,7 @@ static class TestGame
         Empty(typeof(EventDispatcher), "g_Dispatcher");
         Empty(typeof(ServerDataManager), "m_Instance");
         Empty(typeof(GameConfig), "m_Instance");
+        Empty(typeof(SDKHelp), "m_BuyListener");
         PlayerDataManager.ResetInstance();
         CollectionDataManager.ResetInstance();
         FightDataManager.ResetInstance();
