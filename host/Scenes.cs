@@ -62,6 +62,17 @@ namespace Host
             "EndLessRanking", typeof(ArenaEveryInfo),
             "ArenaBattleInfo", typeof(ArenaRecordInfo),
             "ArenaReward", typeof(ArenaRewardInfo),
+            "Task/TaskPanel", typeof(TaskPanelController),
+            "Activity/ActivityPanel", typeof(TaskActivityController),
+            "Activity/ActivityRegisterPanel", typeof(Login7Reword),
+            "Activity/Reward_Power", typeof(UILabel),
+            "Activity/Reward_SpPower", typeof(UILabel),
+            "Activity/Reward_Diamond", typeof(UILabel),
+            "Activity/Reward_Gold", typeof(UILabel),
+            "Activity/Reward_FriendShip", typeof(UILabel),
+            "Activity/Reward_Skill", typeof(UILabel),
+            "Activity/Reward_Item", typeof(UILabel),
+            "Activity/Reward_Exp", typeof(UILabel),
         };
 
         /// <summary>
