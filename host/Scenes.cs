@@ -62,6 +62,7 @@ namespace Host
             "EndLessRanking", typeof(ArenaEveryInfo),
             "ArenaBattleInfo", typeof(ArenaRecordInfo),
             "ArenaReward", typeof(ArenaRewardInfo),
+            "BossSkillInfo", typeof(UIMessageBox),
             "Task/TaskPanel", typeof(TaskPanelController),
             "Activity/ActivityPanel", typeof(TaskActivityController),
             "Activity/ActivityRegisterPanel", typeof(Login7Reword),
@@ -93,6 +94,21 @@ namespace Host
             "Lobby/LobbyPanel", "FundButton", "OnFundButtonClick",
             "Lobby/LobbyPanel", "ActivitySetButton", "OnClickActivitySet",
             "Lobby/LobbyPanel", "OptionButton", "ClickOptionBut",
+            "InstancePVP/InstancePVPPanel", "mBtnPVP", "OnArenaButton",
+            "InstancePVP/InstancePVPPanel", "mBtnEndless", "OnEndlessModeButton",
+            "InstancePVP/InstancePVPPanel", "mBtnBoss", "OnBossButton",
+            "InstancePVP/InstancePVPPanel", "TrackPVPButton", "OnTrackPVPAniButton",
+            "Arena/ArenaPanel", "RecordButton", "OnClickRecordButton",
+            "Arena/ArenaPanel", "RewardButton", "OnClickRewardButton",
+            "Arena/ArenaPanel", "ShopButton", "OnClickShopButton",
+            "Arena/ArenaPanel", "battleRecord/CloseButton", "OnClickCloseRecord",
+            "Arena/ArenaPanel", "battleReward/CloseButton", "OnClickCloseReward",
+            "Arena/EarthRanking", "m_headIcon", "OnClickHeadIcon",
+            "EndLess/EndLessPanel", "FightButton", "OnClickFightAction",
+            "BossFight/BossFightPanel", "FightButton", "OnClickFightAction",
+            "BossFight/BossFightPanel", "RankButton", "OnClickBossRank",
+            "BossFight/BossFightPanel", "RewardButton", "OnClickRewardRank",
+            "BossFight/BossFightPanel", "SkillButton", "OnClickBossKillInfo",
         };
 
         /// <summary>
@@ -103,6 +119,14 @@ namespace Host
         {
             "Login/LoginPanel", "m_SelectServer", typeof(SelectServerController),
             "Lobby/LobbyPanel", "OptionPanel", null,
+            "Arena/ArenaPanel", "battleRecord", null,
+            "Arena/ArenaPanel", "battleReward", null,
+            "Arena/ArenaPanel", "m_Openobj", null,
+            "EndLess/EndLessPanel", "IntroducePanel", null,
+            "BossFight/BossFightPanel", "m_rankRewardPanel", null,
+            "BossFight/BossFightPanel", "m_rankBossPanel", null,
+            "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank0", typeof(ArenaEveryInfo),
+            "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank1", typeof(ArenaEveryInfo),
         };
 
         public static void Boot()

@@ -1,5 +1,6 @@
 /// <summary>
-/// The world boss: copy Id, BossId, Flag (1 while it can be fought) and Duration, the seconds left.
+/// The world boss: copy Id, BossId, Flag (1 while it can be fought) and Duration, the server time
+/// (seconds) at which the current period ends.
 /// </summary>
 public class NetBossInfo
 {
