@@ -77,6 +77,8 @@ namespace Host
             "Lobby/LobbyPanel", "FundButton", "OnFundButtonClick",
             "Lobby/LobbyPanel", "ActivitySetButton", "OnClickActivitySet",
             "Lobby/LobbyPanel", "OptionButton", "ClickOptionBut",
+            "Boot/LoadingDataTip", "mMessageBox/ConnectButton", "OnConnectServer",
+            "Boot/LoadingDataTip", "mMessageBox/LoginButton", "OnLoginGameServer",
         };
 
         /// <summary>
@@ -106,6 +108,7 @@ namespace Host
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
                 OnUILayer(Resources.Load<GameObject>((string)Prefabs[i]).transform);
             }
+            Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
             for (int i = 0; i < Buttons.Length; i += 3)
             {
                 GameObject prefab = Resources.Load<GameObject>(Buttons[i]);
@@ -119,7 +122,6 @@ namespace Host
                 if (Popups[i + 2] != null) popup.AddComponent((Type)Popups[i + 2]);
                 popup.SetActive(false);
             }
-            Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
 
             // The loading tip, the guide state and the stamina clock live on one object that
             // LoadingDataTip keeps across level loads.

@@ -19,6 +19,7 @@ public class LoadingDataTip : MonoBehaviour
     public GameObject mLoginState;     //连接登录服务器提示
 
     private EventListener m_Listener;
+    private EventListener m_ExitListener;
 
     private Dictionary<string, LoadingDataBase> m_LoadingDataDic = new Dictionary<string, LoadingDataBase>();
     private bool m_IsEnable = true;
@@ -42,11 +43,13 @@ public class LoadingDataTip : MonoBehaviour
 
         // Registered in Awake and released in OnDestroy; keep the two paired.
         m_Listener = EventDispatcher.GetInstance().RegisterFixedEventListener(NetManager.CGNetConst.NETWORK_STATE_CHANGE, OnEventNetworkState);
+        m_ExitListener = EventDispatcher.GetInstance().RegisterFixedEventListener("connector.entryHandler.logout", OnNetGameExit);
     }
 
     void OnDestroy()
     {
         EventDispatcher.GetInstance().UnRegisterFixedEventListener(m_Listener);
+        EventDispatcher.GetInstance().UnRegisterFixedEventListener(m_ExitListener);
     }
 
     void Update()

@@ -33,6 +33,7 @@ public class ServerDataManager
     /// </summary>
     public void Init()
     {
+        m_ServerList.Clear();
         // Mobile Acount
         if (UnityEngine.Application.isMobilePlatform)
         {
@@ -79,8 +80,7 @@ public class ServerDataManager
 
         int rServerCount = iniParser.GetSettingToInt32("Server", "Num");
 
-        // Appends to the existing list, so calling Init and this, or either one twice, leaves
-        // duplicate entries.
+        // Appends to the existing list; Init empties it first.
         for (int i = 1; i <= rServerCount; i++)
         {
             ServerData rData = GetServerData(iniParser, "Server" + System.Convert.ToString(i));

@@ -82,6 +82,7 @@ namespace UnityEngine
             try
             {
                 Time.Advance(deltaTime);
+                Input.NextFrame();
                 foreach (MonoBehaviour mb in Live())
                 {
                     if (!mb.m_Started && mb.m_Awoken && Runs(mb))

@@ -1,6 +1,7 @@
 // Stand-in for the Unity 5 engine's Time, Debug (to the console), Application, SystemInfo and
 // Input. Application.dataPath is the game's 002_NetManager folder unless host/ or a test sets it;
-// persistentDataPath is a writable folder; the platform is not mobile; no key is ever pressed.
+// persistentDataPath is a writable folder; the platform is not mobile; a key is down only for the
+// frame after Input.PressKey (host/ and tests).
 using System;
 using System.IO;
 
@@ -152,7 +153,20 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        static KeyCode s_Pressed;
+        static KeyCode s_Down;
+
+        /// <summary>A player's key press: GetKeyDown gives true for it during the next frame.</summary>
+        public static void PressKey(KeyCode key) { s_Pressed = key; }
+
+        /// <summary>Called by the engine as a frame starts.</summary>
+        internal static void NextFrame()
+        {
+            s_Down = s_Pressed;
+            s_Pressed = KeyCode.None;
+        }
+
+        public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && key == s_Down; }
         public static Vector3 acceleration { get { return Vector3.zero; } }
     }
 }

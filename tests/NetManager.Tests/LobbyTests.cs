@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using LuaFramework;
+using NetManager;
 using UnityEngine;
 using Xunit;
 
@@ -31,5 +33,79 @@ public class LobbyTests : GameTest
         Assert.False(UICamera.Click(TestGame.Find("LobbyPanel/mBtnLottery")));
         TestGame.RunUntil(() => TestGame.Find("Camera/InstancePVPPanel") != null);
         Assert.Null(TestGame.Find("Camera/LobbyPanel"));
+    }
+
+    static System.Text.Json.Nodes.JsonObject Last(string route)
+    {
+        return TestGame.Server.Requests.FindLast(r => r.Route == route).Body;
+    }
+
+    static string MessageBoxText()
+    {
+        GameObject box = TestGame.Find("Camera/MessageBoxPanel");
+        return box == null ? null : box.transform.FindChild("Label").GetComponent<UILabel>().text;
+    }
+
+    [Fact] // JOBS.md #11: the lobby redraws its badges when fresh data versions or a VIP purchase come in
+    public void LobbyRedrawsItsBadges()
+    {
+        TestGame.Login();
+        LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
+        Assert.True(lobby.mailTip.activeSelf);
+        Assert.False(lobby.m_Vip.gameObject.activeSelf);
+        string seeded = TestGame.Server.Replies["connector.playerHandler.getDataVersion"];
+        TestGame.Server.Replies["connector.playerHandler.getDataVersion"] = "{\"code\":200,\"errcode\":-1,\"data\":{\"rouletteVersion\":0,\"mailVersion\":0}}";
+        try
+        {
+            VersionReq.SendRequestVersion();
+            TestGame.RunUntil(() => !lobby.mailTip.activeSelf);
+        }
+        finally
+        {
+            TestGame.Server.Replies["connector.playerHandler.getDataVersion"] = seeded;
+        }
+        Assert.Equal("stand1", lobby.mailBoxAnim.AnimationName);
+        Assert.False(lobby.m_BtnRouletteIconNew.activeSelf);
+
+        ActivityDataReq.SendRequestBuyVIP();
+        TestGame.RunUntil(() => lobby.m_Vip.gameObject.activeSelf);
+    }
+
+    [Fact] // JOBS.md #13: a new name from Lua is kept once the server takes it, and the lobby shows it; a CDK is redeemed
+    public void RenameAndCdkShowInTheLobby()
+    {
+        TestGame.Login();
+        LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
+        LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长");
+        TestGame.RunUntil(() => lobby.playerName.text == "诸葛云长");
+        Assert.Equal("诸葛云长", Last("connector.playerHandler.resetNick")["NICK"].ToString());
+        Assert.Equal("诸葛云长", ManagerHelper.GetGameDataManager().GetPlayerInfo().Nick);
+
+        PlayerDataReq.SendRequestCDKData("ABCD1234");
+        TestGame.RunUntil(() => MessageBoxText() != null);
+        Assert.Equal("兑换成功", MessageBoxText());
+        Assert.Equal("ABCD1234", Last("connector.activityHandler.getCDKReward")["CDK"].ToString());
+    }
+
+    [Fact] // JOBS.md #13: a name the server refuses is not kept; its error shows
+    public void RefusedRenameKeepsTheOldName()
+    {
+        TestGame.Login();
+        LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
+        string name = lobby.playerName.text;
+        string seeded = TestGame.Server.Replies["connector.playerHandler.resetNick"];
+        TestGame.Server.Replies["connector.playerHandler.resetNick"] = "{\"code\":200,\"errcode\":1}";
+        try
+        {
+            LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长");
+            TestGame.RunUntil(() => MessageBoxText() != null);
+        }
+        finally
+        {
+            TestGame.Server.Replies["connector.playerHandler.resetNick"] = seeded;
+        }
+        Assert.Equal(ManagerHelper.GetDBDataManager().GetErrorCodeData(1).Message, MessageBoxText());
+        Assert.Equal(name, lobby.playerName.text);
+        Assert.Equal(name, ManagerHelper.GetGameDataManager().GetPlayerInfo().Nick);
     }
 }

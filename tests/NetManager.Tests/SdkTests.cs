@@ -32,4 +32,25 @@ public class SdkTests : GameTest
             Engine.RunFrame();
         }
     }
+
+    [Fact] // JOBS.md #113: the Login screen starts the UC SDK; its sign-in gives the session the login sends
+    public void SdkSignInGivesTheSessionTheLoginSends()
+    {
+        TestGame.Boot();
+        // The sign-in button shows once the SDK answers its init.
+        Assert.NotNull(TestGame.Find("LoginPanel/btnSDKLogin"));
+
+        UCGameSdk.account = "zhao";
+        try
+        {
+            TestGame.Click("LoginPanel/btnSDKLogin");
+            TestGame.RunUntil(() => TestGame.Find("LobbyPanel") != null);
+        }
+        finally
+        {
+            UCGameSdk.account = "guest";
+        }
+        Assert.True(UCGameSdkHelper.isLoginOK);
+        Assert.Equal("sid_zhao", TestGame.Server.Requests.FindLast(r => r.Route == "connector.entryHandler.entry").Body["ACCOUNTNAME"].ToString());
+    }
 }

@@ -29,4 +29,18 @@ public class ServerListTests : GameTest
         Assert.Equal("Login_6", login.m_SelectServerNode.m_ServerState.spriteName);
         Assert.True(login.m_LoginServerBtn.isEnabled);
     }
+
+    [Fact] // JOBS.md #100: off mobile the Login screen reads its servers from Config/ServerList.ini
+    public void LoginReadsTheServersFromTheIni()
+    {
+        TestGame.Boot();
+
+        List<ServerData> servers = ServerDataManager.GetInstance().ServerDataList;
+        Assert.Equal(new[] { 1, 2, 3 }, servers.ConvertAll(s => s.ID));
+        ServerData hot = ServerDataManager.GetInstance().GetServerDataByID(2);
+        Assert.Equal("127.0.0.1", hot.IP);
+        Assert.Equal(TestGame.Server.Port, hot.Port);
+        Assert.Equal(ServerState.Hot, hot.State);
+        Assert.Null(ServerDataManager.GetInstance().GetServerDataByID(999));
+    }
 }

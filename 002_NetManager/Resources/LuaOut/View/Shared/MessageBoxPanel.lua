@@ -1,7 +1,11 @@
--- The shared message box shows the text it is given; a tap closes it.
+-- The shared message box shows the text it is given ("@key": the key's localized text); a tap
+-- closes it.
 MessageBoxPanel = {}
 
 function MessageBoxPanel.Init(go, text)
+    if string.sub(text, 1, 1) == "@" then
+        text = Localization.Get(string.sub(text, 2))
+    end
     go.transform:FindChild("Label"):GetComponent(UILabel).text = text
 end
 
