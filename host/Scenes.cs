@@ -57,6 +57,17 @@ namespace Host
             "LoseSettle", typeof(LoseSettleController),
             "DupNowTag", typeof(DupNowTag),
             "LevelUnlockAnim", typeof(LevelUnlockAnim),
+            "Task/TaskPanel", typeof(TaskPanelController),
+            "Activity/ActivityPanel", typeof(TaskActivityController),
+            "Activity/ActivityRegisterPanel", typeof(Login7Reword),
+            "Activity/Reward_Power", typeof(UILabel),
+            "Activity/Reward_SpPower", typeof(UILabel),
+            "Activity/Reward_Diamond", typeof(UILabel),
+            "Activity/Reward_Gold", typeof(UILabel),
+            "Activity/Reward_FriendShip", typeof(UILabel),
+            "Activity/Reward_Skill", typeof(UILabel),
+            "Activity/Reward_Item", typeof(UILabel),
+            "Activity/Reward_Exp", typeof(UILabel),
         };
 
         /// <summary>
@@ -101,12 +112,10 @@ namespace Host
                 roots.CopyTo(all, 0);
                 all[roots.Length] = typeof(GetLuaBehaviour);
                 Resources.RegisterPrefab(scene + "/" + scene + "Panel", all);
-                OnUILayer(Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform);
             }
             for (int i = 0; i < Prefabs.Length; i += 2)
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
-                OnUILayer(Resources.Load<GameObject>((string)Prefabs[i]).transform);
             }
             Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
             for (int i = 0; i < Buttons.Length; i += 3)
@@ -131,13 +140,6 @@ namespace Host
             Application.levelLoaded -= BuildGameLevel;
             Application.levelLoaded += BuildGameLevel;
             BuildGameLevel("Game");
-        }
-
-        /// <summary>The screens' prefabs are saved on the UI layer, their parts with them.</summary>
-        static void OnUILayer(Transform t)
-        {
-            t.gameObject.layer = LayerMask.NameToLayer("UI");
-            foreach (Transform child in t) OnUILayer(child);
         }
 
         /// <summary>

@@ -40,12 +40,6 @@ public class LobbyTests : GameTest
         return TestGame.Server.Requests.FindLast(r => r.Route == route).Body;
     }
 
-    static string MessageBoxText()
-    {
-        GameObject box = TestGame.Find("Camera/MessageBoxPanel");
-        return box == null ? null : box.transform.FindChild("Label").GetComponent<UILabel>().text;
-    }
-
     [Fact] // JOBS.md #11: the lobby redraws its badges when fresh data versions or a VIP purchase come in
     public void LobbyRedrawsItsBadges()
     {
@@ -82,8 +76,8 @@ public class LobbyTests : GameTest
         Assert.Equal("诸葛云长", ManagerHelper.GetGameDataManager().GetPlayerInfo().Nick);
 
         PlayerDataReq.SendRequestCDKData("ABCD1234");
-        TestGame.RunUntil(() => MessageBoxText() != null);
-        Assert.Equal("兑换成功", MessageBoxText());
+        TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        Assert.Equal("兑换成功", TestGame.MessageBox());
         Assert.Equal("ABCD1234", Last("connector.activityHandler.getCDKReward")["CDK"].ToString());
     }
 
@@ -98,13 +92,13 @@ public class LobbyTests : GameTest
         try
         {
             LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长");
-            TestGame.RunUntil(() => MessageBoxText() != null);
+            TestGame.RunUntil(() => TestGame.MessageBox() != null);
         }
         finally
         {
             TestGame.Server.Replies["connector.playerHandler.resetNick"] = seeded;
         }
-        Assert.Equal(ManagerHelper.GetDBDataManager().GetErrorCodeData(1).Message, MessageBoxText());
+        Assert.Equal(ManagerHelper.GetDBDataManager().GetErrorCodeData(1).Message, TestGame.MessageBox());
         Assert.Equal(name, lobby.playerName.text);
         Assert.Equal(name, ManagerHelper.GetGameDataManager().GetPlayerInfo().Nick);
     }

@@ -1,4 +1,4 @@
--- The shared message box shows the text it is given ("@key": the key's localized text); a tap
+-- The shared message box shows the text it is given ("@key" is the localized text of key); a tap
 -- closes it.
 MessageBoxPanel = {}
 
