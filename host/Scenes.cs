@@ -60,6 +60,7 @@ namespace Host
             "Task/TaskPanel", typeof(TaskPanelController),
             "Activity/ActivityPanel", typeof(TaskActivityController),
             "Activity/ActivityRegisterPanel", typeof(Login7Reword),
+            "Lottery/BuyLotteryTipView", typeof(BuyLotteryConfirmTip),
             "Activity/Reward_Power", typeof(UILabel),
             "Activity/Reward_SpPower", typeof(UILabel),
             "Activity/Reward_Diamond", typeof(UILabel),

@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// Lottery row. Open 0 hides it, SN orders the shown ones, Quantity is the number of cards a draw
-/// gives and Time the number of free draws.
+/// gives and Time the draws allowed a day (-1: no limit).
 /// </summary>
 public class LotteryBaseDB
 {

@@ -219,9 +219,10 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A placeholder prefab's unset serialized fields of GameObject or component type get a
-        /// blank child named after the field, carrying that component. Unset or empty lists and arrays
-        /// of art (textures, sounds, materials...) get one blank asset; other unset ones are empty.
+        /// A placeholder prefab's unset serialized fields of GameObject, Transform or component type
+        /// get a blank child named after the field, carrying that component. Unset or empty lists and
+        /// arrays of art (textures, sounds, materials...) get one blank asset; other unset ones are
+        /// empty.
         /// </summary>
         internal void FillPlaceholderFields(Component c)
         {
@@ -249,6 +250,10 @@ namespace UnityEngine
                 else if (t == typeof(GameObject))
                 {
                     f.SetValue(c, m_Transform.Find(f.Name).gameObject);
+                }
+                else if (t == typeof(Transform))
+                {
+                    f.SetValue(c, m_Transform.Find(f.Name));
                 }
                 else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !CarriedAbove(t))
                 {
