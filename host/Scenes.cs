@@ -63,6 +63,12 @@ namespace Host
             "ArenaBattleInfo", typeof(ArenaRecordInfo),
             "ArenaReward", typeof(ArenaRewardInfo),
             "BossSkillInfo", typeof(UIMessageBox),
+            "FriendNew", typeof(FriendEveryInfo),
+            "ApplyInfo", typeof(FriendEveryInfo),
+            "LastGrid", typeof(FriendEveryInfo),
+            "FriendHelpPanel", typeof(FriendHelpOpenAction),
+            "Element/Soldier_5001/Soldier_5001", typeof(ChangeLayer),
+            "Element/Soldier_5002/Soldier_5002", typeof(ChangeLayer),
             "Task/TaskPanel", typeof(TaskPanelController),
             "Activity/ActivityPanel", typeof(TaskActivityController),
             "Activity/ActivityRegisterPanel", typeof(Login7Reword),
@@ -110,6 +116,19 @@ namespace Host
             "BossFight/BossFightPanel", "RankButton", "OnClickBossRank",
             "BossFight/BossFightPanel", "RewardButton", "OnClickRewardRank",
             "BossFight/BossFightPanel", "SkillButton", "OnClickBossKillInfo",
+            "Friend/FriendPanel", "ApplyButton", "ClickClickFriendApply",
+            "Friend/FriendPanel", "ClickFriendPanel/CloseButton", "ClickCancelFriendApply",
+            "Friend/FriendNew", "SelectHelp", "ClickHelpFriend",
+            "Friend/FriendNew", "HeadIdValue", "ClickGetFriendInfo",
+            "Friend/ApplyInfo", "AcceptBut", "OnClickOnConfirm",
+            "Friend/ApplyInfo", "CancleBut", "OnClickCancle",
+            "Friend/LastGrid", "SearchButton", "ClickLastGridOne",
+            "Shared/FriendHelpPanel", "ConfirmButton", "OnConfirmButtonClick",
+            "FriendFight/FriendFightPanel", "m_fightBut", "ClickFightFriendBut",
+            "FriendFight/FriendFightPanel", "m_helpBut", "ClickFriendHelpBut",
+            "FriendFight/FriendFightPanel", "CollectButton", "ClickCollectBut",
+            "FriendFight/FriendFightPanel", "TreasureButton", "ClickTreasureBut",
+            "FriendFight/FriendFightPanel", "ReturnButton", "ClickReturnBackBut",
             "Boot/LoadingDataTip", "mMessageBox/ConnectButton", "OnConnectServer",
             "Boot/LoadingDataTip", "mMessageBox/LoginButton", "OnLoginGameServer",
         };
@@ -130,6 +149,26 @@ namespace Host
             "BossFight/BossFightPanel", "m_rankBossPanel", null,
             "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank0", typeof(ArenaEveryInfo),
             "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank1", typeof(ArenaEveryInfo),
+            "Friend/FriendPanel", "ClickFriendPanel", null,
+            "Friend/FriendPanel", "friendHeartShow", null,
+            "Friend/FriendPanel", "RightShow/NoBindingPanel", null,
+            "Friend/ApplyInfo", "NewShow", null,
+            "FriendFight/FriendFightPanel", "memberGrid/Member0", typeof(LobbySoldier),
+            "FriendFight/FriendFightPanel", "memberGrid/Member1", typeof(LobbySoldier),
+        };
+
+        /// <summary>Parts below a prefab's root that the code reaches by index, so the asset must hold them.</summary>
+        static readonly string[] Parts =
+        {
+            "Friend/FriendPanel", "LeftShow/Reward0",
+            "Friend/FriendPanel", "LeftShow/Reward1",
+        };
+
+        /// <summary>Star rows below a prefab's root, with the eight star sprites the asset lists.</summary>
+        static readonly string[] Stars =
+        {
+            "FriendFight/FriendFightPanel", "memberGrid/Member0/m_starLevel",
+            "FriendFight/FriendFightPanel", "memberGrid/Member1/m_starLevel",
         };
 
         public static void Boot()
@@ -155,11 +194,21 @@ namespace Host
                 message.target = prefab;
                 message.functionName = Buttons[i + 2];
             }
+            for (int i = 0; i < Parts.Length; i += 2)
+            {
+                Resources.Load<GameObject>(Parts[i]).transform.Find(Parts[i + 1]);
+            }
             for (int i = 0; i < Popups.Length; i += 3)
             {
                 GameObject popup = Resources.Load<GameObject>((string)Popups[i]).transform.Find((string)Popups[i + 1]).gameObject;
                 if (Popups[i + 2] != null) popup.AddComponent((Type)Popups[i + 2]);
                 popup.SetActive(false);
+            }
+            for (int i = 0; i < Stars.Length; i += 2)
+            {
+                Transform row = Resources.Load<GameObject>(Stars[i]).transform.Find(Stars[i + 1]);
+                StarLevelController stars = row.GetComponent<StarLevelController>();
+                for (int n = 0; n < 8; n++) stars.m_spriteList.Add(row.Find("star" + n).GetComponent<UISprite>());
             }
 
             // The loading tip, the guide state and the stamina clock live on one object that

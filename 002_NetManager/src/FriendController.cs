@@ -119,8 +119,7 @@ public class FriendController : MonoBehaviour
     }
 
     /// <summary>
-    /// The most recently built application row overwrites this in SetFriendApplyInfo, so an accept
-    /// adds that friend and not necessarily the one clicked.
+    /// The applicant being answered, set by its row when the answer is sent.
     /// </summary>
     public Friend friendTemp = new Friend();
     private void OnNetDealFriendApply(EventCustom ev)

@@ -101,6 +101,7 @@ public class FriendEveryInfo : MonoBehaviour
     {
         friendPlayerId = transform.GetComponent<FriendEveryInfo>().friendPlayerId;
         FriendController.Instance.FriendTempObj = this;
+        FriendController.Instance.friendTemp = m_friend;
         FriendController.Instance.markTemp = mark;
         NetManager.FriendDataReq.SendRequestDealFriendData(mark, friendPlayerId);
     }

@@ -2,7 +2,7 @@ using SimpleJson;
 namespace NetManager
 {
     /// <summary>
-    /// 数据版本: the counters that light the lobby's "new" marks (mail, roulette).
+    /// 数据版本: the counters that light the "new" marks (mail, roulette, friend applications).
     /// </summary>
     public class VersionReq
     {
@@ -43,6 +43,7 @@ namespace NetManager
                 {
                     PlayerDataManager.GetInstance().VersionDataTemp.SetValue(new VersionDataTemp());
                 }
+                PlayerDataManager.GetInstance().VersionDataTemp.Value.fApplyIsNotOpen = result.data.fApplyVersion > 0;
             }
 
             EventHelper.OnRespone("connector.playerHandler.getDataVersion", result.errcode);

@@ -1,0 +1,180 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class FriendTests : GameTest
+{
+    /// <summary>张飞 was helped and cheered for lately (times past the server's), 关羽 not.</summary>
+    const string FRIENDS = "[{\"playerId\": 10003, \"nick\": \"关羽\", \"level\": 6, \"headId\": 3, \"canHelp\": 0, \"battle\": 1, \"dupNow\": 4, \"cheerT\": 0}, "
+        + "{\"playerId\": 10002, \"nick\": \"张飞\", \"level\": 5, \"headId\": 2, \"canHelp\": 2000000000, \"battle\": 0, \"dupNow\": 3, \"cheerT\": 2000000000}]";
+
+    /// <summary>Lobby → the friend button, which asks for the friends and opens the Friend screen.</summary>
+    static FriendController OpenFriends()
+    {
+        TestGame.Login();
+        TestGame.Click("LobbyPanel/mBtnFriend");
+        return TestGame.WaitFor("FriendPanel").GetComponent<FriendController>();
+    }
+
+    static FriendEveryInfo Row(FriendController screen, int index)
+    {
+        return screen.friendGrid.transform.GetChild(index).GetComponent<FriendEveryInfo>();
+    }
+
+    [Fact] // JOBS.md #57, #64: the friend list by level with who can be helped, the invite ladder and the application heart
+    public void FriendListShowsWhoCanBeHelpedTheLadderAndTheHeart()
+    {
+        FriendController screen;
+        using (TestGame.Answer("connector.friendHandler.getFriendData", FRIENDS))
+        {
+            screen = OpenFriends();
+        }
+
+        Assert.Equal("2", screen.ApplyFriendNum.text);
+        Assert.Equal("张飞", Row(screen, 0).NameValue.text);
+        Assert.Equal("LV.6", Row(screen, 1).levleValue.text);
+        Assert.True(Row(screen, 0).NoSelectHelp.activeSelf);
+        Assert.True(Row(screen, 1).SelectHelp.activeSelf);
+        Assert.NotNull(screen.friendGrid.transform.GetChild(2).GetComponent<FriendEveryInfo>());
+        Assert.Equal("钻石X20", screen.LeftShow.transform.FindChild("Reward0/Value").GetComponent<UILabel>().text);
+        Assert.Equal("Friends_tubiao2", screen.LeftShow.transform.FindChild("Reward0/OneShow").GetComponent<UISprite>().spriteName);
+        Assert.True(screen.friendHeartShow.activeSelf);
+        Assert.True(screen.RightShow.transform.FindChild("ShowInfo").gameObject.activeSelf);
+        Assert.False(screen.RightShow.transform.FindChild("NoBindingPanel").gameObject.activeSelf);
+
+        // The data the stage and support screens read.
+        PlayerDataManager data = PlayerDataManager.GetInstance();
+        Assert.Equal("张飞", data.GetFriendDiInfo(3)[0].nick);
+        Assert.Null(data.GetFriendDiInfo(5));
+        Assert.True(data.IsFriend(10003));
+        Assert.False(data.IsFriend(10005));
+        List<SupportPlayer> support = data.GetSupportFriendDate();
+        Assert.Equal(new[] { 1, 0 }, new[] { support.Find(s => s.playerID == 10003).IsNotHelp, support.Find(s => s.playerID == 10002).IsNotHelp });
+    }
+
+    [Fact] // JOBS.md #58: the applications open with the heart cleared; accepting one adds that applicant; closing tells the server
+    public void AcceptingAnApplicationAddsThatApplicant()
+    {
+        FriendController screen = OpenFriends();
+        using (TestGame.Answer("connector.friendHandler.sendApplyData", "[{\"friendId\": 10004, \"read\": 1, \"level\": 2, \"nick\": \"赵云\", \"headId\": 4}, {\"friendId\": 10006, \"read\": 0, \"level\": 3, \"nick\": \"黄忠\", \"headId\": 6}]"))
+        {
+            TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"));
+        }
+        Engine.RunFrame();
+        Assert.True(screen.ClickFriendPanel.activeSelf);
+        Assert.False(screen.friendHeartShow.activeSelf);
+        Assert.False(screen.boxApplyEmpty.activeSelf);
+        Transform first = screen.friendApplyGrid.transform.GetChild(0);
+        Assert.Equal("赵云", first.GetComponent<FriendEveryInfo>().NameValue.text);
+        Assert.True(first.FindChild("NewShow").gameObject.activeSelf);
+        Assert.False(screen.friendApplyGrid.transform.GetChild(1).FindChild("NewShow").gameObject.activeSelf);
+
+        TestGame.Await("connector.friendHandler.disposeApplication", () => Assert.True(UICamera.Click(first.FindChild("AcceptBut").gameObject)));
+        Assert.Equal("10004", TestGame.LastSent("connector.friendHandler.disposeApplication")["FRIENDID"].ToString());
+        Assert.Equal("1", TestGame.LastSent("connector.friendHandler.disposeApplication")["MARK"].ToString());
+        Assert.True(PlayerDataManager.GetInstance().IsFriend(10004));
+        Assert.False(PlayerDataManager.GetInstance().IsFriend(10006));
+        Assert.False(first.FindChild("AcceptBut").gameObject.activeSelf);
+        Assert.True(first.GetComponent<FriendEveryInfo>().SelectHelp.activeSelf);
+        Assert.Equal(new[] { 10006 }, PlayerDataManager.GetInstance().GetFriendApplyDate().ConvertAll(a => a.friendId).ToArray());
+
+        TestGame.Await("connector.friendHandler.closeFriendApplication", () => TestGame.Click("ClickFriendPanel/CloseButton"));
+        Assert.False(screen.ClickFriendPanel.activeSelf);
+
+        using (TestGame.Answer("connector.friendHandler.sendApplyData", "[]"))
+        {
+            TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"));
+        }
+        Assert.True(screen.boxApplyEmpty.activeSelf);
+    }
+
+    [Fact] // JOBS.md #59: a searched id is asked for unless already a friend; an invitation counts
+    public void SearchAsksForANewIdAndAnInvitationCounts()
+    {
+        FriendController screen = OpenFriends();
+        TestGame.Click("LastGrid(Clone)/SearchButton");
+        UIMessageBox input = TestGame.Find("InputField(Clone)").GetComponent<UIMessageBox>();
+        input.inputText.Type("10002");
+        int sent = TestGame.Server.Requests.Count;
+        input.OnConfirmButtonClick(null);
+        TestGame.WaitFor("MessageBoxPanel");
+        Assert.Equal("该玩家已经是您的好友", TestGame.MessageBox());
+        Assert.Equal(sent, TestGame.Server.Requests.Count);
+        TestGame.Click("MessageBoxPanel");
+
+        TestGame.Click("LastGrid(Clone)/SearchButton");
+        input = TestGame.Find("InputField(Clone)").GetComponent<UIMessageBox>();
+        input.inputText.Type("10009");
+        TestGame.Await("connector.friendHandler.searchFriend", () => input.OnConfirmButtonClick(null));
+        Assert.Equal("10009", TestGame.LastSent("connector.friendHandler.searchFriend")["TARGET"].ToString());
+        TestGame.RunUntil(() => TestGame.MessageBox() == "添加好友成功");
+
+        // A row of the invite list, as the screen's prefab holds it.
+        FriendInviteEveryInfo invite = screen.InviteFriendsGrid.transform.Find("Invite0").gameObject.AddComponent<FriendInviteEveryInfo>();
+        invite.Num = 3;
+        TestGame.Await("connector.friendHandler.sendFriendInvitation", invite.ClickInviteButton);
+        Assert.Equal("3", TestGame.LastSent("connector.friendHandler.sendFriendInvitation")["PLATFORMID"].ToString());
+        Assert.Equal(1, ManagerHelper.GetGameDataManager().GetPlayerInfo().InNum);
+    }
+
+    [Fact] // JOBS.md #60: helping a friend asks to confirm, then greys the row and counts the help; fifty a day at most
+    public void HelpingAFriendGreysTheRowAndCounts()
+    {
+        FriendController screen = OpenFriends();
+        PlayerInfo player = ManagerHelper.GetGameDataManager().GetPlayerInfo();
+        FriendEveryInfo row = Row(screen, 0);
+        Assert.True(UICamera.Click(row.SelectHelp));
+        FriendHelpOpenAction confirm = TestGame.Find("FriendHelpPanel(Clone)").GetComponent<FriendHelpOpenAction>();
+        Assert.Equal("0/50", confirm.helpNum.text);
+        TestGame.Await("connector.friendHandler.helpFriend", () => TestGame.Click("FriendHelpPanel(Clone)/ConfirmButton"));
+
+        Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.helpFriend")["FRIENDID"].ToString());
+        Assert.True(row.NoSelectHelp.activeSelf);
+        Assert.False(row.SelectHelp.activeSelf);
+        Assert.Equal(1, player.FHTime);
+        TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        Assert.Equal("友情点已发放，请在邮箱内查收!", TestGame.MessageBox());
+
+        player.FHTime = 50;
+        Assert.True(UICamera.Click(Row(screen, 1).SelectHelp));
+        Engine.RunFrame();
+        Assert.Null(TestGame.Find("FriendHelpPanel(Clone)"));
+    }
+
+    [Fact] // JOBS.md #61, #62: a friend's room shows the main team and the rules' buttons; collection and treasures open in friend mode
+    public void FriendRoomShowsTheTeamAndOpensTheFriendsCollectionAndTreasures()
+    {
+        FriendController screen;
+        using (TestGame.Answer("connector.friendHandler.getFriendData", FRIENDS))
+        {
+            screen = OpenFriends();
+        }
+        TestGame.Await("connector.friendHandler.entryFriendRoom", () => Assert.True(UICamera.Click(Row(screen, 0).HeadIdValue.gameObject)));
+        FriendLobbyController room = TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>();
+
+        Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
+        Assert.Equal("关羽", room.playerName.text);
+        Assert.Equal("6", room.playerLevel.text);
+        Assert.Equal(FriendFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
+        // Main team A: its one soldier in the first slot.
+        LobbySoldier member = room.memberGrid.transform.GetChild(0).GetComponent<LobbySoldier>();
+        Assert.True(member.gameObject.activeSelf);
+        Assert.Equal("Lv.5", member.levelLabel.text);
+        Assert.False(room.memberGrid.transform.GetChild(1).gameObject.activeSelf);
+        // 张飞 has no team ready and was helped lately: fight and help are greyed.
+        Assert.True(room.m_fightBut.transform.FindChild("NoShow").gameObject.activeSelf);
+        Assert.True(room.m_helpBut.transform.FindChild("NoShow").gameObject.activeSelf);
+        Assert.False(UICamera.Click(room.m_helpBut));
+
+        TestGame.Await("connector.friendHandler.friendCollection", () => TestGame.Click("FriendFightPanel/CollectButton"));
+        TestGame.WaitFor("CollectionPanel");
+        Assert.True(CollectionDataManager.GetInstance().IsFriend);
+        Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.friendCollection")["FRIENDID"].ToString());
+
+        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.FriendFight);
+        TestGame.WaitFor("FriendFightPanel");
+        TestGame.Await("connector.friendHandler.friendTreasure", () => TestGame.Click("FriendFightPanel/TreasureButton"));
+        TestGame.WaitFor("TreasurePanel");
+        Assert.Equal(101, PlayerDataManager.GetInstance().GetFriendTreasures()[0].Fr1Id);
+    }
+}
