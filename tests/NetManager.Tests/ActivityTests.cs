@@ -7,11 +7,6 @@ public class ActivityTests : GameTest
     const string Rows = "ActivityPanel/m_activityWrapRight/m_WrapContent/";
     const string Groups = "ActivityPanel/m_activityWrapLeft/m_WrapContent/";
 
-    static string Text(string path)
-    {
-        return TestGame.Find(path).GetComponent<UILabel>().text;
-    }
-
     [Fact] // JOBS.md #70: the activity panel shows the open groups and the rows of the first; a claim adds the reward
     public void ActivityPanelShowsGroupsAndAClaimAddsTheReward()
     {
@@ -27,18 +22,17 @@ public class ActivityTests : GameTest
         }
         // The Lobby's activity button calls OpenActivityPanel.
         TestGame.Find("LobbyPanel").GetComponent<LobbyController>().OpenActivityPanel();
-        TestGame.RunUntil(() => TestGame.Find("ActivityPanel") != null);
-        Engine.RunFrame();
+        TestGame.WaitFor("ActivityPanel");
 
         Assert.Equal("Activity_Key2", TestGame.Find(Groups + "Group0/m_BackIcon").GetComponent<UISprite>().spriteName);
         Assert.NotNull(TestGame.Find(Groups + "Group0/m_NewIcon"));
         Assert.Equal("Activity_zi2", TestGame.Find(Groups + "Group1/m_rightIcon").GetComponent<UISprite>().spriteName);
         Assert.Null(TestGame.Find(Groups + "Group1/m_NewIcon"));
-        Assert.Equal("开服冲级", Text(Rows + "Row0/m_oneTop"));
-        Assert.Equal("战队等级达到5级", Text(Rows + "Row1/m_SmallLeft"));
-        Assert.Equal("5/5", Text(Rows + "Row1/m_SmallRight"));
-        Assert.Equal(" 100", Text(Rows + "Row1/m_rewardContent/Reward_Diamond"));
-        Assert.Equal("5/10", Text(Rows + "Row2/m_SmallRight"));
+        Assert.Equal("开服冲级", TestGame.Text(Rows + "Row0/m_oneTop"));
+        Assert.Equal("战队等级达到5级", TestGame.Text(Rows + "Row1/m_SmallLeft"));
+        Assert.Equal("5/5", TestGame.Text(Rows + "Row1/m_SmallRight"));
+        Assert.Equal(" 100", TestGame.Text(Rows + "Row1/m_rewardContent/Reward_Diamond"));
+        Assert.Equal("5/10", TestGame.Text(Rows + "Row2/m_SmallRight"));
         Assert.NotNull(TestGame.Find(Rows + "Row2/m_rightShowButton"));
 
         int diamond = ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond;
@@ -47,9 +41,7 @@ public class ActivityTests : GameTest
         finished.OnEndButClick(TestGame.Find(Rows + "Row1/m_rightEndButton"));
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
 
-        GameServer.Server.Seen sent = TestGame.Server.Requests[TestGame.Server.Requests.Count - 1];
-        Assert.Equal("connector.taskHandler.getActTaskReward", sent.Route);
-        Assert.Equal("30501", sent.Body["KEYID"].ToString());
+        Assert.Equal("30501", TestGame.LastSent("connector.taskHandler.getActTaskReward")["KEYID"].ToString());
         Assert.Equal("领取成功", TestGame.MessageBox());
         Assert.Equal(diamond + 100, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
         Assert.NotNull(TestGame.Find(Rows + "Row1/m_rightGetButton"));
@@ -60,9 +52,6 @@ public class ActivityTests : GameTest
     [Fact] // JOBS.md #71: a new login reward opens the 7-day panel; today's stamp lands, then the mail notice
     public void NewLoginRewardOpensTheSevenDayPanelAndStampsToday()
     {
-        const string route = "connector.activityHandler.sendPlayerLoginReward";
-        string seeded = TestGame.Server.Replies[route];
-        TestGame.Server.Replies[route] = seeded.Replace("\"getR\":0", "\"getR\":1");
         TestGame.Boot();
         Login7Reword prefab = Resources.Load<GameObject>("Activity/ActivityRegisterPanel").GetComponent<Login7Reword>();
         for (int i = 0; i < 7; i++)
@@ -71,18 +60,15 @@ public class ActivityTests : GameTest
             day.AddComponent<Reword>().mStar.AddComponent<StarExController>();
             prefab.mRewordList.Add(day);
         }
-        try
+        using (TestGame.Answer("connector.activityHandler.sendPlayerLoginReward", "{\"rewardInfo\": [{\"ItemType\": 3, \"ItemId\": 0, \"ItemNum\": 1000},"
+            + " {\"ItemType\": 2, \"ItemId\": 0, \"ItemNum\": 50}, {\"ItemType\": 7, \"ItemId\": 2001, \"ItemNum\": 2}], \"playerReward\": {\"getR\": 1, \"day\": 1}}"))
         {
             TestGame.SignIn();
-        }
-        finally
-        {
-            TestGame.Server.Replies[route] = seeded;
         }
         Engine.RunFrame();
 
         const string days = "ActivityRegisterPanel/";
-        Assert.Equal("1000", Text(days + "Day0/mNumLabel"));
+        Assert.Equal("1000", TestGame.Text(days + "Day0/mNumLabel"));
         Assert.Equal("MailReward_2", TestGame.Find(days + "Day1/mSprite").GetComponent<UISprite>().spriteName);
         Assert.Equal("CL_2001", TestGame.Find(days + "Day2/mSprite").GetComponent<UISprite>().spriteName);
         Assert.NotNull(TestGame.Find(days + "Day0/mReciviedAnim"));

@@ -4,11 +4,6 @@ using Xunit;
 
 public class LotteryTests : GameTest
 {
-    static string Text(string path)
-    {
-        return TestGame.Find(path).GetComponent<UILabel>().text;
-    }
-
     /// <summary>From the Lobby to the Lottery screen, its prefab holding the soldier and equipment pools.</summary>
     static void OpenLottery()
     {
@@ -24,8 +19,7 @@ public class LotteryTests : GameTest
         }
         // The Lobby's lottery button calls OnLotteryButtonClick.
         TestGame.Find("LobbyPanel").GetComponent<LobbyController>().OnLotteryButtonClick();
-        TestGame.RunUntil(() => TestGame.Find("LotteryPanel") != null);
-        Engine.RunFrame();
+        TestGame.WaitFor("LotteryPanel");
     }
 
     [Fact] // JOBS.md #72: the lottery screen shows the pools in order with their tries; a confirmed pool is drawn
@@ -36,8 +30,8 @@ public class LotteryTests : GameTest
         Assert.Equal("Lottery", ManagerHelper.GetSceneManager().CurScene);
         Assert.Equal(new[] { 1, 2, 3 }, LotteryController.Instance.m_LotterySoldierList.ConvertAll(n => n.BaseData.Id));
         Assert.Equal(400f, TestGame.Find("LotteryPanel/Pool3").transform.localPosition.x);
-        Assert.Equal(" 1/1", Text("LotteryPanel/Pool1/m_RemainTimes"));
-        Assert.Equal("280", Text("LotteryPanel/Pool2/m_CostNumber"));
+        Assert.Equal(" 1/1", TestGame.Text("LotteryPanel/Pool1/m_RemainTimes"));
+        Assert.Equal("280", TestGame.Text("LotteryPanel/Pool2/m_CostNumber"));
         // The closed equipment pool is dropped.
         Assert.Equal(2, LotteryController.Instance.m_LotteryEquipList.Count);
 
@@ -50,13 +44,10 @@ public class LotteryTests : GameTest
         BuyLotteryConfirmTip tip = TestGame.Find("PublicPanel/BuyLotteryTipView(Clone)").GetComponent<BuyLotteryConfirmTip>();
         Assert.Equal("确定要购买钻石招募吗?", tip.contentLabel.text);
         Assert.Equal("MailReward_2", tip.sprite.spriteName);
-        int before = TestGame.Server.Requests.Count;
         tip.OnConfirmButtonClick();
         TestGame.RunUntil(() => TestGame.Find("LotteryResultPanel") != null);
 
-        GameServer.Server.Seen sent = TestGame.Server.Requests[before];
-        Assert.Equal("connector.lotteryHandler.lottery", sent.Route);
-        Assert.Equal("2", sent.Body["LOTTERYID"].ToString());
+        Assert.Equal("2", TestGame.LastSent("connector.lotteryHandler.lottery")["LOTTERYID"].ToString());
         Assert.Null(TestGame.Find("PublicPanel/BuyLotteryTipView(Clone)"));
     }
 

@@ -19,14 +19,8 @@ public class TaskTests : GameTest
         }
         // The Lobby's task button calls OnTaskButtonClick.
         TestGame.Find("LobbyPanel").GetComponent<LobbyController>().OnTaskButtonClick();
-        TestGame.RunUntil(() => TestGame.Find("TaskPanel") != null);
-        Engine.RunFrame();
+        TestGame.WaitFor("TaskPanel");
         return TestGame.Find("TaskPanel").GetComponent<TaskPanelController>();
-    }
-
-    static string Text(string path)
-    {
-        return TestGame.Find(path).GetComponent<UILabel>().text;
     }
 
     [Fact] // JOBS.md #65: the task button opens the panel; main quests, then the daily tab
@@ -34,20 +28,20 @@ public class TaskTests : GameTest
     {
         TaskPanelController panel = OpenTaskPanel();
 
-        Assert.Equal("connector.taskHandler.getTaskData", TestGame.Server.Requests[TestGame.Server.Requests.Count - 1].Route);
-        Assert.Equal("初露锋芒", Text(Rows + "Row0/m_middleTaskName"));
-        Assert.Equal("任务", Text(Rows + "Row0/m_middleTaskType"));
+        Assert.Equal("10001", TestGame.LastSent("connector.taskHandler.getTaskData")["GUID"].ToString());
+        Assert.Equal("初露锋芒", TestGame.Text(Rows + "Row0/m_middleTaskName"));
+        Assert.Equal("任务", TestGame.Text(Rows + "Row0/m_middleTaskType"));
         Assert.Equal("Task_icon1", TestGame.Find(Rows + "Row0/m_leftIcon").GetComponent<UISprite>().spriteName);
         Assert.NotNull(TestGame.Find(Rows + "Row0/m_rightEndButton"));
-        Assert.Equal(" 1000", Text(Rows + "Row0/m_rewardContent/NodeGold(Clone)/Label"));
-        Assert.Equal("初入战场", Text(Rows + "Row1/m_middleTaskName"));
-        Assert.Equal("2/3 >", Text(Rows + "Row1/m_rightTaskProgress"));
+        Assert.Equal(" 1000", TestGame.Text(Rows + "Row0/m_rewardContent/NodeGold(Clone)/Label"));
+        Assert.Equal("初入战场", TestGame.Text(Rows + "Row1/m_middleTaskName"));
+        Assert.Equal("2/3 >", TestGame.Text(Rows + "Row1/m_rightTaskProgress"));
         Assert.NotNull(TestGame.Find(Rows + "Row1/m_rightShowButton"));
         Assert.Null(TestGame.Find(Rows + "Row2"));
 
         panel.ClickTwoBtn();
-        Assert.Equal("切磋武艺", Text(Rows + "Row0/m_middleTaskName"));
-        Assert.Equal("日常", Text(Rows + "Row0/m_middleTaskType"));
+        Assert.Equal("切磋武艺", TestGame.Text(Rows + "Row0/m_middleTaskName"));
+        Assert.Equal("日常", TestGame.Text(Rows + "Row0/m_middleTaskType"));
         Assert.Null(TestGame.Find(Rows + "Row1/Node"));
     }
 
@@ -60,16 +54,14 @@ public class TaskTests : GameTest
         TestGame.Click(Rows + "Row0/m_rightEndButton");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
 
-        GameServer.Server.Seen sent = TestGame.Server.Requests[TestGame.Server.Requests.Count - 1];
-        Assert.Equal("connector.taskHandler.getTaskReward", sent.Route);
-        Assert.Equal("100101", sent.Body["KEYID"].ToString());
+        Assert.Equal("100101", TestGame.LastSent("connector.taskHandler.getTaskReward")["KEYID"].ToString());
         Assert.Equal("领取成功", TestGame.MessageBox());
         Assert.Equal(diamond + 50, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
         TaskDataManager tasks = TaskDataManager.GetInstance();
         Assert.Equal(2, tasks.m_endTaskList.Find(q => q.QuestId == 100101).State);
         Assert.DoesNotContain(tasks.m_currentTaskList, q => q.QuestId == 100101);
         Assert.Contains(tasks.m_waitTaskList, q => q.QuestId == 100102);
-        Assert.Equal("初入战场", Text(Rows + "Row0/m_middleTaskName"));
+        Assert.Equal("初入战场", TestGame.Text(Rows + "Row0/m_middleTaskName"));
     }
 
     [Fact] // JOBS.md #67: a quest's "go" takes the player to the screen its LinkUI names
