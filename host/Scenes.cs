@@ -65,7 +65,10 @@ namespace Host
             "Task/TaskPanel", typeof(TaskPanelController),
             "Activity/ActivityPanel", typeof(TaskActivityController),
             "Activity/ActivityRegisterPanel", typeof(Login7Reword),
+            "Activity/ActivityChargePanel", typeof(RechargeSelfController),
             "Lottery/BuyLotteryTipView", typeof(BuyLotteryConfirmTip),
+            "CardShop/CardShopPanel", typeof(CardShopController),
+            "CardShop/CardShopResultPanel", typeof(CardShopResultController),
             "Activity/Reward_Power", typeof(UILabel),
             "Activity/Reward_SpPower", typeof(UILabel),
             "Activity/Reward_Diamond", typeof(UILabel),
@@ -104,6 +107,7 @@ namespace Host
         {
             "Login/LoginPanel", "m_SelectServer", typeof(SelectServerController),
             "Lobby/LobbyPanel", "OptionPanel", null,
+            "Lobby/LobbyPanel", "m_ReCharge", typeof(RechargeShowController),
         };
 
         public static void Boot()

@@ -1,5 +1,5 @@
 /// <summary>
-/// The recharge offer: its ReChargeDB row RecId, State (0 while open) and EndTime.
+/// The recharge offer: its ReChargeDB row RecId, State (1 while open) and EndTime.
 /// </summary>
 public class NetReChargeData
 {

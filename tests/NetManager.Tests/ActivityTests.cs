@@ -20,8 +20,7 @@ public class ActivityTests : GameTest
             row.m_rewardContent.AddComponent<ActivityDetailedInfoDeal>();
             prefab.m_listRightObj.Add(row);
         }
-        // The Lobby's activity button calls OpenActivityPanel.
-        TestGame.Find("LobbyPanel").GetComponent<LobbyController>().OpenActivityPanel();
+        TestGame.Click("LobbyPanel/m_Activity");
         TestGame.WaitFor("ActivityPanel");
 
         Assert.Equal("Activity_Key2", TestGame.Find(Groups + "Group0/m_BackIcon").GetComponent<UISprite>().spriteName);

@@ -17,8 +17,7 @@ public class LotteryTests : GameTest
             if (id == 3 || id == 9) node.m_RemainTimes = null;
             (id < 7 ? prefab.m_LotterySoldierList : prefab.m_LotteryEquipList).Add(node);
         }
-        // The Lobby's lottery button calls OnLotteryButtonClick.
-        TestGame.Find("LobbyPanel").GetComponent<LobbyController>().OnLotteryButtonClick();
+        TestGame.Click("LobbyPanel/mBtnLottery");
         TestGame.WaitFor("LotteryPanel");
     }
 

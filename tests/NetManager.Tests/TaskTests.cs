@@ -17,8 +17,7 @@ public class TaskTests : GameTest
             row.m_rewardContent.AddComponent<TaskRewardTypeDeal>();
             prefab.m_TaskModelList.Add(row);
         }
-        // The Lobby's task button calls OnTaskButtonClick.
-        TestGame.Find("LobbyPanel").GetComponent<LobbyController>().OnTaskButtonClick();
+        TestGame.Click("LobbyPanel/mBtnTask");
         TestGame.WaitFor("TaskPanel");
         return TestGame.Find("TaskPanel").GetComponent<TaskPanelController>();
     }

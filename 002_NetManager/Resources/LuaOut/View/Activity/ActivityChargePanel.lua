@@ -1,0 +1,2 @@
+-- The ActivityCharge panel.
+ActivityChargePanel = {}
