@@ -97,6 +97,8 @@ namespace Host
             "Lobby/LobbyPanel", "FundButton", "OnFundButtonClick",
             "Lobby/LobbyPanel", "ActivitySetButton", "OnClickActivitySet",
             "Lobby/LobbyPanel", "OptionButton", "ClickOptionBut",
+            "Boot/LoadingDataTip", "mMessageBox/ConnectButton", "OnConnectServer",
+            "Boot/LoadingDataTip", "mMessageBox/LoginButton", "OnLoginGameServer",
         };
 
         /// <summary>
@@ -120,13 +122,12 @@ namespace Host
                 roots.CopyTo(all, 0);
                 all[roots.Length] = typeof(GetLuaBehaviour);
                 Resources.RegisterPrefab(scene + "/" + scene + "Panel", all);
-                OnUILayer(Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform);
             }
             for (int i = 0; i < Prefabs.Length; i += 2)
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
-                OnUILayer(Resources.Load<GameObject>((string)Prefabs[i]).transform);
             }
+            Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
             for (int i = 0; i < Buttons.Length; i += 3)
             {
                 GameObject prefab = Resources.Load<GameObject>(Buttons[i]);
@@ -140,7 +141,6 @@ namespace Host
                 if (Popups[i + 2] != null) popup.AddComponent((Type)Popups[i + 2]);
                 popup.SetActive(false);
             }
-            Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
 
             // The loading tip, the guide state and the stamina clock live on one object that
             // LoadingDataTip keeps across level loads.
@@ -150,13 +150,6 @@ namespace Host
             Application.levelLoaded -= BuildGameLevel;
             Application.levelLoaded += BuildGameLevel;
             BuildGameLevel("Game");
-        }
-
-        /// <summary>The screens' prefabs are saved on the UI layer, their parts with them.</summary>
-        static void OnUILayer(Transform t)
-        {
-            t.gameObject.layer = LayerMask.NameToLayer("UI");
-            foreach (Transform child in t) OnUILayer(child);
         }
 
         /// <summary>
