@@ -117,10 +117,11 @@ public class Fund : MonoBehaviour
     }
     /// <summary>
     /// Flips the UI right away, then sends a local buyFund success. Every buyFund listener,
-    /// including this panel's OnNetBuyFund, then runs.
+    /// including this panel's OnNetBuyFund, then runs. A hidden panel (another tab bought) ignores it.
     /// </summary>
     private void OnSDKBuySuccessHandler(EventCustom ev)
     {
+        if (!gameObject.activeInHierarchy) return;
         SetFundState(true);
         EventHelper.OnRespone("connector.shopHandler.buyFund", (int)eErrorCode.SUCCESS);
     }

@@ -110,10 +110,11 @@ public class MonthCard : MonoBehaviour {
 
     /// <summary>
     /// After an SDK success, update the view and then replay the server route with -1, so
-    /// OnNetBuyMonthCard also runs its success path.
+    /// OnNetBuyMonthCard also runs its success path. A hidden card (another tab bought) ignores it.
     /// </summary>
     void OnSDKBuySuccessHandler(EventCustom ev)
     {
+        if (!gameObject.activeInHierarchy) return;
         SetMonthCardState(m_remainDays);
         EventHelper.OnRespone("connector.shopHandler.buyMonthCard", -1);
     }

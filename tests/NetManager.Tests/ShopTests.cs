@@ -109,4 +109,128 @@ public class ShopTests : GameTest
             EventDispatcher.GetInstance().UnRegisterCustomEventListener(listener);
         }
     }
+
+    /// <summary>From the Lobby to the activity set, its prefab holding the month card, fund and VIP tabs.</summary>
+    static ActivitySetController OpenActivitySet()
+    {
+        TestGame.Login();
+        ActivitySetController prefab = Resources.Load<GameObject>("Activity/ActivitySetPanel").GetComponent<ActivitySetController>();
+        string[] tabs = { "MonthCard", "Fund", "VIP" };
+        System.Type[] panels = { typeof(MonthCard), typeof(Fund), typeof(VIP) };
+        for (int i = 0; i < 3; i++)
+        {
+            prefab.m_UIspriteList.Add(prefab.transform.Find(tabs[i] + "Tab").gameObject.GetComponent<UISprite>());
+            GameObject panel = prefab.transform.Find(tabs[i]).gameObject;
+            panel.AddComponent(panels[i]);
+            panel.SetActive(false);
+            prefab.m_activitySetPanel.Add(panel);
+        }
+        VIP vip = prefab.m_activitySetPanel[2].GetComponent<VIP>();
+        vip.m_transforms.Add(vip.transform.Find("NotVIP"));
+        vip.m_transforms.Add(vip.transform.Find("IsVIP"));
+        TestGame.Click("LobbyPanel/ActivitySetButton");
+        return TestGame.WaitFor("ActivitySetPanel").GetComponent<ActivitySetController>();
+    }
+
+    [Fact] // JOBS.md #80: the activity set opens on the month card; the tabs switch panels; closing hides it
+    public void ActivitySetOpensOnTheMonthCardAndTabsSwitchPanels()
+    {
+        ActivitySetController set = OpenActivitySet();
+
+        Assert.Equal("10001", TestGame.LastSent("connector.shopHandler.entryFund")["GUID"].ToString());
+        Assert.Equal(new[] { "Activity_Key2", "Activity_Key1", "Activity_Key1" }, set.m_UIspriteList.ConvertAll(s => s.spriteName));
+        Assert.NotNull(TestGame.Find("ActivitySetPanel/MonthCard"));
+        Assert.Null(TestGame.Find("ActivitySetPanel/Fund"));
+
+        // The tab buttons.
+        set.OnFundButtonClick();
+        Assert.Equal(new[] { "Activity_Key1", "Activity_Key2", "Activity_Key1" }, set.m_UIspriteList.ConvertAll(s => s.spriteName));
+        Assert.Null(TestGame.Find("ActivitySetPanel/MonthCard"));
+        Assert.Equal(4, TestGame.Find("ActivitySetPanel/Fund/m_Grid").transform.childCount);
+        set.OnVIPButtonClick();
+        Assert.Null(TestGame.Find("ActivitySetPanel/Fund"));
+        Assert.NotNull(TestGame.Find("ActivitySetPanel/VIP/NotVIP"));
+
+        set.CloseSelf();
+        Assert.Null(TestGame.Find("ActivitySetPanel"));
+    }
+
+    [Fact] // JOBS.md #78: the growth fund is bought only when the SDK answers paid; then a level reward is claimed
+    public void GrowthFundBuysOnlyWhenTheSdkAnswersPaid()
+    {
+        ActivitySetController set = OpenActivitySet();
+        set.OnFundButtonClick();
+        Engine.RunFrame();
+        Fund fund = TestGame.Find("ActivitySetPanel/Fund").GetComponent<Fund>();
+        LevelReward level5 = fund.m_Grid.transform.GetChild(0).GetComponent<LevelReward>();
+        Assert.Equal("100x", level5.transform.FindChild("Count").GetComponent<UILabel>().text);
+        Assert.Equal("战队等级达到5级可领取", level5.transform.FindChild("Desc").GetComponent<UILabel>().text);
+        Assert.False(level5.m_GettedStamp.activeSelf);
+
+        int bought = 0;
+        EventListener listener = EventDispatcher.GetInstance().RegisterCustomEventListener("connector.shopHandler.buyFund", ev => bought++);
+        try
+        {
+            fund.OnBuyButtonClick();
+            Engine.RunFrame();
+            Assert.Equal(0, bought);
+            Assert.True(fund.m_buyButton.activeSelf);
+            level5.OnGetButtonClick();
+            TestGame.RunUntil(() => TestGame.MessageBox() != null);
+            Assert.Equal("请先购买成长基金", TestGame.MessageBox());
+            Engine.RunFrame();
+            TestGame.Click("MessageBoxPanel");
+
+            // The server has the SDK's payment when the bought fund is fetched again.
+            UCGameSdk.SetPaidForTest(true);
+            using (TestGame.Answer("connector.shopHandler.entryFund", "{\"flag\": 1, \"playerFund\": []}"))
+            {
+                TestGame.Await("connector.shopHandler.entryFund", () => fund.OnBuyButtonClick());
+            }
+            Assert.Equal(1, bought);
+            Assert.False(fund.m_buyButton.activeSelf);
+            Assert.True(fund.m_fundState.activeSelf);
+            Assert.Equal("购买成长基金成功", TestGame.MessageBox());
+            Engine.RunFrame();
+            TestGame.Click("MessageBoxPanel");
+
+            level5.OnGetButtonClick();
+            TestGame.RunUntil(() => TestGame.MessageBox() != null);
+            Assert.Equal("5", TestGame.LastSent("connector.shopHandler.getFundReward")["LEVEL"].ToString());
+            Assert.Equal("领取成功，获得100钻石", TestGame.MessageBox());
+            Assert.True(level5.m_GettedStamp.activeSelf);
+            Assert.False(level5.m_GetButton.activeSelf);
+        }
+        finally
+        {
+            UCGameSdk.SetPaidForTest(false);
+            EventDispatcher.GetInstance().UnRegisterCustomEventListener(listener);
+        }
+    }
+
+    [Fact] // JOBS.md #79: VIP costs 200 diamonds: the purchase shows the time left; short of diamonds nothing is sent
+    public void VipPurchaseTakes200DiamondsAndShowsTheTimeLeft()
+    {
+        ActivitySetController set = OpenActivitySet();
+        set.OnVIPButtonClick();
+        VIP vip = TestGame.Find("ActivitySetPanel/VIP").GetComponent<VIP>();
+
+        long end = PlayerDataManager.GetInstance().GetServerCurrentTime() + 3 * 86400 + 600;
+        using (TestGame.Answer("connector.shopHandler.buyVIP", end.ToString()))
+        {
+            TestGame.Await("connector.shopHandler.buyVIP", () => vip.OnBuyButtonClick());
+        }
+        Assert.Equal(100, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        Assert.Equal("VIP剩余时间：3天", TestGame.Text("ActivitySetPanel/VIP/IsVIP/ActivityDesc"));
+        Assert.Null(TestGame.Find("ActivitySetPanel/VIP/NotVIP"));
+        Assert.NotNull(TestGame.Find("LobbyPanel/m_Vip"));
+        TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        Assert.Equal("购买VIP成功", TestGame.MessageBox());
+
+        int sent = TestGame.Server.Requests.Count;
+        vip.OnRechargeButtonClick();
+        Engine.RunFrame();
+        Assert.Equal(sent, TestGame.Server.Requests.Count);
+        Assert.Equal(100, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+    }
 }
