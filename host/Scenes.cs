@@ -57,6 +57,19 @@ namespace Host
             "LoseSettle", typeof(LoseSettleController),
             "DupNowTag", typeof(DupNowTag),
             "LevelUnlockAnim", typeof(LevelUnlockAnim),
+            "FriendStageHead", typeof(FriendHeadDeal),
+            "FriendStageHeadInfo", typeof(FriendHeadStageInfo),
+            "FriendHelpPanel", typeof(FriendHelpOpenAction),
+            "CopiesInfo", typeof(CopiesInfo),
+            "SellTipView", typeof(SoldierSellTip),
+            "TeamSoldierInfoPanel", typeof(SoldierInfoView),
+        };
+
+        /// <summary>The level nodes of each chapter map (Element/Map_N), by copy id.</summary>
+        static readonly int[][] ChapterLevels =
+        {
+            new[] { 1, 2, 3, 4, 5 },
+            new[] { 6, 7, 8, 9, 10 },
         };
 
         public static void Boot()
@@ -74,6 +87,15 @@ namespace Host
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
             }
+            // The map scenes' unlock sound, which LevelNode finds by its tag.
+            foreach (string scene in new[] { "Instance", "SpecialLevel" })
+            {
+                Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform.Find("stageSound").gameObject.tag = "stageSound";
+            }
+            for (int chapter = 1; chapter <= ChapterLevels.Length; chapter++)
+            {
+                BuildChapterMap(chapter);
+            }
             Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
 
             // The loading tip, the guide state and the stamina clock live on one object that
@@ -84,6 +106,26 @@ namespace Host
             Application.levelLoaded -= BuildGameLevel;
             Application.levelLoaded += BuildGameLevel;
             BuildGameLevel("Game");
+        }
+
+        /// <summary>A chapter map: ChapterMap over its level nodes, each with three star sprites.</summary>
+        static void BuildChapterMap(int chapter)
+        {
+            string path = "Element/Map_" + chapter + "/Map_" + chapter;
+            Resources.RegisterPrefab(path, typeof(ChapterMap));
+            GameObject map = Resources.Load<GameObject>(path);
+            ChapterMap chapterMap = map.GetComponent<ChapterMap>();
+            chapterMap.chapter = chapter;
+            chapterMap.levelNodeRoot = map.transform.Find("levelNodeRoot");
+            foreach (int level in ChapterLevels[chapter - 1])
+            {
+                LevelNode node = chapterMap.levelNodeRoot.Find("Level" + level).gameObject.AddComponent<LevelNode>();
+                node.levelID = level;
+                for (int star = 1; star <= 3; star++)
+                {
+                    node.starGrid.transform.Find("Star" + star);
+                }
+            }
         }
 
         /// <summary>
