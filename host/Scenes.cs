@@ -72,6 +72,45 @@ namespace Host
             new[] { 6, 7, 8, 9, 10 },
         };
 
+        /// <summary>
+        /// Buttons below a prefab's root, as its asset wires them (NGUI UIButtonMessage): the
+        /// prefab, the button, and the method of the root's component that a tap calls.
+        /// </summary>
+        static readonly string[] Buttons =
+        {
+            "Login/LoginPanel", "m_SelectServerBtn", "OnSelectServerClick",
+            "Lobby/LobbyPanel", "mBtnFriend", "OnFriendButtonClick",
+            "Lobby/LobbyPanel", "mBtnCollection", "OnCollectButtonClick",
+            "Lobby/LobbyPanel", "mBtnTask", "OnTaskButtonClick",
+            "Lobby/LobbyPanel", "mBtnLottery", "OnLotteryButtonClick",
+            "Lobby/LobbyPanel", "mBtnRoulette", "OnRouletteButtonClick",
+            "Lobby/LobbyPanel", "mailBoxAnim", "OnMailBoxClick",
+            "Lobby/LobbyPanel", "m_Activity", "OpenActivityPanel",
+            "Lobby/LobbyPanel", "m_CardShop", "OnClickCardShop",
+            "Lobby/LobbyPanel", "FundButton", "OnFundButtonClick",
+            "Lobby/LobbyPanel", "ActivitySetButton", "OnClickActivitySet",
+            "Lobby/LobbyPanel", "OptionButton", "ClickOptionBut",
+            "Instance/InstancePanel", "m_SpecialBut", "OnSpecialLevelButton",
+            "Instance/InstancePanel", "m_chapteRewardBut", "OnClickChapterReward",
+            "Instance/InstancePanel", "m_closeBut", "OnClickCloseBut",
+            "Instance/FriendStageHead", "m_statgeHead", "ClickHeadBut",
+            "Instance/FriendStageHeadInfo", "m_head", "OnClickFriendInfo",
+            "Instance/FriendStageHeadInfo", "HelpButton", "OnClickFriendHelp",
+            "Shared/FriendHelpPanel", "ConfirmButton", "OnConfirmButtonClick",
+        };
+
+        /// <summary>
+        /// Popups below a prefab's root, saved hidden until the screen shows them, with the game
+        /// MonoBehaviour each carries (or none).
+        /// </summary>
+        static readonly object[] Popups =
+        {
+            "Login/LoginPanel", "m_SelectServer", typeof(SelectServerController),
+            "Lobby/LobbyPanel", "OptionPanel", null,
+            "Instance/InstancePanel", "FriendStagePanel", null,
+            "Instance/InstancePanel", "m_uiChapterRewardPanel", null,
+        };
+
         public static void Boot()
         {
             for (int i = 0; i < Panels.Length; i += 2)
@@ -82,10 +121,26 @@ namespace Host
                 roots.CopyTo(all, 0);
                 all[roots.Length] = typeof(GetLuaBehaviour);
                 Resources.RegisterPrefab(scene + "/" + scene + "Panel", all);
+                OnUILayer(Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform);
             }
             for (int i = 0; i < Prefabs.Length; i += 2)
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
+                OnUILayer(Resources.Load<GameObject>((string)Prefabs[i]).transform);
+            }
+            for (int i = 0; i < Buttons.Length; i += 3)
+            {
+                GameObject prefab = Resources.Load<GameObject>(Buttons[i]);
+                UIButtonMessage message = prefab.transform.Find(Buttons[i + 1]).gameObject.AddComponent<UIButtonMessage>();
+                message.target = prefab;
+                message.functionName = Buttons[i + 2];
+                OnUILayer(prefab.transform);
+            }
+            for (int i = 0; i < Popups.Length; i += 3)
+            {
+                GameObject popup = Resources.Load<GameObject>((string)Popups[i]).transform.Find((string)Popups[i + 1]).gameObject;
+                if (Popups[i + 2] != null) popup.AddComponent((Type)Popups[i + 2]);
+                popup.SetActive(false);
             }
             // The map scenes' unlock sound, which LevelNode finds by its tag.
             foreach (string scene in new[] { "Instance", "SpecialLevel" })
@@ -108,7 +163,10 @@ namespace Host
             BuildGameLevel("Game");
         }
 
-        /// <summary>A chapter map: ChapterMap over its level nodes, each with three star sprites.</summary>
+        /// <summary>
+        /// A chapter map: ChapterMap over its level nodes, each with three star sprites and its
+        /// button wired to the node.
+        /// </summary>
         static void BuildChapterMap(int chapter)
         {
             string path = "Element/Map_" + chapter + "/Map_" + chapter;
@@ -121,11 +179,22 @@ namespace Host
             {
                 LevelNode node = chapterMap.levelNodeRoot.Find("Level" + level).gameObject.AddComponent<LevelNode>();
                 node.levelID = level;
+                UIButtonMessage message = node.levelButton.gameObject.AddComponent<UIButtonMessage>();
+                message.target = node.gameObject;
+                message.functionName = "OnLevelButtonClick";
                 for (int star = 1; star <= 3; star++)
                 {
                     node.starGrid.transform.Find("Star" + star);
                 }
             }
+            OnUILayer(map.transform);
+        }
+
+        /// <summary>The screens' prefabs are saved on the UI layer, their parts with them.</summary>
+        static void OnUILayer(Transform t)
+        {
+            t.gameObject.layer = LayerMask.NameToLayer("UI");
+            foreach (Transform child in t) OnUILayer(child);
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ public class InstanceTests : ProbeTest
         OpenMap();
         int asked = Sent("connector.friendHandler.getFriendData");
 
-        Node(2).OnLevelButtonClick();
+        TestGame.Click("Level2/levelButton");
         TestGame.RunUntil(() => TestGame.Find("BattlePreparePanel") != null);
 
         Assert.Equal(asked + 1, Sent("connector.friendHandler.getFriendData"));
@@ -92,36 +92,40 @@ public class InstanceTests : ProbeTest
         ManagerHelper.GetGameDataManager().GetPlayerInfo().DupNow = 4;
         OpenMap();
 
-        Node(4).OnLevelButtonClick();
+        TestGame.Click("Level4/levelButton");
         TestGame.RunUntil(() => TestGame.Find("GoldFightPreparePanel") != null);
 
         Assert.Equal("4", TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.battleHandler.getGoldCopiesData").Body["KEYID"].ToString());
         Assert.Equal(GoldFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
-    [Fact] // JOBS.md #28: the friend head on a stage lists its friends; helping one greys the help button
+    [Fact] // JOBS.md #28: the friend head on a stage lists its friends; helping one greys the help button; close empties the list
     public void AFriendOnAStageCanBeHelpedOnce()
     {
         TestGame.Login();
         OpenMap();
 
-        TestGame.Find("Level3/FriendStageHead(Clone)").GetComponent<FriendHeadDeal>().ClickHeadBut();
+        Assert.Null(TestGame.Find("InstancePanel/FriendStagePanel"));
+        TestGame.Click("Level3/FriendStageHead(Clone)/m_statgeHead");
         Assert.NotNull(TestGame.Find("InstancePanel/FriendStagePanel"));
         GameObject row = TestGame.Find("FriendInfoGrid/FriendStageHeadInfo(Clone)");
         Assert.Equal("张飞", row.GetComponent<FriendHeadStageInfo>().m_NameValue.text);
         GameObject help = row.GetComponent<FriendHeadStageInfo>().HelpButton;
         Assert.True(help.GetComponent<BoxCollider>().enabled);
 
-        row.GetComponent<FriendHeadStageInfo>().OnClickFriendHelp();
-        Engine.RunFrame();
-        FriendHelpOpenAction box = TestGame.Find("FriendHelpPanel(Clone)").GetComponent<FriendHelpOpenAction>();
-        Assert.Equal("0/50", box.helpNum.text);
-        box.OnConfirmButtonClick();
+        TestGame.Click("FriendStageHeadInfo(Clone)/HelpButton");
+        Assert.Equal("0/50", TestGame.Find("FriendHelpPanel(Clone)").GetComponent<FriendHelpOpenAction>().helpNum.text);
+        TestGame.Click("FriendHelpPanel(Clone)/ConfirmButton");
         TestGame.RunUntil(() => !help.GetComponent<BoxCollider>().enabled);
 
         Assert.Equal(10002, int.Parse(TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.friendHandler.helpFriend").Body["FRIENDID"].ToString()));
         Assert.True(help.transform.FindChild("NoShow").gameObject.activeSelf);
         Assert.Equal(1, ManagerHelper.GetGameDataManager().GetPlayerInfo().FHTime);
+
+        TestGame.Click("InstancePanel/m_closeBut");
+        Engine.RunFrame();
+        Assert.Null(TestGame.Find("InstancePanel/FriendStagePanel"));
+        Assert.Equal(0, InstanceScene.instince.FriendInfoGrid.transform.childCount);
     }
 
     [Fact] // JOBS.md #28: a friend's info enters the friend's room
@@ -130,8 +134,8 @@ public class InstanceTests : ProbeTest
         TestGame.Login();
         OpenMap();
 
-        TestGame.Find("Level4/FriendStageHead(Clone)").GetComponent<FriendHeadDeal>().ClickHeadBut();
-        TestGame.Find("FriendInfoGrid/FriendStageHeadInfo(Clone)").GetComponent<FriendHeadStageInfo>().OnClickFriendInfo();
+        TestGame.Click("Level4/FriendStageHead(Clone)/m_statgeHead");
+        TestGame.Click("FriendInfoGrid/FriendStageHeadInfo(Clone)/m_head");
         TestGame.RunUntil(() => TestGame.Find("FriendFightPanel") != null);
 
         Assert.Equal("10003", TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.friendHandler.entryFriendRoom").Body["FRIENDID"].ToString());
@@ -142,7 +146,7 @@ public class InstanceTests : ProbeTest
     {
         TestGame.Login();
         OpenMap();
-        InstanceScene.instince.OnClickChapterReward();
+        TestGame.Click("InstancePanel/m_chapteRewardBut");
         Assert.NotNull(TestGame.Find("InstancePanel/m_uiChapterRewardPanel"));
         int gold = ManagerHelper.GetGameDataManager().GetPlayerInfo().Gold;
 
@@ -158,7 +162,7 @@ public class InstanceTests : ProbeTest
         TestGame.Login();
         OpenMap();
 
-        InstanceScene.instince.OnSpecialLevelButton();
+        TestGame.Click("InstancePanel/m_SpecialBut");
         Assert.Equal("fly11", InstanceScene.instince.fightButtonAnim.AnimationName);
         TestGame.RunUntil(() => TestGame.Find("InstanceChangePanel") != null);
         Engine.RunFrame();
