@@ -63,6 +63,17 @@ namespace Host
             "CopiesInfo", typeof(CopiesInfo),
             "SellTipView", typeof(SoldierSellTip),
             "TeamSoldierInfoPanel", typeof(SoldierInfoView),
+            "Task/TaskPanel", typeof(TaskPanelController),
+            "Activity/ActivityPanel", typeof(TaskActivityController),
+            "Activity/ActivityRegisterPanel", typeof(Login7Reword),
+            "Activity/Reward_Power", typeof(UILabel),
+            "Activity/Reward_SpPower", typeof(UILabel),
+            "Activity/Reward_Diamond", typeof(UILabel),
+            "Activity/Reward_Gold", typeof(UILabel),
+            "Activity/Reward_FriendShip", typeof(UILabel),
+            "Activity/Reward_Skill", typeof(UILabel),
+            "Activity/Reward_Item", typeof(UILabel),
+            "Activity/Reward_Exp", typeof(UILabel),
         };
 
         /// <summary>The level nodes of each chapter map (Element/Map_N), by copy id.</summary>
