@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using LuaFramework;
 using UnityEngine;
 
@@ -63,6 +66,7 @@ namespace Host
             "CopiesInfo", typeof(CopiesInfo),
             "SellTipView", typeof(SoldierSellTip),
             "TeamSoldierInfoPanel", typeof(SoldierInfoView),
+            "StarLevel", typeof(StarLevelController),
             "Task/TaskPanel", typeof(TaskPanelController),
             "Activity/ActivityPanel", typeof(TaskActivityController),
             "Activity/ActivityRegisterPanel", typeof(Login7Reword),
@@ -108,6 +112,9 @@ namespace Host
             "Instance/FriendStageHeadInfo", "m_head", "OnClickFriendInfo",
             "Instance/FriendStageHeadInfo", "HelpButton", "OnClickFriendHelp",
             "Shared/FriendHelpPanel", "ConfirmButton", "OnConfirmButtonClick",
+            "Shared/UIMessageBox", "ConfirmButton", "OnConfirmButtonClick",
+            "Shared/TeamSoldierInfoPanel", "sellButton", "OnSellButtonClick",
+            "SoldierCompound/SellTipView", "ConfirmButton", "OnConfirmButtonClick",
         };
 
         /// <summary>
@@ -120,7 +127,27 @@ namespace Host
             "Lobby/LobbyPanel", "OptionPanel", null,
             "Instance/InstancePanel", "FriendStagePanel", null,
             "Instance/InstancePanel", "m_uiChapterRewardPanel", null,
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff1/Normal", typeof(StuffController),
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff2/Normal", typeof(StuffController),
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff3/Normal", typeof(StuffController),
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff4/Normal", typeof(StuffController),
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff5/Normal", typeof(StuffController),
         };
+
+        /// <summary>
+        /// Lists of parts below a prefab's root, as its asset fills them: the prefab, the list field
+        /// of the root's game component, and the parts' names.
+        /// </summary>
+        static readonly object[] Lists =
+        {
+            "SoldierEvolve/SoldierEvolvePanel", "m_soldierPreview", new[] { "Preview" },
+            "SoldierEvolve/SoldierEvolvePanel", "m_evolveStuff", new[] { "Stuff1", "Stuff2", "Stuff3", "Stuff4", "Stuff5" },
+            "SoldierEvolve/SoldierEvolvePanel", "m_panel", new[] { "StuffPanel", "MyStuffPanel" },
+            "SoldierEvolve/SoldierEvolvePanel", "m_evolveSucPanel", new[] { "SucImage", "SucInfo" },
+        };
+
+        /// <summary>Prefabs holding star widgets (StarLevelController), by the path the game loads.</summary>
+        static readonly string[] StarRows = { "Shared/SoldierCard", "Shared/StarLevel", "SoldierEvolve/SoldierEvolvePanel" };
 
         public static void Boot()
         {
@@ -153,10 +180,28 @@ namespace Host
                 if (Popups[i + 2] != null) popup.AddComponent((Type)Popups[i + 2]);
                 popup.SetActive(false);
             }
+            for (int i = 0; i < Lists.Length; i += 3)
+            {
+                GameObject prefab = Resources.Load<GameObject>((string)Lists[i]);
+                MonoBehaviour root = prefab.GetComponents<MonoBehaviour>()[0];
+                FieldInfo field = root.GetType().GetField((string)Lists[i + 1]);
+                IList list = (IList)Activator.CreateInstance(field.FieldType);
+                foreach (string name in (string[])Lists[i + 2])
+                {
+                    Transform part = prefab.transform.Find(name);
+                    list.Add(field.FieldType == typeof(List<GameObject>) ? (object)part.gameObject : part);
+                }
+                field.SetValue(root, list);
+                OnUILayer(prefab.transform);
+            }
             // The map scenes' unlock sound, which LevelNode finds by its tag.
             foreach (string scene in new[] { "Instance", "SpecialLevel" })
             {
                 Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform.Find("stageSound").gameObject.tag = "stageSound";
+            }
+            foreach (string path in StarRows)
+            {
+                FillStarRows(Resources.Load<GameObject>(path).transform);
             }
             for (int chapter = 1; chapter <= ChapterLevels.Length; chapter++)
             {
@@ -199,6 +244,24 @@ namespace Host
                 }
             }
             OnUILayer(map.transform);
+        }
+
+        /// <summary>Each star widget below t holds its eight star sprites, as the prefab saves them.</summary>
+        static void FillStarRows(Transform t)
+        {
+            StarLevelController stars = t.GetComponent<StarLevelController>();
+            if (stars != null && (stars.m_spriteList == null || stars.m_spriteList.Count == 0))
+            {
+                stars.m_spriteList = new List<UISprite>();
+                for (int i = 1; i <= 8; i++)
+                {
+                    stars.m_spriteList.Add(t.Find("Star" + i).GetComponent<UISprite>());
+                }
+            }
+            foreach (Transform child in t)
+            {
+                FillStarRows(child);
+            }
         }
 
         /// <summary>The screens' prefabs are saved on the UI layer, their parts with them.</summary>

@@ -213,7 +213,7 @@ public class EquipmentDataReq/*装备数据*/
                 List<NetDeleteItem> itemList = result.data.DeleteItems;
                 for (int i = 0; i < itemList.Count; i ++)
                 {
-                    ItemData itemData = ManagerHelper.GetGameDataManager().GetItemData(itemList[i].ItemId);
+                    ItemData itemData = ManagerHelper.GetGameDataManager().GetItemDataByKeyId(itemList[i].ItemId);
                     if (itemData != null)
                     {
                         if (itemData.Num > itemList[i].ItemNum)

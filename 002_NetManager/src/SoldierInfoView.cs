@@ -270,7 +270,8 @@ public class SoldierInfoView : MonoBehaviour
 		// maxExp must be nonzero.
 		float expValue = (float)(soldier.curExp * 100 / maxExp) / 100;
         expBar.value = expValue;
-        expLabel.text = ((float)(expValue * 100f)).ToString() + "%";
+        // Seven digits, as Unity's runtime prints a float (0.3f * 100f shows "30").
+        expLabel.text = ((float)(expValue * 100f)).ToString("G7") + "%";
         foodLabel.text = soldier.Food.ToString();
 
         // base

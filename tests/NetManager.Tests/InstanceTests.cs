@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The stage map: chapters, stages, friends on them, chapter rewards and the special levels.</summary>
-public class InstanceTests : ProbeTest
+public class InstanceTests : GameTest
 {
     // Seed: DupNow 3 (chapter 1 of 2); copy 1 has 3 stars, copy 2 two; copy 4 is the gold copy;
     // friend 张飞 (can be helped) is on stage 3, 关羽 on stage 4.

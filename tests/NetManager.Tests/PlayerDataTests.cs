@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>The player's data as the server's replies set it, pushed in as the socket would.</summary>
 public class PlayerDataTests : GameTest
 {
-    // Table rows: family 1 is 500101, 500201 and 501101, two of them in a team give Atk +10;
+    // Table rows: family 1 is 500101, 500201 and 501101, two of them in a team give Atk +10 %;
     // copy 1 is a normal copy, 101 the special copy of chapter 1; fragment 101 is slot 1 of
     // treasure 1; a class 1 player needs 300 exp at level 3 and 400 at level 4.
     static PlayerInfo Start()
@@ -36,8 +36,8 @@ public class PlayerDataTests : GameTest
         Reply("connector.soldierHandler.sendPlayerSoldier", "[" + Soldier(1, 500101, 10) + "," + Soldier(2, 500201, 11) + "," + Soldier(3, 501101, 0) + "]");
 
         Assert.Equal(new[] { 1, 2, -1, -1, -1 }, player.ATeamList);
-        Assert.Equal(10f, PlayerDataManager.GetInstance().FindSoldier(1).AddAtk);
-        Assert.Equal(10f, PlayerDataManager.GetInstance().FindSoldier(2).AddAtk);
+        Assert.Equal(0.1f, PlayerDataManager.GetInstance().FindSoldier(1).AddAtk);
+        Assert.Equal(0.1f, PlayerDataManager.GetInstance().FindSoldier(2).AddAtk);
         // The third family member is not in a team, so it neither counts nor gains.
         Assert.Equal(0f, PlayerDataManager.GetInstance().FindSoldier(3).AddAtk);
     }

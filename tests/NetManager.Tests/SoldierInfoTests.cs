@@ -2,18 +2,114 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class SoldierInfoTests : ProbeTest
+/// <summary>A soldier's popups: its info with lock and sale, and where its evolve materials drop.</summary>
+public class SoldierInfoTests : GameTest
 {
-    [Fact]
-    public void Explore()
+    // Seed: soldier 1 (刀盾兵, level 5) in team A, 2 in team B, 3 (骑兵 501101, level 1, star 1 of 1)
+    // in no team; a level 1, star 1 soldier sells for 60 gold; level 1 needs 100 exp.
+
+    /// <summary>The upgrade screen for soldier 1, whose card grid holds soldier 3; its card's tap opens the info.</summary>
+    static SoldierInfoView OpenInfoOfSoldier3()
     {
-        TestGame.Login();
         SceneShardData.GetInstance().SetInt("SoldierId", 1);
         ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.SoldierCompound);
-        TestGame.RunUntil(() => TestGame.Find("SoldierCompoundPanel") != null);
+        TestGame.RunUntil(() => TestGame.Find("soldierCardsGrid/501101") != null);
+        TestGame.Click("soldierCardsGrid/501101");
+        TestGame.RunUntil(() => TestGame.Find("TeamSoldierInfoPanel") != null);
+        return TestGame.Find("TeamSoldierInfoPanel").GetComponent<SoldierInfoView>();
+    }
+
+    /// <summary>The body of the last request the server saw on the route.</summary>
+    static string Sent(string route)
+    {
+        return TestGame.Server.Requests.FindLast(seen => seen.Route == route).Body.ToJsonString();
+    }
+
+    [Fact] // JOBS.md #14: a soldier card's tap shows the soldier: name, image, level and exp, stats, evolve state
+    public void ACardShowsTheSoldiersInfo()
+    {
+        TestGame.Login();
+        PlayerDataManager.GetInstance().FindSoldier(3).curExp = 30;
+        SoldierInfoView info = OpenInfoOfSoldier3();
+
+        Assert.Equal("骑兵", info.roleName.text);
+        Assert.Equal("Soldier_5011_body_1", info.roleImage.spriteName);
+        Assert.Equal("1", info.levelLabel.text);
+        Assert.Equal("/10", info.maxLevelLabel.text);
+        Assert.Equal(0.3f, info.expBar.value);
+        Assert.Equal("30%", info.expLabel.text);
+        Assert.Equal("45", info.atkLabel.text);
+        Assert.Equal("260", info.hpLabel.text);
+        Assert.Equal("骑兵", info.typeLabel.text);
+        Assert.Equal("Barrack_lock_04", info.lockTag.spriteName);
+        // Star 1 of a soldier whose top star is 1: the evolve button shows it at the top.
+        Assert.True(info.evolveButton.transform.FindChild("EvolveMax").gameObject.activeSelf);
+        Assert.False(info.evolveButton.transform.FindChild("Normal").gameObject.activeSelf);
+    }
+
+    [Fact] // JOBS.md #15, #16: the lock, confirmed, locks the soldier on the server and the screens; a locked soldier is not sold
+    public void LockingASoldierTagsItAndKeepsItFromSale()
+    {
+        TestGame.Login();
+        SoldierInfoView info = OpenInfoOfSoldier3();
+
+        TestGame.Click("TeamSoldierInfoPanel/lockTag");
+        Assert.Equal("要将该角色变为不可贩售状态吗？", TestGame.Find("UIMessageBox(Clone)").GetComponent<UIMessageBox>().contentLabel.text);
+        TestGame.Click("UIMessageBox(Clone)/ConfirmButton");
+        TestGame.RunUntil(() => info.lockTag.spriteName == "Barrack_lock_03");
+
+        Assert.Equal("{\"GUID\":\"10001\",\"PSID\":3}", Sent("connector.soldierHandler.lockSoldier"));
+        Assert.Equal(1, PlayerDataManager.GetInstance().FindSoldier(3).locked);
+        Assert.Equal("Barrack_lock_01", TestGame.Find("soldierCardsGrid/501101").GetComponent<SoldierCard>().tag.spriteName);
+
+        TestGame.Click("TeamSoldierInfoPanel/sellButton");
+        Assert.Equal("当前角色处于不可贩售状态！", TestGame.Find("UIMessageBox(Clone)").GetComponent<UIMessageBox>().contentLabel.text);
+        Assert.Null(TestGame.Find("SellTipView(Clone)"));
+    }
+
+    [Fact] // JOBS.md #16: a sale, confirmed at its price, gives the gold and takes the soldier and its card away
+    public void SellingASoldierGivesItsPrice()
+    {
+        TestGame.Login();
+        OpenInfoOfSoldier3();
+        int gold = ManagerHelper.GetGameDataManager().GetPlayerInfo().Gold;
+
+        TestGame.Click("TeamSoldierInfoPanel/sellButton");
+        Assert.Equal("60", TestGame.Find("SellTipView(Clone)").GetComponent<SoldierSellTip>().priceLabel.text);
+        TestGame.Click("SellTipView(Clone)/ConfirmButton");
+        TestGame.RunUntil(() => TestGame.Find("TeamSoldierInfoPanel") == null);
         Engine.RunFrame();
-        System.IO.StringWriter sw = new System.IO.StringWriter(); System.Console.SetOut(sw);
-        Host.Screen.Show("SoldierCompoundPanel");
-        System.IO.File.WriteAllText("/tmp/j2/out.txt", sw.ToString());
+
+        Assert.Equal("{\"GUID\":\"10001\",\"PSIDS\":[3]}", Sent("connector.soldierHandler.sellSoldier"));
+        Assert.Equal(gold + 60, ManagerHelper.GetGameDataManager().GetPlayerInfo().Gold);
+        Assert.Null(PlayerDataManager.GetInstance().FindSoldier(3));
+        Assert.Null(TestGame.Find("soldierCardsGrid/501101"));
+        Assert.Equal("贩售成功！", TestGame.Find("UIMessageBox(Clone)").GetComponent<UIMessageBox>().contentLabel.text);
+    }
+
+    [Fact] // JOBS.md #19: an evolve material's slot shows what the player holds and the special copies that drop it
+    public void AnEvolveMaterialShowsTheSpecialCopiesThatDropIt()
+    {
+        TestGame.Login();
+        // At the fourth evolve step of its star, soldier 1's evolve screen asks for its materials:
+        // two of material 2001, which special copies 101 and 102 drop.
+        PlayerDataManager.GetInstance().FindSoldier(1).evolve = 4;
+        SceneShardData.GetInstance().SetInt("SoldierId", 1);
+        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.SoldierEvolve);
+        TestGame.RunUntil(() => TestGame.Find("Stuff1/Normal") != null);
+        Engine.RunFrame();
+
+        TestGame.Click("Stuff1/Normal");
+
+        StuffController stuff = TestGame.Find("Stuff1/Normal").GetComponent<StuffController>();
+        Assert.Null(TestGame.Find("SoldierEvolvePanel/StuffPanel"));
+        Assert.Equal("进阶石", stuff.m_NameLabel.text);
+        Assert.Equal("5", stuff.m_CountLabel.text);
+        List<string> copies = new List<string>();
+        foreach (Transform row in stuff.m_FromSource.m_Grid.transform)
+        {
+            copies.Add(row.GetComponent<CopiesInfo>().m_CopiesName.text);
+        }
+        Assert.Equal(new[] { "-进阶试炼", "-精炼试炼" }, copies);
     }
 }

@@ -14,7 +14,8 @@ namespace NetManager
         private const string KEY_TEAMB = "TEAMB";
 
         /// <summary>
-        /// The teams waiting for the server; they become the player's teams on success.
+        /// The teams waiting for the server; on success each soldier takes its team mark and slot
+        /// from them, the team lists follow, and every soldier's team bonus is counted again.
         /// </summary>
         private static int[] m_TeamA;
         private static int[] m_TeamB;
@@ -36,12 +37,32 @@ namespace NetManager
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
             if (result.errcode == -1)
             {
-                PlayerDataManager.GetInstance().SetPlayerTemaA(new List<int>(m_TeamA));
-                PlayerDataManager.GetInstance().SetPlayerTemaB(new List<int>(m_TeamB));
-                ManagerHelper.GetGameDataManager().GetPlayerInfo().CalculateTeamAddition();
+                List<PlayerSoldier> soldiers = PlayerDataManager.GetInstance().GetPlayerSoldiers();
+                for (int i = 0; i < soldiers.Count; i++)
+                {
+                    soldiers[i].mark = 0;
+                    soldiers[i].teamPos = 0;
+                    SetTeam(soldiers[i], m_TeamA, TeamMark.ATeam);
+                    SetTeam(soldiers[i], m_TeamB, TeamMark.BTeam);
+                }
+                PlayerDataManager.GetInstance().SetPlayerSoldiers(soldiers);
+                for (int i = 0; i < soldiers.Count; i++)
+                {
+                    soldiers[i].CalculateFamilyAddition();
+                }
             }
 
             EventHelper.OnRespone("connector.soldierHandler.saveFormation", result.errcode);
+        }
+
+        private static void SetTeam(PlayerSoldier soldier, int[] team, int mark)
+        {
+            int pos = System.Array.IndexOf(team, soldier.id);
+            if (pos >= 0)
+            {
+                soldier.mark = mark;
+                soldier.teamPos = pos;
+            }
         }
     }
 }

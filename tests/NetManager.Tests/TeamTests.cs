@@ -1,0 +1,47 @@
+using LuaFramework;
+using Xunit;
+
+/// <summary>The player's teams and the stats of their soldiers.</summary>
+public class TeamTests : GameTest
+{
+    // Seed: soldier 1 (刀盾兵 500101, level 5, wearing weapon 1 at level 1) and soldier 2 (弓箭手
+    // 500201) in team A, soldier 3 (骑兵 501101) in none. All three are of family 1: two of them in
+    // a team give Atk +10 %. Weapon 1001 gives Atk +10 % and +2 % a level.
+
+    [Fact] // JOBS.md #20: a saved formation becomes the teams, the soldiers' marks and their team bonuses
+    public void ASavedFormationSetsTheTeamsAndTheirBonuses()
+    {
+        TestGame.Login();
+        PlayerDataManager players = PlayerDataManager.GetInstance();
+
+        LuaNetworkHelper.SendRequestSaveFormation(1, new[] { 3, 1, -1, -1, -1 }, new[] { -1, -1, -1, -1, -1 });
+        TestGame.RunUntil(() => ManagerHelper.GetGameDataManager().GetPlayerInfo().ATeamList[0] == 3);
+
+        Assert.Equal("{\"GUID\":\"10001\",\"MAINTEAM\":1,\"TEAMA\":[3,1,-1,-1,-1],\"TEAMB\":[-1,-1,-1,-1,-1]}",
+            TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.soldierHandler.saveFormation").Body.ToJsonString());
+        Assert.Equal(new[] { 3, 1, -1, -1, -1 }, ManagerHelper.GetGameDataManager().GetPlayerInfo().ATeamList);
+        Assert.Equal(new[] { -1, -1, -1, -1, -1 }, ManagerHelper.GetGameDataManager().GetPlayerInfo().BTeamList);
+        Assert.Equal(TeamMark.ATeam, players.FindSoldier(3).mark);
+        Assert.Equal(1, players.FindSoldier(1).teamPos);
+        Assert.Equal(0, players.FindSoldier(2).mark);
+        Assert.Equal(0.1f, players.FindSoldier(3).AddAtk);
+        Assert.Equal(0f, players.FindSoldier(2).AddAtk);
+    }
+
+    [Fact] // JOBS.md #22: a soldier's stats come from its row, level and evolve; its equipment and team add to them
+    public void ASoldiersStatsAddItsEquipmentAndTeamBonuses()
+    {
+        TestGame.Login();
+        PlayerSoldier soldier = PlayerDataManager.GetInstance().FindSoldier(1);
+
+        // Atk 30 and HP 220 at level 5: four levels add 40 %.
+        Assert.Equal(42, soldier.Atk);
+        Assert.Equal(308, soldier.HP);
+        Assert.Equal(0.22f, soldier.AddAtk, 5);
+        Assert.Equal(51, soldier.SoldierAtk);
+        Assert.Equal(308, soldier.SoldierHP);
+        Assert.Equal("坚守", soldier.sk1Info.skillBase.Name);
+        Assert.True(soldier.sk1Info.isOpen);
+        Assert.Null(soldier.sk2Info);
+    }
+}
