@@ -31,7 +31,7 @@ namespace Host
             "SpecialLevel", typeof(InstanceScene),
             "InstanceChange", typeof(InstanceChangeController),
             "InstancePVP", typeof(InstancePVP),
-            "Arena", typeof(ArenaController),
+            "Arena", new[] { typeof(ArenaController), typeof(ArenaPlayerCurrency) },
             "EndLess", typeof(EndLessController),
             "BossFight", typeof(BossFightController),
             "BattlePrepare", typeof(BattlePrepareController),
@@ -67,9 +67,19 @@ namespace Host
             "SellTipView", typeof(SoldierSellTip),
             "TeamSoldierInfoPanel", typeof(SoldierInfoView),
             "StarLevel", typeof(StarLevelController),
+            "EarthRanking", typeof(ArenaEveryInfo),
+            "FriendRanking", typeof(ArenaEveryInfo),
+            "EndLessRanking", typeof(ArenaEveryInfo),
+            "ArenaBattleInfo", typeof(ArenaRecordInfo),
+            "ArenaReward", typeof(ArenaRewardInfo),
+            "BossSkillInfo", typeof(UIMessageBox),
             "Task/TaskPanel", typeof(TaskPanelController),
             "Activity/ActivityPanel", typeof(TaskActivityController),
             "Activity/ActivityRegisterPanel", typeof(Login7Reword),
+            "Activity/ActivityChargePanel", typeof(RechargeSelfController),
+            "Lottery/BuyLotteryTipView", typeof(BuyLotteryConfirmTip),
+            "CardShop/CardShopPanel", typeof(CardShopController),
+            "CardShop/CardShopResultPanel", typeof(CardShopResultController),
             "Activity/Reward_Power", typeof(UILabel),
             "Activity/Reward_SpPower", typeof(UILabel),
             "Activity/Reward_Diamond", typeof(UILabel),
@@ -115,6 +125,23 @@ namespace Host
             "Shared/UIMessageBox", "ConfirmButton", "OnConfirmButtonClick",
             "Shared/TeamSoldierInfoPanel", "sellButton", "OnSellButtonClick",
             "SoldierCompound/SellTipView", "ConfirmButton", "OnConfirmButtonClick",
+            "InstancePVP/InstancePVPPanel", "mBtnPVP", "OnArenaButton",
+            "InstancePVP/InstancePVPPanel", "mBtnEndless", "OnEndlessModeButton",
+            "InstancePVP/InstancePVPPanel", "mBtnBoss", "OnBossButton",
+            "InstancePVP/InstancePVPPanel", "TrackPVPButton", "OnTrackPVPAniButton",
+            "Arena/ArenaPanel", "RecordButton", "OnClickRecordButton",
+            "Arena/ArenaPanel", "RewardButton", "OnClickRewardButton",
+            "Arena/ArenaPanel", "ShopButton", "OnClickShopButton",
+            "Arena/ArenaPanel", "battleRecord/CloseButton", "OnClickCloseRecord",
+            "Arena/ArenaPanel", "battleReward/CloseButton", "OnClickCloseReward",
+            "Arena/EarthRanking", "m_headIcon", "OnClickHeadIcon",
+            "EndLess/EndLessPanel", "FightButton", "OnClickFightAction",
+            "BossFight/BossFightPanel", "FightButton", "OnClickFightAction",
+            "BossFight/BossFightPanel", "RankButton", "OnClickBossRank",
+            "BossFight/BossFightPanel", "RewardButton", "OnClickRewardRank",
+            "BossFight/BossFightPanel", "SkillButton", "OnClickBossKillInfo",
+            "Boot/LoadingDataTip", "mMessageBox/ConnectButton", "OnConnectServer",
+            "Boot/LoadingDataTip", "mMessageBox/LoginButton", "OnLoginGameServer",
         };
 
         /// <summary>
@@ -132,6 +159,15 @@ namespace Host
             "SoldierEvolve/SoldierEvolvePanel", "Stuff3/Normal", typeof(StuffController),
             "SoldierEvolve/SoldierEvolvePanel", "Stuff4/Normal", typeof(StuffController),
             "SoldierEvolve/SoldierEvolvePanel", "Stuff5/Normal", typeof(StuffController),
+            "Lobby/LobbyPanel", "m_ReCharge", typeof(RechargeShowController),
+            "Arena/ArenaPanel", "battleRecord", null,
+            "Arena/ArenaPanel", "battleReward", null,
+            "Arena/ArenaPanel", "m_Openobj", null,
+            "EndLess/EndLessPanel", "IntroducePanel", null,
+            "BossFight/BossFightPanel", "m_rankRewardPanel", null,
+            "BossFight/BossFightPanel", "m_rankBossPanel", null,
+            "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank0", typeof(ArenaEveryInfo),
+            "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank1", typeof(ArenaEveryInfo),
         };
 
         /// <summary>
@@ -159,20 +195,18 @@ namespace Host
                 roots.CopyTo(all, 0);
                 all[roots.Length] = typeof(GetLuaBehaviour);
                 Resources.RegisterPrefab(scene + "/" + scene + "Panel", all);
-                OnUILayer(Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform);
             }
             for (int i = 0; i < Prefabs.Length; i += 2)
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
-                OnUILayer(Resources.Load<GameObject>((string)Prefabs[i]).transform);
             }
+            Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
             for (int i = 0; i < Buttons.Length; i += 3)
             {
                 GameObject prefab = Resources.Load<GameObject>(Buttons[i]);
                 UIButtonMessage message = prefab.transform.Find(Buttons[i + 1]).gameObject.AddComponent<UIButtonMessage>();
                 message.target = prefab;
                 message.functionName = Buttons[i + 2];
-                OnUILayer(prefab.transform);
             }
             for (int i = 0; i < Popups.Length; i += 3)
             {
@@ -192,7 +226,6 @@ namespace Host
                     list.Add(field.FieldType == typeof(List<GameObject>) ? (object)part.gameObject : part);
                 }
                 field.SetValue(root, list);
-                OnUILayer(prefab.transform);
             }
             // The map scenes' unlock sound, which LevelNode finds by its tag.
             foreach (string scene in new[] { "Instance", "SpecialLevel" })
@@ -207,7 +240,6 @@ namespace Host
             {
                 BuildChapterMap(chapter);
             }
-            Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
 
             // The loading tip, the guide state and the stamina clock live on one object that
             // LoadingDataTip keeps across level loads.
@@ -230,7 +262,6 @@ namespace Host
             GameObject map = Resources.Load<GameObject>(path);
             ChapterMap chapterMap = map.GetComponent<ChapterMap>();
             chapterMap.chapter = chapter;
-            chapterMap.levelNodeRoot = map.transform.Find("levelNodeRoot");
             foreach (int level in ChapterLevels[chapter - 1])
             {
                 LevelNode node = chapterMap.levelNodeRoot.Find("Level" + level).gameObject.AddComponent<LevelNode>();
@@ -243,7 +274,6 @@ namespace Host
                     node.starGrid.transform.Find("Star" + star);
                 }
             }
-            OnUILayer(map.transform);
         }
 
         /// <summary>Each star widget below t holds its eight star sprites, as the prefab saves them.</summary>
@@ -262,13 +292,6 @@ namespace Host
             {
                 FillStarRows(child);
             }
-        }
-
-        /// <summary>The screens' prefabs are saved on the UI layer, their parts with them.</summary>
-        static void OnUILayer(Transform t)
-        {
-            t.gameObject.layer = LayerMask.NameToLayer("UI");
-            foreach (Transform child in t) OnUILayer(child);
         }
 
         /// <summary>
