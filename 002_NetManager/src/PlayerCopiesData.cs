@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// 副本数据: opened chapters, the special chapters and the stars of the normal copies.
+/// 副本数据: the chapters whose reward is claimed, the special chapters and the stars of the
+/// normal copies.
 /// </summary>
 public class PlayerCopiesData
 {
