@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>A soldier's popups: its info with lock and sale, and where its evolve materials drop.</summary>
 public class SoldierInfoTests : GameTest
 {
-    // Seed: soldier 1 (刀盾兵, level 5) in team A, 2 in team B, 3 (骑兵 501101, level 1, star 1 of 1)
+    // Seed: soldiers 1 (刀盾兵, level 5) and 2 in team A, 3 (骑兵 501101, level 1, star 1 of 1)
     // in no team; a level 1, star 1 soldier sells for 60 gold; level 1 needs 100 exp.
 
     /// <summary>The upgrade screen for soldier 1, whose card grid holds soldier 3; its card's tap opens the info.</summary>
