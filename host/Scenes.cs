@@ -123,6 +123,10 @@ namespace Host
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
             }
+            // Spine's exported assets, which Animate2DController loads by path alone.
+            Resources.RegisterAssetType("_SkeletonData", typeof(SkeletonDataAsset));
+            Resources.RegisterAssetType("_Atlas", typeof(AtlasAsset));
+            Resources.RegisterAssetType("_Material", typeof(Material));
             Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
             for (int i = 0; i < Buttons.Length; i += 3)
             {

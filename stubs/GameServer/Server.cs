@@ -200,7 +200,9 @@ namespace GameServer
             int length = bytes[offset++];
             string route = Encoding.UTF8.GetString(bytes, offset, length);
             offset += length;
-            JsonObject body = JsonNode.Parse(Encoding.UTF8.GetString(bytes, offset, bytes.Length - offset)).AsObject();
+            // An empty body reads as {}, as pomelo's connector reads a body it cannot decode.
+            string text = Encoding.UTF8.GetString(bytes, offset, bytes.Length - offset);
+            JsonObject body = text.Length == 0 ? new JsonObject() : JsonNode.Parse(text).AsObject();
             lock (m_Seen)
             {
                 m_Seen.Add(new Seen { Route = route, Body = body });

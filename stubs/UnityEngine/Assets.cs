@@ -1,7 +1,8 @@
 // Stand-in for the Unity 5 engine's assets: Resources.Load reads text assets from the game's
 // Resources folder (Application.dataPath + "/Resources"); prefabs, textures, sounds and other art
 // are not here, so such a load gives a blank placeholder named after the path. host/ registers the
-// game's MonoBehaviours that a prefab's root carries (RegisterPrefab).
+// game's MonoBehaviours that a prefab's root carries (RegisterPrefab), and the type of art assets
+// that the game loads without naming one (RegisterAssetType).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,12 +42,19 @@ namespace UnityEngine
         static readonly string[] s_TextExtensions = { ".txt", ".json", ".lua", ".bytes", ".sql", ".xml", ".csv", "" };
         static readonly Dictionary<string, Type[]> s_Prefabs = new Dictionary<string, Type[]>();
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+        static readonly Dictionary<string, Type> s_AssetTypes = new Dictionary<string, Type>();
 
         /// <summary>Names the game MonoBehaviours a prefab's root carries, by path or by last name.</summary>
         public static void RegisterPrefab(string path, params Type[] components)
         {
             s_Prefabs[path] = components;
             s_Cache.Remove(path);
+        }
+
+        /// <summary>Names the type of the art assets whose names end with suffix, for loads that give no type.</summary>
+        public static void RegisterAssetType(string suffix, Type type)
+        {
+            s_AssetTypes[suffix] = type;
         }
 
         internal static void ClearCache()
@@ -58,6 +66,10 @@ namespace UnityEngine
         {
             TextAsset text = LoadText(path);
             if (text != null) return text;
+            foreach (KeyValuePair<string, Type> pair in s_AssetTypes)
+            {
+                if (path.EndsWith(pair.Key)) return Load(path, pair.Value);
+            }
             return Load(path, typeof(GameObject));
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Object (Unity 5 engine): names, Unity's "destroyed equals null"
-// comparison, Instantiate that copies a GameObject tree with its components' fields, and Destroy.
+// comparison, Instantiate that copies a GameObject tree with its components' fields (or an asset with
+// its arrays), and Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -63,6 +64,15 @@ namespace UnityEngine
             if (original is Component) return GameObject.CloneTree(((Component)original).gameObject).GetComponent(original.GetType());
             Object copy = (Object)original.MemberwiseClone();
             copy.name = original.name + "(Clone)";
+            // An asset's arrays are its own in the copy, as Unity copies serialized fields.
+            for (Type t = original.GetType(); t != typeof(Object); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Array array = f.GetValue(original) as Array;
+                    if (array != null) f.SetValue(copy, array.Clone());
+                }
+            }
             return copy;
         }
 

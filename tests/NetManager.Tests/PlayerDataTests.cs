@@ -94,4 +94,72 @@ public class PlayerDataTests : GameTest
         // A special copy is no normal copy, so no star entry is made for it.
         Assert.Null(PlayerDataManager.GetInstance().GetNormalCopiesData(101));
     }
+
+    [Fact] // JOBS.md #102: the data cache holds what loading fetched; a card shop fetch gives the time the shop has left
+    public void CacheHoldsTheLoadedDataAndTheShopTimeLeft()
+    {
+        TestGame.Login();
+        GameDataManager data = ManagerHelper.GetGameDataManager();
+        Assert.Equal(TestGame.LastSent("connector.entryHandler.entry")["PLAYERNAME"].ToString(), data.GetPlayerInfo().Nick);
+        Assert.Equal(2, data.GetEquipmentList().Count);
+        // The third item is a prop skill, counted on the player.
+        Assert.Equal(2, data.GetItemList().Count);
+        Assert.Equal(3, data.GetPlayerSoldierList().Count);
+        Assert.Equal(0, data.GetSpecialCopiesData(101).hasEnt);
+
+        long end = data.GetServerCurrentTime() + 3600;
+        using (TestGame.Answer("connector.shopHandler.getLimitTimeShop", "{\"Goods\": [{\"Id\": 1, \"Type\": 1, \"GoodsType\": 1, \"Goods\": \"2001\", \"CostType\": 3, \"Cost\": 500, \"State\": 0}], \"CostType\": -1, \"Countdown\": " + end + "}"))
+        {
+            TestGame.Await("connector.shopHandler.getLimitTimeShop", () => TestGame.Lua("LuaNetworkHelper.SendRequestCardShop(0)"));
+        }
+        Assert.Equal("01:00:00", data.GetCardShopTime());
+        Assert.Equal(2001, data.GetCardShop(1).ItemId);
+
+        data.SetNormalBattle(2);
+        Assert.Equal(2, ((NormalFight)FightDataManager.Instance().CurrentBattle).LevelID);
+        Assert.Equal(2, data.GetCurrentBattleId());
+    }
+
+    [Fact] // JOBS.md #103: exp past a level's need raises the level, once per level, paying each level's diamonds and power; the lobby shows it
+    public void ExpRaisesTheLevelAndTheLobbyShowsIt()
+    {
+        TestGame.Login();
+        PlayerInfo player = ManagerHelper.GetGameDataManager().GetPlayerInfo();
+
+        // Level 5 needs 500, level 6 600: 20 + 1200 exp makes level 7 with 120 left.
+        PlayerDataManager.GetInstance().AddPlayerExp(1200);
+
+        Assert.Equal(7, player.Level);
+        Assert.Equal(120, player.CurExp);
+        Assert.Equal(320, player.Diamond);
+        Assert.Equal(50, player.CurPower);
+        Assert.Equal("7", TestGame.Text("LobbyPanel/playerLevel"));
+        Assert.Equal(0.17f, TestGame.Find("LobbyPanel/playerExpBar").GetComponent<UIProgressBar>().value);
+
+        PlayerDataManager.GetInstance().AddPlayerGold(-player.Gold - 1);
+        Assert.Equal(0, player.Gold);
+    }
+
+    [Fact] // JOBS.md #104: loading stores stars, treasures and technology; play and the Lua screens change them
+    public void StarsTreasuresAndTechnologyChangeWithPlay()
+    {
+        TestGame.Login();
+        PlayerDataManager player = PlayerDataManager.GetInstance();
+        Assert.Equal(5, player.GetNormalCopiesTotalStarData(1));
+        player.SetNormalCopiesData(2, 1);
+        player.SetNormalCopiesData(3, 3);
+        Assert.Equal(8, player.GetNormalCopiesTotalStarData(1));
+
+        // The upgrade screen asks the server, then raises the level.
+        Assert.Equal(1, player.GetUpgradeOptionLevel(UpgradeOptionType.FoodSpeed));
+        TestGame.Await("connector.upgradeHandler.clickUpgrade", () => TestGame.Lua("LuaNetworkHelper.SendRequest('connector.upgradeHandler.clickUpgrade', '{\"TYPE\":1}')"));
+        TestGame.Lua("PlayerDataManager.GetInstance():AddUpgradeOptionLevel(1)");
+        Assert.Equal(2, player.GetUpgradeOptionLevel(UpgradeOptionType.FoodSpeed));
+
+        // The treasure screen clears treasure 1's new-fragment marks and tells the server.
+        Assert.Equal(1, player.GetTreasures()[0].Label1);
+        TestGame.Await("connector.itemHandler.resetTreasureLabel", () => TestGame.Lua(@"PlayerDataManager.GetInstance():FlushTreasures(1)
+            LuaNetworkHelper.SendRequest('connector.itemHandler.resetTreasureLabel', '{""TRID"":1}')"));
+        Assert.Equal(0, player.GetTreasures()[0].Label1);
+    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Threading;
+using LuaFramework;
 using LuaFramework.Manager;
 using UnityEngine;
 using Xunit;
@@ -169,6 +170,13 @@ static class TestGame
         GameObject go = Find(path);
         Assert.True(go != null && UICamera.Click(go), "cannot click " + path);
         Engine.RunFrame();
+    }
+
+    /// <summary>Runs a chunk of Lua in the game's Lua state, as the game's scripts run; gives back what it returns.</summary>
+    public static object[] Lua(string code)
+    {
+        LuaInterface.LuaState lua = AppFacade.Instance.GetManager<LuaScriptMgr>(ManagerName.Lua).lua;
+        return ((LuaInterface.LuaFunction)((LuaInterface.LuaFunction)lua["load"]).Call(code)[0]).Call();
     }
 
     /// <summary>The text of the open message box (Lua "Shared/MessageBox"), or null.</summary>
