@@ -43,6 +43,7 @@ static class TestGame
         Empty(typeof(SDKHelp), "m_BuyListener");
         Empty(typeof(ServerDataManager), "m_Instance");
         Empty(typeof(GameConfig), "m_Instance");
+        Empty(typeof(Fight.FightData), "m_Instance");
         PlayerDataManager.ResetInstance();
         CollectionDataManager.ResetInstance();
         FightDataManager.ResetInstance();
