@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using LuaFramework;
 using UnityEngine;
 
@@ -57,6 +60,13 @@ namespace Host
             "LoseSettle", typeof(LoseSettleController),
             "DupNowTag", typeof(DupNowTag),
             "LevelUnlockAnim", typeof(LevelUnlockAnim),
+            "FriendStageHead", typeof(FriendHeadDeal),
+            "FriendStageHeadInfo", typeof(FriendHeadStageInfo),
+            "FriendHelpPanel", typeof(FriendHelpOpenAction),
+            "CopiesInfo", typeof(CopiesInfo),
+            "SellTipView", typeof(SoldierSellTip),
+            "TeamSoldierInfoPanel", typeof(SoldierInfoView),
+            "StarLevel", typeof(StarLevelController),
             "EarthRanking", typeof(ArenaEveryInfo),
             "FriendRanking", typeof(ArenaEveryInfo),
             "EndLessRanking", typeof(ArenaEveryInfo),
@@ -72,7 +82,12 @@ namespace Host
             "Task/TaskPanel", typeof(TaskPanelController),
             "Activity/ActivityPanel", typeof(TaskActivityController),
             "Activity/ActivityRegisterPanel", typeof(Login7Reword),
+            "Activity/ActivityChargePanel", typeof(RechargeSelfController),
+            "Activity/ActivitySetPanel", typeof(ActivitySetController),
+            "Activity/LevelReward", typeof(LevelReward),
             "Lottery/BuyLotteryTipView", typeof(BuyLotteryConfirmTip),
+            "CardShop/CardShopPanel", typeof(CardShopController),
+            "CardShop/CardShopResultPanel", typeof(CardShopResultController),
             "Activity/Reward_Power", typeof(UILabel),
             "Activity/Reward_SpPower", typeof(UILabel),
             "Activity/Reward_Diamond", typeof(UILabel),
@@ -81,6 +96,13 @@ namespace Host
             "Activity/Reward_Skill", typeof(UILabel),
             "Activity/Reward_Item", typeof(UILabel),
             "Activity/Reward_Exp", typeof(UILabel),
+        };
+
+        /// <summary>The level nodes of each chapter map (Element/Map_N), by copy id.</summary>
+        static readonly int[][] ChapterLevels =
+        {
+            new[] { 1, 2, 3, 4, 5 },
+            new[] { 6, 7, 8, 9, 10 },
         };
 
         /// <summary>
@@ -101,6 +123,16 @@ namespace Host
             "Lobby/LobbyPanel", "FundButton", "OnFundButtonClick",
             "Lobby/LobbyPanel", "ActivitySetButton", "OnClickActivitySet",
             "Lobby/LobbyPanel", "OptionButton", "ClickOptionBut",
+            "Instance/InstancePanel", "m_SpecialBut", "OnSpecialLevelButton",
+            "Instance/InstancePanel", "m_chapteRewardBut", "OnClickChapterReward",
+            "Instance/InstancePanel", "m_closeBut", "OnClickCloseBut",
+            "Instance/FriendStageHead", "m_statgeHead", "ClickHeadBut",
+            "Instance/FriendStageHeadInfo", "m_head", "OnClickFriendInfo",
+            "Instance/FriendStageHeadInfo", "HelpButton", "OnClickFriendHelp",
+            "Shared/FriendHelpPanel", "ConfirmButton", "OnConfirmButtonClick",
+            "Shared/UIMessageBox", "ConfirmButton", "OnConfirmButtonClick",
+            "Shared/TeamSoldierInfoPanel", "sellButton", "OnSellButtonClick",
+            "SoldierCompound/SellTipView", "ConfirmButton", "OnConfirmButtonClick",
             "InstancePVP/InstancePVPPanel", "mBtnPVP", "OnArenaButton",
             "InstancePVP/InstancePVPPanel", "mBtnEndless", "OnEndlessModeButton",
             "InstancePVP/InstancePVPPanel", "mBtnBoss", "OnBossButton",
@@ -141,6 +173,15 @@ namespace Host
         {
             "Login/LoginPanel", "m_SelectServer", typeof(SelectServerController),
             "Lobby/LobbyPanel", "OptionPanel", null,
+            "Instance/InstancePanel", "FriendStagePanel", null,
+            "Instance/InstancePanel", "m_uiChapterRewardPanel", null,
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff1/Normal", typeof(StuffController),
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff2/Normal", typeof(StuffController),
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff3/Normal", typeof(StuffController),
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff4/Normal", typeof(StuffController),
+            "SoldierEvolve/SoldierEvolvePanel", "Stuff5/Normal", typeof(StuffController),
+            "Lobby/LobbyPanel", "m_ReCharge", typeof(RechargeShowController),
+            "Activity/LevelReward", "m_GettedStamp", null,
             "Arena/ArenaPanel", "battleRecord", null,
             "Arena/ArenaPanel", "battleReward", null,
             "Arena/ArenaPanel", "m_Openobj", null,
@@ -164,12 +205,20 @@ namespace Host
             "Friend/FriendPanel", "LeftShow/Reward1",
         };
 
-        /// <summary>Star rows below a prefab's root, with the eight star sprites the asset lists.</summary>
-        static readonly string[] Stars =
+        /// <summary>
+        /// Lists of parts below a prefab's root, as its asset fills them: the prefab, the list field
+        /// of the root's game component, and the parts' names.
+        /// </summary>
+        static readonly object[] Lists =
         {
-            "FriendFight/FriendFightPanel", "memberGrid/Member0/m_starLevel",
-            "FriendFight/FriendFightPanel", "memberGrid/Member1/m_starLevel",
+            "SoldierEvolve/SoldierEvolvePanel", "m_soldierPreview", new[] { "Preview" },
+            "SoldierEvolve/SoldierEvolvePanel", "m_evolveStuff", new[] { "Stuff1", "Stuff2", "Stuff3", "Stuff4", "Stuff5" },
+            "SoldierEvolve/SoldierEvolvePanel", "m_panel", new[] { "StuffPanel", "MyStuffPanel" },
+            "SoldierEvolve/SoldierEvolvePanel", "m_evolveSucPanel", new[] { "SucImage", "SucInfo" },
         };
+
+        /// <summary>Prefabs holding star widgets (StarLevelController), by the path the game loads.</summary>
+        static readonly string[] StarRows = { "Shared/SoldierCard", "Shared/StarLevel", "SoldierEvolve/SoldierEvolvePanel", "FriendFight/FriendFightPanel" };
 
         public static void Boot()
         {
@@ -186,6 +235,10 @@ namespace Host
             {
                 Resources.RegisterPrefab((string)Prefabs[i], (Type)Prefabs[i + 1]);
             }
+            // Spine's exported assets, which Animate2DController loads by path alone.
+            Resources.RegisterAssetType("_SkeletonData", typeof(SkeletonDataAsset));
+            Resources.RegisterAssetType("_Atlas", typeof(AtlasAsset));
+            Resources.RegisterAssetType("_Material", typeof(Material));
             Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
             for (int i = 0; i < Buttons.Length; i += 3)
             {
@@ -204,11 +257,31 @@ namespace Host
                 if (Popups[i + 2] != null) popup.AddComponent((Type)Popups[i + 2]);
                 popup.SetActive(false);
             }
-            for (int i = 0; i < Stars.Length; i += 2)
+            for (int i = 0; i < Lists.Length; i += 3)
             {
-                Transform row = Resources.Load<GameObject>(Stars[i]).transform.Find(Stars[i + 1]);
-                StarLevelController stars = row.GetComponent<StarLevelController>();
-                for (int n = 0; n < 8; n++) stars.m_spriteList.Add(row.Find("star" + n).GetComponent<UISprite>());
+                GameObject prefab = Resources.Load<GameObject>((string)Lists[i]);
+                MonoBehaviour root = prefab.GetComponents<MonoBehaviour>()[0];
+                FieldInfo field = root.GetType().GetField((string)Lists[i + 1]);
+                IList list = (IList)Activator.CreateInstance(field.FieldType);
+                foreach (string name in (string[])Lists[i + 2])
+                {
+                    Transform part = prefab.transform.Find(name);
+                    list.Add(field.FieldType == typeof(List<GameObject>) ? (object)part.gameObject : part);
+                }
+                field.SetValue(root, list);
+            }
+            // The map scenes' unlock sound, which LevelNode finds by its tag.
+            foreach (string scene in new[] { "Instance", "SpecialLevel" })
+            {
+                Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform.Find("stageSound").gameObject.tag = "stageSound";
+            }
+            foreach (string path in StarRows)
+            {
+                FillStarRows(Resources.Load<GameObject>(path).transform);
+            }
+            for (int chapter = 1; chapter <= ChapterLevels.Length; chapter++)
+            {
+                BuildChapterMap(chapter);
             }
 
             // The loading tip, the guide state and the stamina clock live on one object that
@@ -219,6 +292,49 @@ namespace Host
             Application.levelLoaded -= BuildGameLevel;
             Application.levelLoaded += BuildGameLevel;
             BuildGameLevel("Game");
+        }
+
+        /// <summary>
+        /// A chapter map: ChapterMap over its level nodes, each with three star sprites and its
+        /// button wired to the node.
+        /// </summary>
+        static void BuildChapterMap(int chapter)
+        {
+            string path = "Element/Map_" + chapter + "/Map_" + chapter;
+            Resources.RegisterPrefab(path, typeof(ChapterMap));
+            GameObject map = Resources.Load<GameObject>(path);
+            ChapterMap chapterMap = map.GetComponent<ChapterMap>();
+            chapterMap.chapter = chapter;
+            foreach (int level in ChapterLevels[chapter - 1])
+            {
+                LevelNode node = chapterMap.levelNodeRoot.Find("Level" + level).gameObject.AddComponent<LevelNode>();
+                node.levelID = level;
+                UIButtonMessage message = node.levelButton.gameObject.AddComponent<UIButtonMessage>();
+                message.target = node.gameObject;
+                message.functionName = "OnLevelButtonClick";
+                for (int star = 1; star <= 3; star++)
+                {
+                    node.starGrid.transform.Find("Star" + star);
+                }
+            }
+        }
+
+        /// <summary>Each star widget below t holds its eight star sprites, as the prefab saves them.</summary>
+        static void FillStarRows(Transform t)
+        {
+            StarLevelController stars = t.GetComponent<StarLevelController>();
+            if (stars != null && (stars.m_spriteList == null || stars.m_spriteList.Count == 0))
+            {
+                stars.m_spriteList = new List<UISprite>();
+                for (int i = 1; i <= 8; i++)
+                {
+                    stars.m_spriteList.Add(t.Find("Star" + i).GetComponent<UISprite>());
+                }
+            }
+            foreach (Transform child in t)
+            {
+                FillStarRows(child);
+            }
         }
 
         /// <summary>
