@@ -19,7 +19,7 @@ namespace Host
             "Login", typeof(LoginController),
             "Loading", typeof(DataLoadController),
             "Story", new[] { typeof(LoginAniStart), typeof(LoginAniPlay) },
-            "Lobby", typeof(LobbyController),
+            "Lobby", new[] { typeof(LobbyController), typeof(FeaturesPromptController) },
             "SoldierCompound", typeof(SoldierCompoundController),
             "SoldierEvolve", typeof(SoldierEvolveController),
             "Collection", typeof(TabController),

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Cubic Bezier from m_startPoint to m_endPoint through two control points that each subclass
+/// A cubic Bezier from m_startPoint to m_endPoint through two control points that each subclass
 /// places in SetCubicCurve.
 /// </summary>
 public abstract class Curve2D
@@ -13,16 +13,5 @@ public abstract class Curve2D
 
     public abstract void SetCubicCurve(Vector3 startPoint, Vector3 endPoint);
 
-    /// <summary>
-    /// The point at scale 0..1 along the curve; scale is clamped.
-    /// </summary>
-    public virtual Vector3 GetPos(float scale)
-    {
-        scale = Mathf.Clamp01(scale);
-        float rest = 1.0f - scale;
-        return m_startPoint * rest * rest * rest
-            + m_middlePoint1 * 3.0f * scale * rest * rest
-            + m_middlePoint2 * 3.0f * scale * scale * rest
-            + m_endPoint * scale * scale * scale;
-    }
+    public abstract Vector3 GetPos(float scale);
 }

@@ -3,22 +3,14 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The "new" prompts on the lobby's feature buttons: m_Prompts holds one mark per Feature, in the
-/// enum's order, each shown while FeatureManager has the feature's condition met. Where no panel
-/// carries one, a bare one is made on first use, so the calls still keep FeatureManager's state.
+/// enum's order, each shown while FeatureManager has the feature's condition met.
 /// </summary>
 public class FeaturesPromptController : MonoBehaviour
 {
     private static FeaturesPromptController m_Instance = null;
     public static FeaturesPromptController Instance
     {
-        get
-        {
-            if (m_Instance == null)
-            {
-                new GameObject("FeaturesPromptController").AddComponent<FeaturesPromptController>();
-            }
-            return m_Instance;
-        }
+        get { return m_Instance; }
     }
 
     public List<GameObject> m_Prompts = new List<GameObject>();

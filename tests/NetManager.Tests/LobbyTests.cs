@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using LuaFramework;
 using NetManager;
 using UnityEngine;
@@ -6,13 +5,6 @@ using Xunit;
 
 public class LobbyTests : GameTest
 {
-    static string Sent(int from)
-    {
-        List<string> routes = new List<string>();
-        foreach (GameServer.Server.Seen seen in TestGame.Server.Requests.GetRange(from, TestGame.Server.Requests.Count - from)) routes.Add(seen.Route);
-        return string.Join(" ", routes);
-    }
-
     [Fact] // JOBS.md #10: the lobby buttons open their panels and scenes, after the server's reply
     public void LobbyButtonsOpenTheirPanelsAndScenes()
     {
@@ -25,7 +17,14 @@ public class LobbyTests : GameTest
         int before = TestGame.Server.Requests.Count;
         TestGame.Click("LobbyPanel/mailBoxAnim");
         TestGame.RunUntil(() => TestGame.Find("Camera/MailPanel") != null);
-        Assert.Equal("connector.mailHandler.getMailData", Sent(before));
+        Assert.Equal(new[] { "connector.mailHandler.getMailData" }, TestGame.RoutesSince(before));
+
+        FeatureManager.GetInstance().SetMeetCondition(Feature.Task, true);
+        before = TestGame.Server.Requests.Count;
+        TestGame.Click("LobbyPanel/mBtnTask");
+        TestGame.RunUntil(() => TestGame.Find("Camera/TaskPanel") != null);
+        Assert.Equal(new[] { "connector.taskHandler.getTaskData" }, TestGame.RoutesSince(before));
+        Assert.False(FeatureManager.GetInstance().IsMeetCondition(Feature.Task));
 
         // The battle button plays its click animation, taking no other tap till it ends.
         Assert.True(UICamera.Click(lobby.mBtnPVPBattle));
@@ -35,11 +34,6 @@ public class LobbyTests : GameTest
         Assert.Null(TestGame.Find("Camera/LobbyPanel"));
     }
 
-    static System.Text.Json.Nodes.JsonObject Last(string route)
-    {
-        return TestGame.Server.Requests.FindLast(r => r.Route == route).Body;
-    }
-
     [Fact] // JOBS.md #11: the lobby redraws its badges when fresh data versions or a VIP purchase come in
     public void LobbyRedrawsItsBadges()
     {
@@ -47,22 +41,16 @@ public class LobbyTests : GameTest
         LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
         Assert.True(lobby.mailTip.activeSelf);
         Assert.False(lobby.m_Vip.gameObject.activeSelf);
-        string seeded = TestGame.Server.Replies["connector.playerHandler.getDataVersion"];
-        TestGame.Server.Replies["connector.playerHandler.getDataVersion"] = "{\"code\":200,\"errcode\":-1,\"data\":{\"rouletteVersion\":0,\"mailVersion\":0}}";
-        try
+        using (TestGame.Answer("connector.playerHandler.getDataVersion", "{\"rouletteVersion\":0,\"mailVersion\":0}"))
         {
-            VersionReq.SendRequestVersion();
-            TestGame.RunUntil(() => !lobby.mailTip.activeSelf);
+            TestGame.Await("connector.playerHandler.getDataVersion", VersionReq.SendRequestVersion);
         }
-        finally
-        {
-            TestGame.Server.Replies["connector.playerHandler.getDataVersion"] = seeded;
-        }
+        Assert.False(lobby.mailTip.activeSelf);
         Assert.Equal("stand1", lobby.mailBoxAnim.AnimationName);
         Assert.False(lobby.m_BtnRouletteIconNew.activeSelf);
 
-        ActivityDataReq.SendRequestBuyVIP();
-        TestGame.RunUntil(() => lobby.m_Vip.gameObject.activeSelf);
+        TestGame.Await("connector.shopHandler.buyVIP", ActivityDataReq.SendRequestBuyVIP);
+        Assert.True(lobby.m_Vip.gameObject.activeSelf);
     }
 
     [Fact] // JOBS.md #13: a new name from Lua is kept once the server takes it, and the lobby shows it; a CDK is redeemed
@@ -72,13 +60,13 @@ public class LobbyTests : GameTest
         LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
         LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长");
         TestGame.RunUntil(() => lobby.playerName.text == "诸葛云长");
-        Assert.Equal("诸葛云长", Last("connector.playerHandler.resetNick")["NICK"].ToString());
+        Assert.Equal("诸葛云长", TestGame.LastSent("connector.playerHandler.resetNick")["NICK"].ToString());
         Assert.Equal("诸葛云长", ManagerHelper.GetGameDataManager().GetPlayerInfo().Nick);
 
         PlayerDataReq.SendRequestCDKData("ABCD1234");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
         Assert.Equal("兑换成功", TestGame.MessageBox());
-        Assert.Equal("ABCD1234", Last("connector.activityHandler.getCDKReward")["CDK"].ToString());
+        Assert.Equal("ABCD1234", TestGame.LastSent("connector.activityHandler.getCDKReward")["CDK"].ToString());
     }
 
     [Fact] // JOBS.md #13: a name the server refuses is not kept; its error shows
@@ -87,16 +75,9 @@ public class LobbyTests : GameTest
         TestGame.Login();
         LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
         string name = lobby.playerName.text;
-        string seeded = TestGame.Server.Replies["connector.playerHandler.resetNick"];
-        TestGame.Server.Replies["connector.playerHandler.resetNick"] = "{\"code\":200,\"errcode\":1}";
-        try
+        using (TestGame.Answer("connector.playerHandler.resetNick", "null", 1))
         {
-            LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长");
-            TestGame.RunUntil(() => TestGame.MessageBox() != null);
-        }
-        finally
-        {
-            TestGame.Server.Replies["connector.playerHandler.resetNick"] = seeded;
+            TestGame.Await("connector.playerHandler.resetNick", () => LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长"));
         }
         Assert.Equal(ManagerHelper.GetDBDataManager().GetErrorCodeData(1).Message, TestGame.MessageBox());
         Assert.Equal(name, lobby.playerName.text);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using LuaFramework.Manager;
 using NetManager;
 using UnityEngine;
@@ -6,13 +5,6 @@ using Xunit;
 
 public class ReconnectTests : GameTest
 {
-    static List<string> RoutesFrom(int from)
-    {
-        List<string> routes = new List<string>();
-        foreach (GameServer.Server.Seen seen in TestGame.Server.Requests.GetRange(from, TestGame.Server.Requests.Count - from)) routes.Add(seen.Route);
-        return routes;
-    }
-
     [Fact] // JOBS.md #85: after the connection is lost, the next request reconnects behind the wait spinner, then goes out
     public void LostConnectionReconnectsOnTheNextRequest()
     {
@@ -29,7 +21,7 @@ public class ReconnectTests : GameTest
         Assert.True(tip.m_LoadingPanel.activeSelf);
         TestGame.RunUntil(() => TestGame.Find("Camera/MailPanel") != null);
 
-        Assert.Equal(new[] { "connector.entryHandler.entryAgain", "connector.mailHandler.getMailData" }, RoutesFrom(before));
+        Assert.Equal(new[] { "connector.entryHandler.entryAgain", "connector.mailHandler.getMailData" }, TestGame.RoutesSince(before));
         Assert.Equal("10001", TestGame.Server.Requests[before].Body["GUID"].ToString());
         Engine.RunFrame();
         Assert.False(tip.m_LoadingPanel.activeSelf);
@@ -53,7 +45,7 @@ public class ReconnectTests : GameTest
         int before = TestGame.Server.Requests.Count;
         TestGame.Click("LoadingDataTip/mMessageBox/ConnectButton");
         Assert.False(tip.mMessageBox.activeSelf);
-        TestGame.RunUntil(() => RoutesFrom(before).Contains("connector.entryHandler.entryAgain"));
+        TestGame.RunUntil(() => TestGame.RoutesSince(before).Contains("connector.entryHandler.entryAgain"));
 
         tip.ShowConnectBox();
         TestGame.Click("LoadingDataTip/mMessageBox/LoginButton");

@@ -139,6 +139,14 @@ static class TestGame
         return null;
     }
 
+    /// <summary>The routes of the requests the server saw from index from on.</summary>
+    public static System.Collections.Generic.List<string> RoutesSince(int from)
+    {
+        System.Collections.Generic.List<string> routes = new System.Collections.Generic.List<string>();
+        foreach (GameServer.Server.Seen seen in Server.Requests.GetRange(from, Server.Requests.Count - from)) routes.Add(seen.Route);
+        return routes;
+    }
+
     /// <summary>Answers route with {errcode, data} until disposed; then the seeded reply is back.</summary>
     public static IDisposable Answer(string route, string data, int errcode = -1)
     {
