@@ -54,8 +54,7 @@ public class ReconnectTests : GameTest
 
         // The player signs in again and gets back to the Lobby.
         Engine.RunFrame();
-        TestGame.Click("LoginPanel/btnSDKLogin");
-        TestGame.RunUntil(() => TestGame.Find("Camera/LobbyPanel") != null);
+        TestGame.SignIn();
         // The Login screen read its server list again rather than adding to it.
         Assert.Equal(3, ServerDataManager.GetInstance().ServerDataList.Count);
     }
