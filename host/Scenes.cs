@@ -75,6 +75,7 @@ namespace Host
             "BossSkillInfo", typeof(UIMessageBox),
             "FriendNew", typeof(FriendEveryInfo),
             "ApplyInfo", typeof(FriendEveryInfo),
+            "FriendSelectBox", typeof(FriendSupportBox),
             "LastGrid", typeof(FriendEveryInfo),
             "Element/Soldier_5001/Soldier_5001", typeof(ChangeLayer),
             "Element/Soldier_5002/Soldier_5002", typeof(ChangeLayer),
@@ -159,6 +160,7 @@ namespace Host
             "FriendFight/FriendFightPanel", "CollectButton", "ClickCollectBut",
             "FriendFight/FriendFightPanel", "TreasureButton", "ClickTreasureBut",
             "FriendFight/FriendFightPanel", "ReturnButton", "ClickReturnBackBut",
+            "Collection/CollectionPanel", "ReturnButton", "onReturnButtonClick",
             "Boot/LoadingDataTip", "mMessageBox/ConnectButton", "OnConnectServer",
             "Boot/LoadingDataTip", "mMessageBox/LoginButton", "OnLoginGameServer",
         };
@@ -213,6 +215,10 @@ namespace Host
             "SoldierEvolve/SoldierEvolvePanel", "m_evolveStuff", new[] { "Stuff1", "Stuff2", "Stuff3", "Stuff4", "Stuff5" },
             "SoldierEvolve/SoldierEvolvePanel", "m_panel", new[] { "StuffPanel", "MyStuffPanel" },
             "SoldierEvolve/SoldierEvolvePanel", "m_evolveSucPanel", new[] { "SucImage", "SucInfo" },
+            "Collection/CollectionPanel", "m_ButtonList", new[] { "SoldierTab", "GroupTab", "MonsterTab" },
+            "Collection/CollectionPanel", "m_NormalState", new[] { "SoldierTab/Normal", "GroupTab/Normal", "MonsterTab/Normal" },
+            "Collection/CollectionPanel", "m_SelectState", new[] { "SoldierTab/Select", "GroupTab/Select", "MonsterTab/Select" },
+            "Collection/CollectionPanel", "m_TabWindow", new[] { "Soldiers", "Groups", "Monsters" },
         };
 
         /// <summary>Prefabs holding star widgets (StarLevelController), by the path the game loads.</summary>

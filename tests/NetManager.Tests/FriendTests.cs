@@ -141,16 +141,22 @@ public class FriendTests : GameTest
         Assert.Null(TestGame.Find("FriendHelpPanel(Clone)"));
     }
 
-    [Fact] // JOBS.md #61, #62: a friend's room shows the main team and the rules' buttons; collection and treasures open in friend mode
-    public void FriendRoomShowsTheTeamAndOpensTheFriendsCollectionAndTreasures()
+    /// <summary>From the Friend screen, a tap on the first friend's head opens the friend's room.</summary>
+    static FriendLobbyController OpenRoom(FriendController screen)
+    {
+        TestGame.Await("connector.friendHandler.entryFriendRoom", () => Assert.True(UICamera.Click(Row(screen, 0).HeadIdValue.gameObject)));
+        return TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>();
+    }
+
+    [Fact] // JOBS.md #61: a friend's room shows the main team, greys fight and help by the rules, and returns to the friends
+    public void FriendRoomShowsTheTeamAndGreysWhatTheRulesForbid()
     {
         FriendController screen;
         using (TestGame.Answer("connector.friendHandler.getFriendData", FRIENDS))
         {
             screen = OpenFriends();
         }
-        TestGame.Await("connector.friendHandler.entryFriendRoom", () => Assert.True(UICamera.Click(Row(screen, 0).HeadIdValue.gameObject)));
-        FriendLobbyController room = TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>();
+        FriendLobbyController room = OpenRoom(screen);
 
         Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
         Assert.Equal("关羽", room.playerName.text);
@@ -160,19 +166,32 @@ public class FriendTests : GameTest
         LobbySoldier member = room.memberGrid.transform.GetChild(0).GetComponent<LobbySoldier>();
         Assert.True(member.gameObject.activeSelf);
         Assert.Equal("Lv.5", member.levelLabel.text);
+        Assert.Equal("stand1_2", member.animParent.transform.GetChild(0).GetComponent<SkeletonAnimation>().AnimationName);
         Assert.False(room.memberGrid.transform.GetChild(1).gameObject.activeSelf);
         // 张飞 has no team ready and was helped lately: fight and help are greyed.
         Assert.True(room.m_fightBut.transform.FindChild("NoShow").gameObject.activeSelf);
         Assert.True(room.m_helpBut.transform.FindChild("NoShow").gameObject.activeSelf);
         Assert.False(UICamera.Click(room.m_helpBut));
 
-        TestGame.Await("connector.friendHandler.friendCollection", () => TestGame.Click("FriendFightPanel/CollectButton"));
-        TestGame.WaitFor("CollectionPanel");
-        Assert.True(CollectionDataManager.GetInstance().IsFriend);
-        Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.friendCollection")["FRIENDID"].ToString());
+        TestGame.Click("FriendFightPanel/ReturnButton");
+        TestGame.WaitFor("FriendPanel");
+    }
 
-        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.FriendFight);
-        TestGame.WaitFor("FriendFightPanel");
+    [Fact] // JOBS.md #62: from a friend's room, the friend's collection and treasures open in friend mode
+    public void FriendsCollectionAndTreasuresOpenInFriendMode()
+    {
+        OpenRoom(OpenFriends());
+        TestGame.Await("connector.friendHandler.friendCollection", () => TestGame.Click("FriendFightPanel/CollectButton"));
+        TabController collection = TestGame.WaitFor("CollectionPanel").GetComponent<TabController>();
+        Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.friendCollection")["FRIENDID"].ToString());
+        Assert.True(CollectionDataManager.GetInstance().IsFriend);
+        Assert.False(collection.m_MonsterCollect.GetComponent<BoxCollider>().enabled);
+
+        // Back through the lobby to the room, then the treasures.
+        TestGame.Click("CollectionPanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
+        TestGame.Click("LobbyPanel/mBtnFriend");
+        OpenRoom(TestGame.WaitFor("FriendPanel").GetComponent<FriendController>());
         TestGame.Await("connector.friendHandler.friendTreasure", () => TestGame.Click("FriendFightPanel/TreasureButton"));
         TestGame.WaitFor("TreasurePanel");
         Assert.Equal(101, PlayerDataManager.GetInstance().GetFriendTreasures()[0].Fr1Id);
