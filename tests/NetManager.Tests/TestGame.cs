@@ -44,6 +44,7 @@ static class TestGame
         Empty(typeof(ServerDataManager), "m_Instance");
         Empty(typeof(GameConfig), "m_Instance");
         Empty(typeof(Fight.FightData), "m_Instance");
+        Empty(typeof(TaskActivityDataManager), "instance");
         PlayerDataManager.ResetInstance();
         CollectionDataManager.ResetInstance();
         FightDataManager.ResetInstance();
