@@ -73,6 +73,11 @@ namespace Host
             "ArenaBattleInfo", typeof(ArenaRecordInfo),
             "ArenaReward", typeof(ArenaRewardInfo),
             "BossSkillInfo", typeof(UIMessageBox),
+            "FriendNew", typeof(FriendEveryInfo),
+            "ApplyInfo", typeof(FriendEveryInfo),
+            "LastGrid", typeof(FriendEveryInfo),
+            "Element/Soldier_5001/Soldier_5001", typeof(ChangeLayer),
+            "Element/Soldier_5002/Soldier_5002", typeof(ChangeLayer),
             "Task/TaskPanel", typeof(TaskPanelController),
             "Activity/ActivityPanel", typeof(TaskActivityController),
             "Activity/ActivityRegisterPanel", typeof(Login7Reword),
@@ -142,6 +147,18 @@ namespace Host
             "BossFight/BossFightPanel", "RankButton", "OnClickBossRank",
             "BossFight/BossFightPanel", "RewardButton", "OnClickRewardRank",
             "BossFight/BossFightPanel", "SkillButton", "OnClickBossKillInfo",
+            "Friend/FriendPanel", "ApplyButton", "ClickClickFriendApply",
+            "Friend/FriendPanel", "ClickFriendPanel/CloseButton", "ClickCancelFriendApply",
+            "Friend/FriendNew", "SelectHelp", "ClickHelpFriend",
+            "Friend/FriendNew", "HeadIdValue", "ClickGetFriendInfo",
+            "Friend/ApplyInfo", "AcceptBut", "OnClickOnConfirm",
+            "Friend/ApplyInfo", "CancleBut", "OnClickCancle",
+            "Friend/LastGrid", "SearchButton", "ClickLastGridOne",
+            "FriendFight/FriendFightPanel", "m_fightBut", "ClickFightFriendBut",
+            "FriendFight/FriendFightPanel", "m_helpBut", "ClickFriendHelpBut",
+            "FriendFight/FriendFightPanel", "CollectButton", "ClickCollectBut",
+            "FriendFight/FriendFightPanel", "TreasureButton", "ClickTreasureBut",
+            "FriendFight/FriendFightPanel", "ReturnButton", "ClickReturnBackBut",
             "Boot/LoadingDataTip", "mMessageBox/ConnectButton", "OnConnectServer",
             "Boot/LoadingDataTip", "mMessageBox/LoginButton", "OnLoginGameServer",
         };
@@ -171,6 +188,19 @@ namespace Host
             "BossFight/BossFightPanel", "m_rankBossPanel", null,
             "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank0", typeof(ArenaEveryInfo),
             "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank1", typeof(ArenaEveryInfo),
+            "Friend/FriendPanel", "ClickFriendPanel", null,
+            "Friend/FriendPanel", "friendHeartShow", null,
+            "Friend/FriendPanel", "RightShow/NoBindingPanel", null,
+            "Friend/ApplyInfo", "NewShow", null,
+            "FriendFight/FriendFightPanel", "memberGrid/Member0", typeof(LobbySoldier),
+            "FriendFight/FriendFightPanel", "memberGrid/Member1", typeof(LobbySoldier),
+        };
+
+        /// <summary>Parts below a prefab's root that the code reaches by index, so the asset must hold them.</summary>
+        static readonly string[] Parts =
+        {
+            "Friend/FriendPanel", "LeftShow/Reward0",
+            "Friend/FriendPanel", "LeftShow/Reward1",
         };
 
         /// <summary>
@@ -186,7 +216,7 @@ namespace Host
         };
 
         /// <summary>Prefabs holding star widgets (StarLevelController), by the path the game loads.</summary>
-        static readonly string[] StarRows = { "Shared/SoldierCard", "Shared/StarLevel", "SoldierEvolve/SoldierEvolvePanel" };
+        static readonly string[] StarRows = { "Shared/SoldierCard", "Shared/StarLevel", "SoldierEvolve/SoldierEvolvePanel", "FriendFight/FriendFightPanel" };
 
         public static void Boot()
         {
@@ -214,6 +244,10 @@ namespace Host
                 UIButtonMessage message = prefab.transform.Find(Buttons[i + 1]).gameObject.AddComponent<UIButtonMessage>();
                 message.target = prefab;
                 message.functionName = Buttons[i + 2];
+            }
+            for (int i = 0; i < Parts.Length; i += 2)
+            {
+                Resources.Load<GameObject>(Parts[i]).transform.Find(Parts[i + 1]);
             }
             for (int i = 0; i < Popups.Length; i += 3)
             {
