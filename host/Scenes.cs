@@ -76,6 +76,11 @@ namespace Host
             "FriendNew", typeof(FriendEveryInfo),
             "ApplyInfo", typeof(FriendEveryInfo),
             "FriendSelectBox", typeof(FriendSupportBox),
+            "LotteryItem_3", typeof(LotteryItem),
+            "LotteryItem_5", typeof(LotteryItem),
+            "LotteryItem_6", typeof(LotteryItem),
+            "LotteryItem_7", typeof(LotteryItem),
+            "LotteryItem_13", typeof(LotteryItem),
             "LastGrid", typeof(FriendEveryInfo),
             "Element/Soldier_5001/Soldier_5001", typeof(ChangeLayer),
             "Element/Soldier_5002/Soldier_5002", typeof(ChangeLayer),
@@ -194,15 +199,23 @@ namespace Host
             "Friend/FriendPanel", "friendHeartShow", null,
             "Friend/FriendPanel", "RightShow/NoBindingPanel", null,
             "Friend/ApplyInfo", "NewShow", null,
+            "BattleSettle/BattleSettlePanel", "m_LotteryView", null,
+            "BattleSettle/BattleSettlePanel", "m_LotteryView/m_ConfirmButton", null,
+            "BattleSettle/BattleSettlePanel", "m_LotteryView/m_TeamButton", null,
             "FriendFight/FriendFightPanel", "memberGrid/Member0", typeof(LobbySoldier),
             "FriendFight/FriendFightPanel", "memberGrid/Member1", typeof(LobbySoldier),
         };
 
-        /// <summary>Parts below a prefab's root that the code reaches by index, so the asset must hold them.</summary>
-        static readonly string[] Parts =
+        /// <summary>
+        /// Parts below a prefab's root that the code reaches by index or by component, so the asset
+        /// must hold them, with the game MonoBehaviour each carries (or none).
+        /// </summary>
+        static readonly object[] Parts =
         {
-            "Friend/FriendPanel", "LeftShow/Reward0",
-            "Friend/FriendPanel", "LeftShow/Reward1",
+            "Friend/FriendPanel", "LeftShow/Reward0", null,
+            "Friend/FriendPanel", "LeftShow/Reward1", null,
+            "BattleSettle/BattleSettlePanel", "m_LotteryView", typeof(UIScrollView),
+            "BattleSettle/BattleSettlePanel", "m_LotteryView/m_WrapContent", typeof(AutoScrollLottery),
         };
 
         /// <summary>
@@ -251,9 +264,10 @@ namespace Host
                 message.target = prefab;
                 message.functionName = Buttons[i + 2];
             }
-            for (int i = 0; i < Parts.Length; i += 2)
+            for (int i = 0; i < Parts.Length; i += 3)
             {
-                Resources.Load<GameObject>(Parts[i]).transform.Find(Parts[i + 1]);
+                Transform part = Resources.Load<GameObject>((string)Parts[i]).transform.Find((string)Parts[i + 1]);
+                if (Parts[i + 2] != null) part.gameObject.AddComponent((Type)Parts[i + 2]);
             }
             for (int i = 0; i < Popups.Length; i += 3)
             {

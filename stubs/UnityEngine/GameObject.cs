@@ -220,7 +220,8 @@ namespace UnityEngine
 
         /// <summary>
         /// A placeholder prefab's unset serialized fields of GameObject, Transform or component type
-        /// get a blank child named after the field, carrying that component. Unset or empty lists and
+        /// get a blank child named after the field, carrying that component; a component type that
+        /// the object or a parent carries refers to that one. Unset or empty lists and
         /// arrays of art (textures, sounds, materials...) get one blank asset; other unset ones are
         /// empty.
         /// </summary>
@@ -255,22 +256,28 @@ namespace UnityEngine
                 {
                     f.SetValue(c, m_Transform.Find(f.Name));
                 }
-                else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !CarriedAbove(t))
+                else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
                 {
+                    Component above = CarriedAbove(t);
+                    if (above != null)
+                    {
+                        f.SetValue(c, above);
+                        continue;
+                    }
                     GameObject child = m_Transform.Find(f.Name).gameObject;
                     f.SetValue(c, child.GetComponent(t) ?? child.AddComponent(t));
                 }
             }
         }
 
-        /// <summary>True when this object or a parent carries a component of the type.</summary>
-        bool CarriedAbove(Type t)
+        /// <summary>The component of the type that this object or a parent carries, or null.</summary>
+        Component CarriedAbove(Type t)
         {
             for (Transform p = m_Transform; p != null; p = p.m_Parent)
             {
-                foreach (Component c in p.m_GameObject.m_Components) if (t.IsInstanceOfType(c)) return true;
+                foreach (Component c in p.m_GameObject.m_Components) if (t.IsInstanceOfType(c)) return c;
             }
-            return false;
+            return null;
         }
 
         /// <summary>Copies a tree with its components, as Instantiate does, into the scene.</summary>
