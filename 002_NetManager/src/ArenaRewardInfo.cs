@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class ArenaRewardInfo : MonoBehaviour
 {
-    public UILabel m_NameLabel;
     public GameObject m_Button;
     public GameObject m_ButtonRec;
     private ArenaRewardData m_Data;
@@ -19,7 +18,6 @@ public class ArenaRewardInfo : MonoBehaviour
     public void setEveryInfo(ArenaRewardData data)
     {
         m_Data = data;
-        m_NameLabel.text = data.Id.ToString();
         m_Button.SetActive(true);
         m_ButtonRec.SetActive(false);
     }

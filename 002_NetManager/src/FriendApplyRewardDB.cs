@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// A gift a friend request brings.
+/// A tier of the invitation rewards: reached once the player has invited Num players, it gives
+/// ItemNum of the item (ItemType, ItemId); Icon picks the diamond picture.
 /// </summary>
 public class FriendApplyRewardDB
 {

@@ -333,7 +333,7 @@ public class FriendController : MonoBehaviour
             FriendEveryInfo frdEveverInfo = applyEveryInfo.GetComponent<FriendEveryInfo>();
             frdEveverInfo.SetFriendApplyInfo(friendApplyList[i]);
         }
-        friendGrid.Reposition();
+        friendApplyGrid.Reposition();
 
         boxApplyEmpty.SetActive(counts == 0);
         ClickFriendPanel.SetActive(true);

@@ -68,6 +68,7 @@ public class FriendTests : GameTest
         Assert.Equal("赵云", first.GetComponent<FriendEveryInfo>().NameValue.text);
         Assert.True(first.FindChild("NewShow").gameObject.activeSelf);
         Assert.False(screen.friendApplyGrid.transform.GetChild(1).FindChild("NewShow").gameObject.activeSelf);
+        Assert.NotEqual(first.localPosition, screen.friendApplyGrid.transform.GetChild(1).localPosition);
 
         TestGame.Await("connector.friendHandler.disposeApplication", () => Assert.True(UICamera.Click(first.FindChild("AcceptBut").gameObject)));
         Assert.Equal("10004", TestGame.LastSent("connector.friendHandler.disposeApplication")["FRIENDID"].ToString());
