@@ -41,8 +41,8 @@ public class BossEndlessTests : GameTest
         Assert.Equal(EndLessFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
-    [Fact] // JOBS.md #52: with no tries left Fight only warns
-    public void EndlessWithoutTriesOnlyWarns()
+    [Fact] // JOBS.md #52: with no tries left Fight only warns; Return leaves the mode for the PVP hub
+    public void EndlessWithoutTriesOnlyWarnsAndReturnLeavesTheMode()
     {
         using (TestGame.Answer("connector.battleHandler.getEndlessData", "{\"curTime\": 0, \"friend\": [], \"myEndless\": {\"Score\": 0, \"Count\": 0}}"))
         {
@@ -53,6 +53,10 @@ public class BossEndlessTests : GameTest
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
         Assert.Equal("今日挑战次数已用完", TestGame.MessageBox());
         Assert.Equal(sent, TestGame.Server.Requests.Count);
+
+        TestGame.Click("EndLessPanel/ReturnButton");
+        TestGame.WaitFor("InstancePVPPanel");
+        Assert.Equal(NoneFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
     [Fact] // JOBS.md #54: the boss screen shows the standing, countdown, ranking and skill; Fight goes to the prepare screen
