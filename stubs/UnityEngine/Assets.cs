@@ -48,7 +48,7 @@ namespace UnityEngine
         public static void RegisterPrefab(string path, params Type[] components)
         {
             s_Prefabs[path] = components;
-            s_Cache.Remove(path);
+            s_Cache.Remove(typeof(GameObject).Name + ":" + path);
         }
 
         /// <summary>Names the type of the art assets whose names end with suffix, for loads that give no type.</summary>
