@@ -34,7 +34,7 @@ public class ActivityTests : GameTest
         Assert.Equal("5/10", TestGame.Text(Rows + "Row2/m_SmallRight"));
         Assert.NotNull(TestGame.Find(Rows + "Row2/m_rightShowButton"));
 
-        int diamond = ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond;
+        int diamond = TestGame.Player.Diamond;
         ActivityDetailedController finished = TestGame.Find(Rows + "Row1").GetComponent<ActivityDetailedController>();
         // The row's end button calls OnEndButClick.
         finished.OnEndButClick(TestGame.Find(Rows + "Row1/m_rightEndButton"));
@@ -42,7 +42,7 @@ public class ActivityTests : GameTest
 
         Assert.Equal("30501", TestGame.LastSent("connector.taskHandler.getActTaskReward")["KEYID"].ToString());
         Assert.Equal("领取成功", TestGame.MessageBox());
-        Assert.Equal(diamond + 100, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        Assert.Equal(diamond + 100, TestGame.Player.Diamond);
         Assert.NotNull(TestGame.Find(Rows + "Row1/m_rightGetButton"));
         Assert.Null(TestGame.Find(Rows + "Row1/m_rightEndButton"));
         Assert.Contains(30501, PlayerDataManager.GetInstance().FinishedData.Value);

@@ -4,11 +4,16 @@ using Xunit;
 
 public class CollectionTests : GameTest
 {
-    static T Part<T>(GameObject parent, string name) where T : Component
+    static GameObject Node(GameObject parent, string name)
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
+        return go;
+    }
+
+    static T Part<T>(GameObject parent, string name) where T : Component
+    {
+        return Node(parent, name).AddComponent<T>();
     }
 
     /// <summary>A horizontal strip: scroll view, panel and a wrap of count cells.</summary>
@@ -20,28 +25,15 @@ public class CollectionTests : GameTest
         UIWrapContent wrap = Part<UIWrapContent>(view.gameObject, "Wrap");
         for (int i = 0; i < count; i++)
         {
-            GameObject go = new GameObject("Cell" + i);
-            go.transform.parent = wrap.transform;
-            cell(go);
+            cell(Node(wrap.gameObject, "Cell" + i));
         }
         return wrap;
     }
 
-    [Fact] // JOBS.md #24, #25: a group head selects its soldiers in the strip, which show what was collected
-    public void HeadSelectsItsGroupAndCellsShowWhatWasCollected()
+    /// <summary>The soldier page of the Collection prefab: a strip of four soldier cells and a strip of two group heads.</summary>
+    static void SoldierPage()
     {
-        TestManagers.Start(new NetLoginData { Level = 5 });
-        PlayerDataManager.GetInstance().CollectionDataList.SetValue(new List<CollectionSoldierData>
-        {
-            new CollectionSoldierData { SId = 500101, Reward = 1 },
-            new CollectionSoldierData { SId = 500102, Reward = 2 },
-        });
-        PlayerDataManager.GetInstance().CollectionGroupDataList.SetValue(new List<CollectionGroupData>());
-        CollectionDataManager.ResetInstance();
-        CollectionDataManager.GetInstance().Init(false);
-
-        GameObject page = new GameObject("Collection");
-        page.SetActive(false);
+        GameObject page = Resources.Load<GameObject>("Collection/CollectionPanel").transform.Find("Soldiers").gameObject;
         SoldiersController soldiers = page.AddComponent<SoldiersController>();
         soldiers.m_ProgressBar = Part<UIProgressBar>(page, "Progress");
         soldiers.m_WrapContent = Strip(page, 4, go =>
@@ -55,38 +47,46 @@ public class CollectionTests : GameTest
             {
                 cell.m_Star.m_spriteList.Add(Part<UISprite>(cell.m_Star.gameObject, "star" + i));
             }
-            cell.m_NotGetMask = new GameObject("Mask");
+            cell.m_NotGetMask = Node(go, "Mask");
             for (int i = 0; i < 4; i++)
             {
                 cell.m_SelectFrames.Add(Part<UISprite>(go, "Frame" + i));
             }
-            cell.m_RewardButton = new GameObject("Reward");
-            cell.m_RewardGot = new GameObject("Got");
+            cell.m_RewardButton = Node(go, "Reward");
+            cell.m_RewardGot = Node(go, "Got");
             soldiers.m_SoldierObj.Add(cell);
         });
         soldiers.m_ScrollView = soldiers.m_WrapContent.transform.parent.GetComponent<UIScrollView>();
-        GameObject heads = new GameObject("Heads");
-        heads.transform.parent = page.transform;
-        SoldierHeadsController headStrip = heads.AddComponent<SoldierHeadsController>();
-        headStrip.m_ProgressBar = Part<UIProgressBar>(heads, "Progress");
-        headStrip.m_WrapContent = Strip(heads, 2, go =>
+        SoldierHeadsController headStrip = Part<SoldierHeadsController>(page, "Heads");
+        headStrip.m_ProgressBar = Part<UIProgressBar>(headStrip.gameObject, "Progress");
+        headStrip.m_WrapContent = Strip(headStrip.gameObject, 2, go =>
         {
             CollectionSoldierHead head = go.AddComponent<CollectionSoldierHead>();
             head.m_HeadSprite = Part<UISprite>(go, "Head");
-            head.m_SelectLight = new GameObject("Light");
+            head.m_SelectLight = Node(go, "Light");
             headStrip.m_SoldierHeadList.Add(head);
         });
         headStrip.m_ScrollView = headStrip.m_WrapContent.transform.parent.GetComponent<UIScrollView>();
-        page.SetActive(true);
-        Engine.RunFrame();
+    }
 
+    [Fact] // JOBS.md #24, #25: the collection shows what was collected; a group head selects its soldiers; a ready reward is claimed
+    public void CollectionShowsWhatWasCollectedAndItsRewardIsClaimed()
+    {
+        TestGame.Login();
+        SoldierPage();
+        TestGame.Click("LobbyPanel/mBtnCollection");
+        TestGame.WaitFor("CollectionPanel");
+        SoldiersController soldiers = SoldiersController.Instance;
+        SoldierHeadsController headStrip = SoldierHeadsController.Instance;
+
+        // Seed: 刀盾兵 (500101) collected, 弓箭手 (500201) collected with its reward ready.
         CollectionSoldier first = soldiers.m_SoldierObj[0];
         Assert.Equal("刀盾兵", first.m_NameLabel.text);
-        Assert.True(first.m_RewardButton.activeSelf);
         Assert.False(first.m_NotGetMask.activeSelf);
-        Assert.True(soldiers.m_SoldierObj[1].m_RewardGot.activeSelf);
-        Assert.True(soldiers.m_SoldierObj[2].m_NotGetMask.activeSelf);
-        Assert.False(soldiers.m_SoldierObj[2].m_RewardButton.activeSelf);
+        Assert.False(first.m_RewardButton.activeSelf);
+        Assert.True(soldiers.m_SoldierObj[1].m_NotGetMask.activeSelf);
+        CollectionSoldier archer = soldiers.m_SoldierObj[3];
+        Assert.True(archer.m_RewardButton.activeSelf);
 
         // The first head is 刀盾兵, whose three stars are cells 0 to 2.
         Assert.True(UICamera.Click(headStrip.m_SoldierHeadList[0].gameObject));
@@ -98,5 +98,14 @@ public class CollectionTests : GameTest
             Assert.Equal(80, soldiers.m_SoldierObj[i].m_SelectFrames[i].depth);
         }
         Assert.DoesNotContain(soldiers.m_SoldierObj[3].m_SelectFrames, f => f.gameObject.activeSelf);
+
+        int diamond = TestGame.Player.Diamond;
+        TestGame.Await("connector.soldierHandler.getMaxLevelReward", () => Assert.True(UICamera.Click(archer.m_RewardButton)), "{\"Id\": 500201, \"Reward\": 10}");
+        Assert.Equal("500201", TestGame.LastSent("connector.soldierHandler.getMaxLevelReward")["SOLDIERID"].ToString());
+        Assert.True(archer.m_RewardGot.activeSelf);
+        Assert.False(archer.m_RewardButton.activeSelf);
+        TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        Assert.Equal("恭喜你获得10个钻石", TestGame.MessageBox());
+        Assert.Equal(diamond + 10, TestGame.Player.Diamond);
     }
 }

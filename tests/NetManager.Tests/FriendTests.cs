@@ -56,10 +56,7 @@ public class FriendTests : GameTest
     public void AcceptingAnApplicationAddsThatApplicant()
     {
         FriendController screen = OpenFriends();
-        using (TestGame.Answer("connector.friendHandler.sendApplyData", "[{\"friendId\": 10004, \"read\": 1, \"level\": 2, \"nick\": \"赵云\", \"headId\": 4}, {\"friendId\": 10006, \"read\": 0, \"level\": 3, \"nick\": \"黄忠\", \"headId\": 6}]"))
-        {
-            TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"));
-        }
+        TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"), "[{\"friendId\": 10004, \"read\": 1, \"level\": 2, \"nick\": \"赵云\", \"headId\": 4}, {\"friendId\": 10006, \"read\": 0, \"level\": 3, \"nick\": \"黄忠\", \"headId\": 6}]");
         Engine.RunFrame();
         Assert.True(screen.ClickFriendPanel.activeSelf);
         Assert.False(screen.friendHeartShow.activeSelf);
@@ -82,10 +79,7 @@ public class FriendTests : GameTest
         TestGame.Await("connector.friendHandler.closeFriendApplication", () => TestGame.Click("ClickFriendPanel/CloseButton"));
         Assert.False(screen.ClickFriendPanel.activeSelf);
 
-        using (TestGame.Answer("connector.friendHandler.sendApplyData", "[]"))
-        {
-            TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"));
-        }
+        TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"), "[]");
         Assert.True(screen.boxApplyEmpty.activeSelf);
     }
 
@@ -115,14 +109,14 @@ public class FriendTests : GameTest
         invite.Num = 3;
         TestGame.Await("connector.friendHandler.sendFriendInvitation", invite.ClickInviteButton);
         Assert.Equal("3", TestGame.LastSent("connector.friendHandler.sendFriendInvitation")["PLATFORMID"].ToString());
-        Assert.Equal(1, ManagerHelper.GetGameDataManager().GetPlayerInfo().InNum);
+        Assert.Equal(1, TestGame.Player.InNum);
     }
 
     [Fact] // JOBS.md #60: helping a friend asks to confirm, then greys the row and counts the help; fifty a day at most
     public void HelpingAFriendGreysTheRowAndCounts()
     {
         FriendController screen = OpenFriends();
-        PlayerInfo player = ManagerHelper.GetGameDataManager().GetPlayerInfo();
+        PlayerInfo player = TestGame.Player;
         FriendEveryInfo row = Row(screen, 0);
         Assert.True(UICamera.Click(row.SelectHelp));
         FriendHelpOpenAction confirm = TestGame.Find("FriendHelpPanel(Clone)").GetComponent<FriendHelpOpenAction>();

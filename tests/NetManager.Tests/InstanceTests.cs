@@ -6,12 +6,17 @@ public class InstanceTests : GameTest
 {
     // Seed: DupNow 3 (chapter 1 of 2); copy 1 has 3 stars, copy 2 two; copy 4 is the gold copy;
     // friend 张飞 (can be helped) is on stage 3, 关羽 on stage 4.
-    static void OpenMap()
+    /// <summary>
+    /// Logged in at stage dupNow (just won, when told so, as the settlement of a won current stage
+    /// leaves it), the map as the Lobby's copies button opens it through the BattleLoading scene.
+    /// </summary>
+    static void OpenMap(int dupNow = 3, bool won = false)
     {
-        // The Lobby's copies button goes on to the map through the BattleLoading scene.
+        TestGame.Login();
+        TestGame.Player.DupNow = dupNow;
+        if (won) SceneShardData.GetInstance().SetInt("IsNextDupNow", 1);
         ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.Instance);
-        TestGame.RunUntil(() => TestGame.Find("InstancePanel") != null);
-        Engine.RunFrame();
+        TestGame.WaitFor("InstancePanel");
     }
 
     static LevelNode Node(int level)
@@ -37,7 +42,6 @@ public class InstanceTests : GameTest
     [Fact] // JOBS.md #26: the current chapter and the next, their stars and locks, the tag on the current stage
     public void TheMapShowsTheChaptersAroundTheCurrentStage()
     {
-        TestGame.Login();
         OpenMap();
 
         Assert.NotNull(TestGame.Find("mapView/Map_1(Clone)"));
@@ -54,11 +58,7 @@ public class InstanceTests : GameTest
     [Fact] // JOBS.md #26: back on the map after winning the current stage, the next one cracks open
     public void AWonStageUnlocksTheNextWithItsAnimation()
     {
-        TestGame.Login();
-        // What the settlement of a won current stage does.
-        ManagerHelper.GetGameDataManager().GetPlayerInfo().DupNow = 5;
-        SceneShardData.GetInstance().SetInt("IsNextDupNow", 1);
-        OpenMap();
+        OpenMap(5, true);
 
         Assert.Equal("Crack1", TestGame.Find("Level5/LevelUnlockAnim(Clone)/breakAnim").GetComponent<SkeletonAnimation>().AnimationName);
         Assert.Equal("Level5", TestGame.Find("DupNowTag(Clone)").transform.parent.name);
@@ -72,7 +72,6 @@ public class InstanceTests : GameTest
     [Fact] // JOBS.md #27: a normal stage asks for the friends who can help, then opens the battle prepare
     public void PickingANormalStageOpensBattlePrepare()
     {
-        TestGame.Login();
         OpenMap();
         int asked = Sent("connector.friendHandler.getFriendData");
 
@@ -87,21 +86,18 @@ public class InstanceTests : GameTest
     [Fact] // JOBS.md #27: the gold copy asks for its records, then opens its own prepare screen
     public void PickingTheGoldCopyOpensTheGoldPrepare()
     {
-        TestGame.Login();
-        ManagerHelper.GetGameDataManager().GetPlayerInfo().DupNow = 4;
-        OpenMap();
+        OpenMap(4);
 
         TestGame.Click("Level4/levelButton");
         TestGame.RunUntil(() => TestGame.Find("GoldFightPreparePanel") != null);
 
-        Assert.Equal("4", TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.battleHandler.getGoldCopiesData").Body["KEYID"].ToString());
+        Assert.Equal("4", TestGame.LastSent("connector.battleHandler.getGoldCopiesData")["KEYID"].ToString());
         Assert.Equal(GoldFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
     [Fact] // JOBS.md #28: the friend head on a stage lists its friends; helping one greys the help button; close empties the list
     public void AFriendOnAStageCanBeHelpedOnce()
     {
-        TestGame.Login();
         OpenMap();
 
         Assert.Null(TestGame.Find("InstancePanel/FriendStagePanel"));
@@ -117,9 +113,9 @@ public class InstanceTests : GameTest
         TestGame.Click("FriendHelpPanel(Clone)/ConfirmButton");
         TestGame.RunUntil(() => !help.GetComponent<BoxCollider>().enabled);
 
-        Assert.Equal(10002, int.Parse(TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.friendHandler.helpFriend").Body["FRIENDID"].ToString()));
+        Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.helpFriend")["FRIENDID"].ToString());
         Assert.True(help.transform.FindChild("NoShow").gameObject.activeSelf);
-        Assert.Equal(1, ManagerHelper.GetGameDataManager().GetPlayerInfo().FHTime);
+        Assert.Equal(1, TestGame.Player.FHTime);
 
         TestGame.Click("InstancePanel/m_closeBut");
         Engine.RunFrame();
@@ -130,35 +126,32 @@ public class InstanceTests : GameTest
     [Fact] // JOBS.md #28: a friend's info enters the friend's room
     public void AFriendsInfoOpensTheFriendRoom()
     {
-        TestGame.Login();
         OpenMap();
 
         TestGame.Click("Level4/FriendStageHead(Clone)/m_statgeHead");
         TestGame.Click("FriendInfoGrid/FriendStageHeadInfo(Clone)/m_head");
         TestGame.RunUntil(() => TestGame.Find("FriendFightPanel") != null);
 
-        Assert.Equal("10003", TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.friendHandler.entryFriendRoom").Body["FRIENDID"].ToString());
+        Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
     }
 
     [Fact] // JOBS.md #29: a claimed chapter reward adds its items, and the glow is checked again a second later
     public void AChapterRewardAddsItsItems()
     {
-        TestGame.Login();
         OpenMap();
         TestGame.Click("InstancePanel/m_chapteRewardBut");
         Assert.NotNull(TestGame.Find("InstancePanel/m_uiChapterRewardPanel"));
-        int gold = ManagerHelper.GetGameDataManager().GetPlayerInfo().Gold;
+        int gold = TestGame.Player.Gold;
 
         NetManager.ChapterRewardDataReq.SendRequestChapterReward(1);
-        TestGame.RunUntil(() => ManagerHelper.GetGameDataManager().GetPlayerInfo().Gold == gold + 1000);
+        TestGame.RunUntil(() => TestGame.Player.Gold == gold + 1000);
 
-        Assert.Equal(1, int.Parse(TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.activityHandler.getChapterReward").Body["CHAPTER"].ToString()));
+        Assert.Equal("1", TestGame.LastSent("connector.activityHandler.getChapterReward")["CHAPTER"].ToString());
     }
 
     [Fact] // JOBS.md #30: the special-level button flies off, then the change scene leads to the special levels
     public void TheSpecialLevelButtonLeadsToTheSpecialLevels()
     {
-        TestGame.Login();
         OpenMap();
 
         TestGame.Click("InstancePanel/m_SpecialBut");

@@ -10,7 +10,7 @@ public class ItemTests : GameTest
 
         Assert.Equal(new[] { 2001, 2002 }, ManagerHelper.GetGameDataManager().GetItemList().ConvertAll(i => i.ItemId));
         Assert.Equal(5, ManagerHelper.GetGameDataManager().GetItemDataByKeyId(2001).Num);
-        Assert.Equal(3, ManagerHelper.GetGameDataManager().GetPlayerInfo().PropSk1);
+        Assert.Equal(3, TestGame.Player.PropSk1);
 
         // The sale has no C# caller; Lua sends it.
         TestGame.Await("connector.itemHandler.sellItem", () => NetManager.ItemDataReq.SendRequestSellItem(2002, 1));

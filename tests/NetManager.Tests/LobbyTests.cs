@@ -41,10 +41,7 @@ public class LobbyTests : GameTest
         LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
         Assert.True(lobby.mailTip.activeSelf);
         Assert.False(lobby.m_Vip.gameObject.activeSelf);
-        using (TestGame.Answer("connector.playerHandler.getDataVersion", "{\"rouletteVersion\":0,\"mailVersion\":0}"))
-        {
-            TestGame.Await("connector.playerHandler.getDataVersion", VersionReq.SendRequestVersion);
-        }
+        TestGame.Await("connector.playerHandler.getDataVersion", VersionReq.SendRequestVersion, "{\"rouletteVersion\":0,\"mailVersion\":0}");
         Assert.False(lobby.mailTip.activeSelf);
         Assert.Equal("stand1", lobby.mailBoxAnim.AnimationName);
         Assert.False(lobby.m_BtnRouletteIconNew.activeSelf);
@@ -61,7 +58,7 @@ public class LobbyTests : GameTest
         LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长");
         TestGame.RunUntil(() => lobby.playerName.text == "诸葛云长");
         Assert.Equal("诸葛云长", TestGame.LastSent("connector.playerHandler.resetNick")["NICK"].ToString());
-        Assert.Equal("诸葛云长", ManagerHelper.GetGameDataManager().GetPlayerInfo().Nick);
+        Assert.Equal("诸葛云长", TestGame.Player.Nick);
 
         PlayerDataReq.SendRequestCDKData("ABCD1234");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
@@ -75,12 +72,35 @@ public class LobbyTests : GameTest
         TestGame.Login();
         LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
         string name = lobby.playerName.text;
-        using (TestGame.Answer("connector.playerHandler.resetNick", "null", 1))
-        {
-            TestGame.Await("connector.playerHandler.resetNick", () => LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长"));
-        }
+        TestGame.Await("connector.playerHandler.resetNick", () => LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长"), "null", 1);
         Assert.Equal(ManagerHelper.GetDBDataManager().GetErrorCodeData(1).Message, TestGame.MessageBox());
         Assert.Equal(name, lobby.playerName.text);
-        Assert.Equal(name, ManagerHelper.GetGameDataManager().GetPlayerInfo().Nick);
+        Assert.Equal(name, TestGame.Player.Nick);
+    }
+
+    [Fact] // JOBS.md #12: below its cap the arena stamina gains a point each fifteen minutes of server time; at the cap a spent point takes a full interval
+    public void ArenaStaminaGainsAPointEachFifteenMinutes()
+    {
+        TestGame.Login();
+        PlayerInfo player = TestGame.Player;
+        // Half a second past a tick of the server clock, frames of a second each cross one tick.
+        int next = LuaHelper.GetSpPowerNextTime();
+        TestGame.RunUntil(() => LuaHelper.GetSpPowerNextTime() != next);
+        Engine.Wait(0.5f);
+        next = LuaHelper.GetSpPowerNextTime();
+
+        Engine.Wait(next - 1.5f, 1f);
+        Assert.Equal(5, player.SpPower);
+        Engine.Wait(0.5f, 1f);
+        Assert.Equal(6, player.SpPower);
+        Assert.Equal(900, LuaHelper.GetSpPowerNextTime());
+
+        player.SpPower = player.MaxSp;
+        Engine.Wait(299.5f, 1f);
+        player.SpPower = player.MaxSp - 1;
+        Engine.Wait(898.5f, 1f);
+        Assert.Equal(player.MaxSp - 1, player.SpPower);
+        Engine.Wait(0.5f, 1f);
+        Assert.Equal(player.MaxSp, player.SpPower);
     }
 }

@@ -62,7 +62,7 @@ public class LotteryTests : GameTest
         TestGame.RunUntil(() => TestGame.Find("LotteryResultPanel") != null);
 
         Assert.Equal(soldiers + 1, PlayerDataManager.GetInstance().GetPlayerSoldiers().Count);
-        Assert.Equal(90, ManagerHelper.GetGameDataManager().GetPlayerInfo().Friend);
+        Assert.Equal(90, TestGame.Player.Friend);
         Assert.Equal(1, ManagerHelper.GetGameDataManager().GetLotteryTimeData().SoldierNormalTime);
         Engine.RunFrame();
         LotteryResultController result = TestGame.Find("LotteryResultPanel").GetComponent<LotteryResultController>();

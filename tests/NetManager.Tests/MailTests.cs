@@ -16,11 +16,11 @@ public class MailTests : GameTest
         Assert.Equal(new[] { 1, 2 }, ManagerHelper.GetGameDataManager().GetMailDataList().ConvertAll(m => m.Id));
 
         // The Lua mail panel's receive buttons.
-        int diamond = ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond;
+        int diamond = TestGame.Player.Diamond;
         TestGame.Await("connector.mailHandler.receiveMail", () => LuaNetworkHelper.SendRequestReceiveMail(1));
         Assert.Equal("0", TestGame.LastSent("connector.mailHandler.receiveMail")["ISALL"].ToString());
         Assert.Equal(new[] { 2 }, ManagerHelper.GetGameDataManager().GetMailDataList().ConvertAll(m => m.Id));
-        Assert.Equal(diamond + 50, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        Assert.Equal(diamond + 50, TestGame.Player.Diamond);
         Assert.Equal(1, PlayerDataManager.GetInstance().VersionData.Value.mailVersion);
 
         TestGame.Await("connector.mailHandler.receiveMail", () => LuaNetworkHelper.SendRequestReceiveAllMail());

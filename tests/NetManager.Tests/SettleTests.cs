@@ -4,19 +4,26 @@ using Xunit;
 
 public class SettleTests : GameTest
 {
-    [Fact] // JOBS.md #41: after a won stage, the settle wheel counts down and stops on the drawn item; Confirm goes back
-    public void SettleWheelStopsOnTheDrawnItemAndConfirmGoesBack()
+    /// <summary>
+    /// Logged in, stage 1 picked on the map as InstanceScene does; the fight's end sends the
+    /// settlement, answered with reply (or the seeded one), and opens the settle screen.
+    /// </summary>
+    static BattleSettleController Settle(bool win, string reply = null)
     {
         TestGame.Login();
-        // Stage 1 picked on the map, as InstanceScene does; then the fight's Win sends the settlement
-        // and opens the settle screen on its reply.
         PlayerDataManager.GetInstance().SetBattleStageID(1);
         FightDataManager.Instance().SetBattle(NormalFight.Name);
         Battle battle = FightDataManager.Instance().CurrentBattle;
         battle.Reset(1);
-        TestGame.Await("connector.battleHandler.settlement", () => battle.SendSettleRequest(1, -1, true, new List<int>(), new List<int>()));
+        TestGame.Await("connector.battleHandler.settlement", () => battle.SendSettleRequest(1, -1, win, new List<int>(), new List<int>()), reply);
         ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.BattleSettle, true);
-        BattleSettleController settle = TestGame.WaitFor("BattleSettlePanel").GetComponent<BattleSettleController>();
+        return TestGame.WaitFor("BattleSettlePanel").GetComponent<BattleSettleController>();
+    }
+
+    [Fact] // JOBS.md #41: after a won stage, the settle wheel counts down and stops on the drawn item; Confirm goes back
+    public void SettleWheelStopsOnTheDrawnItemAndConfirmGoesBack()
+    {
+        BattleSettleController settle = Settle(true);
         bool guided = false;
         EventDispatcher.GetInstance().RegisterCustomEventListener("event_create_panel", ev => guided |= ev.GetString("PanelName") == "BattleSettle_Lottery");
 
@@ -42,5 +49,19 @@ public class SettleTests : GameTest
 
         wheel.OnConfirmButtonClick();
         TestGame.WaitFor("InstancePanel");
+    }
+
+    [Fact] // JOBS.md #42: after a lost stage the lose settle gives the team's soldiers the settled level and exp, and no other
+    public void LoseSettleTakesTheSettledLevelAndExpForTeamSoldiers()
+    {
+        Settle(false, "{\"BattleType\": 1, \"IsWin\": 0, \"Star\": 0, \"SettleData\": {\"Player\": {\"Type\": 1, \"Level\": 5, \"Exp\": 20}, \"Reward\": [], "
+            + "\"Soldiers\": [{\"Id\": 1, \"Level\": 6, \"Exp\": 40}, {\"Id\": 3, \"Level\": 4, \"Exp\": 10}]}}");
+        TestGame.WaitFor("LoseSettle");
+
+        PlayerSoldier inTeam = PlayerDataManager.GetInstance().FindSoldier(1);
+        Assert.Equal(6, inTeam.lv);
+        Assert.Equal(40, inTeam.curExp);
+        Assert.Equal(PublicTools.CalculateAtt(30, 0, 6), inTeam.Atk);
+        Assert.Equal(1, PlayerDataManager.GetInstance().FindSoldier(3).lv);
     }
 }

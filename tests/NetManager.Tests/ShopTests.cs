@@ -21,12 +21,9 @@ public class ShopTests : GameTest
         Assert.Equal(500201, goods[1].ItemId);
 
         // The Lua panel's refresh and buy buttons.
-        using (TestGame.Answer("connector.shopHandler.getLimitTimeShop", "{\"Goods\": [], \"NextCostType\": 2, \"CostType\": 2, \"Cost\": 10,"
-            + " \"NextCost\": 20, \"Countdown\": 1893456000, \"Gold\": 5000, \"Diamond\": 290}"))
-        {
-            TestGame.Await("connector.shopHandler.getLimitTimeShop", () => LuaNetworkHelper.SendRequestCardShop(1));
-        }
-        Assert.Equal(290, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        TestGame.Await("connector.shopHandler.getLimitTimeShop", () => LuaNetworkHelper.SendRequestCardShop(1), "{\"Goods\": [], \"NextCostType\": 2, \"CostType\": 2, \"Cost\": 10,"
+            + " \"NextCost\": 20, \"Countdown\": 1893456000, \"Gold\": 5000, \"Diamond\": 290}");
+        Assert.Equal(290, TestGame.Player.Diamond);
 
         int soldiers = PlayerDataManager.GetInstance().GetPlayerSoldiers().Count;
         using (TestGame.Answer("connector.shopHandler.buyLimitTimeShop", "{\"Goods\": [{\"Type\": 5, \"KeyId\": 500201, \"Num\": 1, \"BackId\": 9}],"
@@ -36,7 +33,7 @@ public class ShopTests : GameTest
             TestGame.WaitFor("CardShopResultPanel");
         }
         Assert.Equal("2", TestGame.LastSent("connector.shopHandler.buyLimitTimeShop")["GOODSID"].ToString());
-        Assert.Equal(190, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        Assert.Equal(190, TestGame.Player.Diamond);
         Assert.Equal(soldiers + 1, PlayerDataManager.GetInstance().GetPlayerSoldiers().Count);
         CardShopResultController result = TestGame.Find("CardShopResultPanel").GetComponent<CardShopResultController>();
         Assert.Equal("弓箭手", result.m_SoldierInfoPanel.GetComponent<LotterySoldierInfo>().m_SoldierName.text);
@@ -59,7 +56,7 @@ public class ShopTests : GameTest
         // The Lua wheel's turn button.
         TestGame.Await("connector.rouletteHandler.turnOne", () => LuaNetworkHelper.SendRequestTurnOneRoulette());
         Assert.Equal(new[] { 3 }, wheel.GetItems);
-        Assert.Equal(280, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        Assert.Equal(280, TestGame.Player.Diamond);
     }
 
     [Fact] // JOBS.md #76: the discount offer shows its prices and countdown; unpaid changes nothing, paid closes the offer
@@ -86,7 +83,7 @@ public class ShopTests : GameTest
         Assert.Equal("3时5分", TestGame.Text("ActivityChargePanel/m_TimeLabel"));
 
         int charged = 0;
-        EventListener listener = EventDispatcher.GetInstance().RegisterCustomEventListener("connector.shopHandler.recharge", ev => charged++);
+        EventDispatcher.GetInstance().RegisterCustomEventListener("connector.shopHandler.recharge", ev => charged++);
         RechargeSelfController offer = TestGame.Find("ActivityChargePanel").GetComponent<RechargeSelfController>();
         try
         {
@@ -106,7 +103,6 @@ public class ShopTests : GameTest
         finally
         {
             UCGameSdk.SetPaidForTest(false);
-            EventDispatcher.GetInstance().UnRegisterCustomEventListener(listener);
         }
     }
 
@@ -168,7 +164,7 @@ public class ShopTests : GameTest
         Assert.False(level5.m_GettedStamp.activeSelf);
 
         int bought = 0;
-        EventListener listener = EventDispatcher.GetInstance().RegisterCustomEventListener("connector.shopHandler.buyFund", ev => bought++);
+        EventDispatcher.GetInstance().RegisterCustomEventListener("connector.shopHandler.buyFund", ev => bought++);
         try
         {
             fund.OnBuyButtonClick();
@@ -183,10 +179,7 @@ public class ShopTests : GameTest
 
             // The server has the SDK's payment when the bought fund is fetched again.
             UCGameSdk.SetPaidForTest(true);
-            using (TestGame.Answer("connector.shopHandler.entryFund", "{\"flag\": 1, \"playerFund\": []}"))
-            {
-                TestGame.Await("connector.shopHandler.entryFund", () => fund.OnBuyButtonClick());
-            }
+            TestGame.Await("connector.shopHandler.entryFund", () => fund.OnBuyButtonClick(), "{\"flag\": 1, \"playerFund\": []}");
             Assert.Equal(1, bought);
             Assert.False(fund.m_buyButton.activeSelf);
             Assert.True(fund.m_fundState.activeSelf);
@@ -204,7 +197,6 @@ public class ShopTests : GameTest
         finally
         {
             UCGameSdk.SetPaidForTest(false);
-            EventDispatcher.GetInstance().UnRegisterCustomEventListener(listener);
         }
     }
 
@@ -216,11 +208,8 @@ public class ShopTests : GameTest
         VIP vip = TestGame.Find("ActivitySetPanel/VIP").GetComponent<VIP>();
 
         long end = PlayerDataManager.GetInstance().GetServerCurrentTime() + 3 * 86400 + 600;
-        using (TestGame.Answer("connector.shopHandler.buyVIP", end.ToString()))
-        {
-            TestGame.Await("connector.shopHandler.buyVIP", () => vip.OnBuyButtonClick());
-        }
-        Assert.Equal(100, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        TestGame.Await("connector.shopHandler.buyVIP", () => vip.OnBuyButtonClick(), end.ToString());
+        Assert.Equal(100, TestGame.Player.Diamond);
         Assert.Equal("VIP剩余时间：3天", TestGame.Text("ActivitySetPanel/VIP/IsVIP/ActivityDesc"));
         Assert.Null(TestGame.Find("ActivitySetPanel/VIP/NotVIP"));
         Assert.NotNull(TestGame.Find("LobbyPanel/m_Vip"));
@@ -231,6 +220,28 @@ public class ShopTests : GameTest
         vip.OnRechargeButtonClick();
         Engine.RunFrame();
         Assert.Equal(sent, TestGame.Server.Requests.Count);
-        Assert.Equal(100, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        Assert.Equal(100, TestGame.Player.Diamond);
+    }
+
+    [Fact] // JOBS.md #77: the month card is bought only when the SDK answers paid
+    public void MonthCardBuysOnlyWhenTheSdkAnswersPaid()
+    {
+        OpenActivitySet();
+        MonthCard card = TestGame.Find("ActivitySetPanel/MonthCard").GetComponent<MonthCard>();
+        int bought = 0;
+        EventDispatcher.GetInstance().RegisterCustomEventListener("connector.shopHandler.buyMonthCard", ev => bought++);
+        try
+        {
+            card.OnBuyButtonClick();
+            Assert.Equal(0, bought);
+
+            UCGameSdk.SetPaidForTest(true);
+            card.OnBuyButtonClick();
+            Assert.Equal(1, bought);
+        }
+        finally
+        {
+            UCGameSdk.SetPaidForTest(false);
+        }
     }
 }

@@ -48,14 +48,14 @@ public class TaskTests : GameTest
     public void ClaimAddsTheRewardEndsTheQuestAndRefreshesTheList()
     {
         OpenTaskPanel();
-        int diamond = ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond;
+        int diamond = TestGame.Player.Diamond;
 
         TestGame.Click(Rows + "Row0/m_rightEndButton");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
 
         Assert.Equal("100101", TestGame.LastSent("connector.taskHandler.getTaskReward")["KEYID"].ToString());
         Assert.Equal("领取成功", TestGame.MessageBox());
-        Assert.Equal(diamond + 50, ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond);
+        Assert.Equal(diamond + 50, TestGame.Player.Diamond);
         TaskDataManager tasks = TaskDataManager.GetInstance();
         Assert.Equal(2, tasks.m_endTaskList.Find(q => q.QuestId == 100101).State);
         Assert.DoesNotContain(tasks.m_currentTaskList, q => q.QuestId == 100101);
@@ -76,5 +76,27 @@ public class TaskTests : GameTest
 
         Assert.Null(TestGame.Find("LobbyPanel"));
         Assert.Equal("Instance", ManagerHelper.GetSceneManager().CurScene);
+    }
+
+    [Fact] // JOBS.md #68, #69: a sign-in feeds the counter the task reply set, which finishes the sign-in quest and tells the listeners
+    public void SignInFeedsTheCounterFinishesTheQuestAndTellsTheListeners()
+    {
+        OpenTaskPanel();
+        QuestRegisterDay quest = new QuestRegisterDay();
+        TaskDB row = new TaskDB();
+        row.Id = 900;
+        row.Count = 2;
+        row.Level = 1;
+        quest.Init(row, 0, 0);
+        TaskDataManager.GetInstance().m_currentTaskList.Add(quest);
+        List<string> heard = new List<string>();
+        EventDispatcher.GetInstance().RegisterCustomEventListener("OtherInfo", ev => heard.Add(ev.GetString("EventName")));
+
+        DataChangeSystem.RegisterDay("RegisterDay");
+
+        Assert.Equal(2, PlayerDataManager.GetInstance().taskOther.Value.signC);
+        Assert.Equal(1, quest.State);
+        Assert.Equal(2, quest.CurProgress);
+        Assert.Equal(new[] { "RegisterDay" }, heard);
     }
 }

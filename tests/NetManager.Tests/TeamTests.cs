@@ -15,12 +15,12 @@ public class TeamTests : GameTest
         PlayerDataManager players = PlayerDataManager.GetInstance();
 
         LuaNetworkHelper.SendRequestSaveFormation(1, new[] { 3, 1, -1, -1, -1 }, new[] { -1, -1, -1, -1, -1 });
-        TestGame.RunUntil(() => ManagerHelper.GetGameDataManager().GetPlayerInfo().ATeamList[0] == 3);
+        TestGame.RunUntil(() => TestGame.Player.ATeamList[0] == 3);
 
         Assert.Equal("{\"GUID\":\"10001\",\"MAINTEAM\":1,\"TEAMA\":[3,1,-1,-1,-1],\"TEAMB\":[-1,-1,-1,-1,-1]}",
-            TestGame.Server.Requests.FindLast(seen => seen.Route == "connector.soldierHandler.saveFormation").Body.ToJsonString());
-        Assert.Equal(new[] { 3, 1, -1, -1, -1 }, ManagerHelper.GetGameDataManager().GetPlayerInfo().ATeamList);
-        Assert.Equal(new[] { -1, -1, -1, -1, -1 }, ManagerHelper.GetGameDataManager().GetPlayerInfo().BTeamList);
+            TestGame.LastSent("connector.soldierHandler.saveFormation").ToJsonString());
+        Assert.Equal(new[] { 3, 1, -1, -1, -1 }, TestGame.Player.ATeamList);
+        Assert.Equal(new[] { -1, -1, -1, -1, -1 }, TestGame.Player.BTeamList);
         Assert.Equal(TeamMark.ATeam, players.FindSoldier(3).mark);
         Assert.Equal(1, players.FindSoldier(1).teamPos);
         Assert.Equal(0, players.FindSoldier(2).mark);
@@ -28,11 +28,15 @@ public class TeamTests : GameTest
         Assert.Equal(0f, players.FindSoldier(2).AddAtk);
     }
 
-    [Fact] // JOBS.md #22: a soldier's stats come from its row, level and evolve; its equipment and team add to them
+    [Fact] // JOBS.md #22, #23: the loaded roster makes the teams; a soldier's stats come from its row, level and evolve, its equipment and team add to them
     public void ASoldiersStatsAddItsEquipmentAndTeamBonuses()
     {
         TestGame.Login();
         PlayerSoldier soldier = PlayerDataManager.GetInstance().FindSoldier(1);
+        Assert.Equal(new[] { 1, 2, -1, -1, -1 }, TestGame.Player.ATeamList);
+        Assert.Equal(0.1f, PlayerDataManager.GetInstance().FindSoldier(2).AddAtk);
+        // The third family member is not in a team, so it neither counts nor gains.
+        Assert.Equal(0f, PlayerDataManager.GetInstance().FindSoldier(3).AddAtk);
 
         // Atk 30 and HP 220 at level 5: four levels add 40 %.
         Assert.Equal(42, soldier.Atk);

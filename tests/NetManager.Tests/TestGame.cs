@@ -91,6 +91,12 @@ static class TestGame
         }
     }
 
+    /// <summary>The signed-in player.</summary>
+    public static PlayerInfo Player
+    {
+        get { return ManagerHelper.GetGameDataManager().GetPlayerInfo(); }
+    }
+
     public static GameObject Find(string path)
     {
         return Host.Screen.Find(path);
@@ -104,20 +110,20 @@ static class TestGame
         return Find(path);
     }
 
-    /// <summary>Does what sends a request on route, and runs until the game has handled its reply.</summary>
-    public static void Await(string route, Action send)
+    /// <summary>
+    /// Does what sends a request on route, and runs until the game has handled its reply; data
+    /// (with errcode), when given, is the server's answer this once.
+    /// </summary>
+    public static void Await(string route, Action send, string data = null, int errcode = -1)
     {
         bool answered = false;
         EventListener listener = EventDispatcher.GetInstance().RegisterCustomEventListener(route, ev => answered = true);
-        try
+        using (data == null ? null : Answer(route, data, errcode))
         {
             send();
             RunUntil(() => answered);
         }
-        finally
-        {
-            EventDispatcher.GetInstance().UnRegisterCustomEventListener(listener);
-        }
+        EventDispatcher.GetInstance().UnRegisterCustomEventListener(listener);
     }
 
     /// <summary>The text of the active label at path.</summary>

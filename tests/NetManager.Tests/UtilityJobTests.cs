@@ -39,28 +39,24 @@ public class UtilityJobTests : GameTest
         return stars;
     }
 
-    [Fact] // JOBS.md #109
-    public void StarLevelLightsOneSpritePerStarAndScales()
+    [Fact] // JOBS.md #109: a star level lights one sprite per star and scales; above five only its own sprite shows
+    public void StarLevelLightsOneSpritePerStarOrItsOwnAboveFive()
     {
         StarLevelController stars = Stars();
         stars.SetLevel(3, false);
         Assert.Equal(new[] { true, true, true, false, false }, System.Array.ConvertAll(stars.m_spriteList.GetRange(0, 5).ToArray(), s => s.gameObject.activeSelf));
         Assert.Equal("Public_stars_01", stars.m_spriteList[2].spriteName);
         Assert.Equal(0.7f, stars.transform.localScale.x);
-    }
 
-    [Fact]
-    public void StarLevelAboveFiveShowsOnlyItsOwnSprite()
-    {
-        StarLevelController stars = Stars();
+        stars = Stars();
         stars.SetTeamLevel(7, false);
         Assert.True(stars.m_spriteList[6].gameObject.activeSelf);
         Assert.Single(stars.m_spriteList, s => s.gameObject.activeSelf);
         Assert.Equal(Vector3.zero, stars.m_spriteList[6].transform.localPosition);
     }
 
-    [Fact] // JOBS.md #111
-    public void ToggleOnClickActivatesThenDeactivates()
+    [Fact] // JOBS.md #111: a toggle activates then deactivates; a name input keeps letters and digits; a click sound waits for its cool-down
+    public void UiInputAndSoundUtilities()
     {
         GameObject button = new GameObject("Tab");
         ToggleController toggle = button.AddComponent<ToggleController>();
@@ -72,21 +68,13 @@ public class UtilityJobTests : GameTest
         Assert.True(UICamera.Click(button));
         Assert.True(page.activeSelf);
         Assert.False(other.activeSelf);
-    }
 
-    [Fact]
-    public void CharacterLimitKeepsLettersAndDigits()
-    {
-        GameObject go = new GameObject("Name");
-        UIInput input = go.AddComponent<UIInput>();
-        go.AddComponent<UIInputCharacterLimit>();
+        GameObject name = new GameObject("Name");
+        UIInput input = name.AddComponent<UIInput>();
+        name.AddComponent<UIInputCharacterLimit>();
         input.Type("ab_c 12!");
         Assert.Equal("abc12", input.value);
-    }
 
-    [Fact]
-    public void ClickSoundWaitsForTheCoolDown()
-    {
         GameObject listener = new GameObject("Camera");
         listener.AddComponent<AudioListener>();
         GameObject go = new GameObject("Button");
@@ -99,8 +87,8 @@ public class UtilityJobTests : GameTest
         Assert.NotNull(listener.GetComponent<AudioSource>());
     }
 
-    [Fact] // JOBS.md #83
-    public void ChatTextPlacesAnEmojiSpriteForEachTag()
+    [Fact] // JOBS.md #83: chat text places an emoji sprite for each tag; the chat input counts Chinese as two against its limit
+    public void ChatTextPlacesEmojisAndItsInputCountsChineseAsTwo()
     {
         GameObject go = new GameObject("Chat");
         ChatText chat = go.AddComponent<ChatText>();
@@ -113,18 +101,14 @@ public class UtilityJobTests : GameTest
         Transform emoji = go.transform.GetChild(0);
         Assert.Equal("Chat_biaoqing_12", emoji.GetComponent<UISprite>().spriteName);
         Assert.Equal("hi " + new string(' ', 7) + " there", chat.label.text);
-    }
 
-    [Fact] // JOBS.md #83
-    public void ChatInputCountsChineseAsTwoAgainstItsLimit()
-    {
-        GameObject go = new GameObject("ChatInput");
-        go.SetActive(false);
-        UIInput input = go.AddComponent<UIInput>();
-        ChatInputLimint limit = go.AddComponent<ChatInputLimint>();
+        GameObject field = new GameObject("ChatInput");
+        field.SetActive(false);
+        UIInput input = field.AddComponent<UIInput>();
+        ChatInputLimint limit = field.AddComponent<ChatInputLimint>();
         limit.input = input;
         limit.characterLimit = 4;
-        go.SetActive(true);
+        field.SetActive(true);
         input.Type("a中b文c");
         Assert.Equal("a中b", input.value);
     }
@@ -132,10 +116,19 @@ public class UtilityJobTests : GameTest
     [Fact] // JOBS.md #112
     public void SceneAssetConfigLogsEachSceneEntry()
     {
+        string saved = Application.persistentDataPath;
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, SceneAssetConfig.LocalSceneConfig),
-            "<dict><Scene Name=\"Lobby\"><Asset Name=\"lobby_ui\"/><Prefeb Name=\"LobbyPanel\"/></Scene></dict>");
-        SceneAssetConfig.GetInstance().LoadConfig();
-        Assert.Equal(new[] { "Log: Lobby:Asset:lobby_ui", "Log: Lobby:Prefeb:LobbyPanel" }, Logged);
+        try
+        {
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, SceneAssetConfig.LocalSceneConfig),
+                "<dict><Scene Name=\"Lobby\"><Asset Name=\"lobby_ui\"/><Prefeb Name=\"LobbyPanel\"/></Scene></dict>");
+            SceneAssetConfig.GetInstance().LoadConfig();
+            Assert.Equal(new[] { "Log: Lobby:Asset:lobby_ui", "Log: Lobby:Prefeb:LobbyPanel" }, Logged);
+        }
+        finally
+        {
+            Directory.Delete(Application.persistentDataPath, true);
+            Application.persistentDataPath = saved;
+        }
     }
 }

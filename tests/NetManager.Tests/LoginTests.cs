@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using LuaFramework;
 using UnityEngine;
 using Xunit;
 
-public class ServerListTests : GameTest
+/// <summary>The Login screen: its server list, the SDK sign-in and the manual login.</summary>
+public class LoginTests : GameTest
 {
     [Fact] // JOBS.md #2: the list shows the last server and a row per server; a row picks the server to log in to
     public void ServerListPicksTheServerToLogInTo()
@@ -42,5 +44,40 @@ public class ServerListTests : GameTest
         Assert.Equal(TestGame.Server.Port, hot.Port);
         Assert.Equal(ServerState.Hot, hot.State);
         Assert.Null(ServerDataManager.GetInstance().GetServerDataByID(999));
+    }
+
+    [Fact] // JOBS.md #3, #5, #113: the Login screen starts the UC SDK; its sign-in gives the session the gate and entry requests send
+    public void SdkSignInGivesTheSessionTheLoginSends()
+    {
+        TestGame.Boot();
+        // The sign-in button shows once the SDK answers its init.
+        Assert.NotNull(TestGame.Find("LoginPanel/btnSDKLogin"));
+
+        UCGameSdk.account = "zhao";
+        try
+        {
+            TestGame.SignIn();
+        }
+        finally
+        {
+            UCGameSdk.account = "guest";
+        }
+        Assert.True(UCGameSdkHelper.isLoginOK);
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, TestGame.LastSent("gate.gateHandler.entry")["uid"].ToString());
+        Assert.Equal("sid_zhao", TestGame.LastSent("connector.entryHandler.entry")["ACCOUNTNAME"].ToString());
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, TestGame.LastSent("connector.entryHandler.entry")["UUID"].ToString());
+    }
+
+    [Fact] // JOBS.md #4: the manual login stops at a shielded name and saves nothing
+    public void ManualLoginRefusesAShieldedName()
+    {
+        TestGame.Boot();
+        LoginController login = TestGame.Find("LoginPanel").GetComponent<LoginController>();
+        login.m_AccountName.text = "GM小王";
+        Util.SetString("AccountName", "test");
+
+        login.OnLogin(null);
+
+        Assert.Equal("test", Util.GetString("AccountName"));
     }
 }
