@@ -12,6 +12,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading;
+using Pomelo.DotNetClient;
 
 namespace GameServer
 {
@@ -22,8 +23,8 @@ namespace GameServer
         public const int ERROR_NOT_SEEDED = 1;
         const int HEARTBEAT = 3;
 
-        const byte PKG_HANDSHAKE = 1, PKG_HEARTBEAT = 3, PKG_DATA = 4;
-        const int MSG_REQUEST = 0, MSG_RESPONSE = 2, MSG_PUSH = 3;
+        const int PKG_HANDSHAKE = 1, PKG_HEARTBEAT = 3, PKG_DATA = 4;
+        const int MSG_PUSH = 3;
 
         /// <summary>A request or notify the server saw.</summary>
         public class Seen
@@ -96,7 +97,7 @@ namespace GameServer
         /// <summary>Pushes a message on a route to every connected client.</summary>
         public void Push(string route, string json)
         {
-            byte[] message = EncodeMessage(MSG_PUSH, 0, route, json);
+            byte[] message = PomeloWire.EncodeMessage(MSG_PUSH, 0, route, json);
             lock (m_Clients)
             {
                 foreach (TcpClient client in m_Clients)
@@ -134,23 +135,19 @@ namespace GameServer
             try
             {
                 NetworkStream stream = client.GetStream();
-                byte[] head = new byte[4];
-                while (ReadFull(stream, head))
+                int type;
+                byte[] body;
+                while (PomeloWire.ReadPackage(stream, out type, out body))
                 {
-                    byte[] body = new byte[(head[1] << 16) | (head[2] << 8) | head[3]];
-                    if (!ReadFull(stream, body))
-                    {
-                        break;
-                    }
-                    if (head[0] == PKG_HANDSHAKE)
+                    if (type == PKG_HANDSHAKE)
                     {
                         Send(client, PKG_HANDSHAKE, Encoding.UTF8.GetBytes("{\"code\":" + CODE_OK + ",\"sys\":{\"heartbeat\":" + HEARTBEAT + "}}"));
                     }
-                    else if (head[0] == PKG_HEARTBEAT)
+                    else if (type == PKG_HEARTBEAT)
                     {
                         Send(client, PKG_HEARTBEAT, new byte[0]);
                     }
-                    else if (head[0] == PKG_DATA)
+                    else if (type == PKG_DATA)
                     {
                         OnMessage(client, body);
                     }
@@ -166,50 +163,21 @@ namespace GameServer
             client.Close();
         }
 
-        static bool ReadFull(NetworkStream stream, byte[] buffer)
-        {
-            int read = 0;
-            while (read < buffer.Length)
-            {
-                int n = stream.Read(buffer, read, buffer.Length - read);
-                if (n <= 0)
-                {
-                    return false;
-                }
-                read += n;
-            }
-            return true;
-        }
-
         void OnMessage(TcpClient client, byte[] bytes)
         {
-            int offset = 0;
-            int type = (bytes[offset++] >> 1) & 0x7;
-            uint id = 0;
-            if (type == MSG_REQUEST)
-            {
-                int shift = 0;
-                byte b;
-                do
-                {
-                    b = bytes[offset++];
-                    id |= (uint)(b & 0x7f) << shift;
-                    shift += 7;
-                } while (b >= 0x80);
-            }
-            int length = bytes[offset++];
-            string route = Encoding.UTF8.GetString(bytes, offset, length);
-            offset += length;
+            int type;
+            uint id;
+            string route;
+            string text = PomeloWire.DecodeMessage(bytes, out type, out id, out route);
             // An empty body reads as {}, as pomelo's connector reads a body it cannot decode.
-            string text = Encoding.UTF8.GetString(bytes, offset, bytes.Length - offset);
             JsonObject body = text.Length == 0 ? new JsonObject() : JsonNode.Parse(text).AsObject();
             lock (m_Seen)
             {
                 m_Seen.Add(new Seen { Route = route, Body = body });
             }
-            if (type == MSG_REQUEST)
+            if (type == PomeloWire.MSG_REQUEST)
             {
-                Send(client, PKG_DATA, EncodeMessage(MSG_RESPONSE, id, null, Reply(route, body)));
+                Send(client, PKG_DATA, PomeloWire.EncodeMessage(PomeloWire.MSG_RESPONSE, id, null, Reply(route, body)));
             }
         }
 
@@ -272,41 +240,9 @@ namespace GameServer
             return node;
         }
 
-        static byte[] EncodeMessage(int type, uint id, string route, string body)
+        static void Send(TcpClient client, int type, byte[] body)
         {
-            List<byte> bytes = new List<byte>();
-            bytes.Add((byte)(type << 1));
-            if (type == MSG_RESPONSE)
-            {
-                do
-                {
-                    byte b = (byte)(id & 0x7f);
-                    id >>= 7;
-                    if (id != 0)
-                    {
-                        b |= 0x80;
-                    }
-                    bytes.Add(b);
-                } while (id != 0);
-            }
-            else
-            {
-                byte[] routeBytes = Encoding.UTF8.GetBytes(route);
-                bytes.Add((byte)routeBytes.Length);
-                bytes.AddRange(routeBytes);
-            }
-            bytes.AddRange(Encoding.UTF8.GetBytes(body));
-            return bytes.ToArray();
-        }
-
-        static void Send(TcpClient client, byte type, byte[] body)
-        {
-            byte[] package = new byte[4 + body.Length];
-            package[0] = type;
-            package[1] = (byte)(body.Length >> 16);
-            package[2] = (byte)(body.Length >> 8);
-            package[3] = (byte)body.Length;
-            Buffer.BlockCopy(body, 0, package, 4, body.Length);
+            byte[] package = PomeloWire.Package(type, body);
             try
             {
                 lock (client)

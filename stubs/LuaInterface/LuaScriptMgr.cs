@@ -141,19 +141,9 @@ public class LuaScriptMgr
         Lua.FromIntPtr(L).PushNumber(n);
     }
 
-    public static void Push(IntPtr L, double n)
-    {
-        Lua.FromIntPtr(L).PushNumber(n);
-    }
-
     public static void Push(IntPtr L, bool b)
     {
         Lua.FromIntPtr(L).PushBoolean(b);
-    }
-
-    public static void Push(IntPtr L, string s)
-    {
-        PushVarObject(L, s);
     }
 
     public static void Push(IntPtr L, Type t)

@@ -223,7 +223,6 @@ return wrap, class
             else if (o.GetType().IsPrimitive || o is Enum) l.PushInteger(System.Convert.ToInt64(o));
             else if (o is LuaFunction) l.RawGetInteger(LuaRegistry.Index, ((LuaFunction)o).reference);
             else if (o is LuaTable) l.RawGetInteger(LuaRegistry.Index, ((LuaTable)o).reference);
-            else if (o is LuaStringBuffer) l.PushBuffer(((LuaStringBuffer)o).buffer);
             else PushObject(l, o);
         }
 
@@ -246,7 +245,7 @@ return wrap, class
                     return new LuaFunction(this, l.Ref(LuaRegistry.Index));
                 case LuaType.Table:
                     l.PushCopy(index);
-                    return new LuaTable(this, l.Ref(LuaRegistry.Index));
+                    return new LuaTable(l.Ref(LuaRegistry.Index));
                 default:
                     return null;
             }

@@ -7,17 +7,14 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-    public enum ControlScheme { Mouse, Touch, Controller }
-    public enum ClickNotification { None, Always, BasedOnDelta }
+    public enum ControlScheme { Touch, Controller }
+    public enum ClickNotification { Always, BasedOnDelta }
 
     public class MouseOrTouch
     {
-        public Vector2 pos;
-        public Vector2 delta;
-        public GameObject current;
-        public GameObject pressed;
         public ClickNotification clickNotification = ClickNotification.Always;
     }
+
 
     public static readonly List<UICamera> list = new List<UICamera>();
     public static ControlScheme currentScheme = ControlScheme.Touch;
@@ -61,7 +58,7 @@ public class UICamera : MonoBehaviour
     public static bool Click(GameObject go)
     {
         if (!CanClick(go)) return false;
-        currentTouch = new MouseOrTouch { current = go, pressed = go };
+        currentTouch = new MouseOrTouch();
         hoveredObject = go;
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
@@ -74,26 +71,10 @@ public class UICamera : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
-    public delegate void BoolDelegate(GameObject go, bool state);
-    public delegate void VectorDelegate(GameObject go, Vector2 delta);
-    public delegate void ObjectDelegate(GameObject go, GameObject obj);
 
-    public object parameter;
     public VoidDelegate onClick;
-    public VoidDelegate onDoubleClick;
-    public BoolDelegate onHover;
-    public BoolDelegate onPress;
-    public BoolDelegate onSelect;
-    public VectorDelegate onDrag;
-    public ObjectDelegate onDrop;
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
-    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
-    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
-    void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
-    void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
-    void OnDrop(GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
 
     public static UIEventListener Get(GameObject go)
     {
@@ -139,11 +120,6 @@ public class EventDelegate
     public static void Set(List<EventDelegate> list, Callback callback)
     {
         list.Clear();
-        list.Add(new EventDelegate(callback));
-    }
-
-    public static void Add(List<EventDelegate> list, Callback callback)
-    {
         list.Add(new EventDelegate(callback));
     }
 }

@@ -6,15 +6,10 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-    public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
+    public enum Sorting { None, Custom }
 
-    public Arrangement arrangement;
     public Sorting sorting;
-    public int maxPerLine;
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public bool hideInactive = true;
     public bool repositionNow;
     public Comparison<Transform> onCustomSort;
 
@@ -38,19 +33,10 @@ public class UIGrid : MonoBehaviour
         List<Transform> list = new List<Transform>();
         foreach (Transform child in transform)
         {
-            if (!hideInactive || child.gameObject.activeSelf) list.Add(child);
+            if (child.gameObject.activeSelf) list.Add(child);
         }
-        if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-        else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-        else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-        else if (sorting == Sorting.Custom && onCustomSort != null) list.Sort(onCustomSort);
+        if (sorting == Sorting.Custom && onCustomSort != null) list.Sort(onCustomSort);
         return list;
-    }
-
-    public Transform GetChild(int index)
-    {
-        List<Transform> list = GetChildList();
-        return index < list.Count ? list[index] : null;
     }
 
     public void AddChild(Transform trans)
@@ -74,24 +60,16 @@ public class UIGrid : MonoBehaviour
 
     void Place(List<Transform> list)
     {
-        for (int i = 0; i < list.Count; i++)
-        {
-            int line = maxPerLine > 0 ? i / maxPerLine : 0;
-            int pos = maxPerLine > 0 ? i % maxPerLine : i;
-            list[i].localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(pos * cellWidth, -line * cellHeight, 0f)
-                : new Vector3(line * cellWidth, -pos * cellHeight, 0f);
-        }
+        for (int i = 0; i < list.Count; i++) list[i].localPosition = new Vector3(i * cellWidth, 0f, 0f);
     }
 }
 
 public class UIPanel : UIRect
 {
-    public enum ClipMethod { None, TextureMask, AlphaClip, SoftClip, ConstrainButDontClip }
+    public enum ClipMethod { None }
 
     public delegate void OnClippingMoved(UIPanel panel);
 
-    public int depth;
     public ClipMethod clipping;
     public Vector2 clipOffset;
     public Vector4 baseClipRegion = new Vector4(0f, 0f, 300f, 300f);
@@ -105,7 +83,7 @@ public class UIPanel : UIRect
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
 
     public delegate void OnDragNotification();
 
@@ -114,8 +92,8 @@ public class UIScrollView : MonoBehaviour
     public OnDragNotification onDragFinished;
 
     public UIPanel panel { get { return GetComponent<UIPanel>(); } }
-    public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; } }
-    public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted; } }
+    public bool canMoveHorizontally { get { return movement == Movement.Horizontal; } }
+    public bool canMoveVertically { get { return movement == Movement.Vertical; } }
 
     public void MoveRelative(Vector3 relative)
     {
@@ -139,7 +117,6 @@ public class UIWrapContent : MonoBehaviour
     public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
 
     public int itemSize = 100;
-    public bool cullContent = true;
     public int minIndex;
     public int maxIndex;
     public OnInitializeItem onInitializeItem;
@@ -181,7 +158,7 @@ public class UIWrapContent : MonoBehaviour
             {
                 if (onInitializeItem != null) onInitializeItem(child.gameObject, i, realIndex);
             }
-            else if (cullContent)
+            else
             {
                 child.gameObject.SetActive(false);
             }
@@ -200,10 +177,7 @@ public class UICenterOnChild : MonoBehaviour
     }
 }
 
-public class UIDragScrollView : MonoBehaviour
-{
-    public UIScrollView scrollView;
-}
+public class UIDragScrollView : MonoBehaviour { }
 
 /// <summary>Moves its object to the target on the next frame.</summary>
 public class SpringPanel : MonoBehaviour

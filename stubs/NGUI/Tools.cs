@@ -6,32 +6,18 @@ using UnityEngine;
 
 public static class NGUITools
 {
-    public static float soundVolume = 1f;
-
-    public static GameObject AddChild(GameObject parent)
-    {
-        GameObject go = new GameObject("GameObject");
-        Attach(parent, go);
-        return go;
-    }
-
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = (GameObject)Object.Instantiate(prefab);
         go.name = prefab.name;
-        Attach(parent, go);
-        return go;
-    }
-
-    static void Attach(GameObject parent, GameObject go)
-    {
-        if (parent == null) return;
+        if (parent == null) return go;
         Transform t = go.transform;
         t.parent = parent.transform;
         t.localPosition = Vector3.zero;
         t.localRotation = Quaternion.identity;
         t.localScale = Vector3.one;
         go.layer = parent.layer;
+        return go;
     }
 
     public static T FindInParents<T>(GameObject go) where T : Component
@@ -45,14 +31,9 @@ public static class NGUITools
         return null;
     }
 
-    public static T FindInParents<T>(Transform trans) where T : Component
-    {
-        return trans == null ? null : FindInParents<T>(trans.gameObject);
-    }
-
     public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
     {
-        if (clip == null || volume * soundVolume <= 0.01f) return null;
+        if (clip == null || volume <= 0.01f) return null;
         AudioListener listener = (AudioListener)Object.FindObjectOfType(typeof(AudioListener));
         if (listener == null) return null;
         AudioSource source = listener.GetComponent<AudioSource>();
@@ -60,37 +41,16 @@ public static class NGUITools
         source.PlayOneShot(clip, volume);
         return source;
     }
-
-    public static AudioSource PlaySound(AudioClip clip)
-    {
-        return PlaySound(clip, 1f, 1f);
-    }
-
-    public static void SetActive(GameObject go, bool state)
-    {
-        if (go != null) go.SetActive(state);
-    }
-
-    public static void Destroy(Object obj)
-    {
-        if (obj == null) return;
-        GameObject go = obj as GameObject;
-        if (go != null) go.transform.parent = null;
-        Object.Destroy(obj);
-    }
 }
 
 public static class Localization
 {
     static readonly Dictionary<string, string> s_Values = new Dictionary<string, string>();
 
-    public static string language = "";
-
     /// <summary>Reads "key = value" lines; "\n" in a value is a line break.</summary>
     public static void Load(TextAsset asset)
     {
         s_Values.Clear();
-        language = asset.name;
         foreach (string raw in asset.text.Split('\n'))
         {
             string line = raw.TrimEnd('\r');
@@ -99,11 +59,6 @@ public static class Localization
             if (eq <= 0) continue;
             s_Values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
         }
-    }
-
-    public static bool Exists(string key)
-    {
-        return s_Values.ContainsKey(key);
     }
 
     /// <summary>The text for the key, or the key itself when there is none.</summary>
@@ -122,14 +77,12 @@ public static class Localization
 public static class RealTime
 {
     public static float time { get { return Time.realtimeSinceStartup; } }
-    public static float deltaTime { get { return Time.unscaledDeltaTime; } }
 }
 
 public class BMSymbol
 {
     public string sequence = "";
     public int advance;
-    public int length { get { return sequence.Length; } }
 }
 
 public static class NGUIText
@@ -145,12 +98,8 @@ public static class NGUIText
     public static FontStyle fontStyle;
     public static float fontScale = 1f;
     public static float finalSpacingX;
-    public static int spacingX;
 
-    public static void Update(bool request)
-    {
-        finalSpacingX = spacingX * fontScale;
-    }
+    public static void Update(bool request) { }
 
     public static void Prepare(string text) { }
 

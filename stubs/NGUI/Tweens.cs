@@ -5,31 +5,15 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-
-    public Style style;
     public float duration = 1f;
-    public float delay;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     float m_Factor;
-    float m_Amount = 1f;
-
-    public float tweenFactor { get { return m_Factor; } set { m_Factor = Mathf.Clamp01(value); Sample(m_Factor); } }
 
     void Update()
     {
-        float step = duration > 0f ? Time.deltaTime / duration : 1f;
-        m_Factor += step * m_Amount;
-        if (style == Style.Loop && m_Factor > 1f) m_Factor -= 1f;
-        if (style == Style.PingPong && (m_Factor > 1f || m_Factor < 0f))
-        {
-            m_Factor = Mathf.Clamp01(m_Factor);
-            m_Amount = -m_Amount;
-        }
-        bool finished = style == Style.Once && (m_Factor >= 1f || m_Factor <= 0f);
-        m_Factor = Mathf.Clamp01(m_Factor);
+        m_Factor = Mathf.Clamp01(m_Factor + (duration > 0f ? Time.deltaTime / duration : 1f));
         Sample(m_Factor);
-        if (finished)
+        if (m_Factor >= 1f)
         {
             enabled = false;
             EventDelegate.Execute(onFinished);
@@ -38,20 +22,14 @@ public abstract class UITweener : MonoBehaviour
 
     protected abstract void Sample(float factor);
 
-    public void Play() { Play(true); }
-
-    public void Play(bool forward)
+    public void Play()
     {
-        m_Amount = forward ? 1f : -1f;
         enabled = true;
     }
 
-    public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
-
     public void ResetToBeginning()
     {
-        m_Factor = m_Amount < 0f ? 1f : 0f;
+        m_Factor = 0f;
         Sample(m_Factor);
     }
 
@@ -60,19 +38,12 @@ public abstract class UITweener : MonoBehaviour
         EventDelegate.Set(onFinished, del);
     }
 
-    public void AddOnFinished(EventDelegate.Callback del)
-    {
-        EventDelegate.Add(onFinished, del);
-    }
-
     protected static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T tween = go.GetComponent<T>();
         if (tween == null) tween = go.AddComponent<T>();
         tween.duration = duration;
         tween.m_Factor = 0f;
-        tween.m_Amount = 1f;
-        tween.style = Style.Once;
         tween.enabled = true;
         return tween;
     }
@@ -83,17 +54,7 @@ public class TweenPosition : UITweener
     public Vector3 from;
     public Vector3 to;
 
-    public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
-
-    protected override void Sample(float factor) { value = from + (to - from) * factor; }
-
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-    {
-        TweenPosition tween = Begin<TweenPosition>(go, duration);
-        tween.from = tween.value;
-        tween.to = pos;
-        return tween;
-    }
+    protected override void Sample(float factor) { transform.localPosition = from + (to - from) * factor; }
 }
 
 public class TweenScale : UITweener
@@ -101,14 +62,12 @@ public class TweenScale : UITweener
     public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
 
-    public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
-
-    protected override void Sample(float factor) { value = from + (to - from) * factor; }
+    protected override void Sample(float factor) { transform.localScale = from + (to - from) * factor; }
 
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
         TweenScale tween = Begin<TweenScale>(go, duration);
-        tween.from = tween.value;
+        tween.from = go.transform.localScale;
         tween.to = scale;
         return tween;
     }

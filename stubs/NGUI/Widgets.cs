@@ -28,14 +28,13 @@ public class UIWidget : UIRect
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline }
+    public enum Effect { None, Outline }
 
     public string text = "";
     public Color effectColor = Color.black;
     public Effect effectStyle;
     public int fontSize = 16;
     public FontStyle fontStyle;
-    public int spacingX;
     public int spacingY;
     public Font trueTypeFont;
 
@@ -57,15 +56,9 @@ public class UITexture : UIWidget
 
 public class UIButtonColor : MonoBehaviour
 {
-    public enum State { Normal, Hover, Pressed, Disabled }
+    public enum State { Normal, Disabled }
 
     public State state;
-
-    public virtual bool isEnabled
-    {
-        get { return enabled; }
-        set { enabled = value; }
-    }
 
     public void SetState(State state, bool immediate)
     {
@@ -82,7 +75,7 @@ public class UIButton : UIButtonColor
     public string pressedSprite;
     public string disabledSprite;
 
-    public override bool isEnabled
+    public bool isEnabled
     {
         get { return m_IsEnabled && enabled; }
         set
@@ -110,18 +103,15 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
-public class UISlider : UIProgressBar { }
-
 public class UIInput : MonoBehaviour
 {
-    public enum Validation { None, Integer, Float, Alphanumeric, Username, Name }
+    public enum Validation { None, Alphanumeric }
 
     public delegate char OnValidate(string text, int charIndex, char addedChar);
 
     [SerializeField] string m_Value = "";
     public Validation validation;
     public OnValidate onValidate;
-    public int characterLimit;
     public UILabel label;
 
     public string value
@@ -134,7 +124,7 @@ public class UIInput : MonoBehaviour
         }
     }
 
-    /// <summary>Types text as a player would: each character passes the validation, then the limit.</summary>
+    /// <summary>Types text as a player would: each character passes the validation.</summary>
     public void Type(string typed)
     {
         string result = value;
@@ -143,9 +133,7 @@ public class UIInput : MonoBehaviour
             char ch = c;
             if (onValidate != null) ch = onValidate(result, result.Length, ch);
             else if (validation == Validation.Alphanumeric && !char.IsLetterOrDigit(ch)) ch = (char)0;
-            else if (validation == Validation.Integer && !char.IsDigit(ch)) ch = (char)0;
             if (ch == 0) continue;
-            if (characterLimit > 0 && result.Length >= characterLimit) break;
             result += ch;
         }
         value = result;
@@ -155,13 +143,9 @@ public class UIInput : MonoBehaviour
 public class UISpriteAnimation : MonoBehaviour
 {
     public string namePrefix = "";
-    public int framesPerSecond = 30;
-    public bool loop = true;
     [SerializeField] bool m_Playing = true;
 
     public bool isPlaying { get { return m_Playing; } }
-    public void Play() { m_Playing = true; }
-    public void Pause() { m_Playing = false; }
     public void ResetToBeginning() { m_Playing = true; }
 }
 

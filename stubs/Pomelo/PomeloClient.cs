@@ -1,9 +1,7 @@
 // Replacement for the pomelo .NET client (PomeloClient) that SocketClient uses: the pomelo wire
-// protocol over a TCP socket. Packages are a 1-byte PackageType and a 3-byte big-endian length;
-// the handshake sends {sys, user} JSON and acks the server's answer, heartbeats follow at the
-// interval the server gives, data packages carry messages (a flag byte of MessageType << 1, a
-// base-128 request id for requests and responses, a length-prefixed route for requests, notifies
-// and pushes, then a plain JSON body). Route compression and protobuf bodies are not used.
+// protocol (PomeloWire.cs) over a TCP socket. The handshake sends {sys, user} JSON and acks the
+// server's answer, heartbeats follow at the interval the server gives, data packages carry
+// request, notify, response and push messages. Route compression and protobuf bodies are not used.
 // disconnect(), a closed socket and a kick raise DISCONNECTED, a failed connect ERROR, two heartbeat
 // intervals without a package TIMEOUT.
 // Callbacks and state changes run on the socket's thread, each while holding Engine.SyncRoot, so
@@ -96,12 +94,12 @@ namespace Pomelo.DotNetClient
                 id = m_ReqId++;
                 m_Callbacks[id] = action;
             }
-            Send(PackageType.PKG_DATA, EncodeMessage(MessageType.MSG_REQUEST, id, route, msg));
+            Send(PackageType.PKG_DATA, PomeloWire.EncodeMessage((int)MessageType.MSG_REQUEST, id, route, msg));
         }
 
         public void notify(string route, JsonObject msg)
         {
-            Send(PackageType.PKG_DATA, EncodeMessage(MessageType.MSG_NOTIFY, 0, route, msg.ToString()));
+            Send(PackageType.PKG_DATA, PomeloWire.EncodeMessage((int)MessageType.MSG_NOTIFY, 0, route, msg.ToString()));
         }
 
         /// <summary>Every server push goes to this handler, with its route.</summary>
@@ -159,12 +157,7 @@ namespace Pomelo.DotNetClient
 
         void Send(PackageType type, byte[] body)
         {
-            byte[] package = new byte[4 + body.Length];
-            package[0] = (byte)type;
-            package[1] = (byte)(body.Length >> 16);
-            package[2] = (byte)(body.Length >> 8);
-            package[3] = (byte)body.Length;
-            Buffer.BlockCopy(body, 0, package, 4, body.Length);
+            byte[] package = PomeloWire.Package((int)type, body);
             try
             {
                 lock (m_SendLock)
@@ -182,44 +175,15 @@ namespace Pomelo.DotNetClient
             }
         }
 
-        static byte[] EncodeMessage(MessageType type, uint id, string route, string body)
-        {
-            List<byte> bytes = new List<byte>();
-            bytes.Add((byte)((int)type << 1));
-            if (type == MessageType.MSG_REQUEST)
-            {
-                do
-                {
-                    byte b = (byte)(id & 0x7f);
-                    id >>= 7;
-                    if (id != 0)
-                    {
-                        b |= 0x80;
-                    }
-                    bytes.Add(b);
-                } while (id != 0);
-            }
-            byte[] routeBytes = Encoding.UTF8.GetBytes(route);
-            bytes.Add((byte)routeBytes.Length);
-            bytes.AddRange(routeBytes);
-            bytes.AddRange(Encoding.UTF8.GetBytes(body));
-            return bytes.ToArray();
-        }
-
         void ReadLoop()
         {
-            byte[] head = new byte[4];
             while (true)
             {
+                int type;
                 byte[] body;
                 try
                 {
-                    if (!ReadFull(head))
-                    {
-                        break;
-                    }
-                    body = new byte[(head[1] << 16) | (head[2] << 8) | head[3]];
-                    if (!ReadFull(body))
+                    if (!PomeloWire.ReadPackage(m_Stream, out type, out body))
                     {
                         break;
                     }
@@ -229,27 +193,12 @@ namespace Pomelo.DotNetClient
                     break;
                 }
                 m_LastReceived = DateTime.UtcNow;
-                if (!OnPackage((PackageType)head[0], body))
+                if (!OnPackage((PackageType)type, body))
                 {
                     return;
                 }
             }
             Close(NetWorkState.DISCONNECTED);
-        }
-
-        bool ReadFull(byte[] buffer)
-        {
-            int read = 0;
-            while (read < buffer.Length)
-            {
-                int n = m_Stream.Read(buffer, read, buffer.Length - read);
-                if (n <= 0)
-                {
-                    return false;
-                }
-                read += n;
-            }
-            return true;
         }
 
         /// <summary>Handles one package; false once the connection is closed.</summary>
@@ -294,29 +243,12 @@ namespace Pomelo.DotNetClient
 
         void OnMessage(byte[] bytes)
         {
-            int offset = 0;
-            MessageType type = (MessageType)((bytes[offset++] >> 1) & 0x7);
-            uint id = 0;
-            if (type == MessageType.MSG_REQUEST || type == MessageType.MSG_RESPONSE)
-            {
-                int shift = 0;
-                byte b;
-                do
-                {
-                    b = bytes[offset++];
-                    id |= (uint)(b & 0x7f) << shift;
-                    shift += 7;
-                } while (b >= 0x80);
-            }
-            string route = null;
-            if (type != MessageType.MSG_RESPONSE)
-            {
-                int length = bytes[offset++];
-                route = Encoding.UTF8.GetString(bytes, offset, length);
-                offset += length;
-            }
-            JsonObject body = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(Encoding.UTF8.GetString(bytes, offset, bytes.Length - offset));
-            if (type == MessageType.MSG_RESPONSE)
+            int type;
+            uint id;
+            string route;
+            string text = PomeloWire.DecodeMessage(bytes, out type, out id, out route);
+            JsonObject body = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(text);
+            if (type == (int)MessageType.MSG_RESPONSE)
             {
                 Action<JsonObject> callback;
                 lock (m_Callbacks)
@@ -328,7 +260,7 @@ namespace Pomelo.DotNetClient
                 }
                 Deliver(callback, body);
             }
-            else if (type == MessageType.MSG_PUSH && m_PushHandler != null)
+            else if (type == (int)MessageType.MSG_PUSH && m_PushHandler != null)
             {
                 Run(() => m_PushHandler(route, body));
             }

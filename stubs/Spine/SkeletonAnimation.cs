@@ -20,7 +20,6 @@ namespace Spine
 
     public class Bone
     {
-        public string name;
         public float worldX;
         public float worldY;
     }
@@ -34,22 +33,16 @@ namespace Spine
             Bone bone;
             if (!m_Bones.TryGetValue(boneName, out bone))
             {
-                bone = new Bone { name = boneName };
+                bone = new Bone();
                 m_Bones[boneName] = bone;
             }
             return bone;
         }
     }
 
-    public class AtlasPage
-    {
-        public string name;
-    }
+    public class AtlasPage { }
 
-    public class Event
-    {
-        public string name;
-    }
+    public class Event { }
 }
 
 public class AtlasAsset : ScriptableObject
@@ -65,23 +58,16 @@ public class SkeletonDataAsset : ScriptableObject
 public class SkeletonAnimation : MonoBehaviour
 {
     public SkeletonDataAsset skeletonDataAsset;
-    public bool loop;
-    public float timeScale = 1f;
     public Spine.Skeleton skeleton = new Spine.Skeleton();
     public Spine.AnimationState state = new Spine.AnimationState();
     [SerializeField] string m_AnimationName;
     int m_SetFrame = -1;
 
-    /// <summary>The animation set last; setting it plays that animation with the loop flag.</summary>
-    public string AnimationName
-    {
-        get { return m_AnimationName; }
-        set { SetAnim(value, loop); }
-    }
+    /// <summary>The animation set last.</summary>
+    public string AnimationName { get { return m_AnimationName; } }
 
     public void SetAnim(string name, bool loop)
     {
-        this.loop = loop;
         m_AnimationName = name;
         m_SetFrame = loop || name == null ? -1 : Time.frameCount;
     }

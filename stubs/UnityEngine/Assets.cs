@@ -19,8 +19,6 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width;
-        public int height;
     }
 
     public class Texture2D : Texture { }
@@ -30,10 +28,8 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Texture mainTexture;
-        public Color color = Color.white;
         public int renderQueue = 3000;
-        public void SetColor(string propertyName, Color value) { if (propertyName == "_Color") color = value; }
+        public void SetColor(string propertyName, Color value) { }
         public void SetTextureOffset(string propertyName, Vector2 offset) { }
     }
 
@@ -94,20 +90,10 @@ namespace UnityEngine
             return asset;
         }
 
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return LoadAsync(path, typeof(Object));
-        }
-
         public static ResourceRequest LoadAsync<T>(string path) where T : Object
         {
-            return LoadAsync(path, typeof(T));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
             ResourceRequest request = new ResourceRequest();
-            request.m_Asset = type == typeof(Object) ? Load(path) : Load(path, type);
+            request.m_Asset = Load(path, typeof(T));
             return request;
         }
 
@@ -166,29 +152,20 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
     }
 
-    /// <summary>Reads a local file (file:// URL or path) at once; any other URL gives an error.</summary>
-    public class WWW : IDisposable
+    /// <summary>Reads a local file (file:// URL or path) at once; any other URL gives no bundle.</summary>
+    public class WWW
     {
-        public readonly string url;
-        public byte[] bytes;
-        public string error;
+        readonly byte[] m_Bytes;
 
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://") ? url.Substring(7) : url;
-            if (File.Exists(path)) bytes = File.ReadAllBytes(path);
-            else error = "Couldn't open file " + path;
+            if (File.Exists(path)) m_Bytes = File.ReadAllBytes(path);
         }
 
         public bool isDone { get { return true; } }
-        public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
-        public AssetBundle assetBundle { get { return bytes == null ? null : AssetBundle.CreateFromMemoryImmediate(bytes); } }
-        public void Dispose() { }
+        public AssetBundle assetBundle { get { return m_Bytes == null ? null : AssetBundle.CreateFromMemoryImmediate(m_Bytes); } }
     }
-}
 
-namespace UnityEngine
-{
     public class ScriptableObject : Object { }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public int cullingMask = -1;
-        public static Camera main { get { return (Camera)Object.FindObjectOfType(typeof(Camera)); } }
     }
 
     public class Collider : Component
@@ -18,13 +17,11 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
-        public Vector3 center;
     }
 
     public class Renderer : Component
     {
         private Material m_Material;
-        public bool enabled = true;
 
         public Material material
         {
@@ -33,10 +30,7 @@ namespace UnityEngine
                 if (m_Material == null) m_Material = new Material();
                 return m_Material;
             }
-            set { m_Material = value; }
         }
-
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -48,20 +42,15 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public int priority = 128;
-        public float volume = 1f;
-        public bool mute;
-        public bool playOnAwake = true;
         private bool m_Playing;
 
         public bool isPlaying { get { return m_Playing && clip != null; } }
         public void Play() { m_Playing = true; }
-        public void Stop() { m_Playing = false; }
-        public void Pause() { m_Playing = false; }
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
@@ -72,24 +61,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute
     {
-        public readonly float min;
-        public readonly float max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class RequireComponent : Attribute
-    {
-        public RequireComponent(Type requiredComponent) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class AddComponentMenu : Attribute
-    {
-        public AddComponentMenu(string menuName) { }
+        public RangeAttribute(float min, float max) { }
     }
 }
 

@@ -20,9 +20,6 @@ namespace UnityEngine
     {
         internal int m_DoneFrame = Time.frameCount + 1;
         public bool isDone { get { return Time.frameCount >= m_DoneFrame; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
-        public int priority;
     }
 
     public class ResourceRequest : AsyncOperation

@@ -289,12 +289,12 @@ namespace UnityEngine
 
         /// <summary>
         /// Calls a message method by name, with the argument when it takes one. A method that
-        /// returns IEnumerator (such as Start) runs as a coroutine. Returns false when there is none.
+        /// returns IEnumerator (such as Start) runs as a coroutine.
         /// </summary>
-        internal static bool Call(Behaviour target, string name, object arg, bool withArg)
+        internal static void Call(Behaviour target, string name, object arg, bool withArg)
         {
             MethodInfo[] methods = Methods(target.GetType(), name);
-            if (methods.Length == 0) return false;
+            if (methods.Length == 0) return;
             MethodInfo chosen = null;
             foreach (MethodInfo m in methods)
             {
@@ -302,19 +302,11 @@ namespace UnityEngine
                 if (withArg && ps.Length == 1 && (arg == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(arg))) { chosen = m; break; }
                 if (ps.Length == 0 && chosen == null) chosen = m;
             }
-            if (chosen == null) return false;
+            if (chosen == null) return;
             object result = Run(target, chosen, chosen.GetParameters().Length == 1 ? new object[] { arg } : null);
             IEnumerator routine = result as IEnumerator;
             MonoBehaviour mb = target as MonoBehaviour;
             if (routine != null && mb != null && !mb.m_Destroyed) mb.StartCoroutine(routine);
-            return true;
-        }
-
-        internal static object Invoke(MonoBehaviour target, string name, object arg)
-        {
-            MethodInfo[] methods = Methods(target.GetType(), name);
-            if (methods.Length == 0) return null;
-            return Run(target, methods[0], methods[0].GetParameters().Length == 1 ? new object[] { arg } : null);
         }
 
         static object Run(object target, MethodInfo m, object[] args)

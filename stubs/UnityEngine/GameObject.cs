@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     public sealed class GameObject : Object
     {
@@ -54,8 +54,6 @@ namespace UnityEngine
                 return true;
             }
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -148,31 +146,15 @@ namespace UnityEngine
             return result.ToArray();
         }
 
-        /// <summary>Calls the named method on every MonoBehaviour of this object.</summary>
+        /// <summary>Calls the named method on every MonoBehaviour of this object (NGUI sends with DontRequireReceiver).</summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!activeInHierarchy) return;
-            bool received = false;
             foreach (Component c in m_Components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
-                if (mb == null || mb.m_Destroyed) continue;
-                received |= Engine.Call(mb, methodName, value, true);
+                if (mb != null && !mb.m_Destroyed) Engine.Call(mb, methodName, value, true);
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
-            }
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         }
 
         /// <summary>Finds an active object by name, or by path from a root when the name holds '/'.</summary>

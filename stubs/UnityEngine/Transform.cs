@@ -62,26 +62,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return m_Children[index]; }
 
-        public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
-
-        public void SetAsLastSibling()
-        {
-            if (m_Parent == null) return;
-            m_Parent.m_Children.Remove(this);
-            m_Parent.m_Children.Add(this);
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in m_Children.ToArray()) child.parent = null;
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true;
-            return false;
-        }
-
         /// <summary>
         /// Finds a child by name, or a descendant by a path of names split by '/'. Below a
         /// placeholder the missing part of the path is made as blank children.
@@ -134,22 +114,9 @@ namespace UnityEngine
             }
         }
 
-        public Quaternion rotation
-        {
-            get { return localRotation; }
-            set { localRotation = value; }
-        }
-
         public Vector3 localEulerAngles
         {
-            get { return localRotation.eulerAngles; }
             set { localRotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return localEulerAngles; }
-            set { localEulerAngles = value; }
         }
 
         public Vector3 InverseTransformPoint(Vector3 point)
@@ -157,13 +124,6 @@ namespace UnityEngine
             Vector3 p = position;
             Vector3 s = lossyScale;
             return new Vector3(Div(point.x - p.x, s.x), Div(point.y - p.y, s.y), Div(point.z - p.z, s.z));
-        }
-
-        public Vector3 TransformPoint(Vector3 point)
-        {
-            Vector3 p = position;
-            Vector3 s = lossyScale;
-            return new Vector3(p.x + point.x * s.x, p.y + point.y * s.y, p.z + point.z * s.z);
         }
 
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
