@@ -1,8 +1,9 @@
 // Stand-in for the game's pomelo server (gate and connector). It speaks the pomelo wire protocol
-// on 127.0.0.1 (see stubs/Pomelo/PomeloClient.cs), answers gate.gateHandler.entry with its own
+// on 127.0.0.1 (stubs/Pomelo/PomeloWire.cs), answers gate.gateHandler.entry with its own
 // host and port, and every other request with the reply kept for its route in seed.json, where a
 // string "$FIELD" becomes the request's value of FIELD. A route with no reply answers errcode 1
-// (ERROR_NOT_SEEDED). It holds no game rules. It records the requests and notifies it saw, and can
+// (ERROR_NOT_SEEDED): so do the purchases paid through the SDK's billing (buyMonthCard, buyFund,
+// recharge), which are not seeded. It holds no game rules. It records the requests and notifies it saw, and can
 // push to, or drop, its clients.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
-// Stand-in for NGUI 3.x layout and scrolling: UIGrid lays out and sorts its children, UIWrapContent
-// hands each child its index, panels and scroll views keep their values; nothing is drawn.
+// Stand-in for NGUI 3.x layout and scrolling: UIGrid lays its active children out in a row (in the
+// game's order when it sorts them), UIWrapContent hands each child its index, panels and scroll
+// views keep their values; nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -67,7 +67,10 @@ namespace UnityEngine
 
 namespace AOT
 {
-    /// <summary>Stand-in for Unity's AOT.MonoPInvokeCallbackAttribute (marks native callbacks).</summary>
+    /// <summary>
+    /// Stand-in for Unity's AOT.MonoPInvokeCallbackAttribute (marks native callbacks); the game's
+    /// LuaInterface/Delegates.cs names the namespace, its wraps use uLua's attribute of that name.
+    /// </summary>
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class MonoPInvokeCallbackAttribute : Attribute
     {
