@@ -9,8 +9,9 @@ using Xunit;
 
 /// <summary>
 /// The game started as host/ starts it: the game server stand-in (one for the whole run, so every
-/// server list names the same port), a data folder naming it, host/'s boot scene and prefab
-/// wiring, and frames. Boot starts as a new process would: the game's static state is emptied.
+/// server list names the same port), a data folder naming it (and holding the run's own
+/// PlayerPrefs), host/'s boot scene and prefab wiring, and frames. Boot starts as a new process
+/// would: the game's static state is emptied.
 /// </summary>
 static class TestGame
 {
@@ -54,6 +55,7 @@ static class TestGame
             if (type == LogType.Exception || type == LogType.Error) s_Errors.Add(condition + "\n" + stack);
         };
         Application.dataPath = Host.Program.DataFolder(s_GameFolder, Server.Port);
+        Application.persistentDataPath = System.IO.Path.Combine(Application.dataPath, "persistent");
         Host.Scenes.Boot();
         RunUntil(() => Find("LoginPanel") != null);
         Engine.RunFrame();
