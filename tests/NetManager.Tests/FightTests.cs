@@ -44,7 +44,7 @@ public class FightTests : GameTest
         return TestGame.LastSent(route);
     }
 
-    [Fact] // JOBS.md #32, #33: the chosen mode sends its entry, and the reply fills the fight data
+    [Fact] // JOBS.md #31-#33: the chosen mode sends its entry with the chosen prop skills and support, and the reply fills the fight data
     public void StageEntrySendsTheChoicesAndItsReplyFillsTheFight()
     {
         LogIn();

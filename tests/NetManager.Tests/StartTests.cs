@@ -6,7 +6,7 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-    [Fact] // JOBS.md #1, #5, #6, #7, #8, #9: the boot scene to the Lobby, as a player goes
+    [Fact] // JOBS.md #1, #5, #6, #7, #8, #9, #90, #91: the boot scene to the Lobby, as a player goes, each scene's panel opened through Lua
     public void BootSignInLoadAndLobby()
     {
         TestGame.Boot();
@@ -53,6 +53,8 @@ public class StartTests : GameTest
             "connector.playerHandler.sendGuide", "connector.activityHandler.getActivityTime",
         }, routes);
         Assert.Equal(new[] { "LoginPanel", "LoadingPanel", "StoryPanel", "LobbyPanel" }, panels);
+        Assert.Equal("Lobby", ManagerHelper.GetSceneManager().CurScene);
+        Assert.Equal("Story", ManagerHelper.GetSceneManager().LastScene);
         List<string> expected = new List<string>();
         for (int percent = 48; percent <= 100; percent += 4) expected.Add(percent + "%");
         Assert.Equal(expected, percents);
