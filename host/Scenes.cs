@@ -114,10 +114,15 @@ namespace Host
 
         /// <summary>
         /// Buttons below a prefab's root, as its asset wires them (NGUI UIButtonMessage): the
-        /// prefab, the button, and the method of the root's component that a tap calls.
+        /// prefab, the button, and the method that a tap calls on the nearest object above that has it.
         /// </summary>
         static readonly string[] Buttons =
         {
+            "BattlePrepare/BattlePreparePanel", "battleItemsSelect/NextButton", "OnNextButtonClick",
+            "BattlePrepare/BattlePreparePanel", "battleItemsSelect/ReturnButton", "OnReturnButtonClick",
+            "BattlePrepare/BattlePreparePanel", "supportSelect/StartButton", "OnStartButtonClick",
+            "BattlePrepare/BattlePreparePanel", "supportSelect/ReturnButton", "OnReturnButtonClick",
+            "BattlePrepare/BattlePreparePanel", "supportSelect/SwitchButton", "OnSupportSwitchClick",
             "Login/LoginPanel", "m_SelectServerBtn", "OnSelectServerClick",
             "Lobby/LobbyPanel", "mBtnFriend", "OnFriendButtonClick",
             "Lobby/LobbyPanel", "mBtnCollection", "OnCollectButtonClick",
@@ -208,6 +213,11 @@ namespace Host
             "BattleSettle/BattleSettlePanel", "m_LotteryView/m_TeamButton", null,
             "FriendFight/FriendFightPanel", "memberGrid/Member0", typeof(LobbySoldier),
             "FriendFight/FriendFightPanel", "memberGrid/Member1", typeof(LobbySoldier),
+            "BattlePrepare/BattlePreparePanel", "supportSelect", null,
+            "Fight/FightPanel", "m_CityWall", typeof(Fight.CityWall),
+            "Fight/FightPanel", "m_EndLessTower", null,
+            "Fight/FightPanel", "m_SoldierPropmtTip", null,
+            "Fight/FightPanel", "m_Pause/m_PausePanel", null,
         };
 
         /// <summary>
@@ -220,6 +230,9 @@ namespace Host
             "Friend/FriendPanel", "LeftShow/Reward1", null,
             "BattleSettle/BattleSettlePanel", "m_LotteryView", typeof(UIScrollView),
             "BattleSettle/BattleSettlePanel", "m_LotteryView/m_WrapContent", typeof(AutoScrollLottery),
+            "Fight/FightPanel", "m_Tower", typeof(Fight.Tower),
+            "Fight/FightPanel", "m_FoodTower", typeof(Fight.FoodTower),
+            "Fight/FightPanel", "m_WinObj", typeof(Win),
         };
 
         /// <summary>
@@ -263,9 +276,9 @@ namespace Host
             Resources.RegisterPrefab("Boot/LoadingDataTip", typeof(LoadingDataTip), typeof(GuideHelpManager), typeof(PowRecover));
             for (int i = 0; i < Buttons.Length; i += 3)
             {
-                GameObject prefab = Resources.Load<GameObject>(Buttons[i]);
-                UIButtonMessage message = prefab.transform.Find(Buttons[i + 1]).gameObject.AddComponent<UIButtonMessage>();
-                message.target = prefab;
+                Transform button = Resources.Load<GameObject>(Buttons[i]).transform.Find(Buttons[i + 1]);
+                UIButtonMessage message = button.gameObject.AddComponent<UIButtonMessage>();
+                message.target = Receiver(button, Buttons[i + 2]);
                 message.functionName = Buttons[i + 2];
             }
             for (int i = 0; i < Parts.Length; i += 3)
@@ -291,6 +304,14 @@ namespace Host
                     list.Add(field.FieldType == typeof(List<GameObject>) ? (object)part.gameObject : part);
                 }
                 field.SetValue(root, list);
+            }
+            // The fight HUD's five barracks, each showing its slot of the team in use.
+            Fight.BattleUIController hud = Resources.Load<GameObject>("Fight/FightPanel").GetComponent<Fight.BattleUIController>();
+            for (int i = 0; i < 5; i++)
+            {
+                ProduceSoldierFrame barrack = hud.transform.Find("Barrack" + i).gameObject.AddComponent<ProduceSoldierFrame>();
+                barrack.m_Index = i;
+                hud.m_BarrackList.Add(barrack);
             }
             // The map scenes' unlock sound, which LevelNode finds by its tag.
             foreach (string scene in new[] { "Instance", "SpecialLevel" })
@@ -339,6 +360,19 @@ namespace Host
                     node.starGrid.transform.Find("Star" + star);
                 }
             }
+        }
+
+        /// <summary>The nearest object from the button up whose game component has the method.</summary>
+        static GameObject Receiver(Transform button, string method)
+        {
+            for (Transform t = button; t != null; t = t.parent)
+            {
+                foreach (MonoBehaviour c in t.gameObject.GetComponents<MonoBehaviour>())
+                {
+                    if (c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) return t.gameObject;
+                }
+            }
+            return button.root.gameObject;
         }
 
         /// <summary>Each star widget below t holds its eight star sprites, as the prefab saves them.</summary>
