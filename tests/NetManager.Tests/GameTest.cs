@@ -12,6 +12,9 @@ public abstract class GameTest
 
     protected GameTest()
     {
+        // The last test's game ends as a process would: its objects go, and its socket closes.
+        Application.logMessageReceived = null;
+        foreach (GameObject root in Engine.Roots()) Object.DestroyImmediate(root);
         Engine.Reset();
         Application.logMessageReceived = (condition, stack, type) => Logged.Add(type + ": " + condition);
     }

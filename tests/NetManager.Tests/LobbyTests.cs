@@ -55,10 +55,10 @@ public class LobbyTests : GameTest
     {
         TestGame.Login();
         LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
-        LuaNetworkHelper.SendRequestPlayerNameData("诸葛云长");
-        TestGame.RunUntil(() => lobby.playerName.text == "诸葛云长");
-        Assert.Equal("诸葛云长", TestGame.LastSent("connector.playerHandler.resetNick")["NICK"].ToString());
-        Assert.Equal("诸葛云长", TestGame.Player.Nick);
+        LuaNetworkHelper.SendRequestPlayerNameData("关云长");
+        TestGame.RunUntil(() => lobby.playerName.text == "关云长");
+        Assert.Equal("关云长", TestGame.LastSent("connector.playerHandler.resetNick")["NICK"].ToString());
+        Assert.Equal("关云长", TestGame.Player.Nick);
 
         PlayerDataReq.SendRequestCDKData("ABCD1234");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
