@@ -4,8 +4,10 @@
 // engine stand-in which game MonoBehaviours each prefab's root carries, runs frames and takes a
 // player's typed commands on stdin:
 //   click <path>          tap an object (path from a root, or the end of one, or a name;
-//                         paths hold no spaces)
-//   input <path> <text>   type text into an input (or set a label)
+//                         "Row#2" is the second active Row among its siblings; no spaces)
+//   input <path> <text>   type text into the input there
+//   key <name>            press a key for one frame (Escape, Home)
+//   drop                  the game server drops its clients, as a lost line would
 //   wait <seconds>        let the game run
 //   show [path]           print the active tree with label texts, sprite names, button states
 //   quit
@@ -20,11 +22,12 @@ namespace Host
     {
         const float FrameTime = 1f / 30f;
         static bool s_Quit;
+        static GameServer.Server s_Server;
 
         public static int Main(string[] args)
         {
-            GameServer.Server server = new GameServer.Server();
-            int port = server.Start(0);
+            s_Server = new GameServer.Server();
+            int port = s_Server.Start(0);
             Application.dataPath = DataFolder(Application.dataPath, port);
             Application.persistentDataPath = Path.Combine(Application.dataPath, "persistent");
             Application.quitting += () => s_Quit = true;
@@ -36,7 +39,7 @@ namespace Host
             {
                 Command(line.Trim());
             }
-            server.Stop();
+            s_Server.Stop();
             return 0;
         }
 
@@ -76,14 +79,29 @@ namespace Host
                 case "":
                     return;
                 case "click":
-                    GameObject target = Screen.Find(arg);
-                    Console.WriteLine(target != null && UICamera.Click(target) ? "clicked " + Screen.PathOf(target) : "cannot click " + arg);
+                    Console.WriteLine(Screen.Tap(arg));
                     Run(0.2f);
                     return;
                 case "input":
                     int space = arg.IndexOf(' ');
                     GameObject field = space > 0 ? Screen.Find(arg.Substring(0, space)) : null;
                     Console.WriteLine(field != null && Screen.Type(field, arg.Substring(space + 1)) ? "typed into " + Screen.PathOf(field) : "cannot type into " + arg);
+                    Run(0.2f);
+                    return;
+                case "key":
+                    KeyCode key;
+                    if (!Enum.TryParse(arg, true, out key))
+                    {
+                        Console.WriteLine("no key " + arg + "; keys: " + string.Join(", ", Enum.GetNames(typeof(KeyCode))));
+                        return;
+                    }
+                    Input.PressKey(key);
+                    Console.WriteLine("pressed " + key);
+                    Run(0.2f);
+                    return;
+                case "drop":
+                    s_Server.Drop();
+                    Console.WriteLine("the game server dropped its clients");
                     Run(0.2f);
                     return;
                 case "wait":
@@ -97,7 +115,7 @@ namespace Host
                     s_Quit = true;
                     return;
                 default:
-                    Console.WriteLine("commands: click <path>, input <path> <text>, wait <seconds>, show [path], quit");
+                    Console.WriteLine("commands: click <path>, input <path> <text>, key <name>, drop, wait <seconds>, show [path], quit");
                     return;
             }
         }

@@ -1,45 +1,127 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
+using LuaFramework;
+using LuaFramework.Manager;
 using UnityEngine;
 
 namespace Host
 {
-    /// <summary>What a player sees and touches: objects found by path, typing, and the printed screen.</summary>
+    /// <summary>What a player sees and touches: objects found by path, taps, typing, and the printed screen.</summary>
     public static class Screen
     {
+        /// <summary>The object's path from its root; a name shared by active siblings carries its place, as "Row#2".</summary>
         public static string PathOf(GameObject go)
         {
-            string path = go.name;
-            for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+            string path = Part(go.transform);
+            for (Transform t = go.transform.parent; t != null; t = t.parent) path = Part(t) + "/" + path;
             return path;
         }
 
-        /// <summary>An active object by its path from a root, by the end of its path, or by name.</summary>
+        static string Part(Transform t)
+        {
+            int place = Place(t);
+            return place > 0 ? t.name + "#" + place : t.name;
+        }
+
+        /// <summary>1 and on among the active siblings of the same name, or 0 when the name is its own.</summary>
+        static int Place(Transform t)
+        {
+            if (t.parent == null) return 0;
+            int place = 0, same = 0;
+            foreach (Transform sibling in t.parent)
+            {
+                if (sibling.name != t.name || !sibling.gameObject.activeSelf) continue;
+                same++;
+                if (sibling == t) place = same;
+            }
+            return same > 1 ? place : 0;
+        }
+
+        /// <summary>
+        /// An active object by its path from a root, by the end of its path, or by name; "Row#2" is
+        /// the second active "Row" among its siblings. Finds only what exists: it makes nothing.
+        /// </summary>
         public static GameObject Find(string path)
         {
             if (path.Length == 0) return null;
-            GameObject go = GameObject.Find(path);
-            if (go != null) return go;
+            string[] parts = path.Trim('/').Split('/');
             foreach (GameObject candidate in Engine.AllSceneObjects())
             {
-                if (candidate.activeInHierarchy && PathOf(candidate).EndsWith("/" + path)) return candidate;
+                if (candidate.activeInHierarchy && Ends(candidate.transform, parts)) return candidate;
             }
             return null;
         }
 
+        static bool Ends(Transform t, string[] parts)
+        {
+            for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+            {
+                if (t == null) return false;
+                string part = parts[i];
+                int hash = part.LastIndexOf('#');
+                int place;
+                if (hash > 0 && int.TryParse(part.Substring(hash + 1), out place))
+                {
+                    if (t.name != part.Substring(0, hash) || Math.Max(Place(t), 1) != place) return false;
+                }
+                else if (t.name != part) return false;
+            }
+            return true;
+        }
+
+        /// <summary>A player's tap: what it hit, as host/ says it ("clicked ...", "cannot click ...", "nothing took the tap on ...").</summary>
+        public static string Tap(string path)
+        {
+            GameObject target = Find(path);
+            if (target == null || !UICamera.CanClick(target)) return "cannot click " + path;
+            if (!TakesTap(target)) return "nothing took the tap on " + PathOf(target);
+            UICamera.Click(target);
+            return "clicked " + PathOf(target);
+        }
+
+        /// <summary>
+        /// True when a tap on the object reaches the game: a UIEventListener delegate, a
+        /// UIButtonMessage, an OnClick method of a game component, or the Lua table's OnClick behind
+        /// a LuaBehaviour.
+        /// </summary>
+        public static bool TakesTap(GameObject go)
+        {
+            foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+            {
+                UIEventListener listener = c as UIEventListener;
+                if (listener != null)
+                {
+                    if (listener.onClick != null) return true;
+                    continue;
+                }
+                UIButtonMessage message = c as UIButtonMessage;
+                if (message != null)
+                {
+                    if (message.target != null) return true;
+                    continue;
+                }
+                if (c is LuaBehaviour)
+                {
+                    LuaScriptMgr lua = AppFacade.Instance.GetManager<LuaScriptMgr>(ManagerName.Lua);
+                    if (lua != null && lua.lua[go.name + ".OnClick"] != null) return true;
+                    continue;
+                }
+                foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (m.Name == "OnClick" && m.GetParameters().Length <= 1) return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>Types text into the UIInput on the object, as a player's keyboard would.</summary>
         public static bool Type(GameObject go, string text)
         {
-            if (!go.activeInHierarchy) return false;
-            UIInput input = go.GetComponent<UIInput>();
-            if (input != null)
-            {
-                input.Type(text);
-                return true;
-            }
-            UILabel label = go.GetComponent<UILabel>();
-            if (label == null) return false;
-            label.text = text;
+            UIInput[] inputs = go.GetComponents<UIInput>();
+            if (inputs.Length == 0) return false;
+            inputs[0].Type(text);
             return true;
         }
 
@@ -64,7 +146,7 @@ namespace Host
 
         static void Print(Transform t, int depth, StringBuilder sb)
         {
-            sb.Append(' ', depth * 2).Append(t.name);
+            sb.Append(' ', depth * 2).Append(Part(t));
             List<string> notes = new List<string>();
             foreach (Component c in t.gameObject.GetComponents<Component>())
             {

@@ -48,10 +48,10 @@ public class UICamera : MonoBehaviour
         if (go == null || !go.activeInHierarchy) return false;
         list.RemoveAll(c => c == null);
         if (list.Count > 0 && (list[0].eventReceiverMask.value & (1 << go.layer)) == 0) return false;
-        UIButton button = go.GetComponent<UIButton>();
-        if (button != null && !button.isEnabled) return false;
-        Collider collider = go.GetComponent<Collider>();
-        return collider == null || collider.enabled;
+        // GetComponents: a tap looks at what the object carries and adds nothing to a placeholder.
+        foreach (UIButton button in go.GetComponents<UIButton>()) if (!button.isEnabled) return false;
+        foreach (Collider collider in go.GetComponents<Collider>()) if (!collider.enabled) return false;
+        return true;
     }
 
     /// <summary>A tap on the object: OnPress(true), OnPress(false), OnClick. False when it cannot be tapped.</summary>

@@ -11,21 +11,11 @@ public class UIGrid : MonoBehaviour
 
     public Sorting sorting;
     public float cellWidth = 200f;
-    public bool repositionNow;
     public Comparison<Transform> onCustomSort;
 
     void Start()
     {
         Reposition();
-    }
-
-    void Update()
-    {
-        if (repositionNow)
-        {
-            repositionNow = false;
-            Reposition();
-        }
     }
 
     /// <summary>The children that take part in the layout, in layout order.</summary>
@@ -170,11 +160,8 @@ public class UIWrapContent : MonoBehaviour
 
 public class UICenterOnChild : MonoBehaviour
 {
-    public GameObject centeredObject;
-
     public void CenterOn(Transform target)
     {
-        centeredObject = target == null ? null : target.gameObject;
     }
 }
 

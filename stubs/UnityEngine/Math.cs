@@ -70,7 +70,6 @@ namespace UnityEngine
         Vector3 m_Euler;
 
         public static Quaternion identity { get { return new Quaternion(); } }
-        public Vector3 eulerAngles { get { return m_Euler; } }
 
         public static Quaternion Euler(Vector3 euler) { return new Quaternion { m_Euler = euler }; }
     }

@@ -37,6 +37,12 @@ namespace UnityEngine
         static void Write(LogType type, string message, string stackTrace)
         {
             Console.WriteLine(type == LogType.Log ? message : "[" + type + "] " + message);
+            if (type == LogType.Exception && stackTrace != null)
+            {
+                // An exception prints with the first lines of its stack, where the game threw it.
+                string[] lines = stackTrace.Split('\n');
+                for (int i = 0; i < Math.Min(3, lines.Length); i++) Console.WriteLine("    " + lines[i].Trim());
+            }
             Application.LogCallback handler = Application.logMessageReceived;
             if (handler != null) handler(message, stackTrace, type);
         }

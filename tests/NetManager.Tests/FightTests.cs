@@ -172,7 +172,7 @@ public class FightTests : GameTest
         Assert.Equal("0/10", ui.m_Food.m_FoodLabel.text);
         Assert.False(ui.m_BarrackList[2].gameObject.activeSelf);
 
-        UICamera.Click(ui.m_BarrackList[0].gameObject);
+        Assert.True(UICamera.Click(ui.m_BarrackList[0].gameObject));
         Assert.Empty(LocalPlayer.Instance.m_FieldList);
         Engine.Wait(5.1f);
         Assert.True(ui.m_SoldierPropmtTip.activeSelf);

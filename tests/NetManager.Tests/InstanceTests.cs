@@ -135,7 +135,7 @@ public class InstanceTests : GameTest
         Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
     }
 
-    [Fact] // JOBS.md #29: a claimed chapter reward adds its items, and the glow is checked again a second later
+    [Fact] // JOBS.md #29: a claimed chapter reward adds its items
     public void AChapterRewardAddsItsItems()
     {
         OpenMap();

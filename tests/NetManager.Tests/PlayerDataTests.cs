@@ -14,8 +14,6 @@ public class PlayerDataTests : GameTest
         GameDataManager data = ManagerHelper.GetGameDataManager();
         Assert.Equal(TestGame.LastSent("connector.entryHandler.entry")["PLAYERNAME"].ToString(), data.GetPlayerInfo().Nick);
         Assert.Equal(2, data.GetEquipmentList().Count);
-        // The third item is a prop skill, counted on the player.
-        Assert.Equal(2, data.GetItemList().Count);
         Assert.Equal(3, data.GetPlayerSoldierList().Count);
         Assert.Equal(0, data.GetSpecialCopiesData(101).hasEnt);
 

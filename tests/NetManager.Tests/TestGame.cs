@@ -182,11 +182,11 @@ static class TestGame
         public void Dispose() { m_Undo(); }
     }
 
-    /// <summary>A player's tap on an active object; fails when it cannot be tapped.</summary>
+    /// <summary>A player's tap on an active object, as host/ gives it; fails when it cannot be tapped or nothing takes it.</summary>
     public static void Click(string path)
     {
-        GameObject go = Find(path);
-        Assert.True(go != null && UICamera.Click(go), "cannot click " + path);
+        string said = Host.Screen.Tap(path);
+        Assert.True(said.StartsWith("clicked "), said);
         Engine.RunFrame();
     }
 

@@ -80,7 +80,7 @@ public class UtilityJobTests : GameTest
         GameObject go = new GameObject("Button");
         UIPlaySoundTime sound = go.AddComponent<UIPlaySoundTime>();
         sound.audioClip = new AudioClip();
-        UICamera.Click(go);
+        Assert.True(UICamera.Click(go));
         Assert.Null(listener.GetComponent<AudioSource>());
         Engine.Wait(3.1f);
         UICamera.Click(go);
@@ -129,6 +129,30 @@ public class UtilityJobTests : GameTest
         {
             Directory.Delete(Application.persistentDataPath, true);
             Application.persistentDataPath = saved;
+        }
+    }
+
+    [Fact] // JOBS.md #112: the bundle test loads the shared and prepare bundles in turn and makes the friend box from the prefab bundle
+    public void AssetBundleTestMakesTheFriendBoxFromItsBundles()
+    {
+        string saved = Application.dataPath;
+        Application.dataPath = Directory.CreateTempSubdirectory().FullName;
+        try
+        {
+            string bundles = Path.Combine(Application.dataPath, "Resources", "AssetBundle");
+            Directory.CreateDirectory(bundles);
+            foreach (string name in new[] { "Public_Atlas", "Public_Animation", "Public_Effect", "Public_Texture", "BattlePrepare_Atlas", "BattlePrepare_Prefeb" })
+            {
+                File.WriteAllBytes(Path.Combine(bundles, name + ".assetbundle"), new byte[] { 1 });
+            }
+            new GameObject("Test").AddComponent<TestAssetBundle>();
+            Engine.Wait(0.2f);
+            Assert.NotNull(GameObject.Find("FriendSelectBox(Clone)"));
+        }
+        finally
+        {
+            Directory.Delete(Application.dataPath, true);
+            Application.dataPath = saved;
         }
     }
 }
