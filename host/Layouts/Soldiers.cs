@@ -13,6 +13,9 @@ namespace Host
                 "SoldierCompound", typeof(SoldierCompoundController),
                 "SoldierEvolve", typeof(SoldierEvolveController),
                 "Collection", typeof(TabController),
+                "Team", new System.Type[0],
+                "Upgrade", new System.Type[0],
+                "Treasure", new System.Type[0],
             },
             Prefabs = new object[]
             {
