@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Host
 {
     public static partial class Scenes
@@ -56,6 +58,17 @@ namespace Host
                 "Friend/ApplyInfo", "AcceptBut", "OnClickOnConfirm",
                 "Friend/ApplyInfo", "CancleBut", "OnClickCancle",
                 "Friend/LastGrid", "SearchButton", "ClickLastGridOne",
+                "Friend/FriendPanel", "ReturnButton", "ClickCanleButton",
+                "InstancePVP/InstancePVPPanel", "mBtnLeft", "LeftButClick",
+                "InstancePVP/InstancePVPPanel", "mBtnRight", "RightButClick",
+                "InstancePVP/InstancePVPPanel", "ReturnButton", "OnReturnButton",
+                "InstancePVP/InstancePVPPanel", "ShopButton", "OnClickArenaShop",
+                "InstancePVP/InstancePVPPanel", "mBtnAncientBattle", "OnFightButton",
+                "Arena/FriendRanking", "m_headIcon", "OnClickHeadIcon",
+                "EndLess/EndLessPanel", "IntroduceButton", "OnClickIntroducePanelOpen",
+                "EndLess/EndLessPanel", "IntroducePanel/CloseButton", "OnClickIntroducePanelCancle",
+                "BossFight/BossFightPanel", "m_rankRewardPanel/CloseButton", "OnClickIntroducePanelCancle",
+                "BossFight/BossFightPanel", "m_rankBossPanel/CloseButton", "OnClickRankBossCancle",
                 "FriendFight/FriendFightPanel", "m_fightBut", "ClickFightFriendBut",
                 "FriendFight/FriendFightPanel", "m_helpBut", "ClickFriendHelpBut",
                 "FriendFight/FriendFightPanel", "CollectButton", "ClickCollectBut",
@@ -66,23 +79,95 @@ namespace Host
             {
                 "Friend/FriendPanel", "LeftShow/Reward0", null,
                 "Friend/FriendPanel", "LeftShow/Reward1", null,
+                // The Lua panels' parts: the arena's fight button and match panel, the arena shop.
+                "Arena/ArenaPanel", "FightButton", null,
+                "Arena/ArenaPanel", "MatchPanel/Grid", typeof(UIGrid),
+                "Arena/ArenaPanel", "MatchPanel/CloseButton", null,
+                "Arena/ArenaPlayerInfo", "m_headIcon", typeof(UITexture),
+                "Arena/ArenaPlayerInfo", "m_rankName", typeof(UILabel),
+                "Arena/ArenaPlayerInfo", "m_RankScore", typeof(UILabel),
+                "Arena/ArenaShopPanel", "TimeLabel", typeof(UILabel),
+                "Arena/ArenaShopPanel", "CurrencyLabel", typeof(UILabel),
+                "Arena/ArenaShopPanel", "RefreshButton", null,
+                "Arena/ArenaShopPanel", "CloseButton", null,
+                "Arena/ArenaShopPanel", "Grid", typeof(UIGrid),
+                "Arena/Arena_Item", "Num", typeof(UILabel),
+                "Arena/Arena_Item", "Cost", typeof(UILabel),
+                "Arena/Arena_Item", "BuyButton", null,
+                "Arena/Arena_Item", "Sold", null,
             },
             Popups = new object[]
             {
                 "Arena/ArenaPanel", "battleRecord", null,
                 "Arena/ArenaPanel", "battleReward", null,
                 "Arena/ArenaPanel", "m_Openobj", null,
+                "Arena/ArenaPanel", "boxEmpty", null,
+                "Arena/ArenaPanel", "boxRewardEmpty", null,
+                "Arena/ArenaPanel", "m_RewardTemp", null,
+                "Arena/ArenaPanel", "MatchPanel", null,
                 "EndLess/EndLessPanel", "IntroducePanel", null,
                 "BossFight/BossFightPanel", "m_rankRewardPanel", null,
                 "BossFight/BossFightPanel", "m_rankBossPanel", null,
                 "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank0", typeof(ArenaEveryInfo),
                 "BossFight/BossFightPanel", "m_bossrank/m_WrapContent/Rank1", typeof(ArenaEveryInfo),
+                "BossFight/BossFightPanel", "m_reward/m_WrapContent/Reward0", typeof(BossRewardEveryInfo),
+                "BossFight/BossFightPanel", "m_reward/m_WrapContent/Reward1", typeof(BossRewardEveryInfo),
+                "BossFight/BossFightPanel", "m_reward/m_WrapContent/Reward2", typeof(BossRewardEveryInfo),
                 "Friend/FriendPanel", "ClickFriendPanel", null,
                 "Friend/FriendPanel", "friendHeartShow", null,
                 "Friend/FriendPanel", "RightShow/NoBindingPanel", null,
                 "Friend/ApplyInfo", "NewShow", null,
+                "Friend/FriendPanel", "FriendTempObj", null,
+                "Friend/FriendPanel", "boxApplyEmpty", null,
+                "Friend/FriendNew", "NoSelectHelp", null,
+                "Friend/ApplyInfo", "NoSelectHelp", null,
+                "Friend/LastGrid", "NoSelectHelp", null,
                 "FriendFight/FriendFightPanel", "memberGrid/Member0", typeof(LobbySoldier),
                 "FriendFight/FriendFightPanel", "memberGrid/Member1", typeof(LobbySoldier),
+            },
+            Build = () =>
+            {
+                // The hub's carousel: the mode buttons in the grid of the row that the arrows move;
+                // the move's end gives the input back.
+                InstancePVP hub = Resources.Load<GameObject>("InstancePVP/InstancePVPPanel").GetComponent<InstancePVP>();
+                hub.mGrid.transform.parent = hub.m_moveObj.transform;
+                foreach (GameObject mode in new[] { hub.mBtnEndless, hub.mBtnPVP, hub.mBtnBoss, hub.mBtnAncientBattle, hub.transform.Find("TrackPVPButton").gameObject })
+                {
+                    mode.transform.parent = hub.mGrid.transform;
+                }
+                TweenPosition move = hub.m_moveObj.AddComponent<TweenPosition>();
+                move.enabled = false;
+                move.onFinished.Add(new EventDelegate(hub, "EndMoveFuc"));
+
+                // The arena's records and rewards go into their popups' scroll views, whose grids
+                // are the ones the close buttons clear.
+                ArenaController arena = Resources.Load<GameObject>("Arena/ArenaPanel").GetComponent<ArenaController>();
+                arena.RecordScrollView.transform.parent = arena.battleRecord.transform;
+                arena.RewardScrollView.transform.parent = arena.battleReward.transform;
+                Object.DestroyImmediate(arena.recordInfoGrid.gameObject);
+                Object.DestroyImmediate(arena.rewardInfoGrid.gameObject);
+                arena.recordInfoGrid = arena.RecordScrollView.transform.Find("Grid").gameObject.AddComponent<UIGrid>();
+                arena.rewardInfoGrid = arena.RewardScrollView.transform.Find("Grid").gameObject.AddComponent<UIGrid>();
+
+                // The boss lists in their panels; a reward row shows four reward slots.
+                BossFightController boss = Resources.Load<GameObject>("BossFight/BossFightPanel").GetComponent<BossFightController>();
+                boss.m_reward.transform.parent = boss.m_rankRewardPanel.transform;
+                boss.m_bossrank.transform.parent = boss.m_rankBossPanel.transform;
+                foreach (BossRewardEveryInfo row in boss.m_reward.m_WrapContent.gameObject.GetComponentsInChildren<BossRewardEveryInfo>(true))
+                {
+                    for (int i = 0; i < 4; i++) row.NodeInfo.Add(row.transform.Find("Node" + i).gameObject);
+                }
+
+                // The invite rows, one a platform, each with its invite button.
+                FriendController friends = Resources.Load<GameObject>("Friend/FriendPanel").GetComponent<FriendController>();
+                for (int i = 0; i < 3; i++)
+                {
+                    FriendInviteEveryInfo invite = friends.InviteFriendsGrid.transform.Find("Invite" + i).gameObject.AddComponent<FriendInviteEveryInfo>();
+                    invite.Num = i + 1;
+                    UIButtonMessage message = invite.transform.Find("InviteButton").gameObject.AddComponent<UIButtonMessage>();
+                    message.target = invite.gameObject;
+                    message.functionName = "ClickInviteButton";
+                }
             },
         };
     }

@@ -96,10 +96,14 @@ public class UIButtonMessage : MonoBehaviour
     }
 }
 
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
+    /// <summary>A prefab's delegate: the method of that name on the target.</summary>
+    public MonoBehaviour target;
+    public string methodName;
     readonly Callback m_Callback;
 
     public EventDelegate(Callback call)
@@ -107,9 +111,16 @@ public class EventDelegate
         m_Callback = call;
     }
 
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        this.target = target;
+        this.methodName = methodName;
+    }
+
     public void Execute()
     {
         if (m_Callback != null) m_Callback();
+        else if (target != null) target.gameObject.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
     }
 
     public static void Execute(List<EventDelegate> list)

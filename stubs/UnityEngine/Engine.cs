@@ -384,7 +384,16 @@ namespace UnityEngine
                 return result;
             }
             copy = type.IsSerializable;
-            return value;
+            // A serializable class of the game or a stand-in is copied by value, as Unity's
+            // serializer does.
+            if (!copy || type.Assembly == typeof(object).Assembly) return value;
+            object clone = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            foreach (FieldInfo f in SerializedFields(type))
+            {
+                bool c;
+                f.SetValue(clone, Remap(f.GetValue(value), map, out c));
+            }
+            return clone;
         }
     }
 }

@@ -254,10 +254,12 @@ namespace NetManager
 		
 		public static void OnResponsePvpRevenge(NetEventBase ev)
 		{
-			CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData> (ev.eventValue);
+			CommonResult<FriendInfoData> result = NetCommonTools.AnalysisData<FriendInfoData> (ev.eventValue);
 			if(result.errcode == -1)
 			{
-
+				// The record's opponent is the one the fight goes out against.
+				PlayerDataManager.GetInstance().SetFriendInfoData(result.data);
+				PlayerDataManager.GetInstance().SetFriendSignleData(result.data.friendId,result.data.serverTime);
 			}
 			
 			EventHelper.OnRespone("connector.battleHandler.revenge",result.errcode);
