@@ -95,6 +95,13 @@ namespace Host
                 "Arena/Arena_Item", "Cost", typeof(UILabel),
                 "Arena/Arena_Item", "BuyButton", null,
                 "Arena/Arena_Item", "Sold", null,
+                // The special-level screen's entry rows (its Lua) and the diamonds they cost.
+                "SpecialLevel/SpecialLevelPanel", "DiamondLabel", typeof(UILabel),
+                "SpecialLevel/SpecialLevelPanel", "EntryGrid", typeof(UIGrid),
+                "SpecialLevel/SpecialLevelPanel", "EntryGrid/Entry/Copy", typeof(UILabel),
+                "SpecialLevel/SpecialLevelPanel", "EntryGrid/Entry/Entries", typeof(UILabel),
+                "SpecialLevel/SpecialLevelPanel", "EntryGrid/Entry/Bought", typeof(UILabel),
+                "SpecialLevel/SpecialLevelPanel", "EntryGrid/Entry/BuyButton", null,
             },
             Popups = new object[]
             {
@@ -105,6 +112,7 @@ namespace Host
                 "Arena/ArenaPanel", "boxRewardEmpty", null,
                 "Arena/ArenaPanel", "m_RewardTemp", null,
                 "Arena/ArenaPanel", "MatchPanel", null,
+                "SpecialLevel/SpecialLevelPanel", "EntryGrid/Entry", null,
                 "EndLess/EndLessPanel", "IntroducePanel", null,
                 "BossFight/BossFightPanel", "m_rankRewardPanel", null,
                 "BossFight/BossFightPanel", "m_rankBossPanel", null,

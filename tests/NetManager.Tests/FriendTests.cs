@@ -21,7 +21,7 @@ public class FriendTests : GameTest
         return screen.friendGrid.transform.GetChild(index).GetComponent<FriendEveryInfo>();
     }
 
-    [Fact] // JOBS.md #57, #64: the friend list by level with who can be helped, the invite ladder and the application heart
+    [Fact] // JOBS.md #57, #64: the friend list by level with who can be helped, the invite ladder and the application heart; Return goes to the Lobby
     public void FriendListShowsWhoCanBeHelpedTheLadderAndTheHeart()
     {
         FriendController screen;
@@ -41,6 +41,9 @@ public class FriendTests : GameTest
         Assert.True(screen.friendHeartShow.activeSelf);
         Assert.True(screen.RightShow.transform.FindChild("ShowInfo").gameObject.activeSelf);
         Assert.False(screen.RightShow.transform.FindChild("NoBindingPanel").gameObject.activeSelf);
+        Assert.Null(TestGame.Find("FriendPanel/FriendTempObj"));
+        Assert.Null(TestGame.Find("FriendPanel/boxApplyEmpty"));
+        Assert.Null(TestGame.Find("LastGrid(Clone)/NoSelectHelp"));
 
         // The data the stage and support screens read.
         PlayerDataManager data = PlayerDataManager.GetInstance();
@@ -50,6 +53,10 @@ public class FriendTests : GameTest
         Assert.False(data.IsFriend(10005));
         List<SupportPlayer> support = data.GetSupportFriendDate();
         Assert.Equal(new[] { 1, 0 }, new[] { support.Find(s => s.playerID == 10003).IsNotHelp, support.Find(s => s.playerID == 10002).IsNotHelp });
+
+        TestGame.Click("FriendPanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
+        Assert.Equal(NoneFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
     [Fact] // JOBS.md #58: the applications open with the heart cleared; accepting one adds that applicant; closing tells the server
@@ -67,7 +74,7 @@ public class FriendTests : GameTest
         Assert.False(screen.friendApplyGrid.transform.GetChild(1).FindChild("NewShow").gameObject.activeSelf);
         Assert.NotEqual(first.localPosition, screen.friendApplyGrid.transform.GetChild(1).localPosition);
 
-        TestGame.Await("connector.friendHandler.disposeApplication", () => Assert.True(UICamera.Click(first.FindChild("AcceptBut").gameObject)));
+        TestGame.Await("connector.friendHandler.disposeApplication", () => TestGame.Click("ApplyInfo(Clone)#1/AcceptBut"));
         Assert.Equal("10004", TestGame.LastSent("connector.friendHandler.disposeApplication")["FRIENDID"].ToString());
         Assert.Equal("1", TestGame.LastSent("connector.friendHandler.disposeApplication")["MARK"].ToString());
         Assert.True(PlayerDataManager.GetInstance().IsFriend(10004));
@@ -83,33 +90,38 @@ public class FriendTests : GameTest
         Assert.True(screen.boxApplyEmpty.activeSelf);
     }
 
-    [Fact] // JOBS.md #59: a searched id is asked for unless already a friend; an invitation counts
+    /// <summary>Taps the search tile and types into the input box it opens.</summary>
+    static void Search(string text)
+    {
+        TestGame.Click("LastGrid(Clone)/SearchButton");
+        Host.Screen.Type(TestGame.Find("InputField(Clone)/inputText"), text);
+    }
+
+    [Fact] // JOBS.md #59: a searched id is asked for unless already a friend; the box cancels; an invitation counts
     public void SearchAsksForANewIdAndAnInvitationCounts()
     {
-        FriendController screen = OpenFriends();
-        TestGame.Click("LastGrid(Clone)/SearchButton");
-        UIMessageBox input = TestGame.Find("InputField(Clone)").GetComponent<UIMessageBox>();
-        input.inputText.Type("10002");
+        OpenFriends();
+        Search("10002");
         int sent = TestGame.Server.Requests.Count;
-        input.OnConfirmButtonClick(null);
-        TestGame.WaitFor("MessageBoxPanel");
+        TestGame.Click("InputField(Clone)/ConfirmButton");
+        TestGame.RunUntil(() => TestGame.MessageBox() != null);
         Assert.Equal("该玩家已经是您的好友", TestGame.MessageBox());
         Assert.Equal(sent, TestGame.Server.Requests.Count);
         TestGame.Click("MessageBoxPanel");
 
-        TestGame.Click("LastGrid(Clone)/SearchButton");
-        input = TestGame.Find("InputField(Clone)").GetComponent<UIMessageBox>();
-        input.inputText.Type("10009");
-        TestGame.Await("connector.friendHandler.searchFriend", () => input.OnConfirmButtonClick(null));
+        Search("10009");
+        TestGame.Await("connector.friendHandler.searchFriend", () => TestGame.Click("InputField(Clone)/ConfirmButton"));
         Assert.Equal("10009", TestGame.LastSent("connector.friendHandler.searchFriend")["TARGET"].ToString());
         TestGame.RunUntil(() => TestGame.MessageBox() == "添加好友成功");
+        TestGame.Click("MessageBoxPanel");
+        Search("10010");
+        TestGame.Click("InputField(Clone)/CancelButton");
+        Assert.Null(TestGame.Find("InputField(Clone)"));
 
-        // A row of the invite list, as the screen's prefab holds it.
-        FriendInviteEveryInfo invite = screen.InviteFriendsGrid.transform.Find("Invite0").gameObject.AddComponent<FriendInviteEveryInfo>();
-        invite.Num = 3;
-        TestGame.Await("connector.friendHandler.sendFriendInvitation", invite.ClickInviteButton);
+        TestGame.Await("connector.friendHandler.sendFriendInvitation", () => TestGame.Click("Invite2/InviteButton"));
         Assert.Equal("3", TestGame.LastSent("connector.friendHandler.sendFriendInvitation")["PLATFORMID"].ToString());
         Assert.Equal(1, TestGame.Player.InNum);
+        Assert.Equal(sent + 2, TestGame.Server.Requests.Count);
     }
 
     [Fact] // JOBS.md #60: helping a friend asks to confirm, then greys the row and counts the help; fifty a day at most
@@ -118,7 +130,7 @@ public class FriendTests : GameTest
         FriendController screen = OpenFriends();
         PlayerInfo player = TestGame.Player;
         FriendEveryInfo row = Row(screen, 0);
-        Assert.True(UICamera.Click(row.SelectHelp));
+        TestGame.Click("FriendNew(Clone)#1/SelectHelp");
         FriendHelpOpenAction confirm = TestGame.Find("FriendHelpPanel(Clone)").GetComponent<FriendHelpOpenAction>();
         Assert.Equal("0/50", confirm.helpNum.text);
         TestGame.Await("connector.friendHandler.helpFriend", () => TestGame.Click("FriendHelpPanel(Clone)/ConfirmButton"));
@@ -131,27 +143,26 @@ public class FriendTests : GameTest
         Assert.Equal("友情点已发放，请在邮箱内查收!", TestGame.MessageBox());
 
         player.FHTime = 50;
-        Assert.True(UICamera.Click(Row(screen, 1).SelectHelp));
+        TestGame.Click("FriendNew(Clone)#2/SelectHelp");
         Engine.RunFrame();
         Assert.Null(TestGame.Find("FriendHelpPanel(Clone)"));
     }
 
-    /// <summary>From the Friend screen, a tap on the first friend's head opens the friend's room.</summary>
-    static FriendLobbyController OpenRoom(FriendController screen)
+    /// <summary>From the Friend screen, a tap on a friend's head (the first by default) opens the friend's room.</summary>
+    static FriendLobbyController OpenRoom(int row = 1)
     {
-        TestGame.Await("connector.friendHandler.entryFriendRoom", () => Assert.True(UICamera.Click(Row(screen, 0).HeadIdValue.gameObject)));
+        TestGame.Await("connector.friendHandler.entryFriendRoom", () => TestGame.Click("FriendNew(Clone)#" + row + "/HeadIdValue"));
         return TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>();
     }
 
     [Fact] // JOBS.md #61: a friend's room shows the main team, greys fight and help by the rules, and returns to the friends
     public void FriendRoomShowsTheTeamAndGreysWhatTheRulesForbid()
     {
-        FriendController screen;
         using (TestGame.Answer("connector.friendHandler.getFriendData", FRIENDS))
         {
-            screen = OpenFriends();
+            OpenFriends();
         }
-        FriendLobbyController room = OpenRoom(screen);
+        FriendLobbyController room = OpenRoom();
 
         Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
         Assert.Equal("关羽", room.playerName.text);
@@ -166,7 +177,7 @@ public class FriendTests : GameTest
         // 张飞 has no team ready and was helped lately: fight and help are greyed.
         Assert.True(room.m_fightBut.transform.FindChild("NoShow").gameObject.activeSelf);
         Assert.True(room.m_helpBut.transform.FindChild("NoShow").gameObject.activeSelf);
-        Assert.False(UICamera.Click(room.m_helpBut));
+        Assert.StartsWith("cannot click", Host.Screen.Tap("FriendFightPanel/m_helpBut"));
 
         TestGame.Click("FriendFightPanel/ReturnButton");
         TestGame.WaitFor("FriendPanel");
@@ -175,7 +186,8 @@ public class FriendTests : GameTest
     [Fact] // JOBS.md #62: from a friend's room, the friend's collection and treasures open in friend mode
     public void FriendsCollectionAndTreasuresOpenInFriendMode()
     {
-        OpenRoom(OpenFriends());
+        OpenFriends();
+        OpenRoom();
         TestGame.Await("connector.friendHandler.friendCollection", () => TestGame.Click("FriendFightPanel/CollectButton"));
         TabController collection = TestGame.WaitFor("CollectionPanel").GetComponent<TabController>();
         Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.friendCollection")["FRIENDID"].ToString());
@@ -186,9 +198,24 @@ public class FriendTests : GameTest
         TestGame.Click("CollectionPanel/ReturnButton");
         TestGame.WaitFor("LobbyPanel");
         TestGame.Click("LobbyPanel/mBtnFriend");
-        OpenRoom(TestGame.WaitFor("FriendPanel").GetComponent<FriendController>());
+        TestGame.WaitFor("FriendPanel");
+        OpenRoom();
         TestGame.Await("connector.friendHandler.friendTreasure", () => TestGame.Click("FriendFightPanel/TreasureButton"));
         TestGame.WaitFor("TreasurePanel");
+        Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.friendTreasure")["FRIENDID"].ToString());
         Assert.Equal(101, PlayerDataManager.GetInstance().GetFriendTreasures()[0].Fr1Id);
+        Assert.Equal(GameScene.FriendFight, ManagerHelper.GetSceneManager().LastScene);
+    }
+
+    [Fact] // JOBS.md #63: a friend with a team is fought from the room: through the prepare screen into the fight against that friend
+    public void FightingAFriendGoesOutAgainstThatFriend()
+    {
+        OpenFriends();
+        OpenRoom(2);
+        TestGame.Await("connector.friendHandler.friendBattle", () => TestGame.Click("FriendFightPanel/m_fightBut"));
+        PvpTests.StartFight();
+        Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.friendBattle")["FRIENDID"].ToString());
+        Assert.Equal("10003", TestGame.LastSent("connector.battleHandler.entryFriend")["FRIENDID"].ToString());
+        Assert.Equal(FriendFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 }

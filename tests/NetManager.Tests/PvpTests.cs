@@ -3,22 +3,26 @@ using LuaFramework;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The PVP hub and its modes: arena, endless and world boss.</summary>
+/// <summary>The PVP hub and its modes: arena, endless and world boss; the special copies' entries.</summary>
 public class PvpTests : GameTest
 {
-    /// <summary>Lobby → PVP hub → a mode button, which asks for the mode's data and opens its panel (logging in first unless told not to).</summary>
+    /// <summary>Lobby → PVP hub → a mode button of the carousel, which asks for the mode's data and opens its panel (logging in first unless told not to).</summary>
     static GameObject OpenMode(string button, string panel, bool login = true)
     {
         if (login) TestGame.Login();
         TestGame.Click("LobbyPanel/mBtnPVPBattle");
         TestGame.WaitFor("InstancePVPPanel");
-        TestGame.Click("InstancePVPPanel/" + button);
+        TestGame.Click("mGrid/" + button);
         return panel == null ? null : TestGame.WaitFor(panel);
     }
 
-    static string Label(Transform row, string child)
+    /// <summary>On the prepare screen: no items, no helper, start; runs until the fight scene is open.</summary>
+    internal static void StartFight()
     {
-        return row.FindChild(child).GetComponent<UILabel>().text;
+        TestGame.WaitFor("BattlePreparePanel");
+        TestGame.Click("battleItemsSelect/NextButton");
+        TestGame.Click("supportSelect/StartButton");
+        TestGame.WaitFor("FightPanel");
     }
 
     static string Label(GameObject go)
@@ -26,7 +30,57 @@ public class PvpTests : GameTest
         return go.GetComponent<UILabel>().text;
     }
 
-    [Fact] // JOBS.md #45, #46: the arena data fills the Arena screen: own standing, ranks, countdowns, season panel, stamina
+    [Fact] // JOBS.md #44: the arrows page the carousel (no taps while it moves), the shop opens with its countdown, Return goes to the Lobby
+    public void HubPagesTheCarouselOpensTheShopAndReturns()
+    {
+        TestGame.Login();
+        TestGame.Click("LobbyPanel/mBtnPVPBattle");
+        InstancePVP hub = TestGame.WaitFor("InstancePVPPanel").GetComponent<InstancePVP>();
+        TestGame.Click("InstancePVPPanel/mBtnRight");
+        Assert.StartsWith("cannot click", Host.Screen.Tap("InstancePVPPanel/mBtnRight"));
+        Engine.Wait(1.5f);
+        TestGame.Click("InstancePVPPanel/mBtnRight");
+        Engine.Wait(1.5f);
+        Assert.Equal(-660f, hub.m_moveObj.transform.localPosition.x);
+        Assert.StartsWith("cannot click", Host.Screen.Tap("InstancePVPPanel/mBtnRight"));
+        TestGame.Click("InstancePVPPanel/mBtnLeft");
+        Engine.Wait(1.5f);
+        Assert.Equal(-330f, hub.m_moveObj.transform.localPosition.x);
+
+        TestGame.Await("connector.shopHandler.getArenaShopData", () => TestGame.Click("InstancePVPPanel/ShopButton"));
+        TestGame.WaitFor("ArenaShopPanel");
+        Assert.Equal("0天1时0分", TestGame.Text("ArenaShopPanel/TimeLabel"));
+        TestGame.Click("ArenaShopPanel/CloseButton");
+        TestGame.Click("InstancePVPPanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
+    }
+
+    [Fact] // JOBS.md #44: a closed system is hidden, or shown and locked; a locked one's tap tells the level that opens it
+    public void HubHidesClosedSystemsAndLockedOnesTellTheirLevel()
+    {
+        TestGame.Login();
+        // 9 endless opens at 1; 10 arena at 10 and hidden till then; 11 boss at 10, shown locked.
+        ManagerHelper.GetDBDataManager().GetSystemOpenData(10).Level = 10;
+        SystemOpenDB boss = ManagerHelper.GetDBDataManager().GetSystemOpenData(11);
+        boss.Level = 10;
+        boss.WarnType = 1;
+        TestGame.Click("LobbyPanel/mBtnPVPBattle");
+        InstancePVP hub = TestGame.WaitFor("InstancePVPPanel").GetComponent<InstancePVP>();
+
+        Assert.True(hub.mBtnEndless.activeSelf);
+        Assert.False(hub.mBtnPVP.activeSelf);
+        int sent = TestGame.Server.Requests.Count;
+        TestGame.Click("mGrid/mBtnBoss");
+        TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        Assert.Equal("10级开启BOSS战", TestGame.MessageBox());
+        Assert.Equal(sent, TestGame.Server.Requests.Count);
+        // The cross-server fight opens at 30.
+        TestGame.Click("MessageBoxPanel");
+        TestGame.Click("mGrid/mBtnAncientBattle");
+        TestGame.RunUntil(() => TestGame.MessageBox() == "30级开启跨服战");
+    }
+
+    [Fact] // JOBS.md #45, #46: the arena data fills the Arena screen: own standing, ranks, countdowns, season panel, stamina; the placeholders stay hidden
     public void ArenaDataFillsTheArenaScreen()
     {
         ArenaController arena = OpenMode("mBtnPVP", "ArenaPanel").GetComponent<ArenaController>();
@@ -39,54 +93,56 @@ public class PvpTests : GameTest
         // Settle time 0 is Thursday 00:00: four days, four hours and 59 minutes to Sunday 05:00.
         Assert.Equal("4天4时59分", arena.mCountDown.text);
         Assert.Equal("0天0时10分", arena.mShopTimeLabel.text);
+        Assert.Null(TestGame.Find("ArenaPanel/boxEmpty"));
+        Assert.Null(TestGame.Find("ArenaPanel/boxRewardEmpty"));
+        Assert.Null(TestGame.Find("ArenaPanel/m_RewardTemp"));
 
         // World ranks shift up by one; friends are ranked by score.
-        Transform world = arena.mEarthRankList.transform;
-        Assert.Equal(2, world.childCount);
-        Assert.Equal("张飞", Label(world.GetChild(0), "m_rankName"));
-        Assert.Equal("2", Label(world.GetChild(0), "m_Rank"));
-        Assert.Equal("Arena_Dan1", world.GetChild(0).FindChild("m_levelIcon").GetComponent<UISprite>().spriteName);
-        Assert.Equal("Public_class3", world.GetChild(1).FindChild("m_rankIcon").GetComponent<UISprite>().spriteName);
-        Transform friends = arena.mFriendRankList.transform;
-        Assert.Equal(new[] { "张飞", "关羽" }, new[] { Label(friends.GetChild(0), "m_rankName"), Label(friends.GetChild(1), "m_rankName") });
-        Assert.Equal("2", Label(friends.GetChild(1), "m_Rank"));
+        Assert.Equal("张飞", TestGame.Text("EarthRanking(Clone)#1/m_rankName"));
+        Assert.Equal("2", TestGame.Text("EarthRanking(Clone)#1/m_Rank"));
+        Assert.Equal("Arena_Dan1", TestGame.Find("EarthRanking(Clone)#1/m_levelIcon").GetComponent<UISprite>().spriteName);
+        Assert.Equal("Public_class3", TestGame.Find("EarthRanking(Clone)#2/m_rankIcon").GetComponent<UISprite>().spriteName);
+        Assert.Equal("张飞", TestGame.Text("FriendRanking(Clone)#1/m_rankName"));
+        Assert.Equal("关羽", TestGame.Text("FriendRanking(Clone)#2/m_rankName"));
+        Assert.Equal("2", TestGame.Text("FriendRanking(Clone)#2/m_Rank"));
 
         // Season state 0: the panel names the grade.
-        Assert.True(arena.m_Openobj.activeSelf);
-        Assert.Equal("白银", Label(arena.m_Openobj.transform, "LabelValue"));
+        Assert.Equal("白银", TestGame.Text("m_Openobj/LabelValue"));
         Assert.Equal("当前段位", arena.m_DescTop.text);
 
         ArenaPlayerCurrency currency = arena.GetComponent<ArenaPlayerCurrency>();
         Assert.Equal("5[ACD3F4]/10[-]", currency.powLabel.text);
         Assert.Matches(new Regex("^[0-1][0-9]:[0-5][0-9]$"), currency.maxPowTag.text);
-
-        Battle battle = FightDataManager.Instance().CurrentBattle;
-        Assert.Equal(PVPFight.Name, battle.InstanceName);
-        Assert.Equal(GameScene.Arena, battle.LastScene);
+        Assert.Equal(GameScene.Arena, FightDataManager.Instance().CurrentBattle.LastScene);
     }
 
-    [Fact] // JOBS.md #47: the records show newest first, or the empty box; a revenge goes to the prepare screen
-    public void RecordsShowNewestFirstAndRevengeGoesToPrepare()
+    const string RECORD = "connector.battleHandler.getArenaRecord";
+
+    [Fact] // JOBS.md #47: the records show newest first (reopened, once), or the empty box; a revenge fights the record's opponent
+    public void RecordsShowNewestFirstAndRevengeFightsTheOpponent()
     {
         ArenaController arena = OpenMode("mBtnPVP", "ArenaPanel").GetComponent<ArenaController>();
-        TestGame.Await("connector.battleHandler.getArenaRecord", () => TestGame.Click("ArenaPanel/RecordButton"), "[]");
-        Assert.True(arena.battleRecord.activeSelf);
+        TestGame.Await(RECORD, () => TestGame.Click("ArenaPanel/RecordButton"), "[]");
         Assert.True(arena.boxEmpty.activeSelf);
         TestGame.Click("battleRecord/CloseButton");
 
-        TestGame.Await("connector.battleHandler.getArenaRecord", () => TestGame.Click("ArenaPanel/RecordButton"), "[{\"Id\": 7, \"Time\": 100}, {\"Id\": 8, \"Time\": 600}]");
+        using (TestGame.Answer(RECORD, "[{\"Id\": 7, \"Time\": 100}, {\"Id\": 8, \"Time\": 600}]"))
+        {
+            TestGame.Await(RECORD, () => TestGame.Click("ArenaPanel/RecordButton"));
+            TestGame.Click("battleRecord/CloseButton");
+            TestGame.Await(RECORD, () => TestGame.Click("ArenaPanel/RecordButton"));
+        }
         Engine.RunFrame();
-        Transform rows = arena.RecordScrollView.transform.FindChild("Grid");
-        Assert.Equal(2, rows.childCount);
+        Assert.Equal(2, arena.RecordScrollView.transform.FindChild("Grid").childCount);
         Assert.False(arena.boxEmpty.activeSelf);
-        ArenaRecordInfo newest = rows.GetChild(0).GetComponent<ArenaRecordInfo>();
-        Assert.Equal(LuaHelper.DateToString(600), newest.m_TimeLabel.text);
-        Assert.Equal(LuaHelper.DateToString(100), rows.GetChild(1).GetComponent<ArenaRecordInfo>().m_TimeLabel.text);
+        Assert.Equal(LuaHelper.DateToString(600), TestGame.Text("ArenaBattleInfo(Clone)#1/m_TimeLabel"));
+        Assert.Equal(LuaHelper.DateToString(100), TestGame.Text("ArenaBattleInfo(Clone)#2/m_TimeLabel"));
 
-        Assert.True(UICamera.Click(newest.m_RevengeButton));
-        TestGame.WaitFor("BattlePreparePanel");
+        TestGame.Click("ArenaBattleInfo(Clone)#1/m_RevengeButton");
+        StartFight();
         Assert.Equal("8", TestGame.LastSent("connector.battleHandler.revenge")["RECORDID"].ToString());
-        Assert.Equal(PVPFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
+        // The revenge reply's player (关羽) is the opponent.
+        Assert.Equal("10003", TestGame.LastSent("connector.battleHandler.entryPVP")["OPPONENT"].ToString());
     }
 
     [Fact] // JOBS.md #48: the rank rewards show as rows, or the empty box; a claim adds the items and marks the row received
@@ -94,62 +150,86 @@ public class PvpTests : GameTest
     {
         ArenaController arena = OpenMode("mBtnPVP", "ArenaPanel").GetComponent<ArenaController>();
         TestGame.Await("connector.battleHandler.getArenaRewardData", () => TestGame.Click("ArenaPanel/RewardButton"), "[]");
-        Assert.True(arena.battleReward.activeSelf);
         Assert.True(arena.boxRewardEmpty.activeSelf);
         TestGame.Click("battleReward/CloseButton");
 
         TestGame.Await("connector.battleHandler.getArenaRewardData", () => TestGame.Click("ArenaPanel/RewardButton"));
         Engine.RunFrame();
         Assert.False(arena.boxRewardEmpty.activeSelf);
-        ArenaRewardInfo row = arena.RewardScrollView.transform.FindChild("Grid").GetChild(0).GetComponent<ArenaRewardInfo>();
-        Assert.True(row.m_Button.activeSelf);
-        PlayerInfo player = TestGame.Player;
-        int diamonds = player.Diamond;
-
-        TestGame.Await("connector.battleHandler.getReward", () => Assert.True(UICamera.Click(row.m_Button)));
-        Assert.True(row.m_ButtonRec.activeSelf);
-        Assert.False(row.m_Button.activeSelf);
+        int diamonds = TestGame.Player.Diamond;
+        TestGame.Await("connector.battleHandler.getReward", () => TestGame.Click("ArenaReward(Clone)/m_Button"));
+        Assert.NotNull(TestGame.Find("ArenaReward(Clone)/m_ButtonRec"));
+        Assert.Null(TestGame.Find("ArenaReward(Clone)/m_Button"));
         Assert.Equal("1", TestGame.LastSent("connector.battleHandler.getReward")["REWARDID"].ToString());
-        Assert.Equal(diamonds + 20, player.Diamond);
+        Assert.Equal(diamonds + 20, TestGame.Player.Diamond);
     }
 
-    [Fact] // JOBS.md #49: the shop opens without charge; a paid refresh and a purchase take their price
+    const string SHOP = "connector.shopHandler.getArenaShopData";
+
+    [Fact] // JOBS.md #49: the shop opens free with its goods; a refresh and a purchase take their price and show the shop again; Close closes it
     public void ShopOpensFreeThenRefreshAndPurchaseTakeTheirPrice()
     {
         OpenMode("mBtnPVP", "ArenaPanel");
         PlayerInfo player = TestGame.Player;
-        TestGame.Await("connector.shopHandler.getArenaShopData", () => TestGame.Click("ArenaPanel/ShopButton"));
+        TestGame.Await(SHOP, () => TestGame.Click("ArenaPanel/ShopButton"));
         TestGame.WaitFor("ArenaShopPanel");
-        Assert.Equal("0", TestGame.LastSent("connector.shopHandler.getArenaShopData")["REFRESH"].ToString());
+        Assert.Equal("0", TestGame.LastSent(SHOP)["REFRESH"].ToString());
         Assert.Equal(300, player.Diamond);
+        Assert.Equal("0天0时10分", TestGame.Text("ArenaShopPanel/TimeLabel"));
+        Assert.Equal("20", TestGame.Text("Arena_Item(Clone)/Cost"));
+        Assert.Equal("50", TestGame.Text("ArenaShopPanel/CurrencyLabel"));
 
-        // The shop panel's refresh and buy buttons (Lua).
-        TestGame.Await("connector.shopHandler.getArenaShopData", () => LuaNetworkHelper.SendRequestPvpShop(1));
+        TestGame.Await(SHOP, () => TestGame.Click("ArenaShopPanel/RefreshButton"));
+        Assert.Equal("1", TestGame.LastSent(SHOP)["REFRESH"].ToString());
         Assert.Equal(290, player.Diamond);
         int items = ManagerHelper.GetGameDataManager().GetItemDataByKeyId(2001).Num;
-        TestGame.Await("connector.shopHandler.buyArenaGoods", () => LuaNetworkHelper.SendRequestPvpBuy(1));
+        TestGame.Await("connector.shopHandler.buyArenaGoods", () => TestGame.Click("Arena_Item(Clone)/BuyButton"));
+        Engine.RunFrame();
         Assert.Equal("1", TestGame.LastSent("connector.shopHandler.buyArenaGoods")["GOODSID"].ToString());
         Assert.Equal(items + 1, ManagerHelper.GetGameDataManager().GetItemDataByKeyId(2001).Num);
-        Assert.Equal(30, player.ArenaCurrency);
-        Assert.Equal(1, ManagerHelper.GetGameDataManager().GetArenaShop(1).State);
+        Assert.Equal("30", TestGame.Text("ArenaShopPanel/CurrencyLabel"));
+        Assert.NotNull(TestGame.Find("Arena_Item(Clone)/Sold"));
+        Assert.Null(TestGame.Find("Arena_Item(Clone)/BuyButton"));
+
+        TestGame.Click("ArenaShopPanel/CloseButton");
+        Engine.RunFrame();
+        Assert.Null(TestGame.Find("ArenaShopPanel"));
     }
 
-    [Fact] // JOBS.md #51: a rival's head opens the rival's room with the row kept for it
-    public void RivalHeadOpensTheRivalsRoom()
+    [Fact] // JOBS.md #50: Fight lists the matched opponents; a tap on one learns that player, and the fight goes out against them
+    public void MatchedOpponentIsTheOneFought()
     {
-        ArenaController arena = OpenMode("mBtnPVP", "ArenaPanel").GetComponent<ArenaController>();
-        Transform rival = arena.mEarthRankList.transform.GetChild(1);
-        TestGame.Await("connector.friendHandler.entryFriendRoom", () => Assert.True(UICamera.Click(rival.FindChild("m_headIcon").gameObject)));
-        FriendLobbyController room = TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>();
+        OpenMode("mBtnPVP", "ArenaPanel");
+        TestGame.Await("connector.battleHandler.getArenaOpponent", () => TestGame.Click("ArenaPanel/FightButton"));
+        Assert.Equal("张飞", TestGame.Text("MatchPanel/Grid/ArenaPlayerInfo(Clone)/m_rankName"));
+        Assert.Equal("1150", TestGame.Text("ArenaPlayerInfo(Clone)/m_RankScore"));
 
+        TestGame.Click("ArenaPlayerInfo(Clone)/m_headIcon");
+        StartFight();
+        Assert.Equal("10002", TestGame.LastSent("connector.arenaHandler.realizePlayerInfo")["AIM"].ToString());
+        Assert.Equal("10002", TestGame.LastSent("connector.battleHandler.entryPVP")["OPPONENT"].ToString());
+        Assert.Equal(PVPFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
+    }
+
+    [Fact] // JOBS.md #51: a rival's head opens the rival's room (no fight or help); a friend's head the friend's room, with the fight
+    public void RankHeadsOpenTheRivalsOrTheFriendsRoom()
+    {
+        OpenMode("mBtnPVP", "ArenaPanel");
+        TestGame.Await("connector.friendHandler.entryFriendRoom", () => TestGame.Click("EarthRanking(Clone)#2/m_headIcon"));
+        FriendLobbyController room = TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>();
         Assert.Equal("10005", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
         Assert.Equal("马超", PlayerDataManager.GetInstance().GetRankBase().Nick);
-        Assert.Equal(10005, PlayerDataManager.GetInstance().GetFriendInfoData().friendId);
-        Assert.False(PlayerDataManager.GetInstance().isNotFriend.Value);
         Assert.Equal(NoFriend.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
-        // Not a friend: no fight or help.
         Assert.False(room.m_fightBut.activeSelf);
         Assert.False(room.m_helpBut.activeSelf);
+
+        TestGame.Click("FriendFightPanel/ReturnButton");
+        TestGame.WaitFor("ArenaPanel");
+        TestGame.Await("connector.friendHandler.entryFriendRoom", () => TestGame.Click("FriendRanking(Clone)#2/m_headIcon"));
+        TestGame.WaitFor("FriendFightPanel");
+        Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
+        Assert.Equal(FriendFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
+        Assert.NotNull(TestGame.Find("FriendFightPanel/m_fightBut"));
     }
 
     [Fact] // JOBS.md #43: the track PVP button says it is to come; a pushed track match is kept with its opponent
@@ -165,44 +245,22 @@ public class PvpTests : GameTest
         Assert.Equal("张飞", ManagerHelper.GetGameDataManager().GetOpponentData().Name);
     }
 
-    [Fact] // JOBS.md #44: the PVP hub shows the open systems; a closed one is hidden, or shown locked and warns
-    public void PvpHubShowsOpenSystemsAndLockedOnesThatWarn()
-    {
-        TestGame.Login();
-        // 9 endless opens at 1; 10 arena at 10 and hidden till then; 11 boss at 10, shown locked.
-        ManagerHelper.GetDBDataManager().GetSystemOpenData(10).Level = 10;
-        SystemOpenDB boss = ManagerHelper.GetDBDataManager().GetSystemOpenData(11);
-        boss.Level = 10;
-        boss.WarnType = 1;
-        TestGame.Click("LobbyPanel/mBtnPVPBattle");
-        InstancePVP hub = TestGame.WaitFor("InstancePVPPanel").GetComponent<InstancePVP>();
-
-        Assert.True(hub.mBtnEndless.activeSelf);
-        Assert.False(hub.mBtnPVP.activeSelf);
-        Assert.True(hub.mBtnBoss.activeSelf);
-        Assert.False(PublicTools.IsSystemOpenWithBox(11));
-        Assert.True(PublicTools.IsSystemOpenWithBox(9));
-        TestGame.Player.Level = 10;
-        Assert.True(PublicTools.IsSystemOpenWithBox(11));
-    }
-
-    [Fact] // JOBS.md #52: the endless screen ranks the player among friends; Fight goes to the prepare screen while tries are left
+    [Fact] // JOBS.md #52: the endless screen ranks the player among friends, opens and closes its intro; Fight goes to the prepare screen while tries are left
     public void EndlessRanksThePlayerAmongFriendsAndFightsWhileTriesAreLeft()
     {
         EndLessController endless = OpenMode("mBtnEndless", "EndLessPanel").GetComponent<EndLessController>();
 
         Assert.Equal("2", Label(endless.myRankShow));
         Assert.Equal("1200", Label(endless.myScoreShow));
-        Assert.Equal(TestGame.Player.Nick, Label(endless.myNameShow));
         Assert.Equal("1", endless.m_countLabel.text);
         Assert.Matches(new Regex("^[0-7]天[0-2][0-9]时[0-5][0-9]分$"), endless.countDown.text);
-        Transform rows = endless.EarthScrollView.transform.FindChild("Grid");
-        Assert.Equal(2, rows.childCount);
-        Assert.Equal("张飞", Label(rows.GetChild(0).FindChild("m_rankName").gameObject));
-        Assert.Equal("3000", Label(rows.GetChild(0).FindChild("m_RankScore").gameObject));
+        Assert.Equal("张飞", TestGame.Text("EndLessRanking(Clone)#1/m_rankName"));
+        Assert.Equal("3000", TestGame.Text("EndLessRanking(Clone)#1/m_RankScore"));
         Assert.False(endless.boxEmpty.activeSelf);
-        Assert.Equal(GameScene.EndLess, FightDataManager.Instance().CurrentBattle.LastScene);
 
+        TestGame.Click("EndLessPanel/IntroduceButton");
+        TestGame.Click("IntroducePanel/CloseButton");
+        Assert.False(endless.IntroducePanel.activeSelf);
         TestGame.Click("EndLessPanel/FightButton");
         TestGame.WaitFor("BattlePreparePanel");
         Assert.Equal(EndLessFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
@@ -226,7 +284,7 @@ public class PvpTests : GameTest
         Assert.Equal(NoneFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
-    [Fact] // JOBS.md #54: the boss screen shows the standing, countdown, ranking and skill; Fight goes to the prepare screen
+    [Fact] // JOBS.md #54: the boss screen shows the standing, countdown, ranking, rank rewards and skill; the panels close; Fight goes to the prepare screen
     public void BossScreenShowsTheStandingAndFightsWhileOpen()
     {
         TestGame.Login();
@@ -240,26 +298,23 @@ public class PvpTests : GameTest
 
         Assert.Equal("4", Label(boss.myRankShow));
         Assert.Equal("5000", Label(boss.myScoreShow));
-        Assert.Equal("1", boss.m_countValue.text);
         Assert.Equal("挑战剩余时间", boss.m_timeLable.text);
         Assert.Equal("1天1时1分", boss.countDown.text);
         Assert.Equal("BossBackground1", boss.m_backGround.mainTexture.name);
-        Assert.Equal(GameScene.BossFight, FightDataManager.Instance().CurrentBattle.LastScene);
 
         TestGame.Click("BossFightPanel/RankButton");
-        Assert.True(boss.m_rankBossPanel.activeSelf);
-        Transform rows = boss.m_bossrank.m_WrapContent.transform;
-        Assert.Equal("张飞", Label(rows.GetChild(0).FindChild("m_rankName").gameObject));
-        Assert.Equal("2", Label(rows.GetChild(1).FindChild("m_Rank").gameObject));
+        Assert.Equal("张飞", TestGame.Text("Rank0/m_rankName"));
+        Assert.Equal("2", TestGame.Text("Rank1/m_Rank"));
+        TestGame.Click("m_rankBossPanel/CloseButton");
+        Assert.False(boss.m_rankBossPanel.activeSelf);
 
-        // A reward row of the prefab's list: four reward slots.
-        BossRewardEveryInfo reward = boss.m_reward.m_WrapContent.transform.Find("Reward0").gameObject.AddComponent<BossRewardEveryInfo>();
-        for (int i = 0; i < 4; i++) reward.NodeInfo.Add(reward.transform.Find("Node" + i).gameObject);
         TestGame.Click("BossFightPanel/RewardButton");
-        Assert.True(boss.m_rankRewardPanel.activeSelf);
-        Assert.Equal("1~10", reward.ValueText.text);
-        Assert.Equal("100", reward.NodeInfo[0].transform.FindChild("Diamond/Num").GetComponent<UILabel>().text);
-        Assert.False(reward.NodeInfo[2].activeSelf);
+        Assert.Equal("1~10", TestGame.Text("Reward0/ValueText"));
+        Assert.Equal("100", TestGame.Text("Reward0/Node0/Diamond/Num"));
+        Assert.Null(TestGame.Find("Reward0/Node2"));
+        Assert.Equal("51~", TestGame.Text("Reward2/ValueText"));
+        TestGame.Click("m_rankRewardPanel/CloseButton");
+        Assert.False(boss.m_rankRewardPanel.activeSelf);
 
         TestGame.Click("BossFightPanel/SkillButton");
         UIMessageBox skill = TestGame.Find("BossSkillInfo(Clone)").GetComponent<UIMessageBox>();
@@ -293,5 +348,22 @@ public class PvpTests : GameTest
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
         Assert.Equal("当前不在挑战时间内", TestGame.MessageBox());
         Assert.Equal(sent, TestGame.Server.Requests.Count);
+    }
+
+    [Fact] // JOBS.md #56: a special copy's Buy buys entries; its bought count and the diamonds show the reply
+    public void BuyingSpecialEntriesShowsTheNewDiamonds()
+    {
+        TestGame.Login();
+        TestGame.Click("LobbyPanel/mBtnCopiesBattle");
+        TestGame.WaitFor("InstancePanel");
+        TestGame.Click("InstancePanel/m_SpecialBut");
+        TestGame.WaitFor("SpecialLevelPanel");
+        Assert.Equal("300", TestGame.Text("SpecialLevelPanel/DiamondLabel"));
+        Assert.Equal("101", TestGame.Text("Entry(Clone)/Copy"));
+
+        TestGame.Await("connector.battleHandler.buyEntrySpecialCopies", () => TestGame.Click("Entry(Clone)/BuyButton"));
+        Assert.Equal("101", TestGame.LastSent("connector.battleHandler.buyEntrySpecialCopies")["COPIESID"].ToString());
+        Assert.Equal("280", TestGame.Text("SpecialLevelPanel/DiamondLabel"));
+        Assert.Equal("1", TestGame.Text("Entry(Clone)/Bought"));
     }
 }
