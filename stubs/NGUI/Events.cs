@@ -1,7 +1,8 @@
 // Stand-in for NGUI 3.x input: UICamera delivers a click UICamera-style (OnPress true, OnPress
 // false, OnClick sent to the object) when the object is active, its layer is in the event mask and
 // its button and collider are enabled; UIEventListener keeps the game's delegates; UIButtonMessage
-// sends a prefab's click to the method it names.
+// sends a prefab's click to the method it names; EventDelegate calls a callback, or a prefab's
+// target method (a tween's onFinished).
 using System.Collections.Generic;
 using UnityEngine;
 
