@@ -10,7 +10,7 @@ public class TaskSceneJump : MonoBehaviour
     {
         if (m_taskSceneJump == null)
         {
-            m_taskSceneJump = new TaskSceneJump();
+            m_taskSceneJump = new GameObject("TaskSceneJump").AddComponent<TaskSceneJump>();
         }
         return m_taskSceneJump;
     }

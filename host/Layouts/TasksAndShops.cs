@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Host
 {
     public static partial class Scenes
@@ -30,10 +32,43 @@ namespace Host
                 "Activity/Reward_Item", typeof(UILabel),
                 "Activity/Reward_Exp", typeof(UILabel),
             },
+            Buttons = new[]
+            {
+                "Task/TaskPanel", "MainTab", "ClickOneBtn",
+                "Task/TaskPanel", "DailyTab", "ClickTwoBtn",
+                "Task/TaskPanel", "CloseButton", "OnCancleBut",
+            },
             Popups = new object[]
             {
                 "Activity/LevelReward", "m_GettedStamp", null,
             },
+            Build = () =>
+            {
+                // The Lobby's "new" marks, one per Feature in its order.
+                FeaturesPromptController prompts = Resources.Load<GameObject>("Lobby/LobbyPanel").GetComponent<FeaturesPromptController>();
+                foreach (string button in new[] { "mBtnTeam", "mBtnUpgrade", "mBtnFriend", "mBtnCollection", "mBtnTreasure", "mBtnMail", "mBtnTask", "m_Activity" })
+                {
+                    prompts.m_Prompts.Add(prompts.transform.Find(button + "/Prompt").gameObject);
+                }
+
+                // The task list's rows; a row's progress label is its "go" button.
+                TaskPanelController task = Resources.Load<GameObject>("Task/TaskPanel").GetComponent<TaskPanelController>();
+                for (int i = 0; i < 5; i++)
+                {
+                    TaskModelController row = task.m_taskPanel.m_WrapContent.transform.Find("Row" + i).gameObject.AddComponent<TaskModelController>();
+                    row.m_rewardContent.AddComponent<TaskRewardTypeDeal>();
+                    task.m_TaskModelList.Add(row);
+                    Wire(row.m_rightTaskProgress.gameObject, row.gameObject, "OnJumpButClick");
+                }
+            },
         };
+
+        /// <summary>A button whose tap calls method on target, as a row's UIButtonMessage is saved.</summary>
+        static void Wire(GameObject button, GameObject target, string method)
+        {
+            UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+            message.target = target;
+            message.functionName = method;
+        }
     }
 }

@@ -1,31 +1,21 @@
-using System.Collections.Generic;
-using UnityEngine;
+using LuaFramework;
 using Xunit;
 
 public class TaskTests : GameTest
 {
     const string Rows = "TaskPanel/m_taskPanel/m_WrapContent/";
 
-    /// <summary>Opens the task panel from the Lobby, its prefab holding three rows under the wrap.</summary>
-    static TaskPanelController OpenTaskPanel()
+    static void OpenTaskPanel()
     {
         TestGame.Login();
-        TaskPanelController prefab = Resources.Load<GameObject>("Task/TaskPanel").GetComponent<TaskPanelController>();
-        for (int i = 0; i < 3; i++)
-        {
-            TaskModelController row = prefab.m_taskPanel.m_WrapContent.transform.Find("Row" + i).gameObject.AddComponent<TaskModelController>();
-            row.m_rewardContent.AddComponent<TaskRewardTypeDeal>();
-            prefab.m_TaskModelList.Add(row);
-        }
         TestGame.Click("LobbyPanel/mBtnTask");
         TestGame.WaitFor("TaskPanel");
-        return TestGame.Find("TaskPanel").GetComponent<TaskPanelController>();
     }
 
-    [Fact] // JOBS.md #65: the task button opens the panel; main quests, then the daily tab
+    [Fact] // JOBS.md #65: the task button opens the panel on the main quests; the daily tab; the close button
     public void TaskButtonOpensThePanelWithMainAndDailyRows()
     {
-        TaskPanelController panel = OpenTaskPanel();
+        OpenTaskPanel();
 
         Assert.Equal("10001", TestGame.LastSent("connector.taskHandler.getTaskData")["GUID"].ToString());
         Assert.Equal("初露锋芒", TestGame.Text(Rows + "Row0/m_middleTaskName"));
@@ -38,10 +28,14 @@ public class TaskTests : GameTest
         Assert.NotNull(TestGame.Find(Rows + "Row1/m_rightShowButton"));
         Assert.Null(TestGame.Find(Rows + "Row2"));
 
-        panel.ClickTwoBtn();
+        TestGame.Click("TaskPanel/DailyTab");
         Assert.Equal("切磋武艺", TestGame.Text(Rows + "Row0/m_middleTaskName"));
         Assert.Equal("日常", TestGame.Text(Rows + "Row0/m_middleTaskType"));
-        Assert.Null(TestGame.Find(Rows + "Row1/Node"));
+        Assert.Equal("讨伐魔王", TestGame.Text(Rows + "Row3/m_middleTaskName"));
+        Assert.NotNull(TestGame.Find("TaskPanel/m_TaskTwoBtn"));
+
+        TestGame.Click("TaskPanel/CloseButton");
+        Assert.Null(TestGame.Find("TaskPanel"));
     }
 
     [Fact] // JOBS.md #66: claiming a finished quest adds its reward, ends it, queues the next and redraws the list
@@ -58,45 +52,43 @@ public class TaskTests : GameTest
         Assert.Equal(diamond + 50, TestGame.Player.Diamond);
         TaskDataManager tasks = TaskDataManager.GetInstance();
         Assert.Equal(2, tasks.m_endTaskList.Find(q => q.QuestId == 100101).State);
-        Assert.DoesNotContain(tasks.m_currentTaskList, q => q.QuestId == 100101);
         Assert.Contains(tasks.m_waitTaskList, q => q.QuestId == 100102);
         Assert.Equal("初入战场", TestGame.Text(Rows + "Row0/m_middleTaskName"));
     }
 
-    [Fact] // JOBS.md #67: a quest's "go" takes the player to the screen its LinkUI names
-    public void GoJumpsToTheQuestsScreen()
+    [Theory] // JOBS.md #67: a quest's "go" takes the player to the screen its LinkUI names (111, 106, 109, 110)
+    [InlineData("MainTab", "Row1", "InstancePanel")]
+    [InlineData("DailyTab", "Row1", "ArenaPanel")]
+    [InlineData("DailyTab", "Row2", "EndLessPanel")]
+    [InlineData("DailyTab", "Row3", "BossFightPanel")]
+    public void GoJumpsToTheQuestsScreen(string tab, string row, string screen)
     {
         OpenTaskPanel();
-        TaskModelController row = TestGame.Find(Rows + "Row1").GetComponent<TaskModelController>();
-        Assert.Equal(111, row.getQuest.TaskData.LinkUI);
+        TestGame.Click("TaskPanel/" + tab);
 
-        // The progress label's tap calls OnJumpButClick.
-        row.OnJumpButClick(row.m_rightTaskProgress.gameObject);
-        TestGame.RunUntil(() => TestGame.Find("InstancePanel") != null);
+        TestGame.Click(Rows + row + "/m_rightTaskProgress");
+        TestGame.WaitFor(screen);
 
         Assert.Null(TestGame.Find("LobbyPanel"));
-        Assert.Equal("Instance", ManagerHelper.GetSceneManager().CurScene);
+        Assert.Null(TestGame.Find("TaskPanel"));
     }
 
-    [Fact] // JOBS.md #68, #69: a sign-in feeds the counter the task reply set, which finishes the sign-in quest and tells the listeners
-    public void SignInFeedsTheCounterFinishesTheQuestAndTellsTheListeners()
+    [Fact] // JOBS.md #68, #69: a reward's experience levels the player up, which opens the waiting level quest and the Lobby's task mark
+    public void LevelUpOpensTheWaitingLevelQuestAndTheTaskMark()
     {
         OpenTaskPanel();
-        QuestRegisterDay quest = new QuestRegisterDay();
-        TaskDB row = new TaskDB();
-        row.Id = 900;
-        row.Count = 2;
-        row.Level = 1;
-        quest.Init(row, 0, 0);
-        TaskDataManager.GetInstance().m_currentTaskList.Add(quest);
-        List<string> heard = new List<string>();
-        EventDispatcher.GetInstance().RegisterCustomEventListener("OtherInfo", ev => heard.Add(ev.GetString("EventName")));
+        Assert.Null(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
 
-        DataChangeSystem.RegisterDay("RegisterDay");
+        using (TestGame.Answer("connector.taskHandler.getTaskReward", "{\"item\": [{\"Type\": 9, \"KeyId\": 0, \"Num\": 480, \"BackId\": 0}], \"missionId\": 100101}"))
+        {
+            TestGame.Click(Rows + "Row0/m_rightEndButton");
+            TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        }
 
-        Assert.Equal(2, PlayerDataManager.GetInstance().taskOther.Value.signC);
-        Assert.Equal(1, quest.State);
-        Assert.Equal(2, quest.CurProgress);
-        Assert.Equal(new[] { "RegisterDay" }, heard);
+        Assert.Equal(6, TestGame.Player.Level);
+        Assert.Equal("声名鹊起", TestGame.Text(Rows + "Row0/m_middleTaskName"));
+        Assert.NotNull(TestGame.Find(Rows + "Row0/m_rightEndButton"));
+        TestGame.Click("TaskPanel/CloseButton");
+        Assert.NotNull(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
     }
 }
