@@ -37,6 +37,7 @@ namespace Host
                 "Task/TaskPanel", "MainTab", "ClickOneBtn",
                 "Task/TaskPanel", "DailyTab", "ClickTwoBtn",
                 "Task/TaskPanel", "CloseButton", "OnCancleBut",
+                "Activity/ActivityPanel", "CloseButton", "CancleOpen",
             },
             Popups = new object[]
             {
@@ -59,6 +60,26 @@ namespace Host
                     row.m_rewardContent.AddComponent<TaskRewardTypeDeal>();
                     task.m_TaskModelList.Add(row);
                     Wire(row.m_rightTaskProgress.gameObject, row.gameObject, "OnJumpButClick");
+                }
+
+                // The activity panel: a tab per open group on the left, the group's rows on the right.
+                TaskActivityController activity = Resources.Load<GameObject>("Activity/ActivityPanel").GetComponent<TaskActivityController>();
+                for (int i = 0; i < 3; i++)
+                {
+                    if (i < 2) activity.m_listLeftObj.Add(activity.m_activityWrapLeft.m_WrapContent.transform.Find("Group" + i).gameObject.AddComponent<TaskLeftEveryInfo>());
+                    ActivityDetailedController row = activity.m_activityWrapRight.m_WrapContent.transform.Find("Row" + i).gameObject.AddComponent<ActivityDetailedController>();
+                    row.m_rewardContent.AddComponent<ActivityDetailedInfoDeal>();
+                    activity.m_listRightObj.Add(row);
+                    Wire(row.m_rightEndButton, row.gameObject, "OnEndButClick");
+                }
+
+                // The 7-day login reward's days.
+                Login7Reword register = Resources.Load<GameObject>("Activity/ActivityRegisterPanel").GetComponent<Login7Reword>();
+                for (int i = 0; i < 7; i++)
+                {
+                    GameObject day = register.transform.Find("Day" + i).gameObject;
+                    day.AddComponent<Reword>().mStar.AddComponent<StarExController>();
+                    register.mRewordList.Add(day);
                 }
             },
         };

@@ -1,2 +1,6 @@
--- The ActivityRegister panel.
+-- The 7-day login reward panel (Login7Reword shows the days); a tap closes it.
 ActivityRegisterPanel = {}
+
+function ActivityRegisterPanel.OnClick()
+    GameObject.Destroy(ActivityRegisterPanel.gameObject)
+end
