@@ -38,6 +38,13 @@ namespace Host
                 "Task/TaskPanel", "DailyTab", "ClickTwoBtn",
                 "Task/TaskPanel", "CloseButton", "OnCancleBut",
                 "Activity/ActivityPanel", "CloseButton", "CancleOpen",
+                "Lottery/LotteryPanel", "ReturnButton", "OnReturnButtonClick",
+                "Lottery/BuyLotteryTipView", "ConfirmButton", "OnConfirmButtonClick",
+                "Lottery/BuyLotteryTipView", "CancelButton", "OnCancelButtonClick",
+                "LotteryResult/LotteryResultPanel", "m_ContinueButton", "OnContinueButtonClick",
+                "LotteryResult/LotteryResultPanel", "m_AgainButton", "OnAgainButtonClick",
+                "LotteryResult/LotteryResultPanel", "m_ConfirmButton", "OnConfirmButtonClick",
+                "LotteryResult/LotteryResultPanel", "SkipButton", "OnJumpOverButtonClick",
             },
             Popups = new object[]
             {
@@ -72,6 +79,26 @@ namespace Host
                     activity.m_listRightObj.Add(row);
                     Wire(row.m_rightEndButton, row.gameObject, "OnEndButClick");
                 }
+
+                // The lottery's soldier and equipment pools, each tab showing its own.
+                LotteryController lottery = Resources.Load<GameObject>("Lottery/LotteryPanel").GetComponent<LotteryController>();
+                GameObject soldiers = lottery.transform.Find("objSoldier").gameObject;
+                foreach (int id in new[] { 3, 1, 2, 7, 8, 9 })
+                {
+                    LotteryNode pool = (id < 7 ? soldiers : lottery.objEquip).transform.Find("Pool" + id).gameObject.AddComponent<LotteryNode>();
+                    pool.m_LotteryId = id;
+                    // The ten-draw pools have no tries label.
+                    if (id == 3 || id == 9) pool.m_RemainTimes = null;
+                    pool.m_DisableButton.SetActive(false);
+                    (id < 7 ? lottery.m_LotterySoldierList : lottery.m_LotteryEquipList).Add(pool);
+                }
+                lottery.toggleSoldier.activate.Add(soldiers);
+                lottery.toggleSoldier.deactivate.Add(lottery.objEquip);
+                lottery.toggleEquip.activate.Add(lottery.objEquip);
+                lottery.toggleEquip.deactivate.Add(soldiers);
+                LotteryResultController result = Resources.Load<GameObject>("LotteryResult/LotteryResultPanel").GetComponent<LotteryResultController>();
+                result.m_SoldierInfoPanel.AddComponent<LotterySoldierInfo>();
+                result.m_EquipInfoPanel.AddComponent<LotteryEquipInfo>();
 
                 // The 7-day login reward's days.
                 Login7Reword register = Resources.Load<GameObject>("Activity/ActivityRegisterPanel").GetComponent<Login7Reword>();
