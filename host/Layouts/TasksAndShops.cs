@@ -11,6 +11,7 @@ namespace Host
             {
                 "Lottery", typeof(LotteryController),
                 "LotteryResult", typeof(LotteryResultController),
+                "Roulette", new System.Type[0],
             },
             Prefabs = new object[]
             {
@@ -45,10 +46,26 @@ namespace Host
                 "LotteryResult/LotteryResultPanel", "m_AgainButton", "OnAgainButtonClick",
                 "LotteryResult/LotteryResultPanel", "m_ConfirmButton", "OnConfirmButtonClick",
                 "LotteryResult/LotteryResultPanel", "SkipButton", "OnJumpOverButtonClick",
+                "CardShop/CardShopResultPanel", "m_ContinueButton", "OnContinueButtonClick",
+                "CardShop/CardShopResultPanel", "m_ConfirmButton", "OnConfirmButtonClick",
+                "Activity/ActivityChargePanel", "ChargeButton", "OnClickChargeButton",
+                "Activity/ActivityChargePanel", "CloseButton", "CloseRecharge",
+                "Activity/ActivitySetPanel", "MonthCardTab", "OnMonthCardButtonClick",
+                "Activity/ActivitySetPanel", "FundTab", "OnFundButtonClick",
+                "Activity/ActivitySetPanel", "VIPTab", "OnVIPButtonClick",
+                "Activity/ActivitySetPanel", "CloseButton", "CloseSelf",
+                "Activity/LevelReward", "m_GetButton", "OnGetButtonClick",
             },
             Popups = new object[]
             {
                 "Activity/LevelReward", "m_GettedStamp", null,
+                "Activity/ActivitySetPanel", "MonthCard", typeof(MonthCard),
+                "Activity/ActivitySetPanel", "Fund", typeof(Fund),
+                "Activity/ActivitySetPanel", "VIP", typeof(VIP),
+            },
+            Lists = new object[]
+            {
+                "Activity/ActivitySetPanel", "m_activitySetPanel", new[] { "MonthCard", "Fund", "VIP" },
             },
             Build = () =>
             {
@@ -100,6 +117,37 @@ namespace Host
                 result.m_SoldierInfoPanel.AddComponent<LotterySoldierInfo>();
                 result.m_EquipInfoPanel.AddComponent<LotteryEquipInfo>();
 
+                Resources.Load<GameObject>("CardShop/CardShopResultPanel").GetComponent<CardShopResultController>().m_SoldierInfoPanel.AddComponent<LotterySoldierInfo>();
+
+                // What the card shop's, the roulette's and the mail's Lua panels look up.
+                Holds("CardShop/CardShopPanel", "FreshTime", "RefreshButton", "CloseButton");
+                Holds("Roulette/RoulettePanel", "TurnButton", "ReturnButton", "Diamond", "Won/Icon", "Won/Num");
+                Holds("Mail/MailPanel", "ReceiveAllButton", "CloseButton");
+                for (int i = 0; i < 8; i++)
+                {
+                    if (i < 3) Holds("CardShop/CardShopPanel", "Goods/Good" + i + "/Name", "Goods/Good" + i + "/Cost", "Goods/Good" + i + "/BuyButton");
+                    if (i < 3) Holds("Mail/MailPanel", "Mails/Mail" + i + "/Icon", "Mails/Mail" + i + "/Num", "Mails/Mail" + i + "/ReceiveButton");
+                    Holds("Roulette/RoulettePanel", "Items/Item" + i + "/Icon", "Items/Item" + i + "/Num");
+                }
+
+                // The recharge offer's multiple, up to four digits.
+                RechargeSelfController charge = Resources.Load<GameObject>("Activity/ActivityChargePanel").GetComponent<RechargeSelfController>();
+                for (int i = 0; i < 4; i++) charge.m_tranNode.Find("Digit" + i).gameObject.SetActive(false);
+
+                // The activity set's tabs and its month card, fund and VIP panels' buttons.
+                ActivitySetController set = Resources.Load<GameObject>("Activity/ActivitySetPanel").GetComponent<ActivitySetController>();
+                set.m_UIspriteList = new System.Collections.Generic.List<UISprite>();
+                foreach (string tab in new[] { "MonthCardTab", "FundTab", "VIPTab" }) set.m_UIspriteList.Add(set.transform.Find(tab).GetComponent<UISprite>());
+                MonthCard card = set.m_activitySetPanel[0].GetComponent<MonthCard>();
+                Wire(card.transform.Find("Board/Main/BuyButton").gameObject, card.gameObject, "OnBuyButtonClick");
+                Fund fund = set.m_activitySetPanel[1].GetComponent<Fund>();
+                Wire(fund.m_buyButton, fund.gameObject, "OnBuyButtonClick");
+                VIP vip = set.m_activitySetPanel[2].GetComponent<VIP>();
+                vip.m_transforms.Add(vip.transform.Find("NotVIP"));
+                vip.m_transforms.Add(vip.transform.Find("IsVIP"));
+                Wire(vip.transform.Find("NotVIP/BuyButton").gameObject, vip.gameObject, "OnBuyButtonClick");
+                Wire(vip.transform.Find("IsVIP/RechargeButton").gameObject, vip.gameObject, "OnRechargeButtonClick");
+
                 // The 7-day login reward's days.
                 Login7Reword register = Resources.Load<GameObject>("Activity/ActivityRegisterPanel").GetComponent<Login7Reword>();
                 for (int i = 0; i < 7; i++)
@@ -110,6 +158,12 @@ namespace Host
                 }
             },
         };
+
+        /// <summary>The children at paths below the prefab's root.</summary>
+        static void Holds(string prefab, params string[] paths)
+        {
+            foreach (string path in paths) Resources.Load<GameObject>(prefab).transform.Find(path);
+        }
 
         /// <summary>A button whose tap calls method on target, as a row's UIButtonMessage is saved.</summary>
         static void Wire(GameObject button, GameObject target, string method)

@@ -1,31 +1,33 @@
-using LuaFramework;
-using UnityEngine;
 using Xunit;
 
 public class MailTests : GameTest
 {
-    [Fact] // JOBS.md #82: the mail box lists the mails; receiving one, then all, adds the items and counts the mails left
+    [Fact] // JOBS.md #82: the mail box lists the mails; receiving one, then all, adds the items; closing redraws the mailbox
     public void MailBoxListsMailsAndReceivingTakesThem()
     {
         TestGame.Login();
-        Assert.True(TestGame.Find("LobbyPanel/mailTip") != null);
         Assert.Equal("stand2", TestGame.Find("LobbyPanel/mailBoxAnim").GetComponent<SkeletonAnimation>().AnimationName);
 
         TestGame.Click("LobbyPanel/mailBoxAnim");
         TestGame.WaitFor("MailPanel");
-        Assert.Equal(new[] { 1, 2 }, ManagerHelper.GetGameDataManager().GetMailDataList().ConvertAll(m => m.Id));
+        Assert.Equal("50", TestGame.Text("Mails/Mail0/Num"));
+        Assert.Equal("MailReward_7", TestGame.Find("Mails/Mail1/Icon").GetComponent<UISprite>().spriteName);
 
-        // The Lua mail panel's receive buttons.
         int diamond = TestGame.Player.Diamond;
-        TestGame.Await("connector.mailHandler.receiveMail", () => LuaNetworkHelper.SendRequestReceiveMail(1));
-        Assert.Equal("0", TestGame.LastSent("connector.mailHandler.receiveMail")["ISALL"].ToString());
-        Assert.Equal(new[] { 2 }, ManagerHelper.GetGameDataManager().GetMailDataList().ConvertAll(m => m.Id));
+        TestGame.Click("Mails/Mail0/ReceiveButton");
+        TestGame.RunUntil(() => TestGame.Find("Mails/Mail1") == null);
+        Assert.Equal("1", TestGame.LastSent("connector.mailHandler.receiveMail")["MAILID"].ToString());
+        Assert.Equal("2", TestGame.Text("Mails/Mail0/Num"));
         Assert.Equal(diamond + 50, TestGame.Player.Diamond);
-        Assert.Equal(1, PlayerDataManager.GetInstance().VersionData.Value.mailVersion);
 
-        TestGame.Await("connector.mailHandler.receiveMail", () => LuaNetworkHelper.SendRequestReceiveAllMail());
-        Assert.Equal("-1", TestGame.LastSent("connector.mailHandler.receiveMail")["MAILID"].ToString());
-        Assert.Empty(ManagerHelper.GetGameDataManager().GetMailDataList());
+        TestGame.Click("MailPanel/ReceiveAllButton");
+        TestGame.RunUntil(() => TestGame.Find("Mails/Mail0") == null);
+        Assert.Equal("1", TestGame.LastSent("connector.mailHandler.receiveMail")["ISALL"].ToString());
         Assert.Equal(0, PlayerDataManager.GetInstance().VersionData.Value.mailVersion);
+
+        TestGame.Click("MailPanel/CloseButton");
+        Assert.Null(TestGame.Find("MailPanel"));
+        Assert.Null(TestGame.Find("LobbyPanel/mailTip"));
+        Assert.Equal("stand1", TestGame.Find("LobbyPanel/mailBoxAnim").GetComponent<SkeletonAnimation>().AnimationName);
     }
 }

@@ -1,2 +1,40 @@
--- The CardShop panel.
+-- The limited-time card shop, opened over the Lobby with its refresh time: the goods of
+-- GameDataManager.GetCardShopList, a paid refresh (LuaNetworkHelper.SendRequestCardShop(1)), a buy
+-- button per good (SendRequestCardBuy; CardShopController then shows the bought cards) and a close
+-- button.
 CardShopPanel = {}
+
+function CardShopPanel.Init(go, freshTime)
+    go.transform:FindChild("FreshTime"):GetComponent(UILabel).text = freshTime
+end
+
+function CardShopPanel.Start()
+    -- Opening the panel again runs this file anew; the panel keeps its own transform.
+    local t = CardShopPanel.transform
+    local lua = t.gameObject:GetComponent(LuaBehaviour)
+    local function tap(button, func)
+        lua:AddClick(t:FindChild(button).gameObject, func)
+    end
+    tap("RefreshButton", function() LuaNetworkHelper.SendRequestCardShop(1) end)
+    tap("CloseButton", function() GameObject.Destroy(t.gameObject) end)
+    for i = 0, 2 do
+        tap("Goods/Good" .. i .. "/BuyButton", function()
+            LuaNetworkHelper.SendRequestCardBuy(LuaHelper.GetGameDataManager():GetCardShopList():get_Item(i).Id)
+        end)
+    end
+    lua:AddOnSocket("connector.shopHandler.getLimitTimeShop", function() CardShopPanel.Show(t) end)
+    CardShopPanel.Show(t)
+end
+
+function CardShopPanel.Show(t)
+    local goods = LuaHelper.GetGameDataManager():GetCardShopList()
+    for i = 0, 2 do
+        local row = t:FindChild("Goods/Good" .. i)
+        row.gameObject:SetActive(i < goods.Count)
+        if i < goods.Count then
+            local good = goods:get_Item(i)
+            row:FindChild("Name"):GetComponent(UILabel).text = good.Name
+            row:FindChild("Cost"):GetComponent(UILabel).text = tostring(good.CostNum)
+        end
+    end
+end
