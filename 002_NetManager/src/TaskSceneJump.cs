@@ -42,7 +42,8 @@ public class TaskSceneJump : MonoBehaviour
             return;
         }
         Battle battle = FightDataManager.Instance().CurrentBattle;
-        if (battle == null)
+        // A screen that sent the request itself (InstancePVP) may have changed the scene already.
+        if (battle == null || ManagerHelper.GetSceneManager().CurScene == battle.LastScene)
         {
             return;
         }

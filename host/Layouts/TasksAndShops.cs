@@ -119,10 +119,11 @@ namespace Host
 
                 Resources.Load<GameObject>("CardShop/CardShopResultPanel").GetComponent<CardShopResultController>().m_SoldierInfoPanel.AddComponent<LotterySoldierInfo>();
 
-                // What the card shop's, the roulette's and the mail's Lua panels look up.
+                // What the card shop's, the roulette's, the mail's and the guide's Lua panels look up.
                 Holds("CardShop/CardShopPanel", "FreshTime", "RefreshButton", "CloseButton");
                 Holds("Roulette/RoulettePanel", "TurnButton", "ReturnButton", "Diamond", "Won/Icon", "Won/Num");
                 Holds("Mail/MailPanel", "ReceiveAllButton", "CloseButton");
+                Holds("Guide/GuidePanel", "Step");
                 for (int i = 0; i < 8; i++)
                 {
                     if (i < 3) Holds("CardShop/CardShopPanel", "Goods/Good" + i + "/Name", "Goods/Good" + i + "/Cost", "Goods/Good" + i + "/BuyButton");

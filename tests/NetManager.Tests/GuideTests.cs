@@ -1,49 +1,53 @@
-using System.Collections.Generic;
 using LuaFramework;
-using LuaFramework.Manager;
 using UnityEngine;
 using Xunit;
 
 public class GuideTests : GameTest
 {
-    [Fact] // JOBS.md #86: loading keeps the guides not yet done, sends those the player already meets as done; Lua runs one
-    public void LoadingKeepsTheGuidesLeftAndSendsTheMetOnes()
+    /// <summary>Signs in with no guide done and opens the guide on the Lobby, as the Lobby's Lua does after loading.</summary>
+    static void OpenGuide()
     {
         using (TestGame.Answer("connector.playerHandler.sendGuide", "[]"))
         {
             TestGame.Login();
         }
+        TestGame.Lua("CtrlManager.CreateCtrl('Guide', 'Guide')");
+        TestGame.WaitFor("GuidePanel");
+    }
+
+    [Fact] // JOBS.md #86: loading keeps the guides left and sends those the player meets as done; the guide runs the first left, step by step
+    public void LoadingKeepsTheGuidesLeftAndTheGuideRunsTheFirst()
+    {
+        OpenGuide();
 
         // Guide 1 is met past stage 1 (the player is at 3), guide 2 by owning soldier 500201.
         Assert.Equal("[1,2]", TestGame.LastSent("connector.playerHandler.addGuide")["KEYID"].ToJsonString());
-        GameDataManager data = ManagerHelper.GetGameDataManager();
-        Assert.Equal(new List<int> { 3 }, data.GetCurrentGuide());
-        Assert.Equal(3, data.GetGuideDupNow());
-
-        TestGame.Lua("LuaHelper.GetGameDataManager():StartGuide(3)");
+        Assert.Equal(3, ManagerHelper.GetGameDataManager().GetGuideDupNow());
         Assert.Equal(3, GuideHelpManager.GetInstance().currentId);
-        TestGame.Lua("LuaHelper.GetGameDataManager():FinishGuide()");
-        Assert.Empty(data.GetCurrentGuide());
+        Assert.Equal("301", TestGame.Text("GuidePanel/Step"));
+
+        TestGame.Click("GuidePanel");
+        Assert.Equal("302", TestGame.Text("GuidePanel/Step"));
+        TestGame.Click("GuidePanel");
+        Assert.Null(TestGame.Find("GuidePanel"));
         Assert.Equal(0, GuideHelpManager.GetInstance().currentId);
+        Assert.Empty(ManagerHelper.GetGameDataManager().GetCurrentGuide());
+        TestGame.Click("LobbyPanel/mBtnTask");
     }
 
-    [Fact] // JOBS.md #87: in a guide step Lua hooks one tap on a button and lets only the Guide layer take taps
-    public void GuideStepHooksATapAndTakesTapsOnTheGuideLayerOnly()
+    [Fact] // JOBS.md #87: while a guide runs only the Guide layer takes taps; a box's confirm moves there; Lua hooks one tap
+    public void GuideTakesTapsOnTheGuideLayerOnly()
     {
-        TestGame.Login();
-        ManagerHelper.GetGameDataManager().StartGuide(3);
-        TestGame.Lua(@"Guide = { taps = 0 }
-            LuaHelper.AddButtonLisenter(GameObject.Find('UIRoot/Camera/LobbyPanel/mBtnLottery'), function() Guide.taps = Guide.taps + 1 end)");
-        GameObject lottery = TestGame.Find("LobbyPanel/mBtnLottery");
+        OpenGuide();
+        Assert.StartsWith("cannot click", Host.Screen.Tap("LobbyPanel/mBtnLottery"));
 
-        Assert.True(UICamera.Click(lottery));
-        Assert.True(UICamera.Click(lottery));
-        Assert.Equal(1.0, TestGame.Lua("return Guide.taps")[0]);
-
-        // A box shown in the step keeps its confirm button tappable when only the Guide layer is.
         UIMessageBox.ShowMessageBox("点击确定");
-        TestGame.Lua("LuaHelper.SetCameraEventReceiverMask({'Guide'})");
-        Assert.False(UICamera.Click(lottery));
         Assert.True(UICamera.Click(TestGame.Find("MessageBox/ConfirmButton")));
+
+        TestGame.Lua(@"Guide = { taps = 0 }
+            LuaHelper.AddButtonLisenter(GameObject.Find('UIRoot/Camera/GuidePanel/Step'), function() Guide.taps = Guide.taps + 1 end)");
+        Assert.True(UICamera.Click(TestGame.Find("GuidePanel/Step")));
+        Assert.True(UICamera.Click(TestGame.Find("GuidePanel/Step")));
+        Assert.Equal(1.0, TestGame.Lua("return Guide.taps")[0]);
     }
 }
