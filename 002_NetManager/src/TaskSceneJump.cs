@@ -10,7 +10,7 @@ public class TaskSceneJump : MonoBehaviour
     {
         if (m_taskSceneJump == null)
         {
-            m_taskSceneJump = new TaskSceneJump();
+            m_taskSceneJump = new GameObject("TaskSceneJump").AddComponent<TaskSceneJump>();
         }
         return m_taskSceneJump;
     }
@@ -42,7 +42,8 @@ public class TaskSceneJump : MonoBehaviour
             return;
         }
         Battle battle = FightDataManager.Instance().CurrentBattle;
-        if (battle == null)
+        // A screen that sent the request itself (InstancePVP) may have changed the scene already.
+        if (battle == null || ManagerHelper.GetSceneManager().CurScene == battle.LastScene)
         {
             return;
         }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Host
 {
     public static partial class Scenes
@@ -9,6 +11,7 @@ namespace Host
             {
                 "Lottery", typeof(LotteryController),
                 "LotteryResult", typeof(LotteryResultController),
+                "Roulette", new System.Type[0],
             },
             Prefabs = new object[]
             {
@@ -30,10 +33,145 @@ namespace Host
                 "Activity/Reward_Item", typeof(UILabel),
                 "Activity/Reward_Exp", typeof(UILabel),
             },
+            Buttons = new[]
+            {
+                "Task/TaskPanel", "MainTab", "ClickOneBtn",
+                "Task/TaskPanel", "DailyTab", "ClickTwoBtn",
+                "Task/TaskPanel", "CloseButton", "OnCancleBut",
+                "Activity/ActivityPanel", "CloseButton", "CancleOpen",
+                "Lottery/LotteryPanel", "ReturnButton", "OnReturnButtonClick",
+                "Lottery/BuyLotteryTipView", "ConfirmButton", "OnConfirmButtonClick",
+                "Lottery/BuyLotteryTipView", "CancelButton", "OnCancelButtonClick",
+                "LotteryResult/LotteryResultPanel", "m_ContinueButton", "OnContinueButtonClick",
+                "LotteryResult/LotteryResultPanel", "m_AgainButton", "OnAgainButtonClick",
+                "LotteryResult/LotteryResultPanel", "m_ConfirmButton", "OnConfirmButtonClick",
+                "LotteryResult/LotteryResultPanel", "SkipButton", "OnJumpOverButtonClick",
+                "CardShop/CardShopResultPanel", "m_ContinueButton", "OnContinueButtonClick",
+                "CardShop/CardShopResultPanel", "m_ConfirmButton", "OnConfirmButtonClick",
+                "Activity/ActivityChargePanel", "ChargeButton", "OnClickChargeButton",
+                "Activity/ActivityChargePanel", "CloseButton", "CloseRecharge",
+                "Activity/ActivitySetPanel", "MonthCardTab", "OnMonthCardButtonClick",
+                "Activity/ActivitySetPanel", "FundTab", "OnFundButtonClick",
+                "Activity/ActivitySetPanel", "VIPTab", "OnVIPButtonClick",
+                "Activity/ActivitySetPanel", "CloseButton", "CloseSelf",
+                "Activity/LevelReward", "m_GetButton", "OnGetButtonClick",
+            },
             Popups = new object[]
             {
                 "Activity/LevelReward", "m_GettedStamp", null,
+                "Activity/ActivitySetPanel", "MonthCard", typeof(MonthCard),
+                "Activity/ActivitySetPanel", "Fund", typeof(Fund),
+                "Activity/ActivitySetPanel", "VIP", typeof(VIP),
+            },
+            Lists = new object[]
+            {
+                "Activity/ActivitySetPanel", "m_activitySetPanel", new[] { "MonthCard", "Fund", "VIP" },
+            },
+            Build = () =>
+            {
+                // The Lobby's "new" marks, one per Feature in its order.
+                FeaturesPromptController prompts = Resources.Load<GameObject>("Lobby/LobbyPanel").GetComponent<FeaturesPromptController>();
+                foreach (string button in new[] { "mBtnTeam", "mBtnUpgrade", "mBtnFriend", "mBtnCollection", "mBtnTreasure", "mBtnMail", "mBtnTask", "m_Activity" })
+                {
+                    prompts.m_Prompts.Add(prompts.transform.Find(button + "/Prompt").gameObject);
+                }
+
+                // The task list's rows; a row's progress label is its "go" button.
+                TaskPanelController task = Resources.Load<GameObject>("Task/TaskPanel").GetComponent<TaskPanelController>();
+                for (int i = 0; i < 5; i++)
+                {
+                    TaskModelController row = task.m_taskPanel.m_WrapContent.transform.Find("Row" + i).gameObject.AddComponent<TaskModelController>();
+                    row.m_rewardContent.AddComponent<TaskRewardTypeDeal>();
+                    task.m_TaskModelList.Add(row);
+                    Wire(row.m_rightTaskProgress.gameObject, row.gameObject, "OnJumpButClick");
+                }
+
+                // The activity panel: a tab per open group on the left, the group's rows on the right.
+                TaskActivityController activity = Resources.Load<GameObject>("Activity/ActivityPanel").GetComponent<TaskActivityController>();
+                for (int i = 0; i < 3; i++)
+                {
+                    if (i < 2) activity.m_listLeftObj.Add(activity.m_activityWrapLeft.m_WrapContent.transform.Find("Group" + i).gameObject.AddComponent<TaskLeftEveryInfo>());
+                    ActivityDetailedController row = activity.m_activityWrapRight.m_WrapContent.transform.Find("Row" + i).gameObject.AddComponent<ActivityDetailedController>();
+                    row.m_rewardContent.AddComponent<ActivityDetailedInfoDeal>();
+                    activity.m_listRightObj.Add(row);
+                    Wire(row.m_rightEndButton, row.gameObject, "OnEndButClick");
+                }
+
+                // The lottery's soldier and equipment pools, each tab showing its own.
+                LotteryController lottery = Resources.Load<GameObject>("Lottery/LotteryPanel").GetComponent<LotteryController>();
+                GameObject soldiers = lottery.transform.Find("objSoldier").gameObject;
+                foreach (int id in new[] { 3, 1, 2, 7, 8, 9 })
+                {
+                    LotteryNode pool = (id < 7 ? soldiers : lottery.objEquip).transform.Find("Pool" + id).gameObject.AddComponent<LotteryNode>();
+                    pool.m_LotteryId = id;
+                    // The ten-draw pools have no tries label.
+                    if (id == 3 || id == 9) pool.m_RemainTimes = null;
+                    pool.m_DisableButton.SetActive(false);
+                    (id < 7 ? lottery.m_LotterySoldierList : lottery.m_LotteryEquipList).Add(pool);
+                }
+                lottery.toggleSoldier.activate.Add(soldiers);
+                lottery.toggleSoldier.deactivate.Add(lottery.objEquip);
+                lottery.toggleEquip.activate.Add(lottery.objEquip);
+                lottery.toggleEquip.deactivate.Add(soldiers);
+                LotteryResultController result = Resources.Load<GameObject>("LotteryResult/LotteryResultPanel").GetComponent<LotteryResultController>();
+                result.m_SoldierInfoPanel.AddComponent<LotterySoldierInfo>();
+                result.m_EquipInfoPanel.AddComponent<LotteryEquipInfo>();
+
+                Resources.Load<GameObject>("CardShop/CardShopResultPanel").GetComponent<CardShopResultController>().m_SoldierInfoPanel.AddComponent<LotterySoldierInfo>();
+
+                // What the card shop's, the roulette's, the mail's and the guide's Lua panels look up.
+                Holds("CardShop/CardShopPanel", "FreshTime", "RefreshButton", "CloseButton");
+                Holds("Roulette/RoulettePanel", "TurnButton", "ReturnButton", "Diamond", "Won/Icon", "Won/Num");
+                Holds("Mail/MailPanel", "ReceiveAllButton", "CloseButton");
+                Holds("Guide/GuidePanel", "Step");
+                for (int i = 0; i < 8; i++)
+                {
+                    if (i < 3) Holds("CardShop/CardShopPanel", "Goods/Good" + i + "/Name", "Goods/Good" + i + "/Cost", "Goods/Good" + i + "/BuyButton");
+                    if (i < 3) Holds("Mail/MailPanel", "Mails/Mail" + i + "/Icon", "Mails/Mail" + i + "/Num", "Mails/Mail" + i + "/ReceiveButton");
+                    Holds("Roulette/RoulettePanel", "Items/Item" + i + "/Icon", "Items/Item" + i + "/Num");
+                }
+
+                // The recharge offer's multiple, up to four digits.
+                RechargeSelfController charge = Resources.Load<GameObject>("Activity/ActivityChargePanel").GetComponent<RechargeSelfController>();
+                for (int i = 0; i < 4; i++) charge.m_tranNode.Find("Digit" + i).gameObject.SetActive(false);
+
+                // The activity set's tabs and its month card, fund and VIP panels' buttons.
+                ActivitySetController set = Resources.Load<GameObject>("Activity/ActivitySetPanel").GetComponent<ActivitySetController>();
+                set.m_UIspriteList = new System.Collections.Generic.List<UISprite>();
+                foreach (string tab in new[] { "MonthCardTab", "FundTab", "VIPTab" }) set.m_UIspriteList.Add(set.transform.Find(tab).GetComponent<UISprite>());
+                MonthCard card = set.m_activitySetPanel[0].GetComponent<MonthCard>();
+                Wire(card.transform.Find("Board/Main/BuyButton").gameObject, card.gameObject, "OnBuyButtonClick");
+                Fund fund = set.m_activitySetPanel[1].GetComponent<Fund>();
+                Wire(fund.m_buyButton, fund.gameObject, "OnBuyButtonClick");
+                VIP vip = set.m_activitySetPanel[2].GetComponent<VIP>();
+                vip.m_transforms.Add(vip.transform.Find("NotVIP"));
+                vip.m_transforms.Add(vip.transform.Find("IsVIP"));
+                Wire(vip.transform.Find("NotVIP/BuyButton").gameObject, vip.gameObject, "OnBuyButtonClick");
+                Wire(vip.transform.Find("IsVIP/RechargeButton").gameObject, vip.gameObject, "OnRechargeButtonClick");
+
+                // The 7-day login reward's days.
+                Login7Reword register = Resources.Load<GameObject>("Activity/ActivityRegisterPanel").GetComponent<Login7Reword>();
+                for (int i = 0; i < 7; i++)
+                {
+                    GameObject day = register.transform.Find("Day" + i).gameObject;
+                    day.AddComponent<Reword>().mStar.AddComponent<StarExController>();
+                    register.mRewordList.Add(day);
+                }
             },
         };
+
+        /// <summary>The children at paths below the prefab's root.</summary>
+        static void Holds(string prefab, params string[] paths)
+        {
+            foreach (string path in paths) Resources.Load<GameObject>(prefab).transform.Find(path);
+        }
+
+        /// <summary>A button whose tap calls method on target, as a row's UIButtonMessage is saved.</summary>
+        static void Wire(GameObject button, GameObject target, string method)
+        {
+            UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+            message.target = target;
+            message.functionName = method;
+        }
     }
 }
