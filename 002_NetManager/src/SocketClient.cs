@@ -69,6 +69,9 @@ public class SocketClient
     {
         try
         {
+            // A login starts a new session: a request left unanswered by the last one (its line
+            // lost) would otherwise stay at the head of the queue and hold back the login's own.
+            m_RequestInfoQueue.Clear();
             NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.BEGIN_CONNECT_GATE_SERVER);
             ConnectServer(host, port, (data1) =>
             {

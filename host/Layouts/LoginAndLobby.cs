@@ -29,6 +29,7 @@ namespace Host
             Buttons = new[]
             {
                 "Login/LoginPanel", "m_SelectServerBtn", "OnSelectServerClick",
+                "Story/StoryPanel", "SkipButton", "JumpAnima",
                 "Lobby/LobbyPanel", "mBtnFriend", "OnFriendButtonClick",
                 "Lobby/LobbyPanel", "mBtnCollection", "OnCollectButtonClick",
                 "Lobby/LobbyPanel", "mBtnTask", "OnTaskButtonClick",
@@ -40,7 +41,8 @@ namespace Host
                 "Lobby/LobbyPanel", "FundButton", "OnFundButtonClick",
                 "Lobby/LobbyPanel", "ActivitySetButton", "OnClickActivitySet",
                 "Lobby/LobbyPanel", "OptionButton", "ClickOptionBut",
-                "Shared/UIMessageBox", "ConfirmButton", "OnConfirmButtonClick",
+                "Shared/UIMessageBox", "MessageBox/ConfirmButton", "OnConfirmButtonClick",
+                "Shared/UIMessageBox", "MessageBox/CancelButton", "OnCancelButtonClick",
                 "Shared/InfoBox", "ConfirmButton", "OnConfirmButtonClick",
                 "Shared/Information", "ConfirmButton", "OnConfirmButtonClick",
                 "Shared/Information", "CancelButton", "OnCancelButtonClick",
@@ -57,15 +59,46 @@ namespace Host
                 "Boot/LoadingDataTip", "mMessageBox/ConnectButton", "OnConnectServer",
                 "Boot/LoadingDataTip", "mMessageBox/LoginButton", "OnLoginGameServer",
             },
+            Parts = new object[]
+            {
+                "Lobby/LobbyPanel", "ProfilePanel/RenameButton", null,
+                "Lobby/LobbyPanel", "ProfilePanel/Heads/1", null,
+                "Lobby/LobbyPanel", "ProfilePanel/Heads/2", null,
+                "Lobby/LobbyPanel", "ProfilePanel/Heads/3", null,
+                "Lobby/LobbyPanel", "ProfilePanel/Countries/1", null,
+                "Lobby/LobbyPanel", "ProfilePanel/Countries/2", null,
+                "Lobby/LobbyPanel", "ProfilePanel/Countries/3", null,
+                "Lobby/LobbyPanel", "ProfilePanel/CloseButton", null,
+                "Lobby/LobbyPanel", "OptionPanel/CDKButton", null,
+                "Lobby/LobbyPanel", "OptionPanel/LogoutButton", null,
+                "Lobby/LobbyPanel", "OptionPanel/CloseButton", null,
+            },
             Popups = new object[]
             {
                 "Login/LoginPanel", "m_SelectServer", typeof(SelectServerController),
+                "Story/StoryPanel", "AniNode", null,
+                "Story/StoryPanel", "backGround", null,
+                "Lobby/LobbyPanel", "ProfilePanel", null,
                 "Lobby/LobbyPanel", "OptionPanel", null,
                 "Lobby/LobbyPanel", "m_ReCharge", typeof(RechargeShowController),
                 "Boot/LoadingDataTip", "mMessageBox", null,
                 "Boot/LoadingDataTip", "mConnectState", null,
                 "Boot/LoadingDataTip", "mExitGameState", null,
                 "Boot/LoadingDataTip", "mLoginState", null,
+            },
+            Build = () =>
+            {
+                // The story's nine steps, each hidden till its turn, and its intro animation's length.
+                GameObject story = Resources.Load<GameObject>("Story/StoryPanel");
+                for (int i = 0; i < 9; i++)
+                {
+                    GameObject step = story.transform.Find("AniNode/Step" + i).gameObject;
+                    story.GetComponent<LoginAniPlay>().tweenAni.Add(step.AddComponent<TweenAlpha>());
+                    step.SetActive(false);
+                }
+                SkeletonDataAsset intro = Resources.Load<SkeletonDataAsset>("Story/Animation/Story/Story_SkeletonData");
+                intro.durations["stand"] = 20f;
+                story.GetComponent<LoginAniStart>().starPlay.skeletonDataAsset = intro;
             },
         };
     }

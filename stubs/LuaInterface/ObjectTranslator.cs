@@ -1,12 +1,14 @@
 // Part of the uLua stand-in (stubs/LuaInterface): stands in for uLua's ObjectTranslator. C# objects
 // reach Lua as userdata holding a handle. A type registered by a generated wrap (RegisterLib) gets
 // the wrap's methods and fields; any other member, and any other type, is reached by reflection
-// (obj:Method(args), obj.Field, Class.StaticMethod(args)). A global name that Lua does not define
-// resolves to the game, engine or NGUI class of that name (LuaHelper, GameObject, UILabel...).
+// (obj:Method(args), obj.Field, Class.StaticMethod(args)); a Lua function given where a delegate is
+// taken becomes a delegate that calls it. A global name that Lua does not define resolves to the
+// game, engine or NGUI class of that name (LuaHelper, GameObject, UILabel...).
 // C# functions are wrapped so that a C# exception (luaL_error included) becomes a Lua error, and
 // every delegate handed to native code is kept alive here.
 using System;
 using System.Collections.Generic;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using KeraLua;
@@ -272,7 +274,7 @@ return wrap, class
                 case LuaType.String:
                     return type == typeof(string);
                 case LuaType.Function:
-                    return type == typeof(LuaFunction);
+                    return type == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(type);
                 case LuaType.Table:
                     return type == typeof(LuaTable) || type.IsArray;
                 case LuaType.UserData:
@@ -306,7 +308,16 @@ return wrap, class
             }
             object o = ToObject(l, index);
             if (o is StaticClass && type == typeof(Type)) return ((StaticClass)o).type;
+            if (o is LuaFunction && typeof(Delegate).IsAssignableFrom(type)) return ToDelegate((LuaFunction)o, type);
             return o;
+        }
+
+        /// <summary>A delegate of the type (returning nothing) that calls the Lua function with its arguments.</summary>
+        static Delegate ToDelegate(LuaFunction func, Type type)
+        {
+            ParameterExpression[] ps = Array.ConvertAll(type.GetMethod("Invoke").GetParameters(), p => Expression.Parameter(p.ParameterType, p.Name));
+            Expression args = Expression.NewArrayInit(typeof(object), Array.ConvertAll(ps, p => (Expression)Expression.Convert(p, typeof(object))));
+            return Expression.Lambda(type, Expression.Call(Expression.Constant(func), typeof(LuaFunction).GetMethod("Call"), args), ps).Compile();
         }
 
         /// <summary>Target and type of a member access: an object, or a class's static side.</summary>

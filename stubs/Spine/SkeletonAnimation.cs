@@ -1,6 +1,7 @@
 // Stand-in for the spine-unity 2.x runtime: SkeletonAnimation records the animation it is given and
-// completes a non-looping one on the next frame, calling the complete listeners; skeleton data and
-// atlas assets are blank. Nothing is drawn.
+// completes a non-looping one after the length its skeleton data gives it (on the next frame when it
+// gives none), calling the complete listeners; skeleton data and atlas assets are blank. Nothing is
+// drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -53,6 +54,9 @@ public class AtlasAsset : ScriptableObject
 public class SkeletonDataAsset : ScriptableObject
 {
     public AtlasAsset atlasAsset;
+
+    /// <summary>The length in seconds of the animations whose length the exported data holds.</summary>
+    public Dictionary<string, float> durations = new Dictionary<string, float>();
 }
 
 public class SkeletonAnimation : MonoBehaviour
@@ -62,6 +66,7 @@ public class SkeletonAnimation : MonoBehaviour
     public Spine.AnimationState state = new Spine.AnimationState();
     [SerializeField] string m_AnimationName;
     int m_SetFrame = -1;
+    float m_EndTime;
 
     /// <summary>The animation set last.</summary>
     public string AnimationName { get { return m_AnimationName; } }
@@ -70,6 +75,8 @@ public class SkeletonAnimation : MonoBehaviour
     {
         m_AnimationName = name;
         m_SetFrame = loop || name == null ? -1 : Time.frameCount;
+        float duration;
+        m_EndTime = skeletonDataAsset != null && name != null && skeletonDataAsset.durations.TryGetValue(name, out duration) ? Time.time + duration : 0f;
     }
 
     public void AddCompleteListener(Spine.AnimationState.CompleteDelegate listener)
@@ -86,7 +93,7 @@ public class SkeletonAnimation : MonoBehaviour
 
     void Update()
     {
-        if (m_SetFrame < 0 || Time.frameCount <= m_SetFrame) return;
+        if (m_SetFrame < 0 || Time.frameCount <= m_SetFrame || Time.time < m_EndTime) return;
         m_SetFrame = -1;
         state.OnComplete(0, 1);
     }

@@ -51,19 +51,4 @@ public class DataTests : GameTest
         Assert.Equal(5, db.GetMaxLevelPropSkill(5, 1).Id);
         Assert.Null(db.GetMaxLevelPropSkill(5, 9));
     }
-
-    [Fact] // JOBS.md #84: the name box's random button makes a name from a family and a given name part
-    public void RandomNameIsMadeFromTheParts()
-    {
-        TestGame.Boot();
-        UIMessageBox.ShowInputFieldPlayerName("", null);
-        UIMessageBox box = TestGame.Find("InputFieldPlayer(Clone)").GetComponent<UIMessageBox>();
-
-        box.OnRandomLabelClick(null);
-
-        string name = box.inputText.value;
-        string family = System.Array.Find(new[] { "赵", "钱", "孙", "李", "诸葛", "司马" }, f => name.StartsWith(f));
-        Assert.NotNull(family);
-        Assert.Contains(name.Substring(family.Length), new[] { "子龙", "孟德", "云长", "翼德", "仲谋", "伯约" });
-    }
 }

@@ -46,38 +46,33 @@ public class LoginTests : GameTest
         Assert.Null(ServerDataManager.GetInstance().GetServerDataByID(999));
     }
 
-    [Fact] // JOBS.md #3, #5, #113: the Login screen starts the UC SDK; its sign-in gives the session the gate and entry requests send
-    public void SdkSignInGivesTheSessionTheLoginSends()
+    [Fact] // JOBS.md #4: in this SDK build the manual login box stays hidden; its login refuses a shielded name, else saves the name and the chosen server and connects there
+    public void ManualLoginSendsTheTypedNameToTheChosenServer()
     {
         TestGame.Boot();
-        // The sign-in button shows once the SDK answers its init.
-        Assert.NotNull(TestGame.Find("LoginPanel/btnSDKLogin"));
-
-        UCGameSdk.account = "zhao";
-        try
-        {
-            TestGame.SignIn();
-        }
-        finally
-        {
-            UCGameSdk.account = "guest";
-        }
-        Assert.True(UCGameSdkHelper.isLoginOK);
-        Assert.Equal(SystemInfo.deviceUniqueIdentifier, TestGame.LastSent("gate.gateHandler.entry")["uid"].ToString());
-        Assert.Equal("sid_zhao", TestGame.LastSent("connector.entryHandler.entry")["ACCOUNTNAME"].ToString());
-        Assert.Equal(SystemInfo.deviceUniqueIdentifier, TestGame.LastSent("connector.entryHandler.entry")["UUID"].ToString());
-    }
-
-    [Fact] // JOBS.md #4: the manual login stops at a shielded name and saves nothing
-    public void ManualLoginRefusesAShieldedName()
-    {
-        TestGame.Boot();
+        TestGame.Click("LoginPanel/m_SelectServerBtn");
+        Engine.RunFrame();
+        TestGame.Click("ServerInfo(Clone)#2");
         LoginController login = TestGame.Find("LoginPanel").GetComponent<LoginController>();
+        Assert.False(login.objBoxLogin.activeSelf);
+        int before = TestGame.Server.Requests.Count;
+        int last = GameConfig.GetInstance().LastServerID1;
+        string saved = Util.GetString("AccountName");
+
         login.m_AccountName.text = "GM小王";
-        Util.SetString("AccountName", "test");
-
         login.OnLogin(null);
+        TestGame.WaitFor("MessageBoxPanel");
+        Assert.Equal("名字中含有屏蔽字，请重新输入", TestGame.MessageBox());
+        Assert.Equal(saved, Util.GetString("AccountName"));
+        Assert.Empty(TestGame.RoutesSince(before));
 
-        Assert.Equal("test", Util.GetString("AccountName"));
+        login.m_AccountName.text = "zhaoyun";
+        login.OnLogin(null);
+        TestGame.RunUntil(() => TestGame.RoutesSince(before).Contains("connector.entryHandler.entry"));
+        Assert.Equal("zhaoyun", Util.GetString("AccountName"));
+        Assert.Equal(2, Util.GetInt("LastServerID1"));
+        Assert.Equal(last, Util.GetInt("LastServerID2"));
+        // The typed name is not the device's, so the login is no guest's.
+        Assert.Equal("1", TestGame.LastSent("connector.entryHandler.entry")["ACCOUNTTYPE"].ToString());
     }
 }

@@ -44,11 +44,10 @@ public class NetworkTests : GameTest
             LuaNetworkHelper.SendRequest("connector.battleHandler.settlement", "{\"GUID\":\"10001\"}");
             TestGame.RunUntil(() => Object.FindObjectOfType<UIMessageBox>() != null);
         }
-        UIMessageBox box = Object.FindObjectOfType<UIMessageBox>();
-        Assert.Equal("金币不足\n点击返回大厅", box.contentLabel.text);
+        Assert.Equal("金币不足\n点击返回大厅", TestGame.Text("InfoBox(Clone)/contentLabel"));
         int before = TestGame.Server.Requests.Count;
 
-        TestGame.Await("connector.playerHandler.getDataVersion", () => box.OnConfirmButtonClick(null));
+        TestGame.Await("connector.playerHandler.getDataVersion", () => TestGame.Click("InfoBox(Clone)/ConfirmButton"));
 
         Assert.Equal(new[] { "connector.playerHandler.getDataVersion" }, TestGame.RoutesSince(before));
     }
@@ -76,26 +75,35 @@ public class NetworkTests : GameTest
         Assert.False(tip.mMessageBox.activeSelf);
     }
 
-    [Fact] // JOBS.md #85: a connect with no answer for 8 s shows the reconnect box; reconnect asks again, relogin starts over at Login
-    public void UnansweredConnectOffersReconnectAndRelogin()
+    [Fact] // JOBS.md #85: a line lost while a request is out leaves the wait spinner up; after 8 s the box offers reconnect, which sends the request again, or relogin, which starts over at Login
+    public void LineLostMidRequestOffersReconnectAndRelogin()
     {
         TestGame.Login();
         LoadingDataTip tip = LoadingDataTip.Instance;
-        // The socket starts a connect, and no answer comes.
-        NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.BEGIN_CONNECT_GATE_SERVER);
-        Engine.Wait(7.9f);
-        Assert.True(tip.m_LoadingPanel.activeSelf);
-        Assert.False(tip.mMessageBox.activeSelf);
-        Engine.Wait(0.2f);
-        Assert.True(tip.mConnectState.activeSelf);
-        Assert.True(tip.mMessageBox.activeSelf);
+        for (int round = 0; round < 2; round++)
+        {
+            int before = TestGame.Server.Requests.Count;
+            // The socket's threads wait for the frame lock, so the game taps before it hears of the drop.
+            lock (Engine.SyncRoot)
+            {
+                TestGame.Server.Drop();
+                TestGame.Click("LobbyPanel/mailBoxAnim");
+            }
+            Engine.Wait(7.9f);
+            Assert.True(tip.m_LoadingPanel.activeSelf);
+            Assert.False(tip.mMessageBox.activeSelf);
+            Engine.Wait(0.2f);
+            Assert.True(tip.mConnectState.activeSelf);
+            Assert.True(tip.mMessageBox.activeSelf);
+            if (round == 1) break;
 
-        int before = TestGame.Server.Requests.Count;
-        TestGame.Click("LoadingDataTip/mMessageBox/ConnectButton");
-        Assert.False(tip.mMessageBox.activeSelf);
-        TestGame.RunUntil(() => TestGame.RoutesSince(before).Contains("connector.entryHandler.entryAgain"));
+            TestGame.Click("LoadingDataTip/mMessageBox/ConnectButton");
+            Assert.False(tip.mMessageBox.activeSelf);
+            TestGame.RunUntil(() => TestGame.Find("Camera/MailPanel") != null);
+            Assert.Equal(new[] { "connector.entryHandler.entryAgain", "connector.mailHandler.getMailData" }, TestGame.RoutesSince(before));
+            Object.Destroy(TestGame.Find("Camera/MailPanel"));
+        }
 
-        tip.ShowConnectBox();
         TestGame.Click("LoadingDataTip/mMessageBox/LoginButton");
         TestGame.RunUntil(() => TestGame.Find("Camera/LoginPanel") != null);
         Assert.Null(PlayerDataManager.GetInstance().VersionData.Value);
@@ -107,7 +115,7 @@ public class NetworkTests : GameTest
         Assert.Equal(3, ServerDataManager.GetInstance().ServerDataList.Count);
     }
 
-    [Fact] // JOBS.md #85: Escape leaves the game through the SDK; a logout reply quits too
+    [Fact] // JOBS.md #85: Escape leaves the game through the SDK; the Option panel's logout quits once the server answers
     public void EscapeAndLogoutQuitTheGame()
     {
         TestGame.Login();
@@ -120,8 +128,10 @@ public class NetworkTests : GameTest
             Engine.RunFrame();
             Assert.Equal(1, quits);
 
-            GameExitReq.SendRequestGameExit();
+            TestGame.Click("LobbyPanel/OptionButton");
+            TestGame.Click("OptionPanel/LogoutButton");
             TestGame.RunUntil(() => quits == 2);
+            Assert.Equal("10001", TestGame.LastSent("connector.entryHandler.logout")["GUID"].ToString());
         }
         finally
         {

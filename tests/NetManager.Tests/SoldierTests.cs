@@ -125,7 +125,7 @@ public class SoldierTests : GameTest
 
         TestGame.Click("TeamSoldierInfoPanel/lockTag");
         Assert.Equal("要将该角色变为不可贩售状态吗？", TestGame.Find("UIMessageBox(Clone)").GetComponent<UIMessageBox>().contentLabel.text);
-        TestGame.Click("UIMessageBox(Clone)/ConfirmButton");
+        TestGame.Click("UIMessageBox(Clone)/MessageBox/ConfirmButton");
         TestGame.RunUntil(() => info.lockTag.spriteName == "Barrack_lock_03");
 
         Assert.Equal("{\"GUID\":\"10001\",\"PSID\":3}", Sent("connector.soldierHandler.lockSoldier"));

@@ -6,7 +6,7 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-    [Fact] // JOBS.md #1, #5, #6, #7, #8, #9, #90, #91: the boot scene to the Lobby, as a player goes, each scene's panel opened through Lua
+    [Fact] // JOBS.md #1, #3, #5, #6, #7, #8, #9, #90, #91, #113: the boot scene to the Lobby, as a player goes, each scene's panel opened through Lua
     public void BootSignInLoadAndLobby()
     {
         TestGame.Boot();
@@ -60,8 +60,37 @@ public class StartTests : GameTest
         Assert.Equal(expected, percents);
 
         Engine.RunFrame();
+        // The SDK's sign-in gives the session that the entry request sends.
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, TestGame.Server.Requests[before].Body["uid"].ToString());
+        Assert.Equal("sid_guest", TestGame.Server.Requests[before + 1].Body["ACCOUNTNAME"].ToString());
         string sentName = TestGame.Server.Requests[before + 1].Body["PLAYERNAME"].ToString();
         Assert.Equal(sentName, TestGame.Find("LobbyPanel/playerName").GetComponent<UILabel>().text);
         Assert.Equal("5", TestGame.Find("LobbyPanel/playerLevel").GetComponent<UILabel>().text);
+    }
+
+    [Fact] // JOBS.md #8: the story shows its background, then its steps in turn (step 1 replacing the first picture), and ends in the Lobby
+    public void StoryPlaysItsStepsInTurnThenOpensTheLobby()
+    {
+        TestGame.Boot();
+        TestGame.Click("LoginPanel/btnSDKLogin");
+        TestGame.WaitFor("StoryPanel/AniNode/Step0");
+        Assert.NotNull(TestGame.Find("StoryPanel/backGround"));
+        float start = Time.time;
+        List<string> steps = new List<string>();
+        int stepsWhenThePictureWent = 0;
+        TestGame.RunUntil(() =>
+        {
+            GameObject story = TestGame.Find("StoryPanel/AniNode");
+            if (story == null) return TestGame.Find("LobbyPanel") != null;
+            foreach (Transform step in story.transform)
+            {
+                if (step.gameObject.activeSelf && !steps.Contains(step.name)) steps.Add(step.name);
+            }
+            if (stepsWhenThePictureWent == 0 && TestGame.Find("StoryPanel/animaPlayNodeOne") == null) stepsWhenThePictureWent = steps.Count;
+            return false;
+        });
+        Assert.Equal(new[] { "Step0", "Step1", "Step2", "Step3", "Step4", "Step5", "Step6", "Step7", "Step8" }, steps);
+        Assert.Equal(2, stepsWhenThePictureWent);
+        Assert.InRange(Time.time - start, 16f, 18f);
     }
 }

@@ -68,10 +68,12 @@ static class TestGame
         SignIn();
     }
 
-    /// <summary>From the Login screen, signs in through the SDK button and runs to the Lobby.</summary>
+    /// <summary>From the Login screen, signs in through the SDK button, skips the story and runs to the Lobby.</summary>
     public static void SignIn()
     {
         Click("LoginPanel/btnSDKLogin");
+        WaitFor("StoryPanel/SkipButton");
+        Click("StoryPanel/SkipButton");
         RunUntil(() => Find("LobbyPanel") != null);
         Engine.RunFrame();
     }

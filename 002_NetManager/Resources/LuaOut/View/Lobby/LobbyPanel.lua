@@ -1,6 +1,7 @@
 -- The Lobby scene's panel. LobbyController runs the Lobby; its buttons with no C# handler are
 -- wired here: the Team, Upgrade and Treasure scenes, the mail button (as the mailbox) and the
--- recharge offer.
+-- recharge offer; the player's head opens the profile (rename through the name box, a head, a
+-- country) and the Option panel offers a CDK and logout.
 LobbyPanel = {}
 
 function LobbyPanel.Start()
@@ -13,4 +14,47 @@ function LobbyPanel.Start()
     tap("mBtnTreasure", function() SceneManager.ChangeSceneWithAnim("Treasure") end)
     tap("mBtnMail", function() LobbyController.instince:OnMailBoxClick() end)
     tap("m_ReCharge", function() CtrlManager.CreateCtrl("Activity", "ActivityCharge") end)
+
+    local profile = LobbyPanel.transform:FindChild("ProfilePanel").gameObject
+    local option = LobbyController.instince.OptionPanel
+    local head = 0
+    tap("playerImage", function() profile:SetActive(true) end)
+    tap("ProfilePanel/CloseButton", function() profile:SetActive(false) end)
+    tap("ProfilePanel/RenameButton", function()
+        UIMessageBox.ShowInputFieldPlayerName("", function(ok, name)
+            if ok then LuaNetworkHelper.SendRequestPlayerNameData(name) end
+        end)
+    end)
+    -- One button a head and one a country, named by its id.
+    for _, list in ipairs({ "Heads", "Countries" }) do
+        local parent = profile.transform:FindChild(list)
+        for i = 0, parent.childCount - 1 do
+            local id = tonumber(parent:GetChild(i).name)
+            tap("ProfilePanel/" .. list .. "/" .. id, function()
+                if list == "Heads" then
+                    head = id
+                    PlayerDataReq.SendRequestPlayerHeadData(id)
+                else
+                    PlayerDataReq.SendRequestPlayerCountryData(id)
+                end
+            end)
+        end
+    end
+    -- The server's yes to a head keeps it and shows it.
+    lua:AddMessage("connector.playerHandler.resetHead", function(route, ev)
+        if ev:GetInt("ErrCode") ~= -1 then
+            UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode"))
+            return
+        end
+        PlayerDataManager.GetInstance():SetPlayerHeadInfo(head)
+        LobbyController.instince.playerImage.mainTexture = PublicTools.GetPlayerHeadImageNew(head)
+    end)
+
+    tap("OptionPanel/CloseButton", function() option:SetActive(false) end)
+    tap("OptionPanel/CDKButton", function()
+        UIMessageBox.ShowInputField("", function(ok, cdk)
+            if ok then PlayerDataReq.SendRequestCDKData(cdk) end
+        end)
+    end)
+    tap("OptionPanel/LogoutButton", function() GameExitReq.SendRequestGameExit() end)
 end
