@@ -8,6 +8,7 @@
 //   input <path> <text>   type text into the input there
 //   key <name>            press a key for one frame (Escape, Home)
 //   drop                  the game server drops its clients, as a lost line would
+//   drop silent           the game server's lines stay open but answer nothing more
 //   wait <seconds>        let the game run
 //   show [path]           print the active tree with label texts, sprite names, button states
 //   quit
@@ -100,8 +101,9 @@ namespace Host
                     Run(0.2f);
                     return;
                 case "drop":
-                    s_Server.Drop();
-                    Console.WriteLine("the game server dropped its clients");
+                    if (arg == "silent") s_Server.Silence();
+                    else s_Server.Drop();
+                    Console.WriteLine(arg == "silent" ? "the game server's lines went silent" : "the game server dropped its clients");
                     Run(0.2f);
                     return;
                 case "wait":
@@ -115,7 +117,7 @@ namespace Host
                     s_Quit = true;
                     return;
                 default:
-                    Console.WriteLine("commands: click <path>, input <path> <text>, key <name>, drop, wait <seconds>, show [path], quit");
+                    Console.WriteLine("commands: click <path>, input <path> <text>, key <name>, drop [silent], wait <seconds>, show [path], quit");
                     return;
             }
         }

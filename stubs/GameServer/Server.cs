@@ -4,7 +4,7 @@
 // string "$FIELD" becomes the request's value of FIELD. A route with no reply answers errcode 1
 // (ERROR_NOT_SEEDED): so do the purchases paid through the SDK's billing (buyMonthCard, buyFund,
 // recharge), which are not seeded. It holds no game rules. It records the requests and notifies it saw, and can
-// push to, or drop, its clients.
+// push to, drop or silence its clients.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,6 +39,7 @@ namespace GameServer
 
         TcpListener m_Listener;
         readonly List<TcpClient> m_Clients = new List<TcpClient>();
+        readonly HashSet<TcpClient> m_Silent = new HashSet<TcpClient>();
         readonly List<Seen> m_Seen = new List<Seen>();
 
         public int Port { get; private set; }
@@ -95,6 +96,15 @@ namespace GameServer
             }
         }
 
+        /// <summary>Leaves every client connection open but answers nothing more on it, as a line lost without a word would.</summary>
+        public void Silence()
+        {
+            lock (m_Clients)
+            {
+                m_Silent.UnionWith(m_Clients);
+            }
+        }
+
         /// <summary>Pushes a message on a route to every connected client.</summary>
         public void Push(string route, string json)
         {
@@ -140,6 +150,10 @@ namespace GameServer
                 byte[] body;
                 while (PomeloWire.ReadPackage(stream, out type, out body))
                 {
+                    lock (m_Clients)
+                    {
+                        if (m_Silent.Contains(client)) continue;
+                    }
                     if (type == PKG_HANDSHAKE)
                     {
                         Send(client, PKG_HANDSHAKE, Encoding.UTF8.GetBytes("{\"code\":" + CODE_OK + ",\"sys\":{\"heartbeat\":" + HEARTBEAT + "}}"));
@@ -160,6 +174,7 @@ namespace GameServer
             lock (m_Clients)
             {
                 m_Clients.Remove(client);
+                m_Silent.Remove(client);
             }
             client.Close();
         }

@@ -75,35 +75,30 @@ public class NetworkTests : GameTest
         Assert.False(tip.mMessageBox.activeSelf);
     }
 
-    [Fact] // JOBS.md #85: a line lost while a request is out leaves the wait spinner up; after 8 s the box offers reconnect, which sends the request again, or relogin, which starts over at Login
+    [Fact] // JOBS.md #85: a request on a line gone silent leaves the wait spinner up; after 8 s the box offers reconnect, which sends the request again, or relogin, which starts over at Login
     public void LineLostMidRequestOffersReconnectAndRelogin()
     {
         TestGame.Login();
         LoadingDataTip tip = LoadingDataTip.Instance;
-        for (int round = 0; round < 2; round++)
+        System.Action requestOnASilentLine = () =>
         {
-            int before = TestGame.Server.Requests.Count;
-            // The socket's threads wait for the frame lock, so the game taps before it hears of the drop.
-            lock (Engine.SyncRoot)
-            {
-                TestGame.Server.Drop();
-                TestGame.Click("LobbyPanel/mailBoxAnim");
-            }
+            TestGame.Server.Silence();
+            TestGame.Click("LobbyPanel/mailBoxAnim");
             Engine.Wait(7.9f);
             Assert.True(tip.m_LoadingPanel.activeSelf);
             Assert.False(tip.mMessageBox.activeSelf);
             Engine.Wait(0.2f);
             Assert.True(tip.mConnectState.activeSelf);
             Assert.True(tip.mMessageBox.activeSelf);
-            if (round == 1) break;
+        };
+        requestOnASilentLine();
+        int before = TestGame.Server.Requests.Count;
+        TestGame.Click("LoadingDataTip/mMessageBox/ConnectButton");
+        Assert.False(tip.mMessageBox.activeSelf);
+        TestGame.RunUntil(() => TestGame.Find("Camera/MailPanel") != null);
+        Assert.Equal(new[] { "connector.entryHandler.entryAgain", "connector.mailHandler.getMailData" }, TestGame.RoutesSince(before));
 
-            TestGame.Click("LoadingDataTip/mMessageBox/ConnectButton");
-            Assert.False(tip.mMessageBox.activeSelf);
-            TestGame.RunUntil(() => TestGame.Find("Camera/MailPanel") != null);
-            Assert.Equal(new[] { "connector.entryHandler.entryAgain", "connector.mailHandler.getMailData" }, TestGame.RoutesSince(before));
-            Object.Destroy(TestGame.Find("Camera/MailPanel"));
-        }
-
+        requestOnASilentLine();
         TestGame.Click("LoadingDataTip/mMessageBox/LoginButton");
         TestGame.RunUntil(() => TestGame.Find("Camera/LoginPanel") != null);
         Assert.Null(PlayerDataManager.GetInstance().VersionData.Value);

@@ -25,21 +25,19 @@ function LobbyPanel.Start()
             if ok then LuaNetworkHelper.SendRequestPlayerNameData(name) end
         end)
     end)
-    -- One button a head and one a country, named by its id.
-    for _, list in ipairs({ "Heads", "Countries" }) do
+    -- The profile holds a button a head and a button a country, each named by its id.
+    local function each(list, send)
         local parent = profile.transform:FindChild(list)
         for i = 0, parent.childCount - 1 do
             local id = tonumber(parent:GetChild(i).name)
-            tap("ProfilePanel/" .. list .. "/" .. id, function()
-                if list == "Heads" then
-                    head = id
-                    PlayerDataReq.SendRequestPlayerHeadData(id)
-                else
-                    PlayerDataReq.SendRequestPlayerCountryData(id)
-                end
-            end)
+            lua:AddClick(parent:GetChild(i).gameObject, function() send(id) end)
         end
     end
+    each("Heads", function(id)
+        head = id
+        PlayerDataReq.SendRequestPlayerHeadData(id)
+    end)
+    each("Countries", function(id) PlayerDataReq.SendRequestPlayerCountryData(id) end)
     -- The server's yes to a head keeps it and shows it.
     lua:AddMessage("connector.playerHandler.resetHead", function(route, ev)
         if ev:GetInt("ErrCode") ~= -1 then
