@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A soldier family of the collection: its name, its members' heads and its reward, which the
-/// player claims here (not on a friend's collection).
+/// player claims here (not on a friend's collection); its page redraws it on the reply.
 /// </summary>
 public class CollectionGroup : MonoBehaviour
 {
@@ -16,12 +16,6 @@ public class CollectionGroup : MonoBehaviour
     void Awake()
     {
         UIEventListener.Get(m_GetButton).onClick = OnClickGet;
-        EventDispatcher.GetInstance().RegisterNetEventListener("connector.soldierHandler.getGroupReward", OnNetGetGroupReward);
-    }
-
-    void OnDestroy()
-    {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getGroupReward");
     }
 
     public void Refresh(CollectSoldierGroupData data)
@@ -47,20 +41,5 @@ public class CollectionGroup : MonoBehaviour
     void OnClickGet(GameObject obj)
     {
         NetManager.CollectionDataReq.SendRequestGetSpecialGroupAward(m_Data.GroupId);
-    }
-
-    void OnNetGetGroupReward(EventCustom ev)
-    {
-        int errCode = ev.GetInt("ErrCode");
-        if (errCode != -1)
-        {
-            UIMessageBox.ShowErrorCodeBox(errCode);
-            return;
-        }
-        // Every group listens; those that show a group redraw it.
-        if (m_Data != null)
-        {
-            Refresh(m_Data);
-        }
     }
 }

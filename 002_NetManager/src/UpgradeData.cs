@@ -1,6 +1,7 @@
 /// <summary>
-/// The result of a technology upgrade.
+/// The result of a technology upgrade: the player's gold after it.
 /// </summary>
 public class UpgradeData
 {
+    public int Gold;
 }

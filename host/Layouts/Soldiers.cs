@@ -13,7 +13,7 @@ namespace Host
                 "SoldierCompound", typeof(SoldierCompoundController),
                 "SoldierEvolve", typeof(SoldierEvolveController),
                 "Collection", typeof(TabController),
-                "Team", new System.Type[0],
+                "Team", typeof(LobbyController),
                 "Upgrade", new System.Type[0],
                 "Treasure", new System.Type[0],
             },
@@ -25,29 +25,79 @@ namespace Host
                 "SellTipView", typeof(SoldierSellTip),
                 "TeamSoldierInfoPanel", typeof(SoldierInfoView),
                 "StarLevel", typeof(StarLevelController),
+                "StarLevelShort", typeof(StarLevelShortController),
+                "SoldierCompound/CompoundEffect", typeof(SoldierCompoundEffect),
+                "SoldierCompound/CompoundResult", typeof(CompoundResultView),
+                "SoldierEvolve/CompoundEvolveEffect", typeof(SoldierCompoundEffect),
+                "SoldierEvolve/CompoundEvolveResult", typeof(CompoundResultView),
+                "SoldierEvolve/UpgradeStarPrefab", typeof(EvolveUpgradeInfo),
                 "Element/Soldier_5001/Soldier_5001", typeof(ChangeLayer),
                 "Element/Soldier_5002/Soldier_5002", typeof(ChangeLayer),
             },
             Buttons = new[]
             {
                 "Shared/TeamSoldierInfoPanel", "sellButton", "OnSellButtonClick",
+                "Shared/TeamSoldierInfoPanel", "upGradeButton", "OnUpgradeButtonClick",
+                "Shared/TeamSoldierInfoPanel", "evolveButton", "OnEvolveButtonClick",
+                "Shared/TeamSoldierInfoPanel", "CloseButton", "OnCloseButtonClick",
                 "SoldierCompound/SellTipView", "ConfirmButton", "OnConfirmButtonClick",
+                "Team/SellTipView", "ConfirmButton", "OnConfirmButtonClick",
+                "Team/SellTipView", "CancelButton", "OnCancelButtonClick",
+                "SoldierCompound/SoldierCompoundPanel", "upgradeButton", "OnUpgradeButtonClick",
+                "SoldierCompound/SoldierCompoundPanel", "OneKeyButton", "AddAKeyFuc",
+                "SoldierCompound/SoldierCompoundPanel", "ReturnButton", "OnReturnButtonClick",
+                "SoldierCompound/CompoundResult", "CloseButton", "OnCloseButtonClick",
+                "SoldierEvolve/SoldierEvolvePanel", "m_addBut", "OnClickAddBut",
+                "SoldierEvolve/SoldierEvolvePanel", "m_OpenUpgrade/ConfirmButton", "OnClickConfirmBut",
+                "SoldierEvolve/SoldierEvolvePanel", "m_OpenUpgrade/CloseButton", "OnClickCloseBut",
+                "SoldierEvolve/SoldierEvolvePanel", "m_UpgradePanel/UpgradeButton", "OnEvolveButtonClick",
+                "SoldierEvolve/SoldierEvolvePanel", "m_CanEvolve", "OnEvolveButtonClick",
+                "SoldierEvolve/SoldierEvolvePanel", "m_CannotEvolve", "OnEvolveNoEnoughClick",
+                "SoldierEvolve/SoldierEvolvePanel", "Preview/PreviewButton", "OnPreviewButtonClick",
+                "SoldierEvolve/SoldierEvolvePanel", "ReturnButton", "OnReturnButtonClick",
+                "SoldierEvolve/UpgradeStarPrefab", "m_HeadIcon", "OnClickChose",
+                "SoldierEvolve/CompoundEvolveResult", "CloseButton", "OnCloseButtonClick",
                 "Collection/CollectionPanel", "ReturnButton", "onReturnButtonClick",
+            },
+            Parts = new object[]
+            {
+                "SoldierCompound/SoldierCompoundPanel", "Cursor", typeof(UISpriteCursor),
+                "SoldierEvolve/SoldierEvolvePanel", "Preview", typeof(PreviewController),
+                "SoldierEvolve/SoldierEvolvePanel", "m_anim", typeof(ActionManager),
+                "SoldierEvolve/SoldierEvolvePanel", "m_imageAnim", typeof(ActionManager),
+                "Collection/CollectionPanel", "Soldiers", typeof(SoldiersController),
+                "Collection/CollectionPanel", "Soldiers/Heads", typeof(SoldierHeadsController),
+                "Collection/CollectionPanel", "Groups", typeof(SoldierGroupController),
+                "Collection/CollectionPanel", "Monsters", typeof(MonstersController),
             },
             Popups = new object[]
             {
+                "SoldierCompound/SoldierCompoundPanel", "m_Upgrade", null,
+                "SoldierCompound/SoldierCompoundPanel", "m_UpgradeLeft", null,
+                "SoldierCompound/SoldierCompoundPanel", "m_ShengJie", null,
+                "SoldierCompound/SoldierCompoundPanel", "m_ShengJieLeft", null,
+                "SoldierCompound/CompoundEffect", "starEffect", null,
+                "SoldierCompound/CompoundEffect", "image", null,
+                "SoldierEvolve/CompoundEvolveEffect", "starEffect", null,
+                "SoldierEvolve/CompoundEvolveEffect", "image", null,
                 "SoldierEvolve/SoldierEvolvePanel", "Stuff1/Normal", typeof(StuffController),
                 "SoldierEvolve/SoldierEvolvePanel", "Stuff2/Normal", typeof(StuffController),
                 "SoldierEvolve/SoldierEvolvePanel", "Stuff3/Normal", typeof(StuffController),
                 "SoldierEvolve/SoldierEvolvePanel", "Stuff4/Normal", typeof(StuffController),
                 "SoldierEvolve/SoldierEvolvePanel", "Stuff5/Normal", typeof(StuffController),
+                "SoldierEvolve/SoldierEvolvePanel", "m_OpenUpgrade", null,
+                "SoldierEvolve/SoldierEvolvePanel", "m_UpgradeHeadButton", null,
+                "SoldierEvolve/SoldierEvolvePanel", "m_anim", null,
+                "SoldierEvolve/SoldierEvolvePanel", "m_imageAnim", null,
+                "SoldierEvolve/SoldierEvolvePanel", "SucPanel", null,
+                "SoldierEvolve/SoldierEvolvePanel", "m_SkillInfo", null,
             },
             Lists = new object[]
             {
                 "SoldierEvolve/SoldierEvolvePanel", "m_soldierPreview", new[] { "Preview" },
                 "SoldierEvolve/SoldierEvolvePanel", "m_evolveStuff", new[] { "Stuff1", "Stuff2", "Stuff3", "Stuff4", "Stuff5" },
-                "SoldierEvolve/SoldierEvolvePanel", "m_panel", new[] { "StuffPanel", "MyStuffPanel" },
-                "SoldierEvolve/SoldierEvolvePanel", "m_evolveSucPanel", new[] { "SucImage", "SucInfo" },
+                "SoldierEvolve/SoldierEvolvePanel", "m_panel", new[] { "StuffPanel", "SucPanel" },
+                "SoldierEvolve/SoldierEvolvePanel", "m_evolveSucPanel", new[] { "SucPanel/SucImage", "SucPanel/SucInfo" },
                 "Collection/CollectionPanel", "m_ButtonList", new[] { "SoldierTab", "GroupTab", "MonsterTab" },
                 "Collection/CollectionPanel", "m_NormalState", new[] { "SoldierTab/Normal", "GroupTab/Normal", "MonsterTab/Normal" },
                 "Collection/CollectionPanel", "m_SelectState", new[] { "SoldierTab/Select", "GroupTab/Select", "MonsterTab/Select" },
@@ -55,6 +105,8 @@ namespace Host
             },
             Build = () =>
             {
+                BuildSoldierScreens();
+                BuildCollection();
                 foreach (string path in StarRows)
                 {
                     FillStarRows(Resources.Load<GameObject>(path).transform);
@@ -63,7 +115,7 @@ namespace Host
         };
 
         /// <summary>Prefabs holding star widgets (StarLevelController), by the path the game loads.</summary>
-        static readonly string[] StarRows = { "Shared/SoldierCard", "Shared/StarLevel", "SoldierEvolve/SoldierEvolvePanel", "FriendFight/FriendFightPanel" };
+        static readonly string[] StarRows = { "Shared/SoldierCard", "Shared/StarLevel", "SoldierEvolve/SoldierEvolvePanel", "FriendFight/FriendFightPanel", "Collection/CollectionPanel", "SoldierEvolve/UpgradeStarPrefab" };
 
         /// <summary>Each star widget below t holds its eight star sprites, as the prefab saves them.</summary>
         static void FillStarRows(Transform t)
@@ -81,6 +133,91 @@ namespace Host
             {
                 FillStarRows(child);
             }
+        }
+
+        /// <summary>The components T on the children names of parent, made as the asset holds them.</summary>
+        static List<T> Cells<T>(Transform parent, params string[] names) where T : Component
+        {
+            List<T> cells = new List<T>();
+            foreach (string name in names)
+            {
+                cells.Add(parent.Find(name).gameObject.AddComponent<T>());
+            }
+            return cells;
+        }
+
+        /// <summary>
+        /// The upgrade screen's three feed slots and its sort buttons (one a sort key); the evolve
+        /// screen's list of star-up material (its grid in its scroll view, in the list's window) and
+        /// the preview's image.
+        /// </summary>
+        static void BuildSoldierScreens()
+        {
+            SoldierCompoundController compound = Resources.Load<GameObject>("SoldierCompound/SoldierCompoundPanel").GetComponent<SoldierCompoundController>();
+            compound.resouceSoldiers = Cells<ResourceSoldier>(compound.transform, "Slot0", "Slot1", "Slot2");
+            for (int i = 0; i < 3; i++)
+            {
+                compound.resouceSoldiers[i].m_Index = i;
+            }
+            foreach (SoldierSortBase key in System.Enum.GetValues(typeof(SoldierSortBase)))
+            {
+                compound.sortBtnsNode.transform.Find(key + "Sort").gameObject.AddComponent<SoldierSortButton>().sortBase = key;
+            }
+
+            SoldierEvolveController evolve = Resources.Load<GameObject>("SoldierEvolve/SoldierEvolvePanel").GetComponent<SoldierEvolveController>();
+            evolve.m_UpgradeStarScrollView.transform.parent = evolve.m_OpenUpgrade.transform;
+            evolve.m_Grid.transform.parent = evolve.m_UpgradeStarScrollView.transform;
+            evolve.m_Grid.name = "Grid";
+            evolve.m_soldierPreview[0].GetComponent<PreviewController>().m_image.name = "Image";
+        }
+
+        /// <summary>
+        /// The collection's pages: the soldier strip (ten cells) over its group heads (eight), the
+        /// soldier groups (two a page) and the monsters (two a page); the monster tab is the one a
+        /// friend's collection turns off.
+        /// </summary>
+        static void BuildCollection()
+        {
+            TabController tabs = Resources.Load<GameObject>("Collection/CollectionPanel").GetComponent<TabController>();
+            Object.DestroyImmediate(tabs.m_MonsterCollect);
+            tabs.m_MonsterCollect = tabs.m_ButtonList[2];
+
+            SoldiersController soldiers = tabs.m_TabWindow[0].GetComponent<SoldiersController>();
+            soldiers.m_SoldierObj = Strip<CollectionSoldier>(soldiers.m_ScrollView, ref soldiers.m_WrapContent, "Cell0", "Cell1", "Cell2", "Cell3", "Cell4", "Cell5", "Cell6", "Cell7", "Cell8", "Cell9");
+            foreach (CollectionSoldier cell in soldiers.m_SoldierObj)
+            {
+                cell.m_SelectFrames = Cells<UISprite>(cell.transform, "Frame1", "Frame2", "Frame3", "Frame4");
+            }
+            SoldierHeadsController heads = soldiers.transform.Find("Heads").GetComponent<SoldierHeadsController>();
+            heads.m_SoldierHeadList = Strip<CollectionSoldierHead>(heads.m_ScrollView, ref heads.m_WrapContent, "Head0", "Head1", "Head2", "Head3", "Head4", "Head5", "Head6", "Head7");
+
+            SoldierGroupController groups = tabs.m_TabWindow[1].GetComponent<SoldierGroupController>();
+            groups.m_CollectGroupList = Cells<CollectionGroup>(groups.transform, "Group0", "Group1");
+            foreach (CollectionGroup group in groups.m_CollectGroupList)
+            {
+                group.m_MemberHeads = Cells<UISprite>(group.transform, "Member1", "Member2", "Member3", "Member4", "Member5");
+            }
+            MonstersController monsters = tabs.m_TabWindow[2].GetComponent<MonstersController>();
+            monsters.m_MonsterList = Cells<CollectionMonster>(monsters.transform, "Monster0", "Monster1");
+        }
+
+        /// <summary>
+        /// A horizontal strip: the scroll view over a wrap of the cells names, each carrying T. The
+        /// wrap is a plain object (it grows no scroll view of its own when the wrap looks for one).
+        /// </summary>
+        static List<T> Strip<T>(UIScrollView view, ref UIWrapContent wrap, params string[] names) where T : Component
+        {
+            view.movement = UIScrollView.Movement.Horizontal;
+            Object.DestroyImmediate(wrap.gameObject);
+            GameObject plain = new GameObject("m_WrapContent");
+            plain.transform.parent = view.transform;
+            wrap = plain.AddComponent<UIWrapContent>();
+            List<T> cells = Cells<T>(view.transform, names);
+            foreach (T cell in cells)
+            {
+                cell.transform.parent = plain.transform;
+            }
+            return cells;
         }
     }
 }

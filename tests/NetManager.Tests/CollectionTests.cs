@@ -1,111 +1,76 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+/// <summary>The collection (图鉴): its soldier, group and monster pages and their rewards.</summary>
 public class CollectionTests : GameTest
 {
-    static GameObject Node(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
-    }
+    // Seed: 刀盾兵 (500101) collected, 弓箭手 (500201) collected with its reward ready; group 1 (同袍)
+    // rewarded, group 2 (攻城) not. The soldier rows by base and star: 刀盾兵 1 to 3, 弓箭手 1 and 2, ...
 
-    static T Part<T>(GameObject parent, string name) where T : Component
-    {
-        return Node(parent, name).AddComponent<T>();
-    }
-
-    /// <summary>A horizontal strip: scroll view, panel and a wrap of count cells.</summary>
-    static UIWrapContent Strip(GameObject root, int count, System.Action<GameObject> cell)
-    {
-        UIScrollView view = Part<UIScrollView>(root, "ScrollView");
-        view.movement = UIScrollView.Movement.Horizontal;
-        view.gameObject.AddComponent<UIPanel>();
-        UIWrapContent wrap = Part<UIWrapContent>(view.gameObject, "Wrap");
-        for (int i = 0; i < count; i++)
-        {
-            cell(Node(wrap.gameObject, "Cell" + i));
-        }
-        return wrap;
-    }
-
-    /// <summary>The soldier page of the Collection prefab: a strip of four soldier cells and a strip of two group heads.</summary>
-    static void SoldierPage()
-    {
-        GameObject page = Resources.Load<GameObject>("Collection/CollectionPanel").transform.Find("Soldiers").gameObject;
-        SoldiersController soldiers = page.AddComponent<SoldiersController>();
-        soldiers.m_ProgressBar = Part<UIProgressBar>(page, "Progress");
-        soldiers.m_WrapContent = Strip(page, 4, go =>
-        {
-            CollectionSoldier cell = go.AddComponent<CollectionSoldier>();
-            cell.m_HeadSprite = Part<UISprite>(go, "Head");
-            cell.m_NameLabel = Part<UILabel>(go, "Name");
-            cell.m_Star = Part<StarLevelController>(go, "Star");
-            cell.m_Star.m_spriteList = new List<UISprite>();
-            for (int i = 0; i < 8; i++)
-            {
-                cell.m_Star.m_spriteList.Add(Part<UISprite>(cell.m_Star.gameObject, "star" + i));
-            }
-            cell.m_NotGetMask = Node(go, "Mask");
-            for (int i = 0; i < 4; i++)
-            {
-                cell.m_SelectFrames.Add(Part<UISprite>(go, "Frame" + i));
-            }
-            cell.m_RewardButton = Node(go, "Reward");
-            cell.m_RewardGot = Node(go, "Got");
-            soldiers.m_SoldierObj.Add(cell);
-        });
-        soldiers.m_ScrollView = soldiers.m_WrapContent.transform.parent.GetComponent<UIScrollView>();
-        SoldierHeadsController headStrip = Part<SoldierHeadsController>(page, "Heads");
-        headStrip.m_ProgressBar = Part<UIProgressBar>(headStrip.gameObject, "Progress");
-        headStrip.m_WrapContent = Strip(headStrip.gameObject, 2, go =>
-        {
-            CollectionSoldierHead head = go.AddComponent<CollectionSoldierHead>();
-            head.m_HeadSprite = Part<UISprite>(go, "Head");
-            head.m_SelectLight = Node(go, "Light");
-            headStrip.m_SoldierHeadList.Add(head);
-        });
-        headStrip.m_ScrollView = headStrip.m_WrapContent.transform.parent.GetComponent<UIScrollView>();
-    }
-
-    [Fact] // JOBS.md #24, #25: the collection shows what was collected; a group head selects its soldiers; a ready reward is claimed
-    public void CollectionShowsWhatWasCollectedAndItsRewardIsClaimed()
+    static void OpenCollection()
     {
         TestGame.Login();
-        SoldierPage();
         TestGame.Click("LobbyPanel/mBtnCollection");
         TestGame.WaitFor("CollectionPanel");
-        SoldiersController soldiers = SoldiersController.Instance;
-        SoldierHeadsController headStrip = SoldierHeadsController.Instance;
+    }
 
-        // Seed: 刀盾兵 (500101) collected, 弓箭手 (500201) collected with its reward ready.
-        CollectionSoldier first = soldiers.m_SoldierObj[0];
-        Assert.Equal("刀盾兵", first.m_NameLabel.text);
-        Assert.False(first.m_NotGetMask.activeSelf);
-        Assert.False(first.m_RewardButton.activeSelf);
-        Assert.True(soldiers.m_SoldierObj[1].m_NotGetMask.activeSelf);
-        CollectionSoldier archer = soldiers.m_SoldierObj[3];
-        Assert.True(archer.m_RewardButton.activeSelf);
+    static bool Active(string path)
+    {
+        return TestGame.Find(path) != null;
+    }
 
-        // The first head is 刀盾兵, whose three stars are cells 0 to 2.
-        Assert.True(UICamera.Click(headStrip.m_SoldierHeadList[0].gameObject));
-        Assert.True(headStrip.m_SoldierHeadList[0].m_SelectLight.activeSelf);
-        Assert.False(headStrip.m_SoldierHeadList[1].m_SelectLight.activeSelf);
-        for (int i = 0; i < 3; i++)
-        {
-            Assert.True(soldiers.m_SoldierObj[i].m_SelectFrames[i].gameObject.activeSelf);
-            Assert.Equal(80, soldiers.m_SoldierObj[i].m_SelectFrames[i].depth);
-        }
-        Assert.DoesNotContain(soldiers.m_SoldierObj[3].m_SelectFrames, f => f.gameObject.activeSelf);
+    [Fact] // JOBS.md #24: the soldiers, marked until collected; a group head frames its soldiers; the group and monster pages
+    public void CollectionShowsWhatWasCollectedByPage()
+    {
+        OpenCollection();
 
+        Assert.Equal("刀盾兵", TestGame.Text("Cell0/m_NameLabel"));
+        Assert.False(Active("Cell0/m_NotGetMask"));
+        Assert.True(Active("Cell1/m_NotGetMask"));
+        Assert.Equal("弓箭手", TestGame.Text("Cell3/m_NameLabel"));
+        Assert.Equal("谋士", TestGame.Text("Cell8/m_NameLabel"));
+        Assert.False(Active("Cell9"));
+
+        // 弓箭手's head frames its two stars, cells 3 and 4, first and last.
+        TestGame.Click("Heads/m_ScrollView/m_WrapContent/Head1");
+        Assert.True(Active("Head1/m_SelectLight"));
+        Assert.True(Active("Cell3/Frame1"));
+        Assert.True(Active("Cell4/Frame3"));
+        Assert.False(Active("Cell2/Frame3"));
+
+        TestGame.Click("CollectionPanel/GroupTab");
+        Assert.False(Active("CollectionPanel/Soldiers"));
+        Assert.Equal("同袍", TestGame.Text("Group0/m_NameLabel"));
+        Assert.True(Active("Group0/m_GotTag"));
+        Assert.Equal("Soldier_5018_body_1", TestGame.Find("Group1/Member1").GetComponent<UISprite>().spriteName);
+
+        TestGame.Click("CollectionPanel/MonsterTab");
+        Assert.Equal("1/2", TestGame.Text("Monsters/m_ItemPageNumber"));
+        TestGame.Click("Monsters/m_RightButton");
+        Assert.Equal("2/2", TestGame.Text("Monsters/m_ItemPageNumber"));
+        Assert.Equal("骑兵", TestGame.Text("Monster0/m_NameLabel"));
+        Assert.True(Active("Monster0/m_BossTag"));
+        Assert.False(Active("Monster1"));
+    }
+
+    [Fact] // JOBS.md #25: a soldier's ready reward and a group's reward are claimed by their buttons for their diamonds
+    public void CollectionRewardsAreClaimed()
+    {
+        OpenCollection();
         int diamond = TestGame.Player.Diamond;
-        TestGame.Await("connector.soldierHandler.getMaxLevelReward", () => Assert.True(UICamera.Click(archer.m_RewardButton)), "{\"Id\": 500201, \"Reward\": 10}");
+
+        TestGame.Await("connector.soldierHandler.getMaxLevelReward", () => TestGame.Click("Cell3/m_RewardButton"), "{\"Id\": 500201, \"Reward\": 10}");
         Assert.Equal("500201", TestGame.LastSent("connector.soldierHandler.getMaxLevelReward")["SOLDIERID"].ToString());
-        Assert.True(archer.m_RewardGot.activeSelf);
-        Assert.False(archer.m_RewardButton.activeSelf);
+        Assert.True(Active("Cell3/m_RewardGot"));
+        Assert.False(Active("Cell3/m_RewardButton"));
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
         Assert.Equal("恭喜你获得10个钻石", TestGame.MessageBox());
-        Assert.Equal(diamond + 10, TestGame.Player.Diamond);
+
+        TestGame.Click("CollectionPanel/GroupTab");
+        TestGame.Await("connector.soldierHandler.getGroupReward", () => TestGame.Click("Group1/m_GetButton"));
+        Assert.Equal("2", TestGame.LastSent("connector.soldierHandler.getGroupReward")["GROUPID"].ToString());
+        Assert.True(Active("Group1/m_GotTag"));
+        Assert.False(Active("Group1/m_GetButton"));
+        Assert.Equal(diamond + 11, TestGame.Player.Diamond);
     }
 }

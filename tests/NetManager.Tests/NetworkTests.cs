@@ -32,7 +32,7 @@ public class NetworkTests : GameTest
         TestGame.RunUntil(() => itemsHeard);
 
         Assert.Equal(new[] { "connector.soldierHandler.sendPlayerSoldier", "connector.itemHandler.sendPlayerTreasure", "connector.itemHandler.sendPlayerItem" }, TestGame.RoutesSince(before));
-        Assert.Equal(3, soldiersWhenHeard);
+        Assert.Equal(4, soldiersWhenHeard);
     }
 
     [Fact] // JOBS.md #39, #84, #106: an error code in a settle reply shows the error box, whose confirm resyncs the versions

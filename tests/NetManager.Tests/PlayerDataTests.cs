@@ -14,7 +14,7 @@ public class PlayerDataTests : GameTest
         GameDataManager data = ManagerHelper.GetGameDataManager();
         Assert.Equal(TestGame.LastSent("connector.entryHandler.entry")["PLAYERNAME"].ToString(), data.GetPlayerInfo().Nick);
         Assert.Equal(2, data.GetEquipmentList().Count);
-        Assert.Equal(3, data.GetPlayerSoldierList().Count);
+        Assert.Equal(4, data.GetPlayerSoldierList().Count);
         Assert.Equal(0, data.GetSpecialCopiesData(101).hasEnt);
 
         long end = data.GetServerCurrentTime() + 3600;
@@ -57,16 +57,24 @@ public class PlayerDataTests : GameTest
         player.SetNormalCopiesData(3, 3);
         Assert.Equal(8, player.GetNormalCopiesTotalStarData(1));
 
-        // The upgrade screen asks the server, then raises the level.
-        Assert.Equal(1, player.GetUpgradeOptionLevel(UpgradeOptionType.FoodSpeed));
-        TestGame.Await("connector.upgradeHandler.clickUpgrade", () => TestGame.Lua("LuaNetworkHelper.SendRequest('connector.upgradeHandler.clickUpgrade', '{\"TYPE\":1}')"));
-        TestGame.Lua("PlayerDataManager.GetInstance():AddUpgradeOptionLevel(1)");
+        // The upgrade screen asks the server; the reply raises the level and gives the gold left.
+        TestGame.Click("LobbyPanel/mBtnUpgrade");
+        Assert.Equal("1", TestGame.WaitFor("Option1/Level").GetComponent<UILabel>().text);
+        TestGame.Await("connector.upgradeHandler.clickUpgrade", () => TestGame.Click("Option1/UpgradeButton"));
+        Assert.Equal("1", TestGame.LastSent("connector.upgradeHandler.clickUpgrade")["TYPE"].ToString());
         Assert.Equal(2, player.GetUpgradeOptionLevel(UpgradeOptionType.FoodSpeed));
+        Assert.Equal("2", TestGame.Text("Option1/Level"));
+        Assert.Equal("4500", TestGame.Text("UpgradePanel/GoldLabel"));
 
-        // The treasure screen clears treasure 1's new-fragment marks and tells the server.
-        Assert.Equal(1, player.GetTreasures()[0].Label1);
-        TestGame.Await("connector.itemHandler.resetTreasureLabel", () => TestGame.Lua(@"PlayerDataManager.GetInstance():FlushTreasures(1)
-            LuaNetworkHelper.SendRequest('connector.itemHandler.resetTreasureLabel', '{""TRID"":1}')"));
+        // The treasure screen shows treasure 1's new fragment; a tap marks it seen and tells the server.
+        TestGame.Click("UpgradePanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
+        TestGame.Click("LobbyPanel/mBtnTreasure");
+        Assert.Equal("传国玉玺碎片一", TestGame.WaitFor("SingleTrea1/Fragment1").GetComponent<UILabel>().text);
+        Assert.NotNull(TestGame.Find("SingleTrea1/New1"));
+        TestGame.Await("connector.itemHandler.resetTreasureLabel", () => TestGame.Click("TreasureGrid/SingleTrea1"));
+        Assert.Equal("1", TestGame.LastSent("connector.itemHandler.resetTreasureLabel")["TRID"].ToString());
+        Assert.Null(TestGame.Find("SingleTrea1/New1"));
         Assert.Equal(0, player.GetTreasures()[0].Label1);
     }
 }

@@ -61,7 +61,7 @@ public class SettleTests : GameTest
         PlayerSoldier inTeam = PlayerDataManager.GetInstance().FindSoldier(1);
         Assert.Equal(6, inTeam.lv);
         Assert.Equal(40, inTeam.curExp);
-        Assert.Equal(PublicTools.CalculateAtt(30, 0, 6), inTeam.Atk);
+        Assert.Equal(45, inTeam.Atk);
         Assert.Equal(1, PlayerDataManager.GetInstance().FindSoldier(3).lv);
     }
 }

@@ -2,112 +2,39 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A soldier's screens: upgrade (feed) and evolve, its info popup with lock and sale, and where its materials drop.</summary>
+/// <summary>A soldier's screens from the Team scene: its info popup with lock and sale, upgrade (feed) and evolve, and where its materials drop.</summary>
 public class SoldierTests : GameTest
 {
-    // Seed: soldiers 1 (刀盾兵 500101, level 5) and 2 (弓箭手 500201, level 3) in team A, 3 (骑兵 501101,
-    // level 1, star 1 of 1) in none; a level 1, star 1 soldier sells for 60 gold; level N needs 100·N exp.
+    // Seed: soldiers 1 (刀盾兵 500101, level 5, 10 exp) and 2 (弓箭手 500201) in team A, 3 (骑兵 501101,
+    // level 1, star 1 of 1) and 4 (刀盾兵 500101, level 20 of 20, evolve 4) in none; the player has
+    // 5000 gold and five of 进阶石 (2001), which 刀盾兵's evolve takes two of with 1000 gold.
 
-    /// <summary>Logged in, the upgrade screen for soldier 1, its prefab holding the three feed slots; the card grid holds the others.</summary>
-    static SoldierCompoundController OpenCompound()
+    /// <summary>Logged in, the Team scene from the Lobby, and the info of the soldier whose card is tapped.</summary>
+    static SoldierInfoView OpenInfo(string card)
     {
         TestGame.Login();
-        SoldierCompoundController prefab = Resources.Load<GameObject>("SoldierCompound/SoldierCompoundPanel").GetComponent<SoldierCompoundController>();
-        for (int i = 0; i < 3; i++)
-        {
-            ResourceSoldier slot = prefab.transform.Find("Slot" + i).gameObject.AddComponent<ResourceSoldier>();
-            slot.m_Index = i;
-            prefab.resouceSoldiers.Add(slot);
-        }
-        // A fourth soldier, 弓箭手 at level 2, to sort against 3.
-        PlayerSoldier fourth = PlayerSoldier.Create(4, 500201);
-        fourth.lv = 2;
-        ManagerHelper.GetGameDataManager().AddPlayerSoldier(fourth);
-        SceneShardData.GetInstance().SetInt("SoldierId", 1);
-        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.SoldierCompound);
-        TestGame.RunUntil(() => TestGame.Find("soldierCardsGrid/501101") != null);
-        return TestGame.Find("SoldierCompoundPanel").GetComponent<SoldierCompoundController>();
+        TestGame.Click("LobbyPanel/mBtnTeam");
+        TestGame.WaitFor("TeamPanel");
+        TestGame.Click("RosterGrid/" + card);
+        return TestGame.WaitFor("TeamSoldierInfoPanel").GetComponent<SoldierInfoView>();
     }
 
-    /// <summary>Soldier 3's card tapped on the upgrade screen opens its info.</summary>
-    static SoldierInfoView OpenInfoOfSoldier3()
+    static string Box()
     {
-        TestGame.Click("soldierCardsGrid/501101");
-        TestGame.RunUntil(() => TestGame.Find("TeamSoldierInfoPanel") != null);
-        return TestGame.Find("TeamSoldierInfoPanel").GetComponent<SoldierInfoView>();
-    }
-
-    /// <summary>The body of the last request the server saw on the route.</summary>
-    static string Sent(string route)
-    {
-        return TestGame.LastSent(route).ToJsonString();
-    }
-
-    [Fact] // JOBS.md #17: a card dragged into a feed slot previews level, exp and gold without touching the target; the sort buttons order the cards
-    public void FeedingPreviewsLevelExpAndGoldAndTheCardsSort()
-    {
-        SoldierCompoundController screen = OpenCompound();
-        PlayerSoldier target = PlayerDataManager.GetInstance().FindSoldier(1);
-        target.curExp = 480;
-
-        screen.StartDragSoldierCard(PlayerDataManager.GetInstance().FindSoldier(3));
-        screen.resouceSoldiers[0].OnDrop(null);
-
-        // 480 + 50 exp passes level 5's 500: level 6 with 30 of 600.
-        Assert.Equal("Lv5", screen.originalLevel.text);
-        Assert.Equal("Lv6", screen.newLevel.text);
-        Assert.Equal("5%", screen.newExp.text);
-        Assert.Equal("60", screen.costLabel.text);
-        Assert.Equal(5, target.lv);
-
-        screen.OnResortSoldierCards(SoldierSortBase.Level, SortMode.Ascending);
-        Assert.Equal(new[] { 4, 3 }, Cards(screen));
-        screen.OnResortSoldierCards(SoldierSortBase.Level, SortMode.Descending);
-        Assert.Equal(new[] { 3, 4 }, Cards(screen));
-        // Equal stars fall back to the base Id, highest first: 501101 before 500201.
-        screen.OnResortSoldierCards(SoldierSortBase.Star, SortMode.Ascending);
-        Assert.Equal(new[] { 3, 4 }, Cards(screen));
-    }
-
-    static int[] Cards(SoldierCompoundController screen)
-    {
-        return screen.soldierCardsGrid.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id).ToArray();
-    }
-
-    [Fact] // JOBS.md #18: a duplicate breaks through until evolve four; at the cap it keeps no exp
-    public void ADuplicateBreaksThroughUntilEvolveFourAndTheCapKeepsNoExp()
-    {
-        TestGame.Boot();
-        PlayerSoldier target = PlayerSoldier.Create(1, 500101);
-        List<PlayerSoldier> duplicate = new List<PlayerSoldier> { PlayerSoldier.Create(2, 500101) };
-
-        SoldierCaculate.CompoundResult preview = SoldierCaculate.CompoundSoldier(target, duplicate);
-        Assert.Equal(1, preview.result.evolve);
-        Assert.Equal(15, preview.result.maxLv);
-        Assert.Equal(PublicTools.CalculateAtt(30, 1, 1), preview.result.Atk);
-        Assert.Equal(0, target.evolve);
-
-        target.lv = 10;
-        target.evolve = 4;
-        preview = SoldierCaculate.CompoundSoldier(target, duplicate);
-        Assert.Equal(10, preview.result.maxLv);
-        Assert.Equal(10, preview.result.lv);
-        Assert.Equal(0, preview.result.curExp);
+        return TestGame.Find("UIMessageBox(Clone)").GetComponent<UIMessageBox>().contentLabel.text;
     }
 
     [Fact] // JOBS.md #14: a soldier card's tap shows the soldier: name, image, level and exp, stats, evolve state
     public void ACardShowsTheSoldiersInfo()
     {
-        OpenCompound();
-        PlayerDataManager.GetInstance().FindSoldier(3).curExp = 30;
-        SoldierInfoView info = OpenInfoOfSoldier3();
+        SoldierInfoView info = OpenInfo("501101");
 
+        Assert.Equal(3, SceneShardData.GetInstance().GetInt("SoldierId"));
         Assert.Equal("骑兵", info.roleName.text);
         Assert.Equal("Soldier_5011_body_1", info.roleImage.spriteName);
         Assert.Equal("1", info.levelLabel.text);
         Assert.Equal("/10", info.maxLevelLabel.text);
-        Assert.Equal(0.3f, info.expBar.value);
-        Assert.Equal("30%", info.expLabel.text);
+        Assert.Equal("0%", info.expLabel.text);
         Assert.Equal("45", info.atkLabel.text);
         Assert.Equal("260", info.hpLabel.text);
         Assert.Equal("骑兵", info.typeLabel.text);
@@ -120,54 +47,120 @@ public class SoldierTests : GameTest
     [Fact] // JOBS.md #15, #16: the lock, confirmed, locks the soldier on the server and the screens; a locked soldier is not sold
     public void LockingASoldierTagsItAndKeepsItFromSale()
     {
-        OpenCompound();
-        SoldierInfoView info = OpenInfoOfSoldier3();
+        SoldierInfoView info = OpenInfo("501101");
 
         TestGame.Click("TeamSoldierInfoPanel/lockTag");
-        Assert.Equal("要将该角色变为不可贩售状态吗？", TestGame.Find("UIMessageBox(Clone)").GetComponent<UIMessageBox>().contentLabel.text);
+        Assert.Equal("要将该角色变为不可贩售状态吗？", Box());
         TestGame.Click("UIMessageBox(Clone)/ConfirmButton");
         TestGame.RunUntil(() => info.lockTag.spriteName == "Barrack_lock_03");
 
-        Assert.Equal("{\"GUID\":\"10001\",\"PSID\":3}", Sent("connector.soldierHandler.lockSoldier"));
+        Assert.Equal("{\"GUID\":\"10001\",\"PSID\":3}", TestGame.LastSent("connector.soldierHandler.lockSoldier").ToJsonString());
         Assert.Equal(1, PlayerDataManager.GetInstance().FindSoldier(3).locked);
-        Assert.Equal("Barrack_lock_01", TestGame.Find("soldierCardsGrid/501101").GetComponent<SoldierCard>().tag.spriteName);
+        Assert.Equal("Barrack_lock_01", TestGame.Find("RosterGrid/501101/tag").GetComponent<UISprite>().spriteName);
 
         TestGame.Click("TeamSoldierInfoPanel/sellButton");
-        Assert.Equal("当前角色处于不可贩售状态！", TestGame.Find("UIMessageBox(Clone)").GetComponent<UIMessageBox>().contentLabel.text);
+        Assert.Equal("当前角色处于不可贩售状态！", Box());
         Assert.Null(TestGame.Find("SellTipView(Clone)"));
     }
 
     [Fact] // JOBS.md #16: a sale, confirmed at its price, gives the gold and takes the soldier and its card away
     public void SellingASoldierGivesItsPrice()
     {
-        OpenCompound();
-        OpenInfoOfSoldier3();
-        int gold = TestGame.Player.Gold;
+        OpenInfo("501101");
 
         TestGame.Click("TeamSoldierInfoPanel/sellButton");
-        Assert.Equal("60", TestGame.Find("SellTipView(Clone)").GetComponent<SoldierSellTip>().priceLabel.text);
+        Assert.Equal("60", TestGame.Text("SellTipView(Clone)/priceLabel"));
         TestGame.Click("SellTipView(Clone)/ConfirmButton");
-        TestGame.RunUntil(() => TestGame.Find("TeamSoldierInfoPanel") == null);
-        Engine.RunFrame();
+        TestGame.RunUntil(() => TestGame.Find("RosterGrid/501101") == null);
 
-        Assert.Equal("{\"GUID\":\"10001\",\"PSIDS\":[3]}", Sent("connector.soldierHandler.sellSoldier"));
-        Assert.Equal(gold + 60, TestGame.Player.Gold);
+        Assert.Equal("{\"GUID\":\"10001\",\"PSIDS\":[3]}", TestGame.LastSent("connector.soldierHandler.sellSoldier").ToJsonString());
+        Assert.Equal(5060, TestGame.Player.Gold);
+        Assert.Null(PlayerDataManager.GetInstance().FindSoldier(3));
+        Assert.Null(TestGame.Find("TeamSoldierInfoPanel"));
+        Assert.Equal("贩售成功！", Box());
+    }
+
+    [Fact] // JOBS.md #17: the upgrade screen fills its slots with one tap, previews the result and feeds them for their price
+    public void FeedingASoldierTakesTheFedSoldiersAndTheirPrice()
+    {
+        OpenInfo("500101#1");
+        TestGame.Click("TeamSoldierInfoPanel/upGradeButton");
+        TestGame.WaitFor("SoldierCompoundPanel");
+        // Soldier 2 is in a team and 4 is the same soldier: only 3 is offered.
+        Assert.Equal("骑兵", TestGame.Text("soldierCardsGrid/501101/roleName"));
+        Assert.Null(TestGame.Find("soldierCardsGrid/500201"));
+
+        TestGame.Click("SoldierCompoundPanel/OneKeyButton");
+        Assert.Equal("Lv.1", TestGame.Text("Slot0/levelLabel"));
+        Assert.Equal("Lv5", TestGame.Text("SoldierCompoundPanel/newLevel"));
+        Assert.Equal("12%", TestGame.Text("SoldierCompoundPanel/newExp"));
+        Assert.Equal("60", TestGame.Text("SoldierCompoundPanel/costLabel"));
+
+        TestGame.Click("SoldierCompoundPanel/upgradeButton");
+        TestGame.WaitFor("CompoundResult(Clone)");
+
+        Assert.Equal("{\"GUID\":\"10001\",\"PSID\":1,\"RESOURCE\":[3]}", TestGame.LastSent("connector.soldierHandler.addSoldierExp").ToJsonString());
+        Assert.Equal("刀盾兵", TestGame.Text("CompoundResult(Clone)/nameLabel"));
+        Assert.Equal("12%", TestGame.Text("SoldierCompoundPanel/originalExp"));
+        Assert.Equal(4940, TestGame.Player.Gold);
         Assert.Null(PlayerDataManager.GetInstance().FindSoldier(3));
         Assert.Null(TestGame.Find("soldierCardsGrid/501101"));
-        Assert.Equal("贩售成功！", TestGame.Find("UIMessageBox(Clone)").GetComponent<UIMessageBox>().contentLabel.text);
+    }
+
+    [Fact] // JOBS.md #18: a duplicate breaks through until evolve four; at the cap it keeps no exp
+    public void ADuplicateBreaksThroughUntilEvolveFourAndTheCapKeepsNoExp()
+    {
+        TestGame.Boot();
+        PlayerSoldier target = PlayerSoldier.Create(1, 500101);
+        List<PlayerSoldier> duplicate = new List<PlayerSoldier> { PlayerSoldier.Create(2, 500101) };
+
+        SoldierCaculate.CompoundResult preview = SoldierCaculate.CompoundSoldier(target, duplicate);
+        Assert.Equal(1, preview.result.evolve);
+        Assert.Equal(15, preview.result.maxLv);
+        Assert.Equal(33, preview.result.Atk);
+        Assert.Equal(0, target.evolve);
+
+        target.lv = 10;
+        target.evolve = 4;
+        preview = SoldierCaculate.CompoundSoldier(target, duplicate);
+        Assert.Equal(10, preview.result.maxLv);
+        Assert.Equal(10, preview.result.lv);
+        Assert.Equal(0, preview.result.curExp);
+    }
+
+    /// <summary>Soldier 4's evolve screen, from its info: at evolve four and its top level it evolves with gold and materials.</summary>
+    static void OpenEvolve()
+    {
+        OpenInfo("500101#2");
+        TestGame.Click("TeamSoldierInfoPanel/evolveButton");
+        TestGame.WaitFor("SoldierEvolvePanel");
+    }
+
+    [Fact] // JOBS.md #18: a soldier at evolve four and its top level evolves to its next star for its gold and materials
+    public void AnEvolveTakesItsGoldAndMaterialsAndGivesTheNextStar()
+    {
+        OpenEvolve();
+        Assert.Equal("1000", TestGame.Text("SoldierEvolvePanel/m_EvolveShowCost"));
+        Assert.Equal("5/2", TestGame.Text("Stuff1/Normal/StuffCount/Foreground"));
+
+        TestGame.Click("SoldierEvolvePanel/m_CanEvolve");
+        Assert.Equal("确定要进化吗?", Box());
+        TestGame.Click("UIMessageBox(Clone)/ConfirmButton");
+        TestGame.WaitFor("SucPanel/SucInfo");
+
+        Assert.Equal("{\"GUID\":\"10001\",\"PSID\":4}", TestGame.LastSent("connector.soldierHandler.upSoldierStar").ToJsonString());
+        Assert.Equal("20 / 15", TestGame.Text("SucInfo/Line01_Level/Value"));
+        Assert.Equal("刀盾兵", TestGame.Text("SucImage/Name"));
+        Assert.Null(TestGame.Find("SoldierEvolvePanel/StuffPanel"));
+        Assert.Equal(4000, TestGame.Player.Gold);
+        Assert.Equal(3, ManagerHelper.GetGameDataManager().GetItemDataByKeyId(2001).Num);
+        Assert.Equal(500102, PlayerDataManager.GetInstance().FindSoldier(4).keyId);
     }
 
     [Fact] // JOBS.md #19: an evolve material's slot shows what the player holds and the special copies that drop it
     public void AnEvolveMaterialShowsTheSpecialCopiesThatDropIt()
     {
-        TestGame.Login();
-        // At the fourth evolve step of its star, soldier 1's evolve screen asks for its materials:
-        // two of material 2001, which special copies 101 and 102 drop.
-        PlayerDataManager.GetInstance().FindSoldier(1).evolve = 4;
-        SceneShardData.GetInstance().SetInt("SoldierId", 1);
-        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.SoldierEvolve);
-        TestGame.RunUntil(() => TestGame.Find("Stuff1/Normal") != null);
-        Engine.RunFrame();
+        OpenEvolve();
 
         TestGame.Click("Stuff1/Normal");
 

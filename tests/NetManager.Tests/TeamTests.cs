@@ -5,27 +5,36 @@ using Xunit;
 public class TeamTests : GameTest
 {
     // Seed: soldier 1 (刀盾兵 500101, level 5, wearing weapon 1 at level 1) and soldier 2 (弓箭手
-    // 500201) in team A, soldier 3 (骑兵 501101) in none. All three are of family 1: two of them in
+    // 500201) in team A, soldiers 3 (骑兵 501101) and 4 (刀盾兵) in none. All are of family 1: two of them in
     // a team give Atk +10 %. Weapon 1001 gives Atk +10 % and +2 % a level.
 
-    [Fact] // JOBS.md #20: a saved formation becomes the teams, the soldiers' marks and their team bonuses
+    [Fact] // JOBS.md #20: the Team scene shows the teams; a chosen soldier put in a slot and saved becomes the teams, the marks and their bonuses
     public void ASavedFormationSetsTheTeamsAndTheirBonuses()
     {
         TestGame.Login();
         PlayerDataManager players = PlayerDataManager.GetInstance();
+        TestGame.Click("LobbyPanel/mBtnTeam");
+        TestGame.WaitFor("TeamPanel");
+        Assert.Equal("弓箭手", TestGame.Text("TeamA/Slot2"));
 
-        LuaNetworkHelper.SendRequestSaveFormation(1, new[] { 3, 1, -1, -1, -1 }, new[] { -1, -1, -1, -1, -1 });
-        TestGame.RunUntil(() => TestGame.Player.ATeamList[0] == 3);
+        // 骑兵 chosen (its info closed) takes 弓箭手's slot.
+        TestGame.Click("RosterGrid/501101");
+        TestGame.WaitFor("TeamSoldierInfoPanel");
+        TestGame.Click("TeamSoldierInfoPanel/CloseButton");
+        TestGame.Click("TeamA/Slot2");
+        TestGame.Click("TeamPanel/SaveButton");
+        TestGame.RunUntil(() => TestGame.Player.ATeamList[1] == 3);
 
-        Assert.Equal("{\"GUID\":\"10001\",\"MAINTEAM\":1,\"TEAMA\":[3,1,-1,-1,-1],\"TEAMB\":[-1,-1,-1,-1,-1]}",
+        Assert.Equal("{\"GUID\":\"10001\",\"MAINTEAM\":1,\"TEAMA\":[1,3,-1,-1,-1],\"TEAMB\":[-1,-1,-1,-1,-1]}",
             TestGame.LastSent("connector.soldierHandler.saveFormation").ToJsonString());
-        Assert.Equal(new[] { 3, 1, -1, -1, -1 }, TestGame.Player.ATeamList);
+        Assert.Equal("骑兵", TestGame.Text("TeamA/Slot2"));
         Assert.Equal(new[] { -1, -1, -1, -1, -1 }, TestGame.Player.BTeamList);
         Assert.Equal(TeamMark.ATeam, players.FindSoldier(3).mark);
-        Assert.Equal(1, players.FindSoldier(1).teamPos);
+        Assert.Equal(1, players.FindSoldier(3).teamPos);
         Assert.Equal(0, players.FindSoldier(2).mark);
         Assert.Equal(0.1f, players.FindSoldier(3).AddAtk);
         Assert.Equal(0f, players.FindSoldier(2).AddAtk);
+        Assert.NotNull(TestGame.Find("RosterGrid/501101/useTag"));
     }
 
     [Fact] // JOBS.md #22, #23: the loaded roster makes the teams; a soldier's stats come from its row, level and evolve, its equipment and team add to them
