@@ -41,6 +41,7 @@ namespace Host
                 "Shared/TeamSoldierInfoPanel", "evolveButton", "OnEvolveButtonClick",
                 "Shared/TeamSoldierInfoPanel", "CloseButton", "OnCloseButtonClick",
                 "SoldierCompound/SellTipView", "ConfirmButton", "OnConfirmButtonClick",
+                "SoldierCompound/SellTipView", "CancelButton", "OnCancelButtonClick",
                 "Team/SellTipView", "ConfirmButton", "OnConfirmButtonClick",
                 "Team/SellTipView", "CancelButton", "OnCancelButtonClick",
                 "SoldierCompound/SoldierCompoundPanel", "upgradeButton", "OnUpgradeButtonClick",
@@ -148,8 +149,9 @@ namespace Host
 
         /// <summary>
         /// The upgrade screen's three feed slots and its sort buttons (one a sort key); the evolve
-        /// screen's list of star-up material (its grid in its scroll view, in the list's window) and
-        /// the preview's image.
+        /// screen's list of star-up material (its grid in its scroll view, in the list's window), the
+        /// preview's image and button (the preview's part came after the buttons), and each material
+        /// slot's info (its name, count and sources), hidden until the slot is tapped.
         /// </summary>
         static void BuildSoldierScreens()
         {
@@ -168,7 +170,21 @@ namespace Host
             evolve.m_UpgradeStarScrollView.transform.parent = evolve.m_OpenUpgrade.transform;
             evolve.m_Grid.transform.parent = evolve.m_UpgradeStarScrollView.transform;
             evolve.m_Grid.name = "Grid";
-            evolve.m_soldierPreview[0].GetComponent<PreviewController>().m_image.name = "Image";
+            PreviewController preview = evolve.m_soldierPreview[0].GetComponent<PreviewController>();
+            preview.m_image.name = "Image";
+            preview.transform.Find("PreviewButton").GetComponent<UIButtonMessage>().target = preview.gameObject;
+            foreach (Transform slot in evolve.m_evolveStuff)
+            {
+                StuffController stuff = slot.Find("Normal").GetComponent<StuffController>();
+                UIButtonMessage close = stuff.m_InfoPanel.transform.Find("CloseButton").gameObject.AddComponent<UIButtonMessage>();
+                close.target = stuff.gameObject;
+                close.functionName = "OnCloseButtonClick";
+                foreach (Component part in new Component[] { stuff.m_NameLabel, stuff.m_CountLabel, stuff.m_FromSource })
+                {
+                    part.transform.parent = stuff.m_InfoPanel.transform;
+                }
+                stuff.m_InfoPanel.SetActive(false);
+            }
         }
 
         /// <summary>
