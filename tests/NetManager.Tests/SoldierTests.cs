@@ -107,6 +107,22 @@ public class SoldierTests : GameTest
         Assert.Null(TestGame.Find("soldierCardsGrid/501101"));
     }
 
+    [Fact] // JOBS.md #17: a sort button orders the cards by its key, each tap turning the order round
+    public void TheSortButtonsOrderTheCards()
+    {
+        OpenInfo("500101#1");
+        PlayerSoldier fifth = PlayerSoldier.Create(5, 500201);
+        fifth.lv = 2;
+        ManagerHelper.GetGameDataManager().AddPlayerSoldier(fifth);
+        TestGame.Click("TeamSoldierInfoPanel/upGradeButton");
+        UIGrid cards = TestGame.WaitFor("SoldierCompoundPanel/soldierCardsGrid").GetComponent<UIGrid>();
+
+        TestGame.Click("sortBtnsNode/LevelSort");
+        Assert.Equal(new[] { 3, 5 }, cards.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id));
+        TestGame.Click("sortBtnsNode/LevelSort");
+        Assert.Equal(new[] { 5, 3 }, cards.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id));
+    }
+
     [Fact] // JOBS.md #18: a duplicate breaks through until evolve four; at the cap it keeps no exp
     public void ADuplicateBreaksThroughUntilEvolveFourAndTheCapKeepsNoExp()
     {
