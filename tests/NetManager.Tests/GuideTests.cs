@@ -4,14 +4,13 @@ using Xunit;
 
 public class GuideTests : GameTest
 {
-    /// <summary>Signs in with no guide done and opens the guide on the Lobby, as the Lobby's Lua does after loading.</summary>
+    /// <summary>Signs in with no guide done: the Lobby opens the guide after loading.</summary>
     static void OpenGuide()
     {
         using (TestGame.Answer("connector.playerHandler.sendGuide", "[]"))
         {
             TestGame.Login();
         }
-        TestGame.Lua("CtrlManager.CreateCtrl('Guide', 'Guide')");
         TestGame.WaitFor("GuidePanel");
     }
 

@@ -1,7 +1,8 @@
 -- The Lobby scene's panel. LobbyController runs the Lobby; its buttons with no C# handler are
 -- wired here: the Team, Upgrade and Treasure scenes, the mail button (as the mailbox) and the
 -- recharge offer; the player's head opens the profile (rename through the name box, a head, a
--- country) and the Option panel offers a CDK and logout.
+-- country) and the Option panel offers a CDK and logout. The guide left to the player starts here,
+-- once loading is done.
 LobbyPanel = {}
 
 function LobbyPanel.Start()
@@ -55,4 +56,6 @@ function LobbyPanel.Start()
         end)
     end)
     tap("OptionPanel/LogoutButton", function() GameExitReq.SendRequestGameExit() end)
+
+    CtrlManager.CreateCtrl("Guide", "Guide")
 end
