@@ -141,13 +141,22 @@ INSERT INTO copiesitem VALUES
 (9, 102, 2002, 7, 1),
 (10, 102, 2001, 7, 3);
 
+CREATE TABLE chapterreward (Id, ItemType1, ItemId1, ItemNum1, ItemType2, ItemId2, ItemNum2, ItemType3, ItemId3, ItemNum3, ItemType4, ItemId4, ItemNum4);
+INSERT INTO chapterreward VALUES
+(1, 3, 0, 1000, 2, 0, 50, 6, 1, 1, 5, 500201, 1),
+(2, 3, 0, 2000, 2, 0, 100, 6, 2, 1, 5, 501101, 1);
+
 CREATE TABLE track (Id);
 INSERT INTO track VALUES (8);
 
 CREATE TABLE tower (Id, BattleId, ModelId, Atk, HP, Crit, CritHurt, Dodge, PosX, PosY, Food);
 INSERT INTO tower VALUES
 (1, 1, 9001, 0.0, 1000.0, 0.0, 0.0, 0.0, -420, -60, 2),
-(2, 1, 9002, 30.0, 1500.0, 0.0, 1.5, 0.0, -360, 80, 0);
+(2, 1, 9002, 30.0, 1500.0, 0.0, 1.5, 0.0, -360, 80, 0),
+(3, 10001, 9001, 0.0, 1000.0, 0.0, 0.0, 0.0, -420, -60, 2),
+(4, 10001, 9002, 30.0, 1500.0, 0.0, 1.5, 0.0, -360, 80, 0),
+(5, 10002, 9001, 0.0, 1000.0, 0.0, 0.0, 0.0, -420, -60, 2),
+(6, 10002, 9002, 30.0, 1500.0, 0.0, 1.5, 0.0, -360, 80, 0);
 
 CREATE TABLE message (Id, Type, Message);
 INSERT INTO message VALUES

@@ -50,7 +50,7 @@ public class Battle
         GameObject wall = Fight.RoleManager.Instance.CityWallL;
         if (wall != null)
         {
-            blood = wall.GetComponent<Fight.CityWall>().HP;
+            blood = (int)wall.GetComponent<Fight.CityWall>().HP;
         }
         int time = (int)(Time.time - data.StartTime);
         NetManager.BattleSettleDataReq.SendRequestBattleSettle(battleId, isWin ? 1 : 0, blood, time, useSkills,

@@ -1,10 +1,11 @@
 using System;
 
 /// <summary>
-/// The four rewards of a chapter.
+/// The four rewards of chapter Id.
 /// </summary>
 public class ChapterReward
 {
+    public Int32 Id { get; set; }
     public Int32 ItemType1 { get; set; }
     public Int32 ItemId1 { get; set; }
     public Int32 ItemNum1 { get; set; }

@@ -177,6 +177,12 @@ public class SQLiteDataManager
         return QueryOne<TrackDB>("SELECT * FROM track WHERE Id = @p0", battleId);
     }
 
+    /// <summary>The four rewards of chapter chapter.</summary>
+    public ChapterReward GetChapterReward(int chapter)
+    {
+        return QueryOne<ChapterReward>("SELECT * FROM chapterreward WHERE Id = @p0", chapter);
+    }
+
     public List<TowerBase> GetTowerBaseList(int battleId)
     {
         return Query<TowerBase>("SELECT * FROM tower WHERE BattleId = @p0 ORDER BY Id", battleId);

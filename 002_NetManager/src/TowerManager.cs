@@ -50,7 +50,7 @@ public class TowerManager : MonoBehaviour
 
     void Update()
     {
-
+        Fight.RoleManager.Instance.Update();
     }
 
     void InitLeftWall()

@@ -13,7 +13,8 @@ namespace Host
                 "SpecialLevel", typeof(InstanceScene),
                 "InstanceChange", typeof(InstanceChangeController),
                 "BattlePrepare", typeof(BattlePrepareController),
-                "Fight", new[] { typeof(Fight.BattleUIController), typeof(TowerManager), typeof(RageBattleState) },
+                "Fight", new[] { typeof(Fight.BattleUIController), typeof(TowerManager), typeof(BattleUIShowController) },
+                "GoldFight", new[] { typeof(Fight.BattleUIController), typeof(TowerManager) },
                 "BattleSettle", typeof(BattleSettleController),
             },
             Prefabs = new object[]
@@ -35,6 +36,7 @@ namespace Host
                 "LotteryItem_6", typeof(LotteryItem),
                 "LotteryItem_7", typeof(LotteryItem),
                 "LotteryItem_13", typeof(LotteryItem),
+                "Fight/TrackBattle", typeof(TrackController),
             },
             Buttons = new[]
             {
@@ -46,6 +48,15 @@ namespace Host
                 "Instance/InstancePanel", "m_SpecialBut", "OnSpecialLevelButton",
                 "Instance/InstancePanel", "m_chapteRewardBut", "OnClickChapterReward",
                 "Instance/InstancePanel", "m_closeBut", "OnClickCloseBut",
+                "Instance/InstancePanel", "ReturnButton", "OnReturnButton",
+                "SpecialLevel/SpecialLevelPanel", "ReturnButton", "OnReturnButton",
+                "Fight/FightPanel", "m_AutoObject", "OnClickAutoBattle",
+                "BattleSettle/BattleSettlePanel", "m_LotteryView/m_StopButton", "OnStopButtonClick",
+                "BattleSettle/BattleSettlePanel", "m_LotteryView/m_ConfirmButton", "OnConfirmButtonClick",
+                "BattleSettle/BattleSettlePanel", "m_LotteryView/m_TeamButton", "OnTeamButtonClick",
+                "BattleSettle/LoseSettle", "EvolveButton", "OnEvolveButtonClick",
+                "BattleSettle/LoseSettle", "UpgradeButton", "OnUpgradeButtonClick",
+                "BattleSettle/LoseSettle", "ConfirmButton", "OnConfirmButtonClick",
                 "Instance/FriendStageHead", "m_statgeHead", "ClickHeadBut",
                 "Instance/FriendStageHeadInfo", "m_head", "OnClickFriendInfo",
                 "Instance/FriendStageHeadInfo", "HelpButton", "OnClickFriendHelp",
@@ -57,6 +68,22 @@ namespace Host
                 "Fight/FightPanel", "m_Tower", typeof(Fight.Tower),
                 "Fight/FightPanel", "m_FoodTower", typeof(Fight.FoodTower),
                 "Fight/FightPanel", "m_WinObj", typeof(Win),
+                "Fight/FightPanel", "m_RageBattle", typeof(RageBattleState),
+                "Fight/FightPanel", "TowerHP", typeof(Fight.TowerHPDisplay),
+                "Fight/FightPanel", "SpeedButton", typeof(UILabel),
+                "Fight/FightPanel", "FoodButton", null,
+                "Fight/FightPanel", "TeamButton", null,
+                "GoldFight/GoldFightPanel", "m_Tower", typeof(Fight.Tower),
+                "GoldFight/GoldFightPanel", "m_FoodTower", typeof(Fight.FoodTower),
+                "GoldFight/GoldFightPanel", "m_WinObj", typeof(Win),
+                "GoldFight/GoldFightPanel", "TowerHP", typeof(Fight.TowerHPDisplay),
+                "GoldFightPrepare/GoldFightPreparePanel", "CountLabel", typeof(UILabel),
+                "GoldFightPrepare/GoldFightPreparePanel", "GoldLabel", typeof(UILabel),
+                "GoldFightPrepare/GoldFightPreparePanel", "DiamondLabel", typeof(UILabel),
+                "GoldFightPrepare/GoldFightPreparePanel", "StartButton", null,
+                "GoldFightPrepare/GoldFightPreparePanel", "ReturnButton", null,
+                "Instance/InstancePanel", "m_uiChapterRewardPanel/GetButton", null,
+                "Instance/InstancePanel", "m_uiChapterRewardPanel/CloseButton", null,
             },
             Popups = new object[]
             {
@@ -70,16 +97,66 @@ namespace Host
                 "Fight/FightPanel", "m_EndLessTower", null,
                 "Fight/FightPanel", "m_SoldierPropmtTip", null,
                 "Fight/FightPanel", "m_Pause/m_PausePanel", null,
+                "Fight/FightPanel", "TeamButton/TeamChangeMask", typeof(TeamChangeMask),
+                "Fight/FightPanel", "Change", typeof(Change),
+                "Fight/FightPanel", "PropSkill1", null,
+                "Fight/FightPanel", "PropSkill2", null,
+                "Fight/FightPanel", "PropSkill3", null,
+                "Fight/FightPanel", "PropSkill4", null,
+                "GoldFight/GoldFightPanel", "m_CityWall", typeof(Fight.CityWall),
+                "GoldFight/GoldFightPanel", "m_EndLessTower", null,
+                "GoldFight/GoldFightPanel", "m_SoldierPropmtTip", null,
+                "GoldFight/GoldFightPanel", "m_Pause/m_PausePanel", null,
             },
             Build = () =>
             {
-                // The fight HUD's five barracks, each showing its slot of the team in use.
-                Fight.BattleUIController hud = Resources.Load<GameObject>("Fight/FightPanel").GetComponent<Fight.BattleUIController>();
-                for (int i = 0; i < 5; i++)
+                foreach (string fight in new[] { "Fight/FightPanel", "GoldFight/GoldFightPanel" })
                 {
-                    ProduceSoldierFrame barrack = hud.transform.Find("Barrack" + i).gameObject.AddComponent<ProduceSoldierFrame>();
-                    barrack.m_Index = i;
-                    hud.m_BarrackList.Add(barrack);
+                    // The fight HUD's five barracks, each showing its slot of the team in use, and
+                    // the walls' HP: ten pips a side.
+                    Fight.BattleUIController hud = Resources.Load<GameObject>(fight).GetComponent<Fight.BattleUIController>();
+                    for (int i = 0; i < 5; i++)
+                    {
+                        ProduceSoldierFrame barrack = hud.transform.Find("Barrack" + i).gameObject.AddComponent<ProduceSoldierFrame>();
+                        barrack.m_Index = i;
+                        hud.m_BarrackList.Add(barrack);
+                    }
+                    Fight.TowerHPDisplay hp = hud.transform.Find("TowerHP").GetComponent<Fight.TowerHPDisplay>();
+                    for (int i = 0; i < 10; i++)
+                    {
+                        hp.m_LeftHPList.Add(hp.transform.Find("Left" + i).gameObject);
+                        hp.m_RightHPList.Add(hp.transform.Find("Right" + i).gameObject);
+                    }
+                }
+                // The mode's HUD pieces: the auto button carries the auto sprite, and the food and
+                // pause the PVP layout moves are the HUD's own.
+                GameObject fightPanel = Resources.Load<GameObject>("Fight/FightPanel");
+                BattleUIShowController show = fightPanel.GetComponent<BattleUIShowController>();
+                Fight.BattleUIController fightHud = fightPanel.GetComponent<Fight.BattleUIController>();
+                fightHud.m_AutoSprite.transform.parent = show.m_AutoObject.transform;
+                Object.DestroyImmediate(show.m_FoodObject);
+                Object.DestroyImmediate(show.m_PauseObject);
+                show.m_FoodObject = fightHud.m_Food.gameObject;
+                show.m_PauseObject = fightHud.m_Pause.gameObject;
+                // The prepare screen: the four prop-skill boxes, three drop-soldier icons, and each
+                // support grid inside the node the switch shows.
+                BattlePrepareController prepare = Resources.Load<GameObject>("BattlePrepare/BattlePreparePanel").GetComponent<BattlePrepareController>();
+                for (int i = 1; i <= 4; i++)
+                {
+                    BattleItemSelectBox box = prepare.battleItemsSelect.battleItemNode.transform.Find("Item" + i).gameObject.AddComponent<BattleItemSelectBox>();
+                    box.itemType = i;
+                }
+                for (int i = 1; i <= 3; i++)
+                {
+                    prepare.battleItemsSelect.dropGrid.transform.Find("Drop" + i).gameObject.AddComponent<DropSoldierIcon>();
+                }
+                prepare.supportSelect.friendGrid.transform.parent = prepare.supportSelect.friendNode.transform;
+                prepare.supportSelect.mercenaryGrid.transform.parent = prepare.supportSelect.mercenaryNode.transform;
+                // The chapter reward panel's four reward rows.
+                Transform rewards = Resources.Load<GameObject>("Instance/InstancePanel").transform.Find("m_uiChapterRewardPanel");
+                for (int i = 0; i < 4; i++)
+                {
+                    rewards.Find("Reward" + i).gameObject.AddComponent<ChapterRewardEveryInfo>();
                 }
                 // The map scenes' unlock sound, which LevelNode finds by its tag.
                 foreach (string scene in new[] { "Instance", "SpecialLevel" })
@@ -87,8 +164,25 @@ namespace Host
                     Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform.Find("stageSound").gameObject.tag = "stageSound";
                 }
                 BuildChapterMaps();
+                BuildSpecialCopies();
             },
         };
+
+        /// <summary>
+        /// The special-level screen's rows: one for each special copy of the copies data (from id
+        /// 101), with its name and entries labels.
+        /// </summary>
+        static void BuildSpecialCopies()
+        {
+            Transform rows = Resources.Load<GameObject>("SpecialLevel/SpecialLevelPanel").transform.Find("SpecialCopies");
+            SQLiteDataManager data = SQLiteDataManager.GetInstance();
+            for (int id = 101; data.GetCopiesDBData(id) != null; id++)
+            {
+                Transform row = rows.Find("Copy" + id);
+                row.Find("Name").gameObject.AddComponent<UILabel>();
+                row.Find("Entry").gameObject.AddComponent<UILabel>();
+            }
+        }
 
         /// <summary>
         /// The chapter maps (Element/Map_N): ChapterMap over a level node for each stage of the

@@ -33,6 +33,8 @@ namespace Fight
         /// <summary>The opponent of a PVP or friend fight, null otherwise.</summary>
         public LocalPlayerData OtherPlayer;
         public List<int> UseSkillList = new List<int>();
+        /// <summary>The stage's monster waves (monster ids) from the entry reply.</summary>
+        public List<List<int>> Monsters;
         public bool m_isLeftWin = false;
         public int Gold;
         public int Diamond;
@@ -58,6 +60,8 @@ namespace Fight
             Score = 0;
             Wave = 0;
             StartTime = Time.time;
+            Monsters = null;
+            RoleManager.Reset();
 
             PlayerInfo info = ManagerHelper.GetGameDataManager().GetPlayerInfo();
             LocalPlayer = new LocalPlayerData();

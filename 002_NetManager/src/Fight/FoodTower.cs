@@ -1,6 +1,8 @@
+using UnityEngine;
+
 namespace Fight
 {
-    /// <summary>A food tower: a tower that also gives food.</summary>
+    /// <summary>A food tower: while it stands it gives the player Food a second, up to the food cap.</summary>
     public class FoodTower : Tower
     {
         public int Food;
@@ -9,6 +11,16 @@ namespace Fight
         {
             Init(hp, atk, model);
             Food = food;
+        }
+
+        protected override void Update()
+        {
+            base.Update();
+            LocalPlayer player = LocalPlayer.Instance;
+            if (HP > 0 && !RoleManager.Instance.m_IsOver)
+            {
+                player.Food = Mathf.Min(player.Food + Food * Time.deltaTime, player.MaxFood);
+            }
         }
     }
 }

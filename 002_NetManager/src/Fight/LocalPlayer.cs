@@ -5,7 +5,7 @@ namespace Fight
     /// <summary>
     /// The player's side of the running fight, made from FightData.LocalPlayer when a fight is
     /// entered: food, which team the barracks send (A or B), the soldiers sent onto the field, the
-    /// tower skill and the auto-battle switch.
+    /// tower skill and the auto-battle switch (its behaviour tree taps the barracks).
     /// </summary>
     public class LocalPlayer
     {
@@ -59,10 +59,11 @@ namespace Fight
             return m_SoldierList[index];
         }
 
-        /// <summary>Sends a soldier onto the field on the given track.</summary>
+        /// <summary>Sends a soldier onto the field on the given track: it enters the lane at the left wall.</summary>
         public void CreateSoldier(BattleSoldier soldier, TrackLine line)
         {
             m_FieldList.Add(soldier);
+            RoleManager.Instance.CreateRole(Camp.Friend, soldier);
             EventHelper.SendEventRoleEnter(soldier.BaseData.Id);
         }
 
@@ -76,10 +77,37 @@ namespace Fight
             TowerSkill.ClearCD();
         }
 
-        /// <summary>Fills the food up, so a food upgrade can be paid at once (the guide does this).</summary>
+        /// <summary>Auto battle: while it is on, each barrack sends its soldier as soon as there is food for it.</summary>
+        public void UpdateBehaviorTree()
+        {
+            if (!m_BehaviorTreeEnable)
+            {
+                return;
+            }
+            foreach (ProduceSoldierFrame barrack in BattleUIController.Instance.m_BarrackList)
+            {
+                if (barrack.gameObject.activeSelf && barrack.IsCanBornSoldier())
+                {
+                    barrack.AddSolider();
+                }
+            }
+        }
+
+        /// <summary>The food upgrade: a full store of food raises the cap by the starting cap.</summary>
         public void ReadyUpgradeFood()
         {
-            Food = MaxFood;
+            if (Food >= MaxFood)
+            {
+                Food -= MaxFood;
+                MaxFood += START_MAX_FOOD;
+            }
+        }
+
+        /// <summary>A prop skill brought into the fight is played once, and kept for the settle.</summary>
+        public void UsePropSkill(int skillId)
+        {
+            SkillManager.Instance.PlaySkill(Camp.Friend, skillId);
+            FightData.GetInstance().UseSkillList.Add(skillId);
         }
     }
 }

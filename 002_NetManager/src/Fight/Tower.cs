@@ -2,19 +2,14 @@ using UnityEngine;
 
 namespace Fight
 {
-    /// <summary>An attack tower of the field, from a TowerBase row.</summary>
-    public class Tower : MonoBehaviour
+    /// <summary>An attack tower of the player's side, from a TowerBase row: it strikes as its model says.</summary>
+    public class Tower : Role
     {
-        public float HP;
-        public float MaxHP;
-        public float Atk;
         public SoldierModel Model;
 
         public void Init(double hp, double atk, SoldierModel model)
         {
-            HP = (float)hp;
-            MaxHP = (float)hp;
-            Atk = (float)atk;
+            Init(Camp.Friend, RoleType.Tower, (float)hp, (float)atk, 0, model.AtkS, model.AtkD);
             Model = model;
             Animate2DController.SetTower(gameObject, model.Skl);
         }

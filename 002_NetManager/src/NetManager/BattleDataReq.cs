@@ -81,6 +81,7 @@ namespace NetManager
                 {
                     // 如果是资源副本，直接初始化，不需要关卡数据
                     Fight.FightData.GetInstance().Init(result.data.keyId, 0, null, null);
+                    Fight.FightData.GetInstance().Monsters = result.data.monster;
                 }
                 else
                 {
@@ -97,6 +98,7 @@ namespace NetManager
                     }
                     PlayerDataManager.GetInstance().battleId.SetValue(result.data.battleId);
                     Fight.FightData.GetInstance().Init(result.data.keyId, 0, result.data.friendSoldier, result.data.opponent);
+                    Fight.FightData.GetInstance().Monsters = result.data.monster;
 
                     // 增加关卡后续有客户端主动请求信的好友
                     PlayerDataManager.GetInstance().SetSupportFriendState(FightDataManager.Instance().CurrentBattle.SupportPlayerID);

@@ -155,6 +155,18 @@ namespace NetManager
                 }
 
 
+                // A won stage counts for the quests (once the task data is loaded).
+                DataCollectionSystem quests = DataCollectionSystem.GetInstance();
+                if (data.IsWin == 1 && quests.TaskOtherData != null && battleType == (int)BattleType.Stage)
+                {
+                    quests.AddPassNormalFight();
+                    quests.AddPassNormalCount(data.BattleId);
+                }
+                else if (data.IsWin == 1 && quests.TaskOtherData != null && battleType == (int)BattleType.SanguoStage)
+                {
+                    quests.AddPassSpecialFight();
+                    quests.AddPassSpecialCount(data.BattleId);
+                }
                 // Progress only moves forward when the cleared stage is the current frontier
                 // stage, so replaying an earlier stage changes nothing.
                 if (data.IsWin==1&&battleType == (int)BattleType.Stage)

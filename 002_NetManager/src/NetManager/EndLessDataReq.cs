@@ -42,6 +42,7 @@ namespace NetManager
                 // The endless fight always uses the fixed EndLessCopiesID with a skill-use count
                 // of 0, unlike the boss fight, which takes these from the response.
                 Fight.FightData.GetInstance().Init(Fight.FightData.EndLessCopiesID, 0, res.data.friendSoldier, null);
+                Fight.FightData.GetInstance().Monsters = res.data.monster;
             }
             EventHelper.OnRespone("connector.battleHandler.entryEndless", res.errcode);
         }
@@ -66,6 +67,11 @@ namespace NetManager
                 // 240. For example, a score of 15,050 gives 150 and a score of 30,000 gives 240.
                 result.RankGold = Mathf.Min(result.Score / 100, 240);
                 PlayerDataManager.GetInstance().BattleResult.SetValue(result);
+                // Each endless run counts for the quests (once the task data is loaded).
+                if (DataCollectionSystem.GetInstance().TaskOtherData != null)
+                {
+                    DataCollectionSystem.GetInstance().AddEndLessFight();
+                }
             }
 
             EventHelper.OnRespone("connector.endlessHandler.checkoutEndless", res.errcode);

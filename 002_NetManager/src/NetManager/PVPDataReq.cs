@@ -173,6 +173,11 @@ namespace NetManager
 
                 // The result is stored even when no gold was added.
                 PlayerDataManager.GetInstance().BattleResult.SetValue(bret);
+                // Each arena fight counts for the quests (once the task data is loaded).
+                if (DataCollectionSystem.GetInstance().TaskOtherData != null)
+                {
+                    DataCollectionSystem.GetInstance().AddArenaFight();
+                }
 
 			}
 			

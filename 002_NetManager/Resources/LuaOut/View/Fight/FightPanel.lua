@@ -1,2 +1,53 @@
--- The Fight scene's panel.
+-- The Fight scene's panel: the HUD's taps that the code leaves to Lua. The speed button doubles the
+-- fight's time scale and back, the food button buys the food upgrade, the team button sends team B
+-- from the barracks and, after its ten-second lock, team A again (the banner fades in the team),
+-- and a prop-skill button plays a skill brought from the prepare screen, once.
 FightPanel = {}
+
+function FightPanel.Start()
+    local lua = FightPanel.gameObject:GetComponent(LuaBehaviour)
+    local root = FightPanel.transform
+    local function tap(path, func)
+        lua:AddClick(root:FindChild(path).gameObject, func)
+    end
+    local speed = root:FindChild("SpeedButton"):GetComponent(UILabel)
+    speed.text = "x1"
+    tap("SpeedButton", function()
+        local scale = LuaHelper.GetTimeScale() == 1 and 2 or 1
+        LuaHelper.SetTimeScale(scale)
+        speed.text = "x" .. scale
+    end)
+    tap("FoodButton", function() LuaHelper.ReadyBattleFoodUpgrade() end)
+    tap("TeamButton", function()
+        local mask = root:FindChild("TeamButton/TeamChangeMask")
+        if mask.gameObject.activeSelf then
+            return
+        end
+        local player = LocalPlayer.Instance
+        if player.UseATeam then
+            for i = 0, 4 do
+                LuaHelper.FightSoldierChangeTeam(i)
+            end
+        else
+            BattleUIController.Instance:RefreshBarrackList(true)
+        end
+        player.UseATeam = not player.UseATeam
+        mask.gameObject:SetActive(true)
+        mask:GetComponent(TeamChangeMask):Reset()
+        local change = root:FindChild("Change"):GetComponent(Change)
+        change:SetTeam(player.UseATeam)
+        change:Reset()
+        change.gameObject:SetActive(true)
+    end)
+    local skills = FightDataManager.Instance().CurrentBattle.PropSkills
+    for i = 1, math.min(skills.Count, 4) do
+        local id = skills:get_Item(i - 1)
+        local button = root:FindChild("PropSkill" .. i).gameObject
+        button:SetActive(true)
+        button.transform:FindChild("Name"):GetComponent(UILabel).text = LuaHelper.GetDBDataManager():GetPropSkillData(id).Name
+        lua:AddClick(button, function()
+            LocalPlayer.Instance:UsePropSkill(id)
+            button:SetActive(false)
+        end)
+    end
+end
