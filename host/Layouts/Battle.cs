@@ -138,8 +138,8 @@ namespace Host
                 Object.DestroyImmediate(show.m_PauseObject);
                 show.m_FoodObject = fightHud.m_Food.gameObject;
                 show.m_PauseObject = fightHud.m_Pause.gameObject;
-                // The prepare screen: the four prop-skill boxes, three drop-soldier icons, and each
-                // support grid inside the node the switch shows.
+                // The prepare screen: the four prop-skill boxes, three drop-soldier icons in the drop
+                // node, and each support grid inside the node the switch shows.
                 BattlePrepareController prepare = Resources.Load<GameObject>("BattlePrepare/BattlePreparePanel").GetComponent<BattlePrepareController>();
                 for (int i = 1; i <= 4; i++)
                 {
@@ -150,6 +150,7 @@ namespace Host
                 {
                     prepare.battleItemsSelect.dropGrid.transform.Find("Drop" + i).gameObject.AddComponent<DropSoldierIcon>();
                 }
+                prepare.battleItemsSelect.dropGrid.transform.parent = prepare.battleItemsSelect.dropNode.transform;
                 prepare.supportSelect.friendGrid.transform.parent = prepare.supportSelect.friendNode.transform;
                 prepare.supportSelect.mercenaryGrid.transform.parent = prepare.supportSelect.mercenaryNode.transform;
                 // The chapter reward panel's four reward rows.
