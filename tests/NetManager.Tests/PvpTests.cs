@@ -359,11 +359,10 @@ public class PvpTests : GameTest
         TestGame.Click("InstancePanel/m_SpecialBut");
         TestGame.WaitFor("SpecialLevelPanel");
         Assert.Equal("300", TestGame.Text("SpecialLevelPanel/DiamondLabel"));
-        Assert.Equal("101", TestGame.Text("Entry(Clone)/Copy"));
 
-        TestGame.Await("connector.battleHandler.buyEntrySpecialCopies", () => TestGame.Click("Entry(Clone)/BuyButton"));
+        TestGame.Await("connector.battleHandler.buyEntrySpecialCopies", () => TestGame.Click("Copy101/BuyButton"));
         Assert.Equal("101", TestGame.LastSent("connector.battleHandler.buyEntrySpecialCopies")["COPIESID"].ToString());
         Assert.Equal("280", TestGame.Text("SpecialLevelPanel/DiamondLabel"));
-        Assert.Equal("1", TestGame.Text("Entry(Clone)/Bought"));
+        Assert.Equal("1", TestGame.Text("Copy101/Bought"));
     }
 }

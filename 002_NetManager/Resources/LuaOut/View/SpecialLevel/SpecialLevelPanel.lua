@@ -1,35 +1,33 @@
--- The SpecialLevel scene's panel.
+-- The SpecialLevel scene's panel: a row for each special copy, with its name, the entries used
+-- today and those bought; a tap on a row picks that copy as a special fight and asks for the
+-- helping friends, whose reply (InstanceScene) opens the battle prepare. A row's Buy buys entries
+-- (CommonDataReq.SendRequestBuySpecialTimes); the buy's reply fires refresh_money, which shows the
+-- diamonds and the rows again.
 SpecialLevelPanel = {}
 
--- Buying entries of the special copies: a row per special copy (from the hidden Entry row) with
--- the entries used and bought and its Buy button (CommonDataReq.SendRequestBuySpecialTimes); the
--- buy's reply fires refresh_money, which shows the diamonds and the rows again.
-function SpecialLevelPanel.Awake(go)
-    local lua = go:GetComponent(LuaBehaviour)
-    local grid = go.transform:FindChild("EntryGrid")
-    local template = grid:FindChild("Entry").gameObject
-    local rows = {}
-    local chapters = ManagerHelper.GetGameDataManager():GetSpecialCopiesList()
-    for c = 0, chapters.Count - 1 do
-        local entries = chapters:get_Item(c).entry
-        for e = 0, entries.Count - 1 do
-            local data = entries:get_Item(e)
-            local row = PublicTools.NewGameObject(template, Vector3.zero, grid.gameObject)
-            row:SetActive(true)
-            lua:AddClick(row.transform:FindChild("BuyButton").gameObject, function()
-                CommonDataReq.SendRequestBuySpecialTimes(data.copiesId)
-            end)
-            rows[#rows + 1] = { row = row.transform, data = data }
+function SpecialLevelPanel.Start()
+    local lua = SpecialLevelPanel.gameObject:GetComponent(LuaBehaviour)
+    local rows = SpecialLevelPanel.transform:FindChild("SpecialCopies")
+    local function show()
+        SpecialLevelPanel.transform:FindChild("DiamondLabel"):GetComponent(UILabel).text = tostring(LuaHelper.GetGameDataManager():GetPlayerInfo().Diamond)
+        for i = 0, rows.childCount - 1 do
+            local row = rows:GetChild(i)
+            local entry = PlayerDataManager.GetInstance():GetSpecialCopiesData(tonumber(string.sub(row.name, 5)))
+            row:FindChild("Entry"):GetComponent(UILabel).text = tostring(entry == nil and 0 or entry.hasEnt)
+            row:FindChild("Bought"):GetComponent(UILabel).text = tostring(entry == nil and 0 or entry.buyCount)
         end
     end
-    local function show()
-        local player = ManagerHelper.GetGameDataManager():GetPlayerInfo()
-        go.transform:FindChild("DiamondLabel"):GetComponent(UILabel).text = tostring(player.Diamond)
-        for _, r in ipairs(rows) do
-            r.row:FindChild("Copy"):GetComponent(UILabel).text = tostring(r.data.copiesId)
-            r.row:FindChild("Entries"):GetComponent(UILabel).text = tostring(r.data.hasEnt)
-            r.row:FindChild("Bought"):GetComponent(UILabel).text = tostring(r.data.buyCount)
-        end
+    for i = 0, rows.childCount - 1 do
+        local row = rows:GetChild(i)
+        local id = tonumber(string.sub(row.name, 5))
+        row:FindChild("Name"):GetComponent(UILabel).text = SQLiteDataManager.GetInstance():GetCopiesDBData(id).Name
+        lua:AddClick(row.gameObject, function()
+            PlayerDataManager.GetInstance():SetBattleStageID(id)
+            FightDataManager.Instance():SetBattle("SpecialFight")
+            FightDataManager.Instance().CurrentBattle:Reset(id)
+            CommonDataReq.SendRequestGetFriendInfoData()
+        end)
+        lua:AddClick(row:FindChild("BuyButton").gameObject, function() CommonDataReq.SendRequestBuySpecialTimes(id) end)
     end
     lua:AddMessage("refresh_money", show)
     show()
