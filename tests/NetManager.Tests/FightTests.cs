@@ -34,7 +34,7 @@ public class FightTests : GameTest
     }
 
     /// <summary>Fights on, tapping the barracks each second when told to, until the settle screen shows path.</summary>
-    static void Fight(string settle, bool tapBarracks)
+    internal static void Fight(string settle, bool tapBarracks)
     {
         TestGame.RunUntil(() =>
         {
@@ -202,7 +202,7 @@ public class FightTests : GameTest
         TestGame.WaitFor("BossFightPanel");
     }
 
-    [Fact] // JOBS.md #50, #63: a friend fight from the friend's room against the opponent's soldiers, won and settled, back to the friends
+    [Fact] // JOBS.md #63: a friend fight from the friend's room against the opponent's soldiers, won and settled, back to the friends
     public void AFriendFightIsWonAgainstTheOpponentsSoldiers()
     {
         TestGame.Login();
@@ -216,6 +216,7 @@ public class FightTests : GameTest
         Assert.NotNull(TestGame.Find("FightPanel/Enemy弓箭手"));
         Fight("OtherSettle", true);
 
+        Assert.Equal("10003", TestGame.LastSent("connector.battleHandler.entryFriend")["FRIENDID"].ToString());
         Assert.Equal("1", TestGame.LastSent("connector.friendHandler.fightOver")["ISWIN"].ToString());
         Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.fightOver")["FRIENDID"].ToString());
         TestGame.Click("OtherSettle");

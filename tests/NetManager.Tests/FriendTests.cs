@@ -183,7 +183,7 @@ public class FriendTests : GameTest
         TestGame.WaitFor("FriendPanel");
     }
 
-    [Fact] // JOBS.md #62: from a friend's room, the friend's collection and treasures open in friend mode
+    [Fact] // JOBS.md #62: from a friend's room, the friend's collection and treasures open in friend mode; the treasures lead back to the room
     public void FriendsCollectionAndTreasuresOpenInFriendMode()
     {
         OpenFriends();
@@ -204,18 +204,7 @@ public class FriendTests : GameTest
         TestGame.WaitFor("TreasurePanel");
         Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.friendTreasure")["FRIENDID"].ToString());
         Assert.Equal(101, PlayerDataManager.GetInstance().GetFriendTreasures()[0].Fr1Id);
-        Assert.Equal(GameScene.FriendFight, ManagerHelper.GetSceneManager().LastScene);
-    }
-
-    [Fact] // JOBS.md #63: a friend with a team is fought from the room: through the prepare screen into the fight against that friend
-    public void FightingAFriendGoesOutAgainstThatFriend()
-    {
-        OpenFriends();
-        OpenRoom(2);
-        TestGame.Await("connector.friendHandler.friendBattle", () => TestGame.Click("FriendFightPanel/m_fightBut"));
-        PvpTests.StartFight();
-        Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.friendBattle")["FRIENDID"].ToString());
-        Assert.Equal("10003", TestGame.LastSent("connector.battleHandler.entryFriend")["FRIENDID"].ToString());
-        Assert.Equal(FriendFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
+        TestGame.Click("TreasurePanel/ReturnButton");
+        TestGame.WaitFor("FriendFightPanel");
     }
 }

@@ -20,6 +20,8 @@ public class LobbyTests : GameTest
     [InlineData("mBtnLottery", "Camera/LotteryPanel")]
     [InlineData("mBtnRoulette", "Camera/RoulettePanel")]
     [InlineData("m_CardShop", "Camera/CardShopPanel")]
+    [InlineData("FundButton", "Camera/ActivitySetPanel")]
+    [InlineData("ActivitySetButton", "Camera/ActivitySetPanel")]
     [InlineData("OptionButton", "LobbyPanel/OptionPanel")]
     [InlineData("playerImage", "LobbyPanel/ProfilePanel")]
     public void LobbyButtonOpensItsSceneOrPanel(string button, string opens)

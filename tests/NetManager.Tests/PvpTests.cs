@@ -196,7 +196,7 @@ public class PvpTests : GameTest
         Assert.Null(TestGame.Find("ArenaShopPanel"));
     }
 
-    [Fact] // JOBS.md #50: Fight lists the matched opponents; a tap on one learns that player, and the fight goes out against them
+    [Fact] // JOBS.md #50: Fight lists the matched opponents; a tap on one learns that player; the fight goes out against them, and is won and settled back to the arena
     public void MatchedOpponentIsTheOneFought()
     {
         OpenMode("mBtnPVP", "ArenaPanel");
@@ -209,6 +209,12 @@ public class PvpTests : GameTest
         Assert.Equal("10002", TestGame.LastSent("connector.arenaHandler.realizePlayerInfo")["AIM"].ToString());
         Assert.Equal("10002", TestGame.LastSent("connector.battleHandler.entryPVP")["OPPONENT"].ToString());
         Assert.Equal(PVPFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
+
+        FightTests.Fight("OtherSettle", true);
+        Assert.Equal("10002", TestGame.LastSent("connector.arenaHandler.checkoutArena")["ENEMYID"].ToString());
+        Assert.Equal("1", TestGame.LastSent("connector.arenaHandler.checkoutArena")["ISWIN"].ToString());
+        TestGame.Click("OtherSettle");
+        TestGame.WaitFor("ArenaPanel");
     }
 
     [Fact] // JOBS.md #51: a rival's head opens the rival's room (no fight or help); a friend's head the friend's room, with the fight

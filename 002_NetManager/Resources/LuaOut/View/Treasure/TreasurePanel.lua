@@ -2,14 +2,16 @@
 -- the friend's when opened from a friend's room. A row shows its three fragments' names (Fragment1
 -- to 3, empty where the slot has none), New1 to 3 where a fragment is new, and Num, the set's
 -- bonus. A tap on one of the player's rows marks its fragments seen and tells the server
--- (itemHandler.resetTreasureLabel). ReturnButton goes back to the Lobby.
+-- (itemHandler.resetTreasureLabel). ReturnButton goes back to the friend's room, or the Lobby.
 TreasurePanel = {}
 
 local lua
 
 function TreasurePanel.Start()
     lua = TreasurePanel.gameObject:GetComponent(LuaBehaviour)
-    lua:AddClick(TreasurePanel.transform:FindChild("ReturnButton").gameObject, function() LuaNetworkHelper.SendRequestVersionWithScene() end)
+    lua:AddClick(TreasurePanel.transform:FindChild("ReturnButton").gameObject, function()
+        if SceneManager.GetLastScene() == "FriendFight" then SceneManager.ChangeLastScene() else LuaNetworkHelper.SendRequestVersionWithScene() end
+    end)
     lua:AddMessage("connector.itemHandler.resetTreasureLabel", function(name, ev)
         if ev:GetInt("ErrCode") == -1 then TreasurePanel.Show() else UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
     end)
