@@ -31,7 +31,11 @@ namespace Host
             int port = s_Server.Start(0);
             Application.dataPath = DataFolder(Application.dataPath, port);
             Application.persistentDataPath = Path.Combine(Application.dataPath, "persistent");
-            Application.quitting += () => s_Quit = true;
+            Application.quitting += () =>
+            {
+                Console.WriteLine("the game quit");
+                s_Quit = true;
+            };
             Scenes.Boot();
             Console.WriteLine("host: game server stand-in on 127.0.0.1:" + port);
             Run(1f);

@@ -69,8 +69,7 @@ public class SocketClient
     {
         try
         {
-            // A login starts a new session: a request left unanswered by the last one (its line
-            // lost) would otherwise stay at the head of the queue and hold back the login's own.
+            // A login starts a new session: requests left from the last one are dropped.
             m_RequestInfoQueue.Clear();
             NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.BEGIN_CONNECT_GATE_SERVER);
             ConnectServer(host, port, (data1) =>

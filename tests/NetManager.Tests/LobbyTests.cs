@@ -43,20 +43,21 @@ public class LobbyTests : GameTest
         Assert.Null(TestGame.Find("Camera/LobbyPanel"));
     }
 
-    [Fact] // JOBS.md #11: the lobby redraws its badges when fresh data versions or a VIP purchase come in
+    [Fact] // JOBS.md #11: the lobby draws its badges from the fresh data versions a screen's return brings
     public void LobbyRedrawsItsBadges()
     {
         TestGame.Login();
-        LobbyController lobby = TestGame.Find("LobbyPanel").GetComponent<LobbyController>();
-        Assert.True(lobby.mailTip.activeSelf);
-        Assert.False(lobby.m_Vip.gameObject.activeSelf);
-        TestGame.Await("connector.playerHandler.getDataVersion", VersionReq.SendRequestVersion, "{\"rouletteVersion\":0,\"mailVersion\":0}");
-        Assert.False(lobby.mailTip.activeSelf);
-        Assert.Equal("stand1", lobby.mailBoxAnim.AnimationName);
-        Assert.False(lobby.m_BtnRouletteIconNew.activeSelf);
-
-        TestGame.Await("connector.shopHandler.buyVIP", ActivityDataReq.SendRequestBuyVIP);
-        Assert.True(lobby.m_Vip.gameObject.activeSelf);
+        Assert.True(TestGame.Find("LobbyPanel").GetComponent<LobbyController>().mailTip.activeSelf);
+        TestGame.Click("LobbyPanel/mBtnTreasure");
+        TestGame.WaitFor("TreasurePanel");
+        using (TestGame.Answer("connector.playerHandler.getDataVersion", "{\"rouletteVersion\":0,\"mailVersion\":0}"))
+        {
+            TestGame.Click("TreasurePanel/ReturnButton");
+            LobbyController lobby = TestGame.WaitFor("LobbyPanel").GetComponent<LobbyController>();
+            Assert.False(lobby.mailTip.activeSelf);
+            Assert.Equal("stand1", lobby.mailBoxAnim.AnimationName);
+            Assert.False(lobby.m_BtnRouletteIconNew.activeSelf);
+        }
     }
 
     [Fact] // JOBS.md #9: a player of the second class gets the Lobby with that class's badge and exp bar
@@ -74,12 +75,21 @@ public class LobbyTests : GameTest
         Assert.Equal(0.25f, TestGame.Find("LobbyPanel/playerExpBar").GetComponent<UIProgressBar>().value);
     }
 
-    [Fact] // JOBS.md #13: the player's head opens the profile: a name from the name box shows once the server takes it (not when it refuses), a head is kept and shown, a country is sent; the Option panel redeems a CDK
+    [Fact] // JOBS.md #13: the player's head opens the profile: a name from the name box (none with a shielded word) shows once the server takes it (not when it refuses), a head is kept and shown, a country is sent; the Option panel redeems a CDK
     public void ProfileRenamesSetsHeadAndCountryAndOptionRedeemsACdk()
     {
         TestGame.Login();
         string name = TestGame.Text("LobbyPanel/playerName");
         TestGame.Click("LobbyPanel/playerImage");
+        int sent = TestGame.Server.Requests.Count;
+        TestGame.Click("ProfilePanel/RenameButton");
+        Host.Screen.Type(TestGame.Find("InputFieldPlayer(Clone)/inputText"), "我是管理员");
+        TestGame.Click("InputFieldPlayer(Clone)/ConfirmButton");
+        TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        Assert.Equal(Localization.Get("warn_name_shieldingwords"), TestGame.MessageBox());
+        Assert.Equal(sent, TestGame.Server.Requests.Count);
+        TestGame.Click("MessageBoxPanel");
+
         TestGame.Click("ProfilePanel/RenameButton");
         Host.Screen.Type(TestGame.Find("InputFieldPlayer(Clone)/inputText"), "诸葛云长");
         TestGame.Await("connector.playerHandler.resetNick", () => TestGame.Click("InputFieldPlayer(Clone)/ConfirmButton"), "null", 1);

@@ -23,7 +23,13 @@ function LobbyPanel.Start()
     tap("ProfilePanel/CloseButton", function() profile:SetActive(false) end)
     tap("ProfilePanel/RenameButton", function()
         UIMessageBox.ShowInputFieldPlayerName("", function(ok, name)
-            if ok then LuaNetworkHelper.SendRequestPlayerNameData(name) end
+            if not ok or name == "" then return end
+            -- A name with a shielded word is refused here, as the login refuses one.
+            if not LuaHelper.isNotError(name) then
+                UIMessageBox.ShowInfoBox("@warn_name_shieldingwords")
+                return
+            end
+            LuaNetworkHelper.SendRequestPlayerNameData(name)
         end)
     end)
     -- The profile holds a button a head and a button a country, each named by its id.
