@@ -44,6 +44,7 @@ public class FriendTests : GameTest
         Assert.Null(TestGame.Find("FriendPanel/FriendTempObj"));
         Assert.Null(TestGame.Find("FriendPanel/boxApplyEmpty"));
         Assert.Null(TestGame.Find("LastGrid(Clone)/NoSelectHelp"));
+        Assert.Null(TestGame.Find("LastGrid(Clone)/SelectHelp"));
 
         // The data the stage and support screens read.
         PlayerDataManager data = PlayerDataManager.GetInstance();
@@ -73,6 +74,7 @@ public class FriendTests : GameTest
         Assert.True(first.FindChild("NewShow").gameObject.activeSelf);
         Assert.False(screen.friendApplyGrid.transform.GetChild(1).FindChild("NewShow").gameObject.activeSelf);
         Assert.NotEqual(first.localPosition, screen.friendApplyGrid.transform.GetChild(1).localPosition);
+        Assert.False(first.GetComponent<FriendEveryInfo>().SelectHelp.activeSelf);
 
         TestGame.Await("connector.friendHandler.disposeApplication", () => TestGame.Click("ApplyInfo(Clone)#1/AcceptBut"));
         Assert.Equal("10004", TestGame.LastSent("connector.friendHandler.disposeApplication")["FRIENDID"].ToString());
@@ -148,6 +150,20 @@ public class FriendTests : GameTest
         Assert.Null(TestGame.Find("FriendHelpPanel(Clone)"));
     }
 
+    [Fact] // JOBS.md #57, #84: the help and friend explanations open the Information box; its Confirm and Cancel close it
+    public void HelpButtonsOpenTheInformationBox()
+    {
+        OpenFriends();
+        TestGame.Click("SupportView/ProblemButton");
+        Assert.Equal("协助说明", TestGame.Text("Information(Clone)/lableTop"));
+        TestGame.Click("Information(Clone)/ConfirmButton");
+        TestGame.Click("ShowInfo/PlusOneButton");
+        Assert.Equal("好友说明", TestGame.Text("Information(Clone)/lableTop"));
+        TestGame.Click("Information(Clone)/CancelButton");
+        Engine.RunFrame();
+        Assert.Null(TestGame.Find("Information(Clone)"));
+    }
+
     /// <summary>From the Friend screen, a tap on a friend's head (the first by default) opens the friend's room.</summary>
     static FriendLobbyController OpenRoom(int row = 1)
     {
@@ -203,7 +219,9 @@ public class FriendTests : GameTest
         TestGame.Await("connector.friendHandler.friendTreasure", () => TestGame.Click("FriendFightPanel/TreasureButton"));
         TestGame.WaitFor("TreasurePanel");
         Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.friendTreasure")["FRIENDID"].ToString());
-        Assert.Equal(101, PlayerDataManager.GetInstance().GetFriendTreasures()[0].Fr1Id);
+        Assert.Equal("传国玉玺碎片一", TestGame.WaitFor("SingleTrea1/Fragment1").GetComponent<UILabel>().text);
+        // The friend's fragment is not new, the player's own is.
+        Assert.Null(TestGame.Find("SingleTrea1/New1"));
         TestGame.Click("TreasurePanel/ReturnButton");
         TestGame.WaitFor("FriendFightPanel");
     }

@@ -80,7 +80,7 @@ public class PvpTests : GameTest
         TestGame.RunUntil(() => TestGame.MessageBox() == "30级开启跨服战");
     }
 
-    [Fact] // JOBS.md #45, #46: the arena data fills the Arena screen: own standing, ranks, countdowns, season panel, stamina; the placeholders stay hidden
+    [Fact] // JOBS.md #45, #46: the arena data fills the Arena screen: own standing, ranks, countdowns, season panel (closes), stamina; the placeholders stay hidden; the intro opens and closes; Return goes to the PVP hub
     public void ArenaDataFillsTheArenaScreen()
     {
         ArenaController arena = OpenMode("mBtnPVP", "ArenaPanel").GetComponent<ArenaController>();
@@ -114,6 +114,16 @@ public class PvpTests : GameTest
         Assert.Equal("5[ACD3F4]/10[-]", currency.powLabel.text);
         Assert.Matches(new Regex("^[0-1][0-9]:[0-5][0-9]$"), currency.maxPowTag.text);
         Assert.Equal(GameScene.Arena, FightDataManager.Instance().CurrentBattle.LastScene);
+
+        TestGame.Click("m_Openobj/CloseButton");
+        Assert.False(arena.m_Openobj.activeSelf);
+        TestGame.Click("ArenaPanel/IntroduceButton");
+        TestGame.Click("ArenaIntroducePanel/CloseButton");
+        Engine.RunFrame();
+        Assert.Null(TestGame.Find("ArenaIntroducePanel"));
+        TestGame.Click("ArenaPanel/ReturnButton");
+        TestGame.WaitFor("InstancePVPPanel");
+        Assert.Equal(NoneFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
     const string RECORD = "connector.battleHandler.getArenaRecord";
@@ -145,7 +155,7 @@ public class PvpTests : GameTest
         Assert.Equal("10003", TestGame.LastSent("connector.battleHandler.entryPVP")["OPPONENT"].ToString());
     }
 
-    [Fact] // JOBS.md #48: the rank rewards show as rows, or the empty box; a claim adds the items and marks the row received
+    [Fact] // JOBS.md #48: the rank rewards show as rows (reopened, once), or the empty box; a claim adds the items and marks the row received
     public void RewardClaimAddsTheItemsAndMarksTheRowReceived()
     {
         ArenaController arena = OpenMode("mBtnPVP", "ArenaPanel").GetComponent<ArenaController>();
@@ -154,7 +164,10 @@ public class PvpTests : GameTest
         TestGame.Click("battleReward/CloseButton");
 
         TestGame.Await("connector.battleHandler.getArenaRewardData", () => TestGame.Click("ArenaPanel/RewardButton"));
+        TestGame.Click("battleReward/CloseButton");
+        TestGame.Await("connector.battleHandler.getArenaRewardData", () => TestGame.Click("ArenaPanel/RewardButton"));
         Engine.RunFrame();
+        Assert.Equal(1, arena.rewardInfoGrid.transform.childCount);
         Assert.False(arena.boxRewardEmpty.activeSelf);
         int diamonds = TestGame.Player.Diamond;
         TestGame.Await("connector.battleHandler.getReward", () => TestGame.Click("ArenaReward(Clone)/m_Button"));
@@ -166,7 +179,7 @@ public class PvpTests : GameTest
 
     const string SHOP = "connector.shopHandler.getArenaShopData";
 
-    [Fact] // JOBS.md #49: the shop opens free with its goods; a refresh and a purchase take their price and show the shop again; Close closes it
+    [Fact] // JOBS.md #49: the shop opens free with its goods named and the refresh price; a refresh and a purchase take their price and show the shop again; Close closes it
     public void ShopOpensFreeThenRefreshAndPurchaseTakeTheirPrice()
     {
         OpenMode("mBtnPVP", "ArenaPanel");
@@ -177,6 +190,8 @@ public class PvpTests : GameTest
         Assert.Equal(300, player.Diamond);
         Assert.Equal("0天0时10分", TestGame.Text("ArenaShopPanel/TimeLabel"));
         Assert.Equal("20", TestGame.Text("Arena_Item(Clone)/Cost"));
+        Assert.Equal("进阶石", TestGame.Text("Arena_Item(Clone)/Name"));
+        Assert.Equal("10", TestGame.Text("ArenaShopPanel/CostLabel"));
         Assert.Equal("50", TestGame.Text("ArenaShopPanel/CurrencyLabel"));
 
         TestGame.Await(SHOP, () => TestGame.Click("ArenaShopPanel/RefreshButton"));
@@ -290,7 +305,7 @@ public class PvpTests : GameTest
         Assert.Equal(NoneFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
-    [Fact] // JOBS.md #54: the boss screen shows the standing, countdown, ranking, rank rewards and skill; the panels close; Fight goes to the prepare screen
+    [Fact] // JOBS.md #54, #84: the boss screen shows the standing, countdown, ranking, rank rewards and skill, each list's info box; the panels close; Fight goes to the prepare screen
     public void BossScreenShowsTheStandingAndFightsWhileOpen()
     {
         TestGame.Login();
@@ -311,6 +326,8 @@ public class PvpTests : GameTest
         TestGame.Click("BossFightPanel/RankButton");
         Assert.Equal("张飞", TestGame.Text("Rank0/m_rankName"));
         Assert.Equal("2", TestGame.Text("Rank1/m_Rank"));
+        TestGame.Click("m_rankBossPanel/InfoButton");
+        TestGame.Click("BossHarmInfo(Clone)/ConfirmButton");
         TestGame.Click("m_rankBossPanel/CloseButton");
         Assert.False(boss.m_rankBossPanel.activeSelf);
 
@@ -319,6 +336,8 @@ public class PvpTests : GameTest
         Assert.Equal("100", TestGame.Text("Reward0/Node0/Diamond/Num"));
         Assert.Null(TestGame.Find("Reward0/Node2"));
         Assert.Equal("51~", TestGame.Text("Reward2/ValueText"));
+        TestGame.Click("m_rankRewardPanel/InfoButton");
+        TestGame.Click("BossRewardInfo(Clone)/ConfirmButton");
         TestGame.Click("m_rankRewardPanel/CloseButton");
         Assert.False(boss.m_rankRewardPanel.activeSelf);
 

@@ -2,7 +2,7 @@
 -- handler, is wired here: it asks for opponents (getArenaOpponent) and lists them in the match
 -- panel. A tap on an opponent's head learns that player (realizePlayerInfo), which makes it the
 -- fight's opponent; then, as after a revenge, the friends are fetched and ArenaController goes on
--- to the prepare screen.
+-- to the prepare screen. ReturnButton leaves the arena for the PVP hub, as the other modes' returns do.
 ArenaPanel = {}
 
 function ArenaPanel.Start()
@@ -13,6 +13,10 @@ function ArenaPanel.Start()
         PVPDataReq.SendRequestPvpMatch(0)
     end)
     lua:AddClick(match:FindChild("CloseButton").gameObject, function() match.gameObject:SetActive(false) end)
+    lua:AddClick(ArenaPanel.transform:FindChild("ReturnButton").gameObject, function()
+        FightDataManager.Instance():SetBattle(NoneFight.Name)
+        SceneManager.ChangeSceneWithAnim("InstancePVP")
+    end)
     lua:AddMessage("connector.battleHandler.getArenaOpponent", function(name, ev)
         if ev:GetInt("ErrCode") ~= -1 then
             UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode"))
