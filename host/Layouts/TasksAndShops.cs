@@ -56,6 +56,35 @@ namespace Host
                 "Activity/ActivitySetPanel", "CloseButton", "CloseSelf",
                 "Activity/LevelReward", "m_GetButton", "OnGetButtonClick",
             },
+            Parts = new object[]
+            {
+                // What the card shop's, the roulette's, the mail's and the guide's Lua panels look up.
+                "CardShop/CardShopPanel", "FreshTime", typeof(UILabel),
+                "CardShop/CardShopPanel", "RefreshButton", null,
+                "CardShop/CardShopPanel", "CloseButton", null,
+                "CardShop/CardShopPanel", "Goods/Good0/Name", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good0/Cost", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good0/BuyButton", null,
+                "CardShop/CardShopPanel", "Goods/Good1/Name", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good1/Cost", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good1/BuyButton", null,
+                "CardShop/CardShopPanel", "Goods/Good2/Name", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good2/Cost", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good2/BuyButton", null,
+                "Roulette/RoulettePanel", "TurnButton", null,
+                "Roulette/RoulettePanel", "ReturnButton", null,
+                "Roulette/RoulettePanel", "Diamond", typeof(UILabel),
+                "Roulette/RoulettePanel", "Won/Icon", typeof(UISprite),
+                "Roulette/RoulettePanel", "Won/Num", typeof(UILabel),
+                "Roulette/RoulettePanel", "Items/Item0/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item0/Num", typeof(UILabel),
+                "Roulette/RoulettePanel", "Items/Item1/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item1/Num", typeof(UILabel),
+                "Roulette/RoulettePanel", "Items/Item2/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item2/Num", typeof(UILabel),
+                "Roulette/RoulettePanel", "Items/Item3/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item3/Num", typeof(UILabel),
+                "Roulette/RoulettePanel", "Items/Item4/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item4/Num", typeof(UILabel),
+                "Roulette/RoulettePanel", "Items/Item5/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item5/Num", typeof(UILabel),
+                "Roulette/RoulettePanel", "Items/Item6/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item6/Num", typeof(UILabel),
+                "Roulette/RoulettePanel", "Items/Item7/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item7/Num", typeof(UILabel),
+                "Mail/MailPanel", "ReceiveAllButton", null,
+                "Mail/MailPanel", "CloseButton", null,
+                "Mail/MailPanel", "Mails/Mail0/Icon", typeof(UISprite), "Mail/MailPanel", "Mails/Mail0/Num", typeof(UILabel), "Mail/MailPanel", "Mails/Mail0/ReceiveButton", null,
+                "Mail/MailPanel", "Mails/Mail1/Icon", typeof(UISprite), "Mail/MailPanel", "Mails/Mail1/Num", typeof(UILabel), "Mail/MailPanel", "Mails/Mail1/ReceiveButton", null,
+                "Mail/MailPanel", "Mails/Mail2/Icon", typeof(UISprite), "Mail/MailPanel", "Mails/Mail2/Num", typeof(UILabel), "Mail/MailPanel", "Mails/Mail2/ReceiveButton", null,
+                "Guide/GuidePanel", "Step", typeof(UILabel),
+            },
             Popups = new object[]
             {
                 "Activity/LevelReward", "m_GettedStamp", null,
@@ -86,12 +115,16 @@ namespace Host
                     Wire(row.m_rightTaskProgress.gameObject, row.gameObject, "OnJumpButClick");
                 }
 
-                // The activity panel: a tab per open group on the left, the group's rows on the right.
+                // The activity panel: a tab per open group on the left, the group's rows on the right;
+                // a row's header (m_topObj) and its task's name, progress, rewards and buttons (m_otherObj).
                 TaskActivityController activity = Resources.Load<GameObject>("Activity/ActivityPanel").GetComponent<TaskActivityController>();
                 for (int i = 0; i < 3; i++)
                 {
                     if (i < 2) activity.m_listLeftObj.Add(activity.m_activityWrapLeft.m_WrapContent.transform.Find("Group" + i).gameObject.AddComponent<TaskLeftEveryInfo>());
                     ActivityDetailedController row = activity.m_activityWrapRight.m_WrapContent.transform.Find("Row" + i).gameObject.AddComponent<ActivityDetailedController>();
+                    foreach (Component part in new Component[] { row.m_oneTop, row.m_oneBottom }) part.transform.parent = row.m_topObj.transform;
+                    foreach (Component part in new Component[] { row.m_SmallRight, row.m_SmallRightLeft, row.m_SmallIconP, row.m_SmallIconA, row.m_SmallIconM, row.m_SmallIconY }) part.transform.parent = row.m_ShowPostion.transform;
+                    foreach (GameObject part in new[] { row.m_SmallLeft.gameObject, row.m_ShowPostion, row.m_rewardContent, row.m_rightShowButton, row.m_rightGetButton, row.m_rightEndButton }) part.transform.parent = row.m_otherObj.transform;
                     row.m_rewardContent.AddComponent<ActivityDetailedInfoDeal>();
                     activity.m_listRightObj.Add(row);
                     Wire(row.m_rightEndButton, row.gameObject, "OnEndButClick");
@@ -118,18 +151,6 @@ namespace Host
                 result.m_EquipInfoPanel.AddComponent<LotteryEquipInfo>();
 
                 Resources.Load<GameObject>("CardShop/CardShopResultPanel").GetComponent<CardShopResultController>().m_SoldierInfoPanel.AddComponent<LotterySoldierInfo>();
-
-                // What the card shop's, the roulette's, the mail's and the guide's Lua panels look up.
-                Holds("CardShop/CardShopPanel", "FreshTime", "RefreshButton", "CloseButton");
-                Holds("Roulette/RoulettePanel", "TurnButton", "ReturnButton", "Diamond", "Won/Icon", "Won/Num");
-                Holds("Mail/MailPanel", "ReceiveAllButton", "CloseButton");
-                Holds("Guide/GuidePanel", "Step");
-                for (int i = 0; i < 8; i++)
-                {
-                    if (i < 3) Holds("CardShop/CardShopPanel", "Goods/Good" + i + "/Name", "Goods/Good" + i + "/Cost", "Goods/Good" + i + "/BuyButton");
-                    if (i < 3) Holds("Mail/MailPanel", "Mails/Mail" + i + "/Icon", "Mails/Mail" + i + "/Num", "Mails/Mail" + i + "/ReceiveButton");
-                    Holds("Roulette/RoulettePanel", "Items/Item" + i + "/Icon", "Items/Item" + i + "/Num");
-                }
 
                 // The recharge offer's multiple, up to four digits.
                 RechargeSelfController charge = Resources.Load<GameObject>("Activity/ActivityChargePanel").GetComponent<RechargeSelfController>();
@@ -159,12 +180,6 @@ namespace Host
                 }
             },
         };
-
-        /// <summary>The children at paths below the prefab's root.</summary>
-        static void Holds(string prefab, params string[] paths)
-        {
-            foreach (string path in paths) Resources.Load<GameObject>(prefab).transform.Find(path);
-        }
 
         /// <summary>A button whose tap calls method on target, as a row's UIButtonMessage is saved.</summary>
         static void Wire(GameObject button, GameObject target, string method)

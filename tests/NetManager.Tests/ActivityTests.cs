@@ -18,26 +18,27 @@ public class ActivityTests : GameTest
         Assert.NotNull(TestGame.Find(Groups + "Group0/m_NewIcon"));
         Assert.Equal("Activity_zi2", TestGame.Find(Groups + "Group1/m_rightIcon").GetComponent<UISprite>().spriteName);
         Assert.Null(TestGame.Find(Groups + "Group1/m_NewIcon"));
-        Assert.Equal("开服冲级", TestGame.Text(Rows + "Row0/m_oneTop"));
-        Assert.Equal("5/5", TestGame.Text(Rows + "Row1/m_SmallRight"));
-        Assert.Equal(" 100", TestGame.Text(Rows + "Row1/m_rewardContent/Reward_Diamond"));
-        Assert.NotNull(TestGame.Find(Rows + "Row2/m_rightShowButton"));
+        Assert.Equal("开服冲级", TestGame.Text(Rows + "Row0/m_topObj/m_oneTop"));
+        Assert.Null(TestGame.Find(Rows + "Row0/m_otherObj"));
+        Assert.Equal("5/5", TestGame.Text(Rows + "Row1/m_otherObj/m_ShowPostion/m_SmallRight"));
+        Assert.Equal(" 100", TestGame.Text(Rows + "Row1/m_otherObj/m_rewardContent/Reward_Diamond"));
+        Assert.NotNull(TestGame.Find(Rows + "Row2/m_otherObj/m_rightShowButton"));
 
         TestGame.Click(Groups + "Group1");
-        Assert.Equal("充值返利", TestGame.Text(Rows + "Row0/m_oneTop"));
+        Assert.Equal("充值返利", TestGame.Text(Rows + "Row0/m_topObj/m_oneTop"));
         Assert.Equal("Activity_Key2", TestGame.Find(Groups + "Group1/m_BackIcon").GetComponent<UISprite>().spriteName);
         Assert.Null(TestGame.Find(Rows + "Row2"));
         TestGame.Click(Groups + "Group0");
 
         int diamond = TestGame.Player.Diamond;
-        TestGame.Click(Rows + "Row1/m_rightEndButton");
+        TestGame.Click(Rows + "Row1/m_otherObj/m_rightEndButton");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
 
         Assert.Equal("30501", TestGame.LastSent("connector.taskHandler.getActTaskReward")["KEYID"].ToString());
         Assert.Equal("领取成功", TestGame.MessageBox());
         Assert.Equal(diamond + 100, TestGame.Player.Diamond);
-        Assert.NotNull(TestGame.Find(Rows + "Row1/m_rightGetButton"));
-        Assert.Null(TestGame.Find(Rows + "Row1/m_rightEndButton"));
+        Assert.NotNull(TestGame.Find(Rows + "Row1/m_otherObj/m_rightGetButton"));
+        Assert.Null(TestGame.Find(Rows + "Row1/m_otherObj/m_rightEndButton"));
 
         TestGame.Click("ActivityPanel/CloseButton");
         Assert.Null(TestGame.Find("ActivityPanel"));

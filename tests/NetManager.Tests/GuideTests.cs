@@ -1,5 +1,4 @@
 using LuaFramework;
-using UnityEngine;
 using Xunit;
 
 public class GuideTests : GameTest
@@ -14,7 +13,7 @@ public class GuideTests : GameTest
         TestGame.WaitFor("GuidePanel");
     }
 
-    [Fact] // JOBS.md #86: loading keeps the guides left and sends those the player meets as done; the guide runs the first left, step by step
+    [Fact] // JOBS.md #86: loading keeps the guides left and sends those the player meets as done; the guide runs the first left, step by step, and tells the server when done
     public void LoadingKeepsTheGuidesLeftAndTheGuideRunsTheFirst()
     {
         OpenGuide();
@@ -25,28 +24,26 @@ public class GuideTests : GameTest
         Assert.Equal(3, GuideHelpManager.GetInstance().currentId);
         Assert.Equal("301", TestGame.Text("GuidePanel/Step"));
 
-        TestGame.Click("GuidePanel");
+        TestGame.Click("GuidePanel/Step");
         Assert.Equal("302", TestGame.Text("GuidePanel/Step"));
-        TestGame.Click("GuidePanel");
+        TestGame.Click("GuidePanel/Step");
+        TestGame.RunUntil(() => TestGame.LastSent("connector.playerHandler.addGuide")["KEYID"].ToJsonString() == "[3]");
         Assert.Null(TestGame.Find("GuidePanel"));
         Assert.Equal(0, GuideHelpManager.GetInstance().currentId);
         Assert.Empty(ManagerHelper.GetGameDataManager().GetCurrentGuide());
-        TestGame.Click("LobbyPanel/mBtnTask");
     }
 
-    [Fact] // JOBS.md #87: while a guide runs only the Guide layer takes taps; a box's confirm moves there; Lua hooks one tap
-    public void GuideTakesTapsOnTheGuideLayerOnly()
+    [Fact] // JOBS.md #87: while a guide runs the player plays on, and the lottery draws a pool at once, with no cost check or confirm
+    public void WhileAGuideRunsTheLotteryDrawsAtOnce()
     {
         OpenGuide();
-        Assert.StartsWith("cannot click", Host.Screen.Tap("LobbyPanel/mBtnLottery"));
+        TestGame.Click("LobbyPanel/mBtnLottery");
+        TestGame.WaitFor("LotteryPanel");
 
-        UIMessageBox.ShowMessageBox("点击确定");
-        Assert.True(UICamera.Click(TestGame.Find("MessageBox/ConfirmButton")));
-
-        TestGame.Lua(@"Guide = { taps = 0 }
-            LuaHelper.AddButtonLisenter(GameObject.Find('UIRoot/Camera/GuidePanel/Step'), function() Guide.taps = Guide.taps + 1 end)");
-        Assert.True(UICamera.Click(TestGame.Find("GuidePanel/Step")));
-        Assert.True(UICamera.Click(TestGame.Find("GuidePanel/Step")));
-        Assert.Equal(1.0, TestGame.Lua("return Guide.taps")[0]);
+        // The friendship pool costs 200 and the player has 100, which with no guide a box refuses.
+        TestGame.Click("objSoldier/Pool1/m_Button");
+        TestGame.WaitFor("LotteryResultPanel");
+        Assert.Equal("1", TestGame.LastSent("connector.lotteryHandler.lottery")["LOTTERYID"].ToString());
+        Assert.Null(TestGame.MessageBox());
     }
 }

@@ -1,6 +1,8 @@
 -- The guide, opened on the Lobby after loading: it starts the first guide not yet done
--- (GameDataManager.StartGuide), shows its steps from the guide tables one tap at a time, and
--- finishes it (FinishGuide) after the last. While it runs only the Guide layer takes taps.
+-- (GameDataManager.StartGuide), which runs while the player plays on: the Guide layer takes taps
+-- beside the UI, and the game's guide hooks act while a guide runs. It shows the guide's step from
+-- the guide tables; a tap on the step (LuaHelper.AddButtonLisenter, one tap a hook) shows the next,
+-- and after the last the guide finishes (FinishGuide) and the server is told (GuideSendReq).
 GuidePanel = {}
 
 function GuidePanel.Start()
@@ -10,25 +12,28 @@ function GuidePanel.Start()
         GameObject.Destroy(GuidePanel.gameObject)
         return
     end
+    GuidePanel.guide = guides:GetRange(0, 1)
     data:StartGuide(guides:get_Item(0))
     GuidePanel.steps = LuaHelper.GetDBDataManager():GetGuideChildListByGuide(guides:get_Item(0))
     GuidePanel.step = 0
     PublicTools.ChangeLayersRecursively(GuidePanel.transform, "Guide")
-    LuaHelper.SetCameraEventReceiverMask({ "Guide" })
+    LuaHelper.SetCameraEventReceiverMask({ "UI", "Guide" })
     GuidePanel.Show()
 end
 
 function GuidePanel.Show()
-    GuidePanel.transform:FindChild("Step"):GetComponent(UILabel).text = tostring(GuidePanel.steps:get_Item(GuidePanel.step).Id)
+    local step = GuidePanel.transform:FindChild("Step")
+    step:GetComponent(UILabel).text = tostring(GuidePanel.steps:get_Item(GuidePanel.step).Id)
+    LuaHelper.AddButtonLisenter(step.gameObject, GuidePanel.Next)
 end
 
-function GuidePanel.OnClick()
+function GuidePanel.Next()
     GuidePanel.step = GuidePanel.step + 1
     if GuidePanel.step < GuidePanel.steps.Count then
         GuidePanel.Show()
     else
         LuaHelper.GetGameDataManager():FinishGuide()
-        LuaHelper.SetCameraEventReceiverMask({ "UI", "Guide" })
+        GuideSendReq.SendRequestGuideData(GuidePanel.guide)
         GameObject.Destroy(GuidePanel.gameObject)
     end
 end
