@@ -12,10 +12,24 @@ public class CollectionGroup : MonoBehaviour
     public GameObject m_GetButton;
     public GameObject m_GotTag;
     private CollectSoldierGroupData m_Data;
+    /// <summary>The groups awake: the first listens for the reward reply for its page, the last stops.</summary>
+    private static int s_Awake;
 
     void Awake()
     {
         UIEventListener.Get(m_GetButton).onClick = OnClickGet;
+        if (s_Awake++ == 0)
+        {
+            EventDispatcher.GetInstance().RegisterNetEventListener("connector.soldierHandler.getGroupReward", OnNetGetGroupReward);
+        }
+    }
+
+    void OnDestroy()
+    {
+        if (--s_Awake == 0)
+        {
+            EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getGroupReward");
+        }
     }
 
     public void Refresh(CollectSoldierGroupData data)
@@ -41,5 +55,16 @@ public class CollectionGroup : MonoBehaviour
     void OnClickGet(GameObject obj)
     {
         NetManager.CollectionDataReq.SendRequestGetSpecialGroupAward(m_Data.GroupId);
+    }
+
+    void OnNetGetGroupReward(EventCustom ev)
+    {
+        int errCode = ev.GetInt("ErrCode");
+        if (errCode != -1)
+        {
+            UIMessageBox.ShowErrorCodeBox(errCode);
+            return;
+        }
+        NGUITools.FindInParents<SoldierGroupController>(gameObject).Refresh();
     }
 }

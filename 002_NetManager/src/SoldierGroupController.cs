@@ -33,16 +33,6 @@ public class SoldierGroupController : MonoBehaviour
     private int m_maxPage;
 
 
-    void Awake()
-    {
-        EventDispatcher.GetInstance().RegisterNetEventListener("connector.soldierHandler.getGroupReward", OnNetGetGroupReward);
-    }
-
-    void OnDestroy()
-    {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getGroupReward");
-    }
-
     // Use this for initialization
     void Start()
     {
@@ -122,17 +112,6 @@ public class SoldierGroupController : MonoBehaviour
         m_LeftButton.isEnabled = m_currentPage > 1;
         m_RightButton.isEnabled = m_currentPage < m_maxPage;
         m_ItemPageNumber.text = Convert.ToString(m_currentPage) + "/" + Convert.ToString(m_maxPage);
-    }
-
-    private void OnNetGetGroupReward(EventCustom ev)
-    {
-        int errCode = ev.GetInt("ErrCode");
-        if (errCode != -1)
-        {
-            UIMessageBox.ShowErrorCodeBox(errCode);
-            return;
-        }
-        Refresh();
     }
 
     private void OnClickLeft(GameObject obj)

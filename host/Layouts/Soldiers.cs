@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -92,6 +93,7 @@ namespace Host
                 "SoldierEvolve/SoldierEvolvePanel", "m_imageAnim", null,
                 "SoldierEvolve/SoldierEvolvePanel", "SucPanel", null,
                 "SoldierEvolve/SoldierEvolvePanel", "m_SkillInfo", null,
+                "Team/TeamPanel", "m_ReCharge", typeof(RechargeShowController),
             },
             Lists = new object[]
             {
@@ -108,6 +110,13 @@ namespace Host
             {
                 BuildSoldierScreens();
                 BuildCollection();
+                BuildTeam();
+                // The info popup's star row: five stars, the most it shows before its star tag.
+                UIGrid infoStars = Resources.Load<GameObject>("Shared/TeamSoldierInfoPanel").GetComponent<SoldierInfoView>().starGrid;
+                for (int star = 1; star <= 5; star++)
+                {
+                    infoStars.transform.Find("Star" + star).gameObject.AddComponent<UISprite>().spriteName = "Public_stars_01";
+                }
                 foreach (string path in StarRows)
                 {
                     FillStarRows(Resources.Load<GameObject>(path).transform);
@@ -185,6 +194,23 @@ namespace Host
                 }
                 stuff.m_InfoPanel.SetActive(false);
             }
+        }
+
+        /// <summary>
+        /// The Team screen's root reuses LobbyController: the lobby's widgets that it reads are held
+        /// in one hidden container, so they show nothing and take no tap.
+        /// </summary>
+        static void BuildTeam()
+        {
+            LobbyController lobby = Resources.Load<GameObject>("Team/TeamPanel").GetComponent<LobbyController>();
+            Transform hidden = lobby.transform.Find("LobbyWidgets");
+            foreach (FieldInfo field in typeof(LobbyController).GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                Component widget = field.GetValue(lobby) as Component;
+                GameObject part = widget != null ? widget.gameObject : field.GetValue(lobby) as GameObject;
+                if (part != null) part.transform.parent = hidden;
+            }
+            hidden.gameObject.SetActive(false);
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ public class CollectionTests : GameTest
         OpenCollection();
         int diamond = TestGame.Player.Diamond;
 
-        TestGame.Await("connector.soldierHandler.getMaxLevelReward", () => TestGame.Click("Cell3/m_RewardButton"), "{\"Id\": 500201, \"Reward\": 10}");
+        TestGame.Await("connector.soldierHandler.getMaxLevelReward", () => TestGame.Click("Cell3/m_RewardButton"));
         Assert.Equal("500201", TestGame.LastSent("connector.soldierHandler.getMaxLevelReward")["SOLDIERID"].ToString());
         Assert.True(Active("Cell3/m_RewardGot"));
         Assert.False(Active("Cell3/m_RewardButton"));

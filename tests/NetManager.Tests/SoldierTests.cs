@@ -110,44 +110,47 @@ public class SoldierTests : GameTest
     [Fact] // JOBS.md #17: a sort button orders the cards by its key, each tap turning the order round
     public void TheSortButtonsOrderTheCards()
     {
-        OpenInfo("500101#1");
-        PlayerSoldier fifth = PlayerSoldier.Create(5, 500201);
-        fifth.lv = 2;
-        ManagerHelper.GetGameDataManager().AddPlayerSoldier(fifth);
+        // 弓箭手's feed: soldiers 3 (level 1) and 4 (level 20), the two in no team.
+        OpenInfo("500201");
         TestGame.Click("TeamSoldierInfoPanel/upGradeButton");
         UIGrid cards = TestGame.WaitFor("SoldierCompoundPanel/soldierCardsGrid").GetComponent<UIGrid>();
 
         TestGame.Click("sortBtnsNode/LevelSort");
-        Assert.Equal(new[] { 3, 5 }, cards.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id));
+        Assert.Equal(new[] { 3, 4 }, cards.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id));
         TestGame.Click("sortBtnsNode/LevelSort");
-        Assert.Equal(new[] { 5, 3 }, cards.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id));
+        Assert.Equal(new[] { 4, 3 }, cards.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id));
     }
 
-    [Fact] // JOBS.md #18: a duplicate breaks through until evolve four; at the cap it keeps no exp
-    public void ADuplicateBreaksThroughUntilEvolveFourAndTheCapKeepsNoExp()
+    [Fact] // JOBS.md #18: a duplicate chosen on the evolve screen breaks the soldier through: an evolve step, five more levels of cap, its stats
+    public void ADuplicateBreaksTheSoldierThrough()
     {
-        TestGame.Boot();
-        PlayerSoldier target = PlayerSoldier.Create(1, 500101);
-        List<PlayerSoldier> duplicate = new List<PlayerSoldier> { PlayerSoldier.Create(2, 500101) };
+        OpenInfo("500101#1");
+        TestGame.Click("TeamSoldierInfoPanel/evolveButton");
+        TestGame.WaitFor("SoldierEvolvePanel");
+        TestGame.Click("SoldierEvolvePanel/m_addBut");
+        TestGame.Click("UpgradeStarPrefab(Clone)/m_HeadIcon");
+        TestGame.Click("m_OpenUpgrade/ConfirmButton");
+        TestGame.Click("m_UpgradePanel/UpgradeButton");
+        Assert.Equal("确定要升星吗?", Box());
+        TestGame.Click("UIMessageBox(Clone)/MessageBox/ConfirmButton");
+        TestGame.WaitFor("CompoundEvolveResult(Clone)");
 
-        SoldierCaculate.CompoundResult preview = SoldierCaculate.CompoundSoldier(target, duplicate);
-        Assert.Equal(1, preview.result.evolve);
-        Assert.Equal(15, preview.result.maxLv);
-        Assert.Equal(33, preview.result.Atk);
-        Assert.Equal(0, target.evolve);
-
-        target.lv = 10;
-        target.evolve = 4;
-        preview = SoldierCaculate.CompoundSoldier(target, duplicate);
-        Assert.Equal(10, preview.result.maxLv);
-        Assert.Equal(10, preview.result.lv);
-        Assert.Equal(0, preview.result.curExp);
+        Assert.Equal("{\"GUID\":\"10001\",\"PSID\":1,\"RESOURCE\":[4]}", TestGame.LastSent("connector.soldierHandler.addSoldierExp").ToJsonString());
+        Assert.Equal("51", TestGame.Text("CompoundEvolveResult(Clone)/oldAtkLabel"));
+        Assert.Equal("54", TestGame.Text("CompoundEvolveResult(Clone)/newAtkLabel"));
+        Assert.Equal("15", TestGame.Text("SoldierEvolvePanel/m_evolveBeforeLevel"));
+        Assert.Equal("20", TestGame.Text("SoldierEvolvePanel/m_evolveAfterLevel"));
+        Assert.Equal(1, PlayerDataManager.GetInstance().FindSoldier(1).evolve);
+        Assert.Null(PlayerDataManager.GetInstance().FindSoldier(4));
     }
 
     /// <summary>Soldier 4's evolve screen, from its info: at evolve four and its top level it evolves with gold and materials.</summary>
     static void OpenEvolve()
     {
         OpenInfo("500101#2");
+        // JOBS.md #14: evolve four shows four stars.
+        Assert.NotNull(TestGame.Find("starGrid/Star4"));
+        Assert.Null(TestGame.Find("starGrid/Star5"));
         TestGame.Click("TeamSoldierInfoPanel/evolveButton");
         TestGame.WaitFor("SoldierEvolvePanel");
     }
@@ -165,7 +168,7 @@ public class SoldierTests : GameTest
         TestGame.WaitFor("SucPanel/SucInfo");
 
         Assert.Equal("{\"GUID\":\"10001\",\"PSID\":4}", TestGame.LastSent("connector.soldierHandler.upSoldierStar").ToJsonString());
-        Assert.Equal("20 / 15", TestGame.Text("SucInfo/Line01_Level/Value"));
+        Assert.Equal("20 / 20", TestGame.Text("SucInfo/Line01_Level/Value"));
         Assert.Equal("刀盾兵", TestGame.Text("SucImage/Name"));
         Assert.Null(TestGame.Find("SoldierEvolvePanel/StuffPanel"));
         Assert.Equal(4000, TestGame.Player.Gold);

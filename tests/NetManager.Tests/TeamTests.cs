@@ -11,11 +11,22 @@ public class TeamTests : GameTest
     [Fact] // JOBS.md #20: the Team scene shows the teams; a chosen soldier put in a slot and saved becomes the teams, the marks and their bonuses
     public void ASavedFormationSetsTheTeamsAndTheirBonuses()
     {
-        TestGame.Login();
+        // With a recharge offer on, the Team screen (its root a LobbyController) shows no lobby.
+        using (TestGame.Answer("connector.shopHandler.getRechargeData", "{\"State\": 1, \"RecId\": 1, \"EndTime\": 1893456000}"))
+        {
+            TestGame.Login();
+        }
         PlayerDataManager players = PlayerDataManager.GetInstance();
         TestGame.Click("LobbyPanel/mBtnTeam");
         TestGame.WaitFor("TeamPanel");
+        Assert.Null(TestGame.Find("mBtnCopiesBattle"));
         Assert.Equal("弓箭手", TestGame.Text("TeamA/Slot2"));
+        // No soldier chosen yet: a slot and the equipment do nothing.
+        TestGame.Click("TeamA/Slot1");
+        TestGame.Click("TeamPanel/EquipButton");
+        UnityEngine.Engine.RunFrame();
+        Assert.Equal("刀盾兵", TestGame.Text("TeamA/Slot1"));
+        Assert.Null(TestGame.Find("EquipmentListPanel"));
 
         // 骑兵 chosen (its info closed) takes 弓箭手's slot.
         TestGame.Click("RosterGrid/501101");

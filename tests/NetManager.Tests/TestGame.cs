@@ -46,6 +46,7 @@ static class TestGame
         Empty(typeof(GameConfig), "m_Instance");
         Empty(typeof(Fight.FightData), "m_Instance");
         Empty(typeof(TaskActivityDataManager), "instance");
+        Empty(typeof(SceneShardData), "instance");
         PlayerDataManager.ResetInstance();
         CollectionDataManager.ResetInstance();
         FightDataManager.ResetInstance();

@@ -2,7 +2,8 @@
 -- soldiers' names in TeamA/Slot1..5 and TeamB/Slot1..5). A card's tap chooses its soldier
 -- (SceneShardData "SoldierId") and opens its info; a slot's tap puts the chosen soldier there, or
 -- takes it out when it is there. MainButton picks the main team, SaveButton saves the teams,
--- EquipButton opens the chosen soldier's equipment. The cards follow a sale, a lock and a save.
+-- EquipButton opens the chosen soldier's equipment; the slots and EquipButton do nothing till a
+-- soldier is chosen. The cards follow a sale, a lock and a save.
 TeamPanel = {}
 
 local lua
@@ -24,7 +25,10 @@ function TeamPanel.Start()
     end
     tap("MainButton", function() main = 3 - main TeamPanel.Show() end)
     tap("SaveButton", function() LuaNetworkHelper.SendRequestSaveFormation(main, teams[1], teams[2]) end)
-    tap("EquipButton", function() CtrlManager.CreateCtrl("Team", "EquipmentList", SceneShardData.GetInstance():GetInt("SoldierId")) end)
+    tap("EquipButton", function()
+        local id = SceneShardData.GetInstance():GetInt("SoldierId")
+        if id ~= 0 then CtrlManager.CreateCtrl("Team", "EquipmentList", id) end
+    end)
     tap("ReturnButton", function() LuaNetworkHelper.SendRequestVersionWithScene() end)
     for _, route in ipairs({ "sellSoldier", "saveFormation" }) do
         lua:AddMessage("connector.soldierHandler." .. route, function(name, ev)
@@ -42,6 +46,7 @@ end
 
 function TeamPanel.Place(team, slot)
     local id = SceneShardData.GetInstance():GetInt("SoldierId")
+    if id == 0 then return end
     local there = teams[team][slot] == id
     for t = 1, 2 do
         for i = 1, 5 do
