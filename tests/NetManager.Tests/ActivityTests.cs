@@ -51,9 +51,11 @@ public class ActivityTests : GameTest
         string days = string.Join(", ", Enumerable.Range(1, 7).Select(i => "{\"ItemType\": " + (i == 3 ? 7 : 3) + ", \"ItemId\": 2001, \"ItemNum\": " + i * 100 + "}"));
         using (TestGame.Answer("connector.activityHandler.sendPlayerLoginReward", "{\"rewardInfo\": [" + days + "], \"playerReward\": {\"getR\": 1, \"day\": 1}}"))
         {
-            TestGame.SignIn();
+            TestGame.Click("LoginPanel/btnSDKLogin");
+            TestGame.WaitFor("StoryPanel/SkipButton");
+            TestGame.Click("StoryPanel/SkipButton");
         }
-        Engine.RunFrame();
+        TestGame.WaitFor("ActivityRegisterPanel");
 
         Assert.Equal("100", TestGame.Text("ActivityRegisterPanel/Day0/mNumLabel"));
         Assert.Equal("700", TestGame.Text("ActivityRegisterPanel/Day6/mNumLabel"));

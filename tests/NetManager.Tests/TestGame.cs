@@ -69,7 +69,10 @@ static class TestGame
         SignIn();
     }
 
-    /// <summary>From the Login screen, signs in through the SDK button, skips the story and runs to the Lobby.</summary>
+    /// <summary>
+    /// From the Login screen, signs in through the SDK button, skips the story and runs to the
+    /// Lobby; a day's login reward that opens there is taken and closed, as a player would.
+    /// </summary>
     public static void SignIn()
     {
         Click("LoginPanel/btnSDKLogin");
@@ -77,6 +80,11 @@ static class TestGame
         Click("StoryPanel/SkipButton");
         RunUntil(() => Find("LobbyPanel") != null);
         Engine.RunFrame();
+        Engine.RunFrame();
+        if (Find("ActivityRegisterPanel") == null) return;
+        WaitFor("MessageBoxPanel");
+        Click("MessageBoxPanel");
+        Click("ActivityRegisterPanel");
     }
 
     static void Empty(Type type, string field)
