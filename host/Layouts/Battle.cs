@@ -16,6 +16,7 @@ namespace Host
                 "Fight", new[] { typeof(Fight.BattleUIController), typeof(TowerManager), typeof(BattleUIShowController) },
                 "GoldFight", new[] { typeof(Fight.BattleUIController), typeof(TowerManager) },
                 "BattleSettle", typeof(BattleSettleController),
+                "Recipe", new System.Type[0],
             },
             Prefabs = new object[]
             {
@@ -45,11 +46,22 @@ namespace Host
                 "BattlePrepare/BattlePreparePanel", "supportSelect/StartButton", "OnStartButtonClick",
                 "BattlePrepare/BattlePreparePanel", "supportSelect/ReturnButton", "OnReturnButtonClick",
                 "BattlePrepare/BattlePreparePanel", "supportSelect/SwitchButton", "OnSupportSwitchClick",
+                "BattlePrepare/BattlePreparePanel", "battleItemsSelect/ReturnFriend", "OnReturnButtonClick",
+                "BattlePrepare/BattlePreparePanel", "battleItemsSelect/ReturnPVP", "OnReturnButtonClick",
+                "BattlePrepare/BattlePreparePanel", "battleItemsSelect/ReturnSpecial", "OnReturnButtonClick",
+                "BattlePrepare/BattlePreparePanel", "battleItemsSelect/ReturnEndLess", "OnReturnButtonClick",
+                "BattlePrepare/BattlePreparePanel", "battleItemsSelect/ReturnBoss", "OnReturnButtonClick",
+                "BattlePrepare/BattlePreparePanel", "supportSelect/ReturnFriend", "OnReturnButtonClick",
+                "BattlePrepare/BattlePreparePanel", "supportSelect/ReturnPVP", "OnReturnPVPClick",
+                "BattlePrepare/BattlePreparePanel", "supportSelect/ReturnSpecial", "OnReturnButtonClick",
+                "BattlePrepare/BattlePreparePanel", "supportSelect/ReturnEndLess", "OnReturnButtonClick",
+                "BattlePrepare/BattlePreparePanel", "supportSelect/ReturnBoss", "OnReturnButtonClick",
                 "Instance/InstancePanel", "m_SpecialBut", "OnSpecialLevelButton",
                 "Instance/InstancePanel", "m_chapteRewardBut", "OnClickChapterReward",
                 "Instance/InstancePanel", "m_closeBut", "OnClickCloseBut",
                 "Instance/InstancePanel", "ReturnButton", "OnReturnButton",
                 "SpecialLevel/SpecialLevelPanel", "ReturnButton", "OnReturnButton",
+                "SpecialLevel/SpecialLevelPanel", "m_SpecialBut", "OnSpecialLevelButton",
                 "Fight/FightPanel", "m_AutoObject", "OnClickAutoBattle",
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_StopButton", "OnStopButtonClick",
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_ConfirmButton", "OnConfirmButtonClick",
@@ -90,6 +102,8 @@ namespace Host
             {
                 "Instance/InstancePanel", "FriendStagePanel", null,
                 "Instance/InstancePanel", "m_uiChapterRewardPanel", null,
+                "SpecialLevel/SpecialLevelPanel", "FriendStagePanel", null,
+                "SpecialLevel/SpecialLevelPanel", "m_uiChapterRewardPanel", null,
                 "BattleSettle/BattleSettlePanel", "m_LotteryView", null,
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_ConfirmButton", null,
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_TeamButton", null,
@@ -128,6 +142,10 @@ namespace Host
                         hp.m_LeftHPList.Add(hp.transform.Find("Left" + i).gameObject);
                         hp.m_RightHPList.Add(hp.transform.Find("Right" + i).gameObject);
                     }
+                    // The towers TowerManager copies are prefabs of their own, not parts of the HUD.
+                    TowerManager towers = hud.GetComponent<TowerManager>();
+                    towers.m_Tower.transform.parent = null;
+                    towers.m_FoodTower.transform.parent = null;
                 }
                 // The mode's HUD pieces: the auto button carries the auto sprite, and the food and
                 // pause the PVP layout moves are the HUD's own.

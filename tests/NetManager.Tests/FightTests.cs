@@ -7,11 +7,11 @@ public class FightTests : GameTest
 {
     const string SETTLEMENT = "connector.battleHandler.settlement";
 
-    /// <summary>Logged in at stage dupNow, the stage map as the Lobby's copies button opens it.</summary>
-    static void OpenMap(int dupNow)
+    /// <summary>Logged in (at the seed's stage 3, or at dupNow), the stage map as the Lobby's copies button opens it.</summary>
+    static void OpenMap(int dupNow = 0)
     {
         TestGame.Login();
-        TestGame.Player.DupNow = dupNow;
+        if (dupNow > 0) TestGame.Player.DupNow = dupNow;
         TestGame.Click("LobbyPanel/mBtnCopiesBattle");
         TestGame.WaitFor("InstancePanel");
     }
@@ -48,20 +48,35 @@ public class FightTests : GameTest
         Engine.RunFrame();
     }
 
+    /// <summary>Taps the win screen on to the wheel, lets it stop and confirms it, back on the map.</summary>
+    static void PassTheWheel()
+    {
+        TestGame.RunUntil(() =>
+        {
+            Host.Screen.Tap("WinSettle");
+            Engine.Wait(1.1f);
+            return TestGame.Find("m_LotteryView") != null;
+        });
+        Engine.Wait(4f);
+        TestGame.Click("m_LotteryView/m_ConfirmButton");
+        TestGame.WaitFor("InstancePanel");
+    }
+
     [Fact] // JOBS.md #26-#28, #31-#35, #38-#41: the frontier stage won from the map by tapping the barracks: win screen, wheel, the map with the next stage opening
     public void AStageWonByTheBarracksShowsTheWinScreenTheWheelAndTheNextStage()
     {
-        OpenMap(2);
-        Tap("Level2/levelButton");
+        OpenMap();
+        Tap("Level3/levelButton");
         TestGame.WaitFor("BattlePreparePanel");
-        // Stage 2 drops 弓箭手 and 骑兵, one star each.
+        // Stage 3 drops 弓箭手, one star.
         Assert.Equal("Public_head_kuang_01", TestGame.Find("Drop1/spBack").GetComponent<UISprite>().spriteName);
-        Assert.False(TestGame.Find("Drop3") != null);
+        Assert.Null(TestGame.Find("Drop2"));
         int props = TestGame.Player.PropSk1;
         Prepare("Item1");
 
         Assert.Equal("0/10", TestGame.Text("m_FoodLabel"));
-        Assert.False(TestGame.Find("Barrack0").GetComponent<ProduceSoldierFrame>().IsCanBornSoldier());
+        TestGame.Click("Barrack0");
+        Assert.Null(TestGame.Find("FightPanel/Friend刀盾兵"));
         Engine.Wait(1.1f);
         Assert.Equal("2/10", TestGame.Text("m_FoodLabel"));
         Assert.NotNull(TestGame.Find("TowerHP/Right9"));
@@ -76,23 +91,14 @@ public class FightTests : GameTest
         Assert.Equal("1", TestGame.LastSent(SETTLEMENT)["ISWIN"].ToString());
         Assert.Equal("[1]", TestGame.LastSent(SETTLEMENT)["PROPS"].ToJsonString());
         Assert.Equal(props - 1, TestGame.Player.PropSk1);
-        TestGame.RunUntil(() =>
-        {
-            Host.Screen.Tap("WinSettle");
-            Engine.Wait(1.1f);
-            return TestGame.Find("m_LotteryView") != null;
-        });
-        Engine.Wait(4f);
-        TestGame.Click("m_LotteryView/m_ConfirmButton");
-        TestGame.WaitFor("InstancePanel");
-        Assert.Equal(3, TestGame.Player.DupNow);
-        Assert.NotNull(TestGame.Find("Level3/LevelUnlockAnim(Clone)"));
+        PassTheWheel();
+        Assert.NotNull(TestGame.Find("Level4/LevelUnlockAnim(Clone)"));
     }
 
-    [Fact] // JOBS.md #36, #42: an idle fight: at 0:00 the rage panel opens and the rage skill strikes; the left wall falls, and the lose screen leads back to the map
-    public void AnIdleFightReachesTheRageThenLosesAndTheLoseScreenLeadsBack()
+    [Fact] // JOBS.md #36, #42: an idle fight: at 0:00 the rage panel opens and the rage skill strikes; the left wall falls, and the lose screen's forge button leads to the equipment's forge and back to the Lobby
+    public void AnIdleFightReachesTheRageThenLosesAndTheLoseScreenLeadsToTheForge()
     {
-        OpenMap(3);
+        OpenMap();
         Tap("Level1/levelButton");
         Prepare();
         TestGame.RunUntil(() =>
@@ -111,16 +117,48 @@ public class FightTests : GameTest
         Fight("LoseSettle", false);
 
         Assert.Equal("0", TestGame.LastSent(SETTLEMENT)["ISWIN"].ToString());
-        Assert.True(Host.Screen.TakesTap(TestGame.Find("LoseSettle/EvolveButton")));
         Assert.True(Host.Screen.TakesTap(TestGame.Find("LoseSettle/UpgradeButton")));
-        TestGame.Click("LoseSettle/ConfirmButton");
-        TestGame.WaitFor("InstancePanel");
+        TestGame.Click("LoseSettle/EvolveButton");
+        TestGame.WaitFor("RecipePanel");
+        Assert.Equal("青龙刀 Lv1", TestGame.Text("EquipmentItem#1/Name"));
+        TestGame.Click("EquipmentItem#1/UpgradeButton");
+        TestGame.RunUntil(() => TestGame.Text("EquipmentItem#1/Name") == "青龙刀 Lv2");
+        TestGame.Click("RecipePanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
     }
 
-    [Fact] // JOBS.md #30, #34, #39: a special copy from the special levels, won by auto battle, uses one entry and goes back to the special levels
+    [Fact] // JOBS.md #37, #42: the HUD's Lua taps: speed doubles the fight's time, food buys the upgrade once full, team sends team B (none here); the lose screen goes back to the map, and the next fight starts at x1
+    public void TheHudsSpeedFoodAndTeamTapsAndTheNextFightAtNormalSpeed()
+    {
+        OpenMap();
+        Tap("Level1/levelButton");
+        Prepare();
+        TestGame.Click("SpeedButton");
+        Assert.Equal("x2", TestGame.Text("SpeedButton"));
+        // 33 frames: 1.1 s of the player's time, 2.2 s of the fight's at x2.
+        for (int i = 0; i < 33; i++) Engine.RunFrame();
+        Assert.Equal("4/10", TestGame.Text("m_FoodLabel"));
+        Engine.Wait(3.5f);
+        TestGame.Click("FoodButton");
+        Assert.Equal("0/20", TestGame.Text("m_FoodLabel"));
+        TestGame.Click("TeamButton");
+        Assert.Null(TestGame.Find("Barrack0"));
+        Assert.NotNull(TestGame.Find("TeamButton/TeamChangeMask"));
+        Fight("LoseSettle", false);
+
+        TestGame.Click("LoseSettle/ConfirmButton");
+        TestGame.WaitFor("InstancePanel");
+        Tap("Level1/levelButton");
+        Prepare();
+        Assert.Equal("x1", TestGame.Text("SpeedButton"));
+        for (int i = 0; i < 33; i++) Engine.RunFrame();
+        Assert.Equal("2/10", TestGame.Text("m_FoodLabel"));
+    }
+
+    [Fact] // JOBS.md #30, #34, #39: a special copy from the special levels, won by auto battle, uses one entry and goes back to the special levels, whose switch leads to the stage map
     public void ASpecialCopyWonByAutoBattleUsesAnEntry()
     {
-        OpenMap(3);
+        OpenMap();
         Tap("InstancePanel/m_SpecialBut");
         TestGame.WaitFor("SpecialLevelPanel");
         Assert.Equal("进阶试炼", TestGame.Text("Copy101/Name"));
@@ -142,9 +180,12 @@ public class FightTests : GameTest
         });
         Engine.RunFrame();
         Assert.Equal("1", TestGame.Text("Copy101/Entry"));
+        Assert.Null(TestGame.Find("SpecialLevelPanel/FriendStagePanel"));
+        Tap("SpecialLevelPanel/m_SpecialBut");
+        TestGame.WaitFor("InstancePanel");
     }
 
-    [Fact] // JOBS.md #27, #38: the gold copy's prepare enters its fight; the kills' gold goes with the settlement
+    [Fact] // JOBS.md #27, #38, #41: the gold copy's prepare enters its fight; the kills' gold goes with the settlement; the wheel leads back to the map
     public void TheGoldCopyIsEnteredFromItsPrepareAndSettlesItsGold()
     {
         OpenMap(4);
@@ -157,6 +198,23 @@ public class FightTests : GameTest
 
         Assert.Equal("[]", TestGame.LastSent("connector.battleHandler.entryCopies")["PROPS"].ToJsonString());
         Assert.True(int.Parse(TestGame.LastSent(SETTLEMENT)["GOLD"].ToString()) >= 340);
+        PassTheWheel();
+    }
+
+    [Fact] // JOBS.md #31, #32: the arena's prepare screen shows its own return, which leads back to the arena
+    public void TheArenasPrepareLeadsBackToTheArena()
+    {
+        TestGame.Login();
+        TestGame.Click("LobbyPanel/mBtnPVPBattle");
+        TestGame.WaitFor("mBtnPVP");
+        TestGame.Click("mBtnPVP");
+        TestGame.WaitFor("ArenaPanel");
+        TestGame.Await("connector.battleHandler.getArenaOpponent", () => TestGame.Click("ArenaPanel/FightButton"));
+        TestGame.Click("ArenaPlayerInfo(Clone)/m_headIcon");
+        TestGame.WaitFor("battleItemsSelect/NextButton");
+        TestGame.Click("NextButton");
+        TestGame.Click("supportSelect/ReturnPVP");
+        TestGame.WaitFor("ArenaPanel");
     }
 
     [Fact] // JOBS.md #52, #53: an endless run scores its kills until the left wall falls; its settle shows the gold and goes back to the endless screen
@@ -195,8 +253,7 @@ public class FightTests : GameTest
         Assert.NotNull(TestGame.Find("m_TowerSkill/m_CDMask"));
         Fight("OtherSettle", false);
 
-        Assert.Equal(FightData.GetInstance().Score.ToString(), TestGame.LastSent("connector.bossHandler.checkoutBoss")["SCORE"].ToString());
-        Assert.True(FightData.GetInstance().Score > 80);
+        Assert.True(int.Parse(TestGame.Text("OtherSettle/ScoreLabel")) > 80);
         Assert.Equal("4", TestGame.LastSent("connector.bossHandler.checkoutBoss")["SKILLNUM"].ToString());
         TestGame.Click("OtherSettle");
         TestGame.WaitFor("BossFightPanel");

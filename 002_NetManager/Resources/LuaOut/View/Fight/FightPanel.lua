@@ -12,6 +12,7 @@ function FightPanel.Start()
     end
     local speed = root:FindChild("SpeedButton"):GetComponent(UILabel)
     speed.text = "x1"
+    LuaHelper.SetTimeScale(1)
     tap("SpeedButton", function()
         local scale = LuaHelper.GetTimeScale() == 1 and 2 or 1
         LuaHelper.SetTimeScale(scale)
