@@ -95,6 +95,23 @@ public class FightTests : GameTest
         Assert.NotNull(TestGame.Find("Level4/LevelUnlockAnim(Clone)"));
     }
 
+    [Fact] // JOBS.md #39, #84, #106: a won fight whose settle the server refuses shows the error box, whose confirm resyncs the versions
+    public void ARefusedSettleShowsTheErrorBoxWhoseConfirmResyncsTheVersions()
+    {
+        OpenMap();
+        Tap("Level3/levelButton");
+        Prepare();
+        using (TestGame.Answer(SETTLEMENT, "null", 2))
+        {
+            Fight("InfoBox(Clone)", true);
+        }
+        Assert.Equal("金币不足\n点击返回大厅", TestGame.Text("InfoBox(Clone)/contentLabel"));
+        int before = TestGame.Server.Requests.Count;
+
+        TestGame.Await("connector.playerHandler.getDataVersion", () => TestGame.Click("InfoBox(Clone)/ConfirmButton"));
+        Assert.Equal(new[] { "connector.playerHandler.getDataVersion" }, TestGame.RoutesSince(before));
+    }
+
     [Fact] // JOBS.md #36, #42: an idle fight: at 0:00 the rage panel opens and the rage skill strikes; the left wall falls, and the lose screen's forge button leads to the equipment's forge and back to the Lobby
     public void AnIdleFightReachesTheRageThenLosesAndTheLoseScreenLeadsToTheForge()
     {

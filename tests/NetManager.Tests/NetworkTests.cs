@@ -35,23 +35,6 @@ public class NetworkTests : GameTest
         Assert.Equal(4, soldiersWhenHeard);
     }
 
-    [Fact] // JOBS.md #39, #84, #106: an error code in a settle reply shows the error box, whose confirm resyncs the versions
-    public void AnErrorCodeInAReplyShowsTheErrorBoxWhoseConfirmResyncsTheVersions()
-    {
-        TestGame.Login();
-        using (TestGame.Answer("connector.battleHandler.settlement", "null", 2))
-        {
-            LuaNetworkHelper.SendRequest("connector.battleHandler.settlement", "{\"GUID\":\"10001\"}");
-            TestGame.RunUntil(() => Object.FindObjectOfType<UIMessageBox>() != null);
-        }
-        Assert.Equal("金币不足\n点击返回大厅", TestGame.Text("InfoBox(Clone)/contentLabel"));
-        int before = TestGame.Server.Requests.Count;
-
-        TestGame.Await("connector.playerHandler.getDataVersion", () => TestGame.Click("InfoBox(Clone)/ConfirmButton"));
-
-        Assert.Equal(new[] { "connector.playerHandler.getDataVersion" }, TestGame.RoutesSince(before));
-    }
-
     [Fact] // JOBS.md #85: after the connection is lost, the next request reconnects behind the wait spinner, then goes out
     public void LostConnectionReconnectsOnTheNextRequest()
     {
