@@ -61,6 +61,7 @@ namespace Host
             },
             Parts = new object[]
             {
+                "Lobby/LobbyPanel", "PowerLabel", typeof(UILabel),
                 "Lobby/LobbyPanel", "ProfilePanel/RenameButton", null,
                 "Lobby/LobbyPanel", "ProfilePanel/Heads/1", null,
                 "Lobby/LobbyPanel", "ProfilePanel/Heads/2", null,

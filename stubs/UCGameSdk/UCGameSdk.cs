@@ -14,7 +14,7 @@ public static class UCGameSdk
     public static Action<int> onLoginResult;
     public static Action<int> onPayResult;
 
-    /// <summary>The account signed in on the SDK's own screen, which the game does not see ("guest"; a test may set another).</summary>
+    /// <summary>The account signed in on the SDK's own screen, which the game does not see.</summary>
     public static string account = "guest";
 
     static string s_Sid = string.Empty;

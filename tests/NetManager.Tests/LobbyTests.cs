@@ -158,12 +158,12 @@ public class LobbyTests : GameTest
         next = LuaHelper.GetPowerNextTime();
 
         Engine.Wait(next - 1.5f, 1f);
-        Assert.Equal(40, player.CurPower);
+        Assert.StartsWith("40/60 00:00:0", TestGame.Text("LobbyPanel/PowerLabel"));
         Assert.Equal(5, player.SpPower);
         Engine.Wait(0.5f, 1f);
-        Assert.Equal(41, player.CurPower);
+        Engine.Wait(1f, 1f);
+        Assert.StartsWith("41/60 00:1", TestGame.Text("LobbyPanel/PowerLabel"));
         Assert.Equal(6, player.SpPower);
-        Assert.Equal(900, LuaHelper.GetPowerNextTime());
 
         player.CurPower = player.MaxPower;
         Engine.Wait(299.5f, 1f);

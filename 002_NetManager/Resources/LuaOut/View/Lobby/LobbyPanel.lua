@@ -1,8 +1,8 @@
 -- The Lobby scene's panel. LobbyController runs the Lobby; its buttons with no C# handler are
 -- wired here: the Team, Upgrade and Treasure scenes, the mail button (as the mailbox) and the
 -- recharge offer; the player's head opens the profile (rename through the name box, a head, a
--- country) and the Option panel offers a CDK and logout. The guide left to the player starts here,
--- once loading is done.
+-- country) and the Option panel offers a CDK and logout; the stamina shows with the time to its
+-- next point. The guide left to the player starts here, once loading is done.
 LobbyPanel = {}
 
 function LobbyPanel.Start()
@@ -54,6 +54,22 @@ function LobbyPanel.Start()
         PlayerDataManager.GetInstance():SetPlayerHeadInfo(head)
         LobbyController.instince.playerImage.mainTexture = PublicTools.GetPlayerHeadImageNew(head)
     end)
+
+    lua:AddMessage("connector.playerHandler.resetCountry", function(route, ev)
+        if ev:GetInt("ErrCode") ~= -1 then UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
+    end)
+
+    -- The stamina the stages spend, and the time to its next point while below the most.
+    local power = LobbyPanel.transform:FindChild("PowerLabel"):GetComponent(UILabel)
+    local function showPower()
+        local player = LuaHelper.GetGameDataManager():GetPlayerInfo()
+        power.text = player.CurPower .. "/" .. player.MaxPower
+        if player.CurPower < player.MaxPower then
+            power.text = power.text .. " " .. LuaHelper.TimeToString(LuaHelper.GetPowerNextTime())
+        end
+    end
+    showPower()
+    lua:AddTimer(0.5, showPower)
 
     tap("OptionPanel/CloseButton", function() option:SetActive(false) end)
     tap("OptionPanel/CDKButton", function()
