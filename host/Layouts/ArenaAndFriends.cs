@@ -34,6 +34,7 @@ namespace Host
             Buttons = new[]
             {
                 "Shared/FriendHelpPanel", "ConfirmButton", "OnConfirmButtonClick",
+                "Shared/FriendHelpPanel", "CancelButton", "OnCancelButtonClick",
                 "InstancePVP/InstancePVPPanel", "mBtnPVP", "OnArenaButton",
                 "InstancePVP/InstancePVPPanel", "mBtnEndless", "OnEndlessModeButton",
                 "InstancePVP/InstancePVPPanel", "mBtnBoss", "OnBossButton",
@@ -111,6 +112,7 @@ namespace Host
                 "Arena/ArenaPanel", "battleRecord", null,
                 "Arena/ArenaPanel", "battleReward", null,
                 "Arena/ArenaPanel", "m_Openobj", null,
+                "Arena/ArenaPanel", "m_Openobj/RewardObj", null,
                 "Arena/ArenaPanel", "boxEmpty", null,
                 "Arena/ArenaPanel", "boxRewardEmpty", null,
                 "Arena/ArenaPanel", "m_RewardTemp", null,
@@ -139,6 +141,8 @@ namespace Host
                 "Friend/LastGrid", "HeadIdValue", null,
                 "FriendFight/FriendFightPanel", "memberGrid/Member0", typeof(LobbySoldier),
                 "FriendFight/FriendFightPanel", "memberGrid/Member1", typeof(LobbySoldier),
+                "FriendFight/FriendFightPanel", "m_fightBut/NoShow", null,
+                "FriendFight/FriendFightPanel", "m_helpBut/NoShow", null,
             },
             Build = () =>
             {
@@ -163,6 +167,19 @@ namespace Host
                 Object.DestroyImmediate(arena.rewardInfoGrid.gameObject);
                 arena.recordInfoGrid = arena.RecordScrollView.transform.Find("Grid").gameObject.AddComponent<UIGrid>();
                 arena.rewardInfoGrid = arena.RewardScrollView.transform.Find("Grid").gameObject.AddComponent<UIGrid>();
+                // The season panel's heading and its reward slots, the right one in its own node.
+                Transform rewardObj = arena.m_Openobj.transform.Find("RewardObj");
+                arena.m_DescTop.transform.parent = arena.m_Openobj.transform;
+                arena.m_OpenLeftS.transform.parent = rewardObj;
+                arena.m_OpenLeftL.transform.parent = rewardObj;
+                arena.m_OpenRightObj.transform.parent = rewardObj;
+                arena.m_OpenRightS.transform.parent = arena.m_OpenRightObj.transform;
+                arena.m_OpenRightL.transform.parent = arena.m_OpenRightObj.transform;
+
+                // The endless ranking rows go into its scroll view's grid.
+                EndLessController endless = Resources.Load<GameObject>("EndLess/EndLessPanel").GetComponent<EndLessController>();
+                Object.DestroyImmediate(endless.arenaEarthGrid.gameObject);
+                endless.arenaEarthGrid = endless.EarthScrollView.transform.Find("Grid").gameObject.AddComponent<UIGrid>();
 
                 // The boss lists in their panels; a reward row shows four reward slots.
                 BossFightController boss = Resources.Load<GameObject>("BossFight/BossFightPanel").GetComponent<BossFightController>();
@@ -175,6 +192,9 @@ namespace Host
 
                 // The invite rows, one a platform, each with its invite button.
                 FriendController friends = Resources.Load<GameObject>("Friend/FriendPanel").GetComponent<FriendController>();
+                // The applications and their empty box are in the popup that Close hides.
+                friends.friendApplyGrid.transform.parent = friends.ClickFriendPanel.transform;
+                friends.boxApplyEmpty.transform.parent = friends.ClickFriendPanel.transform;
                 for (int i = 0; i < 3; i++)
                 {
                     FriendInviteEveryInfo invite = friends.InviteFriendsGrid.transform.Find("Invite" + i).gameObject.AddComponent<FriendInviteEveryInfo>();

@@ -42,7 +42,7 @@ public class FriendTests : GameTest
         Assert.True(screen.RightShow.transform.FindChild("ShowInfo").gameObject.activeSelf);
         Assert.False(screen.RightShow.transform.FindChild("NoBindingPanel").gameObject.activeSelf);
         Assert.Null(TestGame.Find("FriendPanel/FriendTempObj"));
-        Assert.Null(TestGame.Find("FriendPanel/boxApplyEmpty"));
+        Assert.Null(TestGame.Find("boxApplyEmpty"));
         Assert.Null(TestGame.Find("LastGrid(Clone)/NoSelectHelp"));
         Assert.Null(TestGame.Find("LastGrid(Clone)/SelectHelp"));
 
@@ -60,7 +60,7 @@ public class FriendTests : GameTest
         Assert.Equal(NoneFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
     }
 
-    [Fact] // JOBS.md #58: the applications open with the heart cleared; accepting one adds that applicant; closing tells the server
+    [Fact] // JOBS.md #58: the applications open with the heart cleared; accepting one adds that applicant; closing tells the server and hides them
     public void AcceptingAnApplicationAddsThatApplicant()
     {
         FriendController screen = OpenFriends();
@@ -87,6 +87,7 @@ public class FriendTests : GameTest
 
         TestGame.Await("connector.friendHandler.closeFriendApplication", () => TestGame.Click("ClickFriendPanel/CloseButton"));
         Assert.False(screen.ClickFriendPanel.activeSelf);
+        Assert.Null(TestGame.Find("ApplyInfo(Clone)"));
 
         TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"), "[]");
         Assert.True(screen.boxApplyEmpty.activeSelf);
@@ -126,12 +127,17 @@ public class FriendTests : GameTest
         Assert.Equal(sent + 2, TestGame.Server.Requests.Count);
     }
 
-    [Fact] // JOBS.md #60: helping a friend asks to confirm, then greys the row and counts the help; fifty a day at most
+    [Fact] // JOBS.md #60: helping a friend asks to confirm (or cancels), then greys the row and counts the help; fifty a day at most
     public void HelpingAFriendGreysTheRowAndCounts()
     {
         FriendController screen = OpenFriends();
         PlayerInfo player = TestGame.Player;
         FriendEveryInfo row = Row(screen, 0);
+        TestGame.Click("FriendNew(Clone)#1/SelectHelp");
+        TestGame.Click("FriendHelpPanel(Clone)/CancelButton");
+        Engine.RunFrame();
+        Assert.Null(TestGame.Find("FriendHelpPanel(Clone)"));
+        Assert.True(row.SelectHelp.activeSelf);
         TestGame.Click("FriendNew(Clone)#1/SelectHelp");
         FriendHelpOpenAction confirm = TestGame.Find("FriendHelpPanel(Clone)").GetComponent<FriendHelpOpenAction>();
         Assert.Equal("0/50", confirm.helpNum.text);
@@ -171,16 +177,16 @@ public class FriendTests : GameTest
         return TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>();
     }
 
-    [Fact] // JOBS.md #61: a friend's room shows the main team, greys fight and help by the rules, and returns to the friends
+    [Fact] // JOBS.md #61: a friend's room shows the friend and the main team, greys what the rules forbid, and returns to the friends
     public void FriendRoomShowsTheTeamAndGreysWhatTheRulesForbid()
     {
         using (TestGame.Answer("connector.friendHandler.getFriendData", FRIENDS))
         {
             OpenFriends();
         }
-        FriendLobbyController room = OpenRoom();
+        FriendLobbyController room = OpenRoom(2);
 
-        Assert.Equal("10002", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
+        Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
         Assert.Equal("关羽", room.playerName.text);
         Assert.Equal("6", room.playerLevel.text);
         Assert.Equal(FriendFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
@@ -190,8 +196,8 @@ public class FriendTests : GameTest
         Assert.Equal("Lv.5", member.levelLabel.text);
         Assert.Equal("stand1_2", member.animParent.transform.GetChild(0).GetComponent<SkeletonAnimation>().AnimationName);
         Assert.False(room.memberGrid.transform.GetChild(1).gameObject.activeSelf);
-        // 张飞 has no team ready and was helped lately: fight and help are greyed.
-        Assert.True(room.m_fightBut.transform.FindChild("NoShow").gameObject.activeSelf);
+        // 关羽 has a team ready; the room's time is within a day of his help time: only help is greyed.
+        Assert.False(room.m_fightBut.transform.FindChild("NoShow").gameObject.activeSelf);
         Assert.True(room.m_helpBut.transform.FindChild("NoShow").gameObject.activeSelf);
         Assert.StartsWith("cannot click", Host.Screen.Tap("FriendFightPanel/m_helpBut"));
 

@@ -117,6 +117,7 @@ public class PvpTests : GameTest
 
         TestGame.Click("m_Openobj/CloseButton");
         Assert.False(arena.m_Openobj.activeSelf);
+        Assert.Null(TestGame.Find("m_DescTop"));
         TestGame.Click("ArenaPanel/IntroduceButton");
         TestGame.Click("ArenaIntroducePanel/CloseButton");
         Engine.RunFrame();
@@ -211,7 +212,7 @@ public class PvpTests : GameTest
         Assert.Null(TestGame.Find("ArenaShopPanel"));
     }
 
-    [Fact] // JOBS.md #50: Fight lists the matched opponents; a tap on one learns that player; the fight goes out against them, and is won and settled back to the arena
+    [Fact] // JOBS.md #50: Fight lists the matched opponents; a tap on one learns that player; the fight goes out against them, spends stamina, and is won and settled back to the arena
     public void MatchedOpponentIsTheOneFought()
     {
         OpenMode("mBtnPVP", "ArenaPanel");
@@ -229,17 +230,20 @@ public class PvpTests : GameTest
         Assert.Equal("10002", TestGame.LastSent("connector.arenaHandler.checkoutArena")["ENEMYID"].ToString());
         Assert.Equal("1", TestGame.LastSent("connector.arenaHandler.checkoutArena")["ISWIN"].ToString());
         TestGame.Click("OtherSettle");
-        TestGame.WaitFor("ArenaPanel");
+        Assert.Equal("4[ACD3F4]/10[-]", TestGame.WaitFor("ArenaPanel").GetComponent<ArenaPlayerCurrency>().powLabel.text);
     }
 
     [Fact] // JOBS.md #51: a rival's head opens the rival's room (no fight or help); a friend's head the friend's room, with the fight
     public void RankHeadsOpenTheRivalsOrTheFriendsRoom()
     {
         OpenMode("mBtnPVP", "ArenaPanel");
-        TestGame.Await("connector.friendHandler.entryFriendRoom", () => TestGame.Click("EarthRanking(Clone)#2/m_headIcon"));
+        using (TestGame.Answer("connector.friendHandler.entryFriendRoom", "{\"teamList\": [], \"playerName\": \"马超\", \"friendId\": 10005}"))
+        {
+            TestGame.Await("connector.friendHandler.entryFriendRoom", () => TestGame.Click("EarthRanking(Clone)#2/m_headIcon"));
+        }
         FriendLobbyController room = TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>();
         Assert.Equal("10005", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
-        Assert.Equal("马超", PlayerDataManager.GetInstance().GetRankBase().Nick);
+        Assert.Equal("马超", room.playerName.text);
         Assert.Equal(NoFriend.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
         Assert.False(room.m_fightBut.activeSelf);
         Assert.False(room.m_helpBut.activeSelf);
@@ -247,7 +251,7 @@ public class PvpTests : GameTest
         TestGame.Click("FriendFightPanel/ReturnButton");
         TestGame.WaitFor("ArenaPanel");
         TestGame.Await("connector.friendHandler.entryFriendRoom", () => TestGame.Click("FriendRanking(Clone)#2/m_headIcon"));
-        TestGame.WaitFor("FriendFightPanel");
+        Assert.Equal("关羽", TestGame.WaitFor("FriendFightPanel").GetComponent<FriendLobbyController>().playerName.text);
         Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
         Assert.Equal(FriendFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
         Assert.NotNull(TestGame.Find("FriendFightPanel/m_fightBut"));
@@ -277,6 +281,7 @@ public class PvpTests : GameTest
         Assert.Matches(new Regex("^[0-7]天[0-2][0-9]时[0-5][0-9]分$"), endless.countDown.text);
         Assert.Equal("张飞", TestGame.Text("EndLessRanking(Clone)#1/m_rankName"));
         Assert.Equal("3000", TestGame.Text("EndLessRanking(Clone)#1/m_RankScore"));
+        Assert.NotEqual(TestGame.Find("EndLessRanking(Clone)#1").transform.localPosition, TestGame.Find("EndLessRanking(Clone)#2").transform.localPosition);
         Assert.False(endless.boxEmpty.activeSelf);
 
         TestGame.Click("EndLessPanel/IntroduceButton");
