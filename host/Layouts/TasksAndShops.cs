@@ -65,6 +65,8 @@ namespace Host
                 "CardShop/CardShopPanel", "Goods/Good0/Name", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good0/Cost", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good0/BuyButton", null,
                 "CardShop/CardShopPanel", "Goods/Good1/Name", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good1/Cost", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good1/BuyButton", null,
                 "CardShop/CardShopPanel", "Goods/Good2/Name", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good2/Cost", typeof(UILabel), "CardShop/CardShopPanel", "Goods/Good2/BuyButton", null,
+                "CardShop/CardShopPanel", "Goods/Good0/Sold", null, "CardShop/CardShopPanel", "Goods/Good1/Sold", null, "CardShop/CardShopPanel", "Goods/Good2/Sold", null,
+                "CardShop/CardShopPanel", "CostLabel", typeof(UILabel),
                 "Roulette/RoulettePanel", "TurnButton", null,
                 "Roulette/RoulettePanel", "ReturnButton", null,
                 "Roulette/RoulettePanel", "Diamond", typeof(UILabel),
@@ -91,6 +93,8 @@ namespace Host
                 "Activity/ActivitySetPanel", "MonthCard", typeof(MonthCard),
                 "Activity/ActivitySetPanel", "Fund", typeof(Fund),
                 "Activity/ActivitySetPanel", "VIP", typeof(VIP),
+                // The Lobby's recharge icon shows its discount art only for a discount offer.
+                "Lobby/LobbyPanel", "m_ReCharge/m_DisCount", null,
             },
             Lists = new object[]
             {
@@ -112,6 +116,10 @@ namespace Host
                     TaskModelController row = task.m_taskPanel.m_WrapContent.transform.Find("Row" + i).gameObject.AddComponent<TaskModelController>();
                     row.m_rewardContent.AddComponent<TaskRewardTypeDeal>();
                     task.m_TaskModelList.Add(row);
+                    // A row's content is under its Node, which the list hides on a row it has no quest for.
+                    Transform node = row.transform.Find("Node");
+                    foreach (Component part in new Component[] { row.m_leftIcon, row.m_leftTimeRealy, row.m_middleTaskType, row.m_middleTaskName, row.m_middleTaskDesc, row.m_rightTaskProgress }) part.transform.parent = node;
+                    foreach (GameObject part in new[] { row.m_rewardContent, row.m_leftTimeNode, row.m_rightShowButton, row.m_rightGetButton, row.m_rightEndButton }) part.transform.parent = node;
                     Wire(row.m_rightTaskProgress.gameObject, row.gameObject, "OnJumpButClick");
                 }
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -48,17 +47,13 @@ public class ActivityTests : GameTest
     public void NewLoginRewardOpensTheSevenDayPanelAndStampsToday()
     {
         TestGame.Boot();
-        string days = string.Join(", ", Enumerable.Range(1, 7).Select(i => "{\"ItemType\": " + (i == 3 ? 7 : 3) + ", \"ItemId\": 2001, \"ItemNum\": " + i * 100 + "}"));
-        using (TestGame.Answer("connector.activityHandler.sendPlayerLoginReward", "{\"rewardInfo\": [" + days + "], \"playerReward\": {\"getR\": 1, \"day\": 1}}"))
-        {
-            TestGame.Click("LoginPanel/btnSDKLogin");
-            TestGame.WaitFor("StoryPanel/SkipButton");
-            TestGame.Click("StoryPanel/SkipButton");
-        }
+        TestGame.Click("LoginPanel/btnSDKLogin");
+        TestGame.WaitFor("StoryPanel/SkipButton");
+        TestGame.Click("StoryPanel/SkipButton");
         TestGame.WaitFor("ActivityRegisterPanel");
 
-        Assert.Equal("100", TestGame.Text("ActivityRegisterPanel/Day0/mNumLabel"));
-        Assert.Equal("700", TestGame.Text("ActivityRegisterPanel/Day6/mNumLabel"));
+        Assert.Equal("1000", TestGame.Text("ActivityRegisterPanel/Day0/mNumLabel"));
+        Assert.Equal("5", TestGame.Text("ActivityRegisterPanel/Day6/mNumLabel"));
         Assert.Equal("CL_2001", TestGame.Find("ActivityRegisterPanel/Day2/mSprite").GetComponent<UISprite>().spriteName);
         Assert.NotNull(TestGame.Find("ActivityRegisterPanel/Day0/mReciviedAnim"));
         Assert.Null(TestGame.Find("ActivityRegisterPanel/Day2/mReciviedAnim"));

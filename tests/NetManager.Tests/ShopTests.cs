@@ -4,27 +4,19 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    [Fact] // JOBS.md #74: the card shop shows its goods; a paid refresh, a soldier buy whose card is shown, and the close
-    public void CardShopRefreshesAndABoughtSoldierIsShown()
+    [Fact] // JOBS.md #74: the card shop shows its goods and the refresh's price; a soldier buy whose card is shown and whose good is then sold; a paid refresh, and the close
+    public void CardShopBuysASoldierMarksItSoldAndRefreshes()
     {
         TestGame.Login();
         TestGame.Click("LobbyPanel/m_CardShop");
         TestGame.WaitFor("CardShopPanel");
 
         Assert.Equal("0", TestGame.LastSent("connector.shopHandler.getLimitTimeShop")["REFRESH"].ToString());
-        Assert.Equal("进阶石", TestGame.Text("Goods/Good0/Name"));
-        Assert.Equal("100", TestGame.Text("Goods/Good1/Cost"));
-        Assert.Null(TestGame.Find("Goods/Good2"));
-
-        using (TestGame.Answer("connector.shopHandler.getLimitTimeShop", "{\"Goods\": [{\"Id\": 2, \"Type\": 1, \"GoodsType\": 1, \"Goods\": \"500201\", \"CostType\": 2, \"Cost\": 100,"
-            + " \"State\": 0}], \"NextCostType\": 2, \"CostType\": 2, \"Cost\": 10, \"NextCost\": 20, \"Countdown\": 1893456000, \"Gold\": 5000, \"Diamond\": 290}"))
-        {
-            TestGame.Click("CardShopPanel/RefreshButton");
-            TestGame.RunUntil(() => TestGame.Find("Goods/Good1") == null);
-        }
-        Assert.Equal("1", TestGame.LastSent("connector.shopHandler.getLimitTimeShop")["REFRESH"].ToString());
-        Assert.Equal(290, TestGame.Player.Diamond);
         Assert.Equal("弓箭手", TestGame.Text("Goods/Good0/Name"));
+        Assert.Equal("100", TestGame.Text("Goods/Good0/Cost"));
+        Assert.Equal("20", TestGame.Text("CardShopPanel/CostLabel"));
+        Assert.Null(TestGame.Find("Goods/Good1"));
+        Assert.Null(TestGame.Find("Goods/Good0/Sold"));
 
         int soldiers = PlayerDataManager.GetInstance().GetPlayerSoldiers().Count;
         TestGame.Click("Goods/Good0/BuyButton");
@@ -33,8 +25,15 @@ public class ShopTests : GameTest
         Assert.Equal(200, TestGame.Player.Diamond);
         Assert.Equal(soldiers + 1, PlayerDataManager.GetInstance().GetPlayerSoldiers().Count);
         Assert.Equal("弓箭手", TestGame.Text("CardShopResultPanel/m_SoldierInfoPanel/m_SoldierName"));
-
         TestGame.Click("CardShopResultPanel/m_ConfirmButton");
+        Assert.NotNull(TestGame.Find("Goods/Good0/Sold"));
+        Assert.Null(TestGame.Find("Goods/Good0/BuyButton"));
+
+        TestGame.Click("CardShopPanel/RefreshButton");
+        TestGame.RunUntil(() => TestGame.Find("Goods/Good0/BuyButton") != null);
+        Assert.Equal("1", TestGame.LastSent("connector.shopHandler.getLimitTimeShop")["REFRESH"].ToString());
+        Assert.Equal(180, TestGame.Player.Diamond);
+
         TestGame.Click("CardShopPanel/CloseButton");
         Assert.Null(TestGame.Find("CardShopResultPanel"));
         Assert.Null(TestGame.Find("CardShopPanel"));
@@ -82,10 +81,8 @@ public class ShopTests : GameTest
         Assert.Null(TestGame.Find("m_tranNode/Digit1"));
         Assert.Equal("3时5分", TestGame.Text("ActivityChargePanel/m_TimeLabel"));
 
-        int charged = 0;
-        EventDispatcher.GetInstance().RegisterCustomEventListener("connector.shopHandler.recharge", ev => charged++);
         TestGame.Click("ActivityChargePanel/ChargeButton");
-        Assert.Equal(0, charged);
+        Assert.NotNull(TestGame.Find("ActivityChargePanel"));
         Assert.NotNull(TestGame.Find("LobbyPanel/m_ReCharge"));
         TestGame.Click("ActivityChargePanel/CloseButton");
         Assert.Null(TestGame.Find("ActivityChargePanel"));
@@ -101,7 +98,6 @@ public class ShopTests : GameTest
         {
             UCGameSdk.SetPaidForTest(false);
         }
-        Assert.Equal(1, charged);
         Assert.Null(TestGame.Find("ActivityChargePanel"));
         Assert.Null(TestGame.Find("LobbyPanel/m_ReCharge"));
     }

@@ -18,20 +18,20 @@ public class TaskTests : GameTest
         OpenTaskPanel();
 
         Assert.Equal("10001", TestGame.LastSent("connector.taskHandler.getTaskData")["GUID"].ToString());
-        Assert.Equal("初露锋芒", TestGame.Text(Rows + "Row0/m_middleTaskName"));
-        Assert.Equal("任务", TestGame.Text(Rows + "Row0/m_middleTaskType"));
-        Assert.Equal("Task_icon1", TestGame.Find(Rows + "Row0/m_leftIcon").GetComponent<UISprite>().spriteName);
-        Assert.NotNull(TestGame.Find(Rows + "Row0/m_rightEndButton"));
-        Assert.Equal(" 1000", TestGame.Text(Rows + "Row0/m_rewardContent/NodeGold(Clone)/Label"));
-        Assert.Equal("初入战场", TestGame.Text(Rows + "Row1/m_middleTaskName"));
-        Assert.Equal("2/3 >", TestGame.Text(Rows + "Row1/m_rightTaskProgress"));
-        Assert.NotNull(TestGame.Find(Rows + "Row1/m_rightShowButton"));
+        Assert.Equal("初露锋芒", TestGame.Text(Rows + "Row0/Node/m_middleTaskName"));
+        Assert.Equal("任务", TestGame.Text(Rows + "Row0/Node/m_middleTaskType"));
+        Assert.Equal("Task_icon1", TestGame.Find(Rows + "Row0/Node/m_leftIcon").GetComponent<UISprite>().spriteName);
+        Assert.NotNull(TestGame.Find(Rows + "Row0/Node/m_rightEndButton"));
+        Assert.Equal(" 1000", TestGame.Text(Rows + "Row0/Node/m_rewardContent/NodeGold(Clone)/Label"));
+        Assert.Equal("初入战场", TestGame.Text(Rows + "Row1/Node/m_middleTaskName"));
+        Assert.Equal("2/3 >", TestGame.Text(Rows + "Row1/Node/m_rightTaskProgress"));
+        Assert.NotNull(TestGame.Find(Rows + "Row1/Node/m_rightShowButton"));
         Assert.Null(TestGame.Find(Rows + "Row2"));
 
         TestGame.Click("TaskPanel/DailyTab");
-        Assert.Equal("切磋武艺", TestGame.Text(Rows + "Row0/m_middleTaskName"));
-        Assert.Equal("日常", TestGame.Text(Rows + "Row0/m_middleTaskType"));
-        Assert.Equal("讨伐魔王", TestGame.Text(Rows + "Row3/m_middleTaskName"));
+        Assert.Equal("切磋武艺", TestGame.Text(Rows + "Row0/Node/m_middleTaskName"));
+        Assert.Equal("日常", TestGame.Text(Rows + "Row0/Node/m_middleTaskType"));
+        Assert.Equal("讨伐魔王", TestGame.Text(Rows + "Row3/Node/m_middleTaskName"));
         Assert.NotNull(TestGame.Find("TaskPanel/m_TaskTwoBtn"));
 
         TestGame.Click("TaskPanel/CloseButton");
@@ -44,7 +44,7 @@ public class TaskTests : GameTest
         OpenTaskPanel();
         int diamond = TestGame.Player.Diamond;
 
-        TestGame.Click(Rows + "Row0/m_rightEndButton");
+        TestGame.Click(Rows + "Row0/Node/m_rightEndButton");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
 
         Assert.Equal("100101", TestGame.LastSent("connector.taskHandler.getTaskReward")["KEYID"].ToString());
@@ -53,7 +53,8 @@ public class TaskTests : GameTest
         TaskDataManager tasks = TaskDataManager.GetInstance();
         Assert.Equal(2, tasks.m_endTaskList.Find(q => q.QuestId == 100101).State);
         Assert.Contains(tasks.m_waitTaskList, q => q.QuestId == 100102);
-        Assert.Equal("初入战场", TestGame.Text(Rows + "Row0/m_middleTaskName"));
+        Assert.Equal("初入战场", TestGame.Text(Rows + "Row0/Node/m_middleTaskName"));
+        Assert.Null(TestGame.Find(Rows + "Row1/Node"));
     }
 
     [Theory] // JOBS.md #67: a quest's "go" takes the player to the screen its LinkUI names (111, 106, 109, 110)
@@ -66,7 +67,7 @@ public class TaskTests : GameTest
         OpenTaskPanel();
         TestGame.Click("TaskPanel/" + tab);
 
-        TestGame.Click(Rows + row + "/m_rightTaskProgress");
+        TestGame.Click(Rows + row + "/Node/m_rightTaskProgress");
         TestGame.WaitFor(screen);
 
         Assert.Null(TestGame.Find("LobbyPanel"));
@@ -81,13 +82,13 @@ public class TaskTests : GameTest
 
         using (TestGame.Answer("connector.taskHandler.getTaskReward", "{\"item\": [{\"Type\": 9, \"KeyId\": 0, \"Num\": 480, \"BackId\": 0}], \"missionId\": 100101}"))
         {
-            TestGame.Click(Rows + "Row0/m_rightEndButton");
+            TestGame.Click(Rows + "Row0/Node/m_rightEndButton");
             TestGame.RunUntil(() => TestGame.MessageBox() != null);
         }
 
         Assert.Equal(6, TestGame.Player.Level);
-        Assert.Equal("声名鹊起", TestGame.Text(Rows + "Row0/m_middleTaskName"));
-        Assert.NotNull(TestGame.Find(Rows + "Row0/m_rightEndButton"));
+        Assert.Equal("声名鹊起", TestGame.Text(Rows + "Row0/Node/m_middleTaskName"));
+        Assert.NotNull(TestGame.Find(Rows + "Row0/Node/m_rightEndButton"));
         TestGame.Click("TaskPanel/CloseButton");
         Assert.NotNull(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
     }

@@ -1,7 +1,8 @@
 -- The limited-time card shop, opened over the Lobby with its refresh time: the goods of
--- GameDataManager.GetCardShopList, a paid refresh (LuaNetworkHelper.SendRequestCardShop(1)), a buy
--- button per good (SendRequestCardBuy; CardShopController then shows the bought cards) and a close
--- button.
+-- GameDataManager.GetCardShopList (a bought one marked Sold), the price of a paid refresh (the
+-- shop's nextCost) and its button (LuaNetworkHelper.SendRequestCardShop(1)), a buy button per good
+-- (SendRequestCardBuy; CardShopController then shows the bought cards, and the reply's good is
+-- marked bought through ChangeCardShopList) and a close button.
 CardShopPanel = {}
 
 function CardShopPanel.Init(go, freshTime)
@@ -23,6 +24,12 @@ function CardShopPanel.Start()
         end)
     end
     lua:AddOnSocket("connector.shopHandler.getLimitTimeShop", function() CardShopPanel.Show(t) end)
+    lua:AddMessage("connector.shopHandler.buyLimitTimeShop", function(name, ev)
+        if ev:GetInt("ErrCode") ~= -1 then return end
+        local data = LuaHelper.GetGameDataManager()
+        data:ChangeCardShopList(data:GetCardItemData().Id)
+        CardShopPanel.Show(t)
+    end)
     CardShopPanel.Show(t)
 end
 
@@ -35,6 +42,9 @@ function CardShopPanel.Show(t)
             local good = goods:get_Item(i)
             row:FindChild("Name"):GetComponent(UILabel).text = good.Name
             row:FindChild("Cost"):GetComponent(UILabel).text = tostring(good.CostNum)
+            row:FindChild("Sold").gameObject:SetActive(good.State == 1)
+            row:FindChild("BuyButton").gameObject:SetActive(good.State ~= 1)
         end
     end
+    t:FindChild("CostLabel"):GetComponent(UILabel).text = tostring(LuaHelper.GetGameDataManager():GetCardShopLocal().nextCost)
 end
