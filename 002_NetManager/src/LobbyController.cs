@@ -256,7 +256,7 @@ public class LobbyController : MonoBehaviour, ISoldierInfoView{
 
 		// Countdown is in seconds; for example 93784 s becomes 01 days, 02 hours, 03 minutes, each
 		// padded to two digits.
-		TimeSpan spent = TimeSpan.FromSeconds(ManagerHelper.GetGameDataManager().GetArenaShopLocal().countdown);
+		TimeSpan spent = TimeSpan.FromSeconds(ManagerHelper.GetGameDataManager().GetCardShopTimeC());
 		budFreshTime = Localization.Format("time_format3",spent.Days.ToString("D2"),spent.Hours.ToString("D2"),spent.Minutes.ToString("D2"));
 
 		ManagerHelper.GetControlManager().CreateCtrl("CardShop", "CardShop", budFreshTime);

@@ -4,7 +4,7 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    [Fact] // JOBS.md #74: the card shop shows its goods and the refresh's price; a soldier buy whose card is shown and whose good is then sold; a paid refresh, and the close
+    [Fact] // JOBS.md #74: the card shop shows its time left, its goods and the refresh's price; a soldier buy whose card is shown and whose good is then sold; a paid refresh, and the close
     public void CardShopBuysASoldierMarksItSoldAndRefreshes()
     {
         TestGame.Login();
@@ -12,6 +12,8 @@ public class ShopTests : GameTest
         TestGame.WaitFor("CardShopPanel");
 
         Assert.Equal("0", TestGame.LastSent("connector.shopHandler.getLimitTimeShop")["REFRESH"].ToString());
+        // The shop's own time to its end, not the arena shop's.
+        Assert.NotEqual("00天00时00分", TestGame.Text("CardShopPanel/FreshTime"));
         Assert.Equal("弓箭手", TestGame.Text("Goods/Good0/Name"));
         Assert.Equal("100", TestGame.Text("Goods/Good0/Cost"));
         Assert.Equal("20", TestGame.Text("CardShopPanel/CostLabel"));
