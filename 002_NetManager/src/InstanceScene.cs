@@ -100,6 +100,7 @@ public class InstanceScene : MonoBehaviour {
         // Checks each chapter except the last, as counted by miscellaneous entry 23. The reward
         // marker shows if any chapter not yet in the chapter data list has 45 stars; a chapter
         // already in that list is skipped.
+        m_chapterAnima.SetActive(false);
         for (int i = 0; i < SQLiteDataManager.GetInstance().GetMiscellData(23).Value - 1; i++)
         {
          
@@ -115,8 +116,6 @@ public class InstanceScene : MonoBehaviour {
                 m_chapterAnima.SetActive(true);
                 break;
             }
-            
-            m_chapterAnima.SetActive(false);
         }
     }
 

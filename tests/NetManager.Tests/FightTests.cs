@@ -48,8 +48,8 @@ public class FightTests : GameTest
         Engine.RunFrame();
     }
 
-    /// <summary>Taps the win screen on to the wheel, lets it stop and confirms it, back on the map.</summary>
-    static void PassTheWheel()
+    /// <summary>Taps the win screen on to the wheel and lets it stop.</summary>
+    static void StopTheWheel()
     {
         TestGame.RunUntil(() =>
         {
@@ -58,14 +58,16 @@ public class FightTests : GameTest
             return TestGame.Find("m_LotteryView") != null;
         });
         Engine.Wait(4f);
-        TestGame.Click("m_LotteryView/m_ConfirmButton");
-        TestGame.WaitFor("InstancePanel");
     }
 
-    [Fact] // JOBS.md #26-#28, #31-#35, #38-#41: the frontier stage won from the map by tapping the barracks: win screen, wheel, the map with the next stage opening
+    [Fact] // JOBS.md #26-#28, #31-#35, #38-#41, #67, #69: the frontier stage, reached by its quest's go, won by tapping the barracks: win screen, the wheel stopping on the soldier won and its team button, the quests' mark in the Lobby, the map with the next stage opening
     public void AStageWonByTheBarracksShowsTheWinScreenTheWheelAndTheNextStage()
     {
-        OpenMap();
+        TestGame.Login();
+        TestGame.Click("LobbyPanel/mBtnTask");
+        TestGame.WaitFor("TaskPanel");
+        TestGame.Click("m_WrapContent/Row1/m_rightTaskProgress");
+        TestGame.WaitFor("InstancePanel");
         Tap("Level3/levelButton");
         TestGame.WaitFor("BattlePreparePanel");
         // Stage 3 drops 弓箭手, one star.
@@ -91,7 +93,16 @@ public class FightTests : GameTest
         Assert.Equal("1", TestGame.LastSent(SETTLEMENT)["ISWIN"].ToString());
         Assert.Equal("[1]", TestGame.LastSent(SETTLEMENT)["PROPS"].ToJsonString());
         Assert.Equal(props - 1, TestGame.Player.PropSk1);
-        PassTheWheel();
+        Assert.Equal(3, DataCollectionSystem.GetInstance().TaskOtherData.comCopies);
+        StopTheWheel();
+        Assert.Equal("Fight_diban_04", TestGame.Find("LotteryItem_5(Clone)/image").GetComponent<UISprite>().spriteName);
+        TestGame.Click("m_LotteryView/m_TeamButton");
+        TestGame.WaitFor("TeamPanel");
+        TestGame.Click("TeamPanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
+        Assert.NotNull(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
+        TestGame.Click("LobbyPanel/mBtnCopiesBattle");
+        TestGame.WaitFor("InstancePanel");
         Assert.NotNull(TestGame.Find("Level4/LevelUnlockAnim(Clone)"));
     }
 
@@ -144,8 +155,8 @@ public class FightTests : GameTest
         TestGame.WaitFor("LobbyPanel");
     }
 
-    [Fact] // JOBS.md #37, #42: the HUD's Lua taps: speed doubles the fight's time, food buys the upgrade once full, team sends team B (none here); the lose screen goes back to the map, and the next fight starts at x1
-    public void TheHudsSpeedFoodAndTeamTapsAndTheNextFightAtNormalSpeed()
+    [Fact] // JOBS.md #37, #42: the HUD's Lua taps: speed doubles the fight's time, food buys the upgrade once full, team sends team B (none here); the settle runs at x1 again, and the lose screen goes back to the map
+    public void TheHudsSpeedFoodAndTeamTapsAndTheSettleAtNormalSpeed()
     {
         OpenMap();
         Tap("Level1/levelButton");
@@ -162,14 +173,10 @@ public class FightTests : GameTest
         Assert.Null(TestGame.Find("Barrack0"));
         Assert.NotNull(TestGame.Find("TeamButton/TeamChangeMask"));
         Fight("LoseSettle", false);
+        Assert.Equal(1f, Time.timeScale);
 
         TestGame.Click("LoseSettle/ConfirmButton");
         TestGame.WaitFor("InstancePanel");
-        Tap("Level1/levelButton");
-        Prepare();
-        Assert.Equal("x1", TestGame.Text("SpeedButton"));
-        for (int i = 0; i < 33; i++) Engine.RunFrame();
-        Assert.Equal("2/10", TestGame.Text("m_FoodLabel"));
     }
 
     [Fact] // JOBS.md #30, #34, #39: a special copy from the special levels, won by auto battle, uses one entry and goes back to the special levels, whose switch leads to the stage map
@@ -215,7 +222,9 @@ public class FightTests : GameTest
 
         Assert.Equal("[]", TestGame.LastSent("connector.battleHandler.entryCopies")["PROPS"].ToJsonString());
         Assert.True(int.Parse(TestGame.LastSent(SETTLEMENT)["GOLD"].ToString()) >= 340);
-        PassTheWheel();
+        StopTheWheel();
+        TestGame.Click("m_LotteryView/m_ConfirmButton");
+        TestGame.WaitFor("InstancePanel");
     }
 
     [Fact] // JOBS.md #31, #32: the arena's prepare screen shows its own return, which leads back to the arena

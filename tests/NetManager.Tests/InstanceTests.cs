@@ -88,10 +88,15 @@ public class InstanceTests : GameTest
         Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
     }
 
-    [Fact] // JOBS.md #29: the chapter reward panel shows the chapter's rewards; Get claims them, Close hides the panel
-    public void TheChapterRewardPanelShowsAndClaimsTheRewards()
+    [Fact] // JOBS.md #29: a chapter of 45 stars whose reward is not taken glows; the panel shows its rewards and Get claims them; the claimed chapter offers no Get and, a second on, no glow
+    public void AChaptersRewardIsClaimedOnceItsStarsAreWon()
     {
-        OpenMap();
+        string stars = string.Join(",", System.Linq.Enumerable.Repeat("{\"copiesId\": 1, \"star\": 3}", 15));
+        using (TestGame.Answer("connector.battleHandler.getCopiesData", "{\"chapter\": [], \"specialInfo\": [], \"star\": [" + stars + "]}"))
+        {
+            OpenMap();
+        }
+        Assert.NotNull(TestGame.Find("InstancePanel/m_chapterAnima"));
         TestGame.Click("InstancePanel/m_chapteRewardBut");
         Assert.Equal("1000", TestGame.Text("Reward0/m_numValue"));
         Assert.Equal("MailReward_2", TestGame.Find("Reward1/m_sprite").GetComponent<UISprite>().spriteName);
@@ -100,8 +105,11 @@ public class InstanceTests : GameTest
         int gold = TestGame.Player.Gold;
 
         TestGame.Click("m_uiChapterRewardPanel/GetButton");
-        TestGame.RunUntil(() => TestGame.Player.Gold == gold + 1000);
+        TestGame.RunUntil(() => TestGame.Find("m_uiChapterRewardPanel/GetButton") == null);
+        Assert.Equal(gold + 1000, TestGame.Player.Gold);
         Assert.Equal("1", TestGame.LastSent("connector.activityHandler.getChapterReward")["CHAPTER"].ToString());
+        Engine.Wait(1.1f);
+        Assert.Null(TestGame.Find("InstancePanel/m_chapterAnima"));
         TestGame.Click("m_uiChapterRewardPanel/CloseButton");
         Assert.Null(TestGame.Find("m_uiChapterRewardPanel"));
     }

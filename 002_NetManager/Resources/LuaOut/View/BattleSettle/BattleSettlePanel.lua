@@ -1,9 +1,10 @@
--- The BattleSettle scene's panel: the settle of an endless, boss, arena or friend fight
--- (OtherSettle, which no C# drives) shows the score and the gold won; a tap on it goes back to the
--- mode's screen.
+-- The BattleSettle scene's panel: the fight is over, so time runs at the normal speed again; the
+-- settle of an endless, boss, arena or friend fight (OtherSettle, which no C# drives) shows the
+-- score and the gold won; a tap on it goes back to the mode's screen.
 BattleSettlePanel = {}
 
 function BattleSettlePanel.Start()
+    LuaHelper.SetTimeScale(1)
     local other = BattleSettlePanel.transform:FindChild("m_BattleSettle"):GetChild(0)
     if other.name ~= "OtherSettle" then
         return

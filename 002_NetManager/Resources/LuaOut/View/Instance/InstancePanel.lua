@@ -1,5 +1,6 @@
 -- The Instance scene's panel: the chapter reward panel (opened by InstanceScene) shows the rewards
--- of the current stage's chapter; Get claims them and Close hides the panel.
+-- of the current stage's chapter; Get is offered while the chapter's reward is not yet taken and
+-- its 45 stars are won, and a taken reward marks the chapter claimed; Close hides the panel.
 InstancePanel = {}
 
 function InstancePanel.Start()
@@ -11,6 +12,15 @@ function InstancePanel.Start()
     for i = 0, 3 do
         panel:FindChild("Reward" .. i):GetComponent(ChapterRewardEveryInfo):SetEveryInfoShow(reward, i)
     end
-    lua:AddClick(panel:FindChild("GetButton").gameObject, function() ChapterRewardDataReq.SendRequestChapterReward(chapter) end)
+    local copies = PlayerDataManager.GetInstance()
+    local get = panel:FindChild("GetButton").gameObject
+    get:SetActive(not copies:GetNormalCopiesChapterData():Contains(chapter) and copies:GetNormalCopiesTotalStarData(chapter) == 45)
+    lua:AddClick(get, function() ChapterRewardDataReq.SendRequestChapterReward(chapter) end)
+    lua:AddOnSocket("connector.activityHandler.getChapterReward", function(route, data)
+        if string.find(data, '"errcode":-1', 1, true) then
+            copies:SetNormalCopiesChapterData(chapter)
+            get:SetActive(false)
+        end
+    end)
     lua:AddClick(panel:FindChild("CloseButton").gameObject, function() panel.gameObject:SetActive(false) end)
 end
