@@ -66,7 +66,7 @@ public class FightTests : GameTest
         TestGame.Login();
         TestGame.Click("LobbyPanel/mBtnTask");
         TestGame.WaitFor("TaskPanel");
-        TestGame.Click("m_WrapContent/Row1/m_rightTaskProgress");
+        TestGame.Click("m_WrapContent/Row1/Node/m_rightTaskProgress");
         TestGame.WaitFor("InstancePanel");
         Tap("Level3/levelButton");
         TestGame.WaitFor("BattlePreparePanel");
