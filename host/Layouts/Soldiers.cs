@@ -159,8 +159,12 @@ namespace Host
         /// <summary>
         /// The upgrade screen's three feed slots and its sort buttons (one a sort key); the evolve
         /// screen's list of star-up material (its grid in its scroll view, in the list's window), the
-        /// preview's image and button (the preview's part came after the buttons), and each material
-        /// slot's info (its name, count and sources), hidden until the slot is tapped.
+        /// preview's image and button (the preview's part came after the buttons), each material
+        /// slot's info (its name, count and sources) outside the panel it hides, hidden until the
+        /// slot is tapped; the main panel (m_panel[0], which the success panel replaces) holds the
+        /// material slots and the two modes' panels: the evolve's costs, heads and buttons, and the
+        /// star-up's add button, chosen duplicate's head and cost. The success heads, the empty
+        /// list's note, the animation's image and the skill info sit in their own popups.
         /// </summary>
         static void BuildSoldierScreens()
         {
@@ -185,14 +189,32 @@ namespace Host
             foreach (Transform slot in evolve.m_evolveStuff)
             {
                 StuffController stuff = slot.Find("Normal").GetComponent<StuffController>();
-                UIButtonMessage close = stuff.m_InfoPanel.transform.Find("CloseButton").gameObject.AddComponent<UIButtonMessage>();
-                close.target = stuff.gameObject;
-                close.functionName = "OnCloseButtonClick";
+                // The close button's delegate reaches the slot, hidden with the main panel.
+                stuff.m_InfoPanel.transform.Find("CloseButton").gameObject.AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(stuff, "OnCloseButtonClick"));
                 foreach (Component part in new Component[] { stuff.m_NameLabel, stuff.m_CountLabel, stuff.m_FromSource })
                 {
                     part.transform.parent = stuff.m_InfoPanel.transform;
                 }
+                stuff.m_InfoPanel.transform.parent = evolve.transform;
                 stuff.m_InfoPanel.SetActive(false);
+            }
+            Under(evolve.m_panel[0], evolve.m_EvolvePanel, evolve.m_UpgradePanel);
+            Under(evolve.m_panel[0], evolve.m_evolveStuff.ToArray());
+            Under(evolve.m_EvolvePanel, evolve.m_CanEvolve, evolve.m_CannotEvolve, evolve.m_LeftBackGround, evolve.m_RightBackGround, evolve.m_LeftHeadIcon, evolve.m_RightHeadIcon, evolve.m_EvolveShowCost, evolve.m_EvolveDisCost, evolve.m_EvolveLeftLevel, evolve.m_EvolveRightLevel);
+            Under(evolve.m_UpgradePanel, evolve.m_addBut, evolve.m_UpgradeHeadButton, evolve.m_UpgradeNeedGold, evolve.m_UpgradeBack, evolve.m_UpgradeIcon, evolve.m_evolveBeforeStar, evolve.m_evolveAfterStar, evolve.m_evolveBeforeLevel, evolve.m_evolveAfterLevel);
+            Under(evolve.m_UpgradeHeadButton, evolve.m_HeadIcon, evolve.m_HeadBack, evolve.m_UpgradeSoldierStar);
+            Under(evolve.m_panel[1], evolve.m_SucLeftBackGround, evolve.m_SucRightBackGround, evolve.m_SucLeftHeadIcon, evolve.m_SucRightHeadIcon);
+            Under(evolve.m_OpenUpgrade, evolve.m_descValue);
+            Under(evolve.m_imageAnim, evolve.m_soldierImageInAnim);
+            Under(evolve.m_SkillInfo, evolve.m_Close, evolve.m_SkIcon, evolve.m_SkName, evolve.m_SkDesc, evolve.m_SkBottomTwo);
+        }
+
+        /// <summary>Puts the parts (objects or components) under the section they belong to, as the asset nests them.</summary>
+        static void Under(GameObject section, params object[] parts)
+        {
+            foreach (object part in parts)
+            {
+                (part is GameObject ? ((GameObject)part).transform : ((Component)part).transform).parent = section.transform;
             }
         }
 

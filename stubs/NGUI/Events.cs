@@ -1,8 +1,8 @@
 // Stand-in for NGUI 3.x input: UICamera delivers a click UICamera-style (OnPress true, OnPress
 // false, OnClick sent to the object) when the object is active, its layer is in the event mask and
 // its button and collider are enabled; UIEventListener keeps the game's delegates; UIButtonMessage
-// sends a prefab's click to the method it names; EventDelegate calls a callback, or a prefab's
-// target method (a tween's onFinished).
+// sends a prefab's click to the method it names, UIEventTrigger to its delegates; EventDelegate
+// calls a callback, or a prefab's target method (a tween's onFinished), hidden or not, as NGUI's.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -97,6 +97,14 @@ public class UIButtonMessage : MonoBehaviour
     }
 }
 
+/// <summary>NGUI's UIEventTrigger as a prefab sets it: a click runs its delegates, whose targets may be hidden.</summary>
+public class UIEventTrigger : MonoBehaviour
+{
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    void OnClick() { EventDelegate.Execute(onClick); }
+}
+
 [System.Serializable]
 public class EventDelegate
 {
@@ -121,7 +129,7 @@ public class EventDelegate
     public void Execute()
     {
         if (m_Callback != null) m_Callback();
-        else if (target != null) target.gameObject.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
+        else if (target != null) target.GetType().GetMethod(methodName).Invoke(target, null);
     }
 
     public static void Execute(List<EventDelegate> list)

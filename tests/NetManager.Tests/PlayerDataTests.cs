@@ -18,10 +18,11 @@ public class PlayerDataTests : GameTest
         Assert.Equal(0, data.GetSpecialCopiesData(101).hasEnt);
 
         long end = data.GetServerCurrentTime() + 3600;
-        TestGame.Await("connector.shopHandler.getLimitTimeShop", () => TestGame.Lua("LuaNetworkHelper.SendRequestCardShop(0)"), "{\"Goods\": [{\"Id\": 1, \"Type\": 1, \"GoodsType\": 1, \"Goods\": \"2001\", \"CostType\": 3, \"Cost\": 500, \"State\": 0}], \"CostType\": -1, \"Countdown\": " + end + "}");
+        TestGame.Await("connector.shopHandler.getLimitTimeShop", () => TestGame.Click("LobbyPanel/m_CardShop"), "{\"Goods\": [{\"Id\": 1, \"Type\": 1, \"GoodsType\": 1, \"Goods\": \"2001\", \"CostType\": 3, \"Cost\": 500, \"State\": 0}], \"CostType\": -1, \"Countdown\": " + end + "}");
         Assert.Equal("01:00:00", data.GetCardShopTime());
         Assert.Equal(2001, data.GetCardShop(1).ItemId);
 
+        // Lua's stage choice: no script or tap calls it (the map's level tap sets the stage in C#).
         data.SetNormalBattle(2);
         Assert.Equal(2, ((NormalFight)FightDataManager.Instance().CurrentBattle).LevelID);
         Assert.Equal(2, data.GetCurrentBattleId());
@@ -33,8 +34,14 @@ public class PlayerDataTests : GameTest
         TestGame.Login();
         PlayerInfo player = TestGame.Player;
 
-        // Level 5 needs 500, level 6 600: 20 + 1200 exp makes level 7 with 120 left.
-        PlayerDataManager.GetInstance().AddPlayerExp(1200);
+        // A claimed task's 1200 exp: level 5 needs 500, level 6 600, so 20 + 1200 makes level 7 with 120 left.
+        TestGame.Click("LobbyPanel/mBtnTask");
+        TestGame.WaitFor("TaskPanel");
+        using (TestGame.Answer("connector.taskHandler.getTaskReward", "{\"item\": [{\"Type\": 9, \"Num\": 1200}], \"missionId\": 100101}"))
+        {
+            TestGame.Await("connector.taskHandler.getTaskReward", () => TestGame.Click("Row0/m_rightEndButton"));
+        }
+        TestGame.Click("TaskPanel/CloseButton");
 
         Assert.Equal(7, player.Level);
         Assert.Equal(120, player.CurExp);
@@ -43,6 +50,7 @@ public class PlayerDataTests : GameTest
         Assert.Equal("7", TestGame.Text("LobbyPanel/playerLevel"));
         Assert.Equal(0.17f, TestGame.Find("LobbyPanel/playerExpBar").GetComponent<UIProgressBar>().value);
 
+        // No tap spends more gold than the player holds.
         PlayerDataManager.GetInstance().AddPlayerGold(-player.Gold - 1);
         Assert.Equal(0, player.Gold);
     }
@@ -53,9 +61,6 @@ public class PlayerDataTests : GameTest
         TestGame.Login();
         PlayerDataManager player = PlayerDataManager.GetInstance();
         Assert.Equal(5, player.GetNormalCopiesTotalStarData(1));
-        player.SetNormalCopiesData(2, 1);
-        player.SetNormalCopiesData(3, 3);
-        Assert.Equal(8, player.GetNormalCopiesTotalStarData(1));
 
         // The upgrade screen asks the server; the reply raises the level and gives the gold left.
         TestGame.Click("LobbyPanel/mBtnUpgrade");
@@ -76,5 +81,17 @@ public class PlayerDataTests : GameTest
         Assert.Equal("1", TestGame.LastSent("connector.itemHandler.resetTreasureLabel")["TRID"].ToString());
         Assert.Null(TestGame.Find("SingleTrea1/New1"));
         Assert.Equal(0, player.GetTreasures()[0].Label1);
+
+        // Stage 3 won from the map gives its three stars.
+        TestGame.Click("TreasurePanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
+        TestGame.Click("LobbyPanel/mBtnCopiesBattle");
+        TestGame.RunUntil(() => UICamera.CanClick(TestGame.Find("Level3/levelButton")));
+        TestGame.Click("Level3/levelButton");
+        TestGame.WaitFor("battleItemsSelect/NextButton");
+        TestGame.Click("NextButton");
+        TestGame.Click("StartButton");
+        FightTests.Fight("WinSettle", true);
+        Assert.Equal(8, player.GetNormalCopiesTotalStarData(1));
     }
 }

@@ -63,7 +63,7 @@ public class SoldierTests : GameTest
         Assert.Null(TestGame.Find("SellTipView(Clone)"));
     }
 
-    [Fact] // JOBS.md #16: a sale, confirmed at its price, gives the gold and takes the soldier and its card away
+    [Fact] // JOBS.md #16, #20: a sale, confirmed at its price, gives the gold and takes the soldier, its card and its choice away
     public void SellingASoldierGivesItsPrice()
     {
         OpenInfo("501101");
@@ -78,6 +78,11 @@ public class SoldierTests : GameTest
         Assert.Null(PlayerDataManager.GetInstance().FindSoldier(3));
         Assert.Null(TestGame.Find("TeamSoldierInfoPanel"));
         Assert.Equal("贩售成功！", Box());
+        // The sold soldier is no longer the chosen one: a slot takes nothing.
+        TestGame.Click("UIMessageBox(Clone)/MessageBox/ConfirmButton");
+        TestGame.Click("TeamA/Slot3");
+        TestGame.Await("connector.soldierHandler.saveFormation", () => TestGame.Click("TeamPanel/SaveButton"));
+        Assert.Equal("[1,2,-1,-1,-1]", TestGame.LastSent("connector.soldierHandler.saveFormation")["TEAMA"].ToJsonString());
     }
 
     [Fact] // JOBS.md #17: the upgrade screen fills its slots with one tap, previews the result and feeds them for their price
@@ -127,7 +132,8 @@ public class SoldierTests : GameTest
         OpenInfo("500101#1");
         TestGame.Click("TeamSoldierInfoPanel/evolveButton");
         TestGame.WaitFor("SoldierEvolvePanel");
-        TestGame.Click("SoldierEvolvePanel/m_addBut");
+        Assert.Null(TestGame.Find("m_CannotEvolve"));
+        TestGame.Click("m_UpgradePanel/m_addBut");
         TestGame.Click("UpgradeStarPrefab(Clone)/m_HeadIcon");
         TestGame.Click("m_OpenUpgrade/ConfirmButton");
         TestGame.Click("m_UpgradePanel/UpgradeButton");
@@ -138,8 +144,8 @@ public class SoldierTests : GameTest
         Assert.Equal("{\"GUID\":\"10001\",\"PSID\":1,\"RESOURCE\":[4]}", TestGame.LastSent("connector.soldierHandler.addSoldierExp").ToJsonString());
         Assert.Equal("51", TestGame.Text("CompoundEvolveResult(Clone)/oldAtkLabel"));
         Assert.Equal("54", TestGame.Text("CompoundEvolveResult(Clone)/newAtkLabel"));
-        Assert.Equal("15", TestGame.Text("SoldierEvolvePanel/m_evolveBeforeLevel"));
-        Assert.Equal("20", TestGame.Text("SoldierEvolvePanel/m_evolveAfterLevel"));
+        Assert.Equal("15", TestGame.Text("m_UpgradePanel/m_evolveBeforeLevel"));
+        Assert.Equal("20", TestGame.Text("m_UpgradePanel/m_evolveAfterLevel"));
         Assert.Equal(1, PlayerDataManager.GetInstance().FindSoldier(1).evolve);
         Assert.Null(PlayerDataManager.GetInstance().FindSoldier(4));
     }
@@ -159,10 +165,10 @@ public class SoldierTests : GameTest
     public void AnEvolveTakesItsGoldAndMaterialsAndGivesTheNextStar()
     {
         OpenEvolve();
-        Assert.Equal("1000", TestGame.Text("SoldierEvolvePanel/m_EvolveShowCost"));
+        Assert.Equal("1000", TestGame.Text("m_EvolvePanel/m_EvolveShowCost"));
         Assert.Equal("5/2", TestGame.Text("Stuff1/Normal/StuffCount/Foreground"));
 
-        TestGame.Click("SoldierEvolvePanel/m_CanEvolve");
+        TestGame.Click("m_EvolvePanel/m_CanEvolve");
         Assert.Equal("确定要进化吗?", Box());
         TestGame.Click("UIMessageBox(Clone)/MessageBox/ConfirmButton");
         TestGame.WaitFor("SucPanel/SucInfo");
@@ -170,21 +176,23 @@ public class SoldierTests : GameTest
         Assert.Equal("{\"GUID\":\"10001\",\"PSID\":4}", TestGame.LastSent("connector.soldierHandler.upSoldierStar").ToJsonString());
         Assert.Equal("20 / 20", TestGame.Text("SucInfo/Line01_Level/Value"));
         Assert.Equal("刀盾兵", TestGame.Text("SucImage/Name"));
-        Assert.Null(TestGame.Find("SoldierEvolvePanel/StuffPanel"));
+        // The success panel replaces the main one: no second evolve is offered.
+        Assert.Null(TestGame.Find("m_CanEvolve"));
         Assert.Equal(4000, TestGame.Player.Gold);
         Assert.Equal(3, ManagerHelper.GetGameDataManager().GetItemDataByKeyId(2001).Num);
         Assert.Equal(500102, PlayerDataManager.GetInstance().FindSoldier(4).keyId);
     }
 
-    [Fact] // JOBS.md #19: an evolve material's slot shows what the player holds and the special copies that drop it
+    [Fact] // JOBS.md #19: an evolve material's slot shows, in the main panel's place, what the player holds and the special copies that drop it; its close brings the panel back
     public void AnEvolveMaterialShowsTheSpecialCopiesThatDropIt()
     {
         OpenEvolve();
 
+        StuffController stuff = TestGame.Find("Stuff1/Normal").GetComponent<StuffController>();
         TestGame.Click("Stuff1/Normal");
 
-        StuffController stuff = TestGame.Find("Stuff1/Normal").GetComponent<StuffController>();
-        Assert.Null(TestGame.Find("SoldierEvolvePanel/StuffPanel"));
+        Assert.Null(TestGame.Find("StuffPanel"));
+        Assert.True(stuff.m_InfoPanel.activeInHierarchy);
         Assert.Equal("进阶石", stuff.m_NameLabel.text);
         Assert.Equal("5", stuff.m_CountLabel.text);
         List<string> copies = new List<string>();
@@ -193,5 +201,7 @@ public class SoldierTests : GameTest
             copies.Add(row.GetComponent<CopiesInfo>().m_CopiesName.text);
         }
         Assert.Equal(new[] { "-进阶试炼", "-精炼试炼" }, copies);
+        TestGame.Click("m_InfoPanel/CloseButton");
+        Assert.NotNull(TestGame.Find("StuffPanel/Stuff1/Normal"));
     }
 }

@@ -11,11 +11,8 @@ public class TeamTests : GameTest
     [Fact] // JOBS.md #20: the Team scene shows the teams; a chosen soldier put in a slot and saved becomes the teams, the marks and their bonuses
     public void ASavedFormationSetsTheTeamsAndTheirBonuses()
     {
-        // With a recharge offer on, the Team screen (its root a LobbyController) shows no lobby.
-        using (TestGame.Answer("connector.shopHandler.getRechargeData", "{\"State\": 1, \"RecId\": 1, \"EndTime\": 1893456000}"))
-        {
-            TestGame.Login();
-        }
+        // With the recharge offer on, the Team screen (its root a LobbyController) shows no lobby.
+        TestGame.Login();
         PlayerDataManager players = PlayerDataManager.GetInstance();
         TestGame.Click("LobbyPanel/mBtnTeam");
         TestGame.WaitFor("TeamPanel");
@@ -33,10 +30,11 @@ public class TeamTests : GameTest
         TestGame.WaitFor("TeamSoldierInfoPanel");
         TestGame.Click("TeamSoldierInfoPanel/CloseButton");
         TestGame.Click("TeamA/Slot2");
+        TestGame.Click("TeamPanel/MainButton");
         TestGame.Click("TeamPanel/SaveButton");
         TestGame.RunUntil(() => TestGame.Player.ATeamList[1] == 3);
 
-        Assert.Equal("{\"GUID\":\"10001\",\"MAINTEAM\":1,\"TEAMA\":[1,3,-1,-1,-1],\"TEAMB\":[-1,-1,-1,-1,-1]}",
+        Assert.Equal("{\"GUID\":\"10001\",\"MAINTEAM\":2,\"TEAMA\":[1,3,-1,-1,-1],\"TEAMB\":[-1,-1,-1,-1,-1]}",
             TestGame.LastSent("connector.soldierHandler.saveFormation").ToJsonString());
         Assert.Equal("骑兵", TestGame.Text("TeamA/Slot2"));
         Assert.Equal(new[] { -1, -1, -1, -1, -1 }, TestGame.Player.BTeamList);
@@ -46,6 +44,15 @@ public class TeamTests : GameTest
         Assert.Equal(0.1f, players.FindSoldier(3).AddAtk);
         Assert.Equal(0f, players.FindSoldier(2).AddAtk);
         Assert.NotNull(TestGame.Find("RosterGrid/501101/useTag"));
+
+        // The next visit shows the saved main team and has no soldier chosen.
+        TestGame.Click("TeamPanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
+        TestGame.Click("LobbyPanel/mBtnTeam");
+        TestGame.WaitFor("TeamPanel");
+        TestGame.Click("TeamA/Slot1");
+        Assert.Equal("刀盾兵", TestGame.Text("TeamA/Slot1"));
+        Assert.Equal("B", TestGame.Text("TeamPanel/MainButton"));
     }
 
     [Fact] // JOBS.md #22, #23: the loaded roster makes the teams; a soldier's stats come from its row, level and evolve, its equipment and team add to them

@@ -3,7 +3,9 @@
 -- (SceneShardData "SoldierId") and opens its info; a slot's tap puts the chosen soldier there, or
 -- takes it out when it is there. MainButton picks the main team, SaveButton saves the teams,
 -- EquipButton opens the chosen soldier's equipment; the slots and EquipButton do nothing till a
--- soldier is chosen. The cards follow a sale, a lock and a save.
+-- soldier is chosen (none on entry, none after a sale). The cards follow a sale, a lock and a save.
+-- The player's data holds no main team, so the saved one is kept (SceneShardData "MainTeam") for
+-- the next visit.
 TeamPanel = {}
 
 local lua
@@ -12,6 +14,9 @@ local main = 1
 
 function TeamPanel.Start()
     lua = TeamPanel.gameObject:GetComponent(LuaBehaviour)
+    local shard = SceneShardData.GetInstance()
+    shard:SetInt("SoldierId", 0)
+    main = math.max(shard:GetInt("MainTeam"), 1)
     local info = LuaHelper.GetGameDataManager():GetPlayerInfo()
     teams = { {}, {} }
     for i = 1, 5 do
@@ -32,7 +37,9 @@ function TeamPanel.Start()
     tap("ReturnButton", function() LuaNetworkHelper.SendRequestVersionWithScene() end)
     for _, route in ipairs({ "sellSoldier", "saveFormation" }) do
         lua:AddMessage("connector.soldierHandler." .. route, function(name, ev)
-            if ev:GetInt("ErrCode") == -1 then TeamPanel.Show() end
+            if ev:GetInt("ErrCode") ~= -1 then return end
+            if route == "sellSoldier" then shard:SetInt("SoldierId", 0) else shard:SetInt("MainTeam", main) end
+            TeamPanel.Show()
         end)
     end
     lua:AddMessage("connector.soldierHandler.lockSoldier", function()
