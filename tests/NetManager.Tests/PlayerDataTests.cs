@@ -39,7 +39,7 @@ public class PlayerDataTests : GameTest
         TestGame.WaitFor("TaskPanel");
         using (TestGame.Answer("connector.taskHandler.getTaskReward", "{\"item\": [{\"Type\": 9, \"Num\": 1200}], \"missionId\": 100101}"))
         {
-            TestGame.Await("connector.taskHandler.getTaskReward", () => TestGame.Click("Row0/m_rightEndButton"));
+            TestGame.Await("connector.taskHandler.getTaskReward", () => TestGame.Click("Row0/Node/m_rightEndButton"));
         }
         TestGame.Click("TaskPanel/CloseButton");
 
