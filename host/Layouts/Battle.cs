@@ -80,6 +80,8 @@ namespace Host
                 "Fight/FightPanel", "m_Tower", typeof(Fight.Tower),
                 "Fight/FightPanel", "m_FoodTower", typeof(Fight.FoodTower),
                 "Fight/FightPanel", "m_WinObj", typeof(Win),
+                "Fight/FightPanel", "m_WaveObject/Label", typeof(UILabel),
+                "Fight/FightPanel", "m_IntegalObject/Label", typeof(UILabel),
                 "Fight/FightPanel", "m_RageBattle", typeof(RageBattleState),
                 "Fight/FightPanel", "TowerHP", typeof(Fight.TowerHPDisplay),
                 "Fight/FightPanel", "SpeedButton", typeof(UILabel),

@@ -89,6 +89,11 @@ namespace Host
             },
             Build = () =>
             {
+                // The manual login's name and button sit in its box, which this SDK build hides.
+                LoginController login = Resources.Load<GameObject>("Login/LoginPanel").GetComponent<LoginController>();
+                login.m_LoginServerBtn.transform.parent = login.objBoxLogin.transform;
+                login.m_AccountName.transform.parent = login.objBoxLogin.transform;
+
                 // The story's nine steps, each hidden till its turn, and its intro animation's length.
                 GameObject story = Resources.Load<GameObject>("Story/StoryPanel");
                 for (int i = 0; i < 9; i++)

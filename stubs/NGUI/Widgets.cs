@@ -147,6 +147,9 @@ public class UISpriteAnimation : MonoBehaviour
 
     public bool isPlaying { get { return m_Playing; } }
     public void ResetToBeginning() { m_Playing = true; }
+
+    /// <summary>Nothing is drawn: the frames have played by the next frame.</summary>
+    void Update() { m_Playing = false; }
 }
 
 public class UIPlaySound : MonoBehaviour

@@ -243,7 +243,7 @@ public class FightTests : GameTest
         TestGame.WaitFor("ArenaPanel");
     }
 
-    [Fact] // JOBS.md #52, #53: an endless run scores its kills until the left wall falls; its settle shows the gold and goes back to the endless screen
+    [Fact] // JOBS.md #34, #52, #53: an endless run scores its kills until the left wall falls, the HUD showing the wave and score; its settle shows the gold and goes back to the endless screen
     public void AnEndlessRunScoresItsKillsUntilTheWallFalls()
     {
         TestGame.Login();
@@ -254,6 +254,12 @@ public class FightTests : GameTest
         TestGame.Click("EndLessPanel/FightButton");
         Prepare();
         Assert.NotNull(TestGame.Find("FightPanel/m_EndLessTower"));
+        TestGame.RunUntil(() =>
+        {
+            Engine.Wait(1f);
+            return TestGame.Text("m_WaveObject/Label") == "2";
+        });
+        Assert.Equal("340", TestGame.Text("m_IntegalObject/Label"));
         Fight("OtherSettle", false);
 
         // Wave 1's 刀盾兵 (200 HP) and 弓箭手 (140) fell to the tower; wave 2's 骑兵 broke through.

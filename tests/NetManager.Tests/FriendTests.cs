@@ -196,8 +196,11 @@ public class FriendTests : GameTest
         Assert.Equal("Lv.5", member.levelLabel.text);
         Assert.Equal("stand1_2", member.animParent.transform.GetChild(0).GetComponent<SkeletonAnimation>().AnimationName);
         Assert.False(room.memberGrid.transform.GetChild(1).gameObject.activeSelf);
-        // 关羽 has a team ready; the room's time is within a day of his help time: only help is greyed.
+        // 关羽 has a team ready and his last help is over a day before the room's time: fight and help are lit; a help greys it.
         Assert.False(room.m_fightBut.transform.FindChild("NoShow").gameObject.activeSelf);
+        Assert.False(room.m_helpBut.transform.FindChild("NoShow").gameObject.activeSelf);
+        TestGame.Click("FriendFightPanel/m_helpBut");
+        TestGame.Await("connector.friendHandler.helpFriend", () => TestGame.Click("FriendHelpPanel(Clone)/ConfirmButton"));
         Assert.True(room.m_helpBut.transform.FindChild("NoShow").gameObject.activeSelf);
         Assert.StartsWith("cannot click", Host.Screen.Tap("FriendFightPanel/m_helpBut"));
 

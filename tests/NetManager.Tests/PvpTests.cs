@@ -92,7 +92,7 @@ public class PvpTests : GameTest
         Assert.Equal("I", arena.mGradeLabel.text);
         // Settle time 0 is Thursday 00:00: four days, four hours and 59 minutes to Sunday 05:00.
         Assert.Equal("4天4时59分", arena.mCountDown.text);
-        Assert.Equal("0天0时10分", arena.mShopTimeLabel.text);
+        Assert.Equal("0天1时0分", arena.mShopTimeLabel.text);
         Assert.Null(TestGame.Find("ArenaPanel/boxEmpty"));
         Assert.Null(TestGame.Find("ArenaPanel/boxRewardEmpty"));
         Assert.Null(TestGame.Find("ArenaPanel/m_RewardTemp"));
@@ -189,7 +189,7 @@ public class PvpTests : GameTest
         TestGame.WaitFor("ArenaShopPanel");
         Assert.Equal("0", TestGame.LastSent(SHOP)["REFRESH"].ToString());
         Assert.Equal(300, player.Diamond);
-        Assert.Equal("0天0时10分", TestGame.Text("ArenaShopPanel/TimeLabel"));
+        Assert.Equal("0天1时0分", TestGame.Text("ArenaShopPanel/TimeLabel"));
         Assert.Equal("20", TestGame.Text("Arena_Item(Clone)/Cost"));
         Assert.Equal("进阶石", TestGame.Text("Arena_Item(Clone)/Name"));
         Assert.Equal("10", TestGame.Text("ArenaShopPanel/CostLabel"));

@@ -1,5 +1,5 @@
 -- The 7-day login reward panel (Login7Reword shows the days); a tap closes it.
-ActivityRegisterPanel = {}
+ActivityRegisterPanel = ActivityRegisterPanel or {}
 
 function ActivityRegisterPanel.OnClick()
     GameObject.Destroy(ActivityRegisterPanel.gameObject)

@@ -1,7 +1,8 @@
 -- The Fight scene's panel: the HUD's taps that the code leaves to Lua. The speed button doubles the
 -- fight's time scale and back, the food button buys the food upgrade, the team button sends team B
 -- from the barracks and, after its ten-second lock, team A again (the banner fades in the team),
--- and a prop-skill button plays a skill brought from the prepare screen, once.
+-- and a prop-skill button plays a skill brought from the prepare screen, once; the wave and score
+-- widgets show what the battle sends.
 FightPanel = {}
 
 function FightPanel.Start()
@@ -39,6 +40,14 @@ function FightPanel.Start()
         change:SetTeam(player.UseATeam)
         change:Reset()
         change.gameObject:SetActive(true)
+    end)
+    -- The mode's wave and score as the battle sends them (EventHelper's Battle events).
+    lua:AddMessage("Battle", function(name, ev)
+        local kind = ev:GetString("EventName")
+        if kind == "Wave" or kind == "Integral" then
+            local widget = kind == "Wave" and "m_WaveObject/Label" or "m_IntegalObject/Label"
+            root:FindChild(widget):GetComponent(UILabel).text = tostring(ev:GetInt(kind))
+        end
     end)
     local skills = FightDataManager.Instance().CurrentBattle.PropSkills
     for i = 1, math.min(skills.Count, 4) do

@@ -16,11 +16,13 @@ function InstancePanel.Start()
     local get = panel:FindChild("GetButton").gameObject
     get:SetActive(not copies:GetNormalCopiesChapterData():Contains(chapter) and copies:GetNormalCopiesTotalStarData(chapter) == 45)
     lua:AddClick(get, function() ChapterRewardDataReq.SendRequestChapterReward(chapter) end)
-    lua:AddOnSocket("connector.activityHandler.getChapterReward", function(route, data)
-        if string.find(data, '"errcode":-1', 1, true) then
-            copies:SetNormalCopiesChapterData(chapter)
-            get:SetActive(false)
+    lua:AddMessage("connector.activityHandler.getChapterReward", function(route, ev)
+        if ev:GetInt("ErrCode") ~= -1 then
+            UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode"))
+            return
         end
+        copies:SetNormalCopiesChapterData(chapter)
+        get:SetActive(false)
     end)
     lua:AddClick(panel:FindChild("CloseButton").gameObject, function() panel.gameObject:SetActive(false) end)
 end

@@ -1,6 +1,6 @@
 -- The shared message box shows the text it is given ("@key" is the localized text of key); a tap
 -- closes it.
-MessageBoxPanel = {}
+MessageBoxPanel = MessageBoxPanel or {}
 
 function MessageBoxPanel.Init(go, text)
     if string.sub(text, 1, 1) == "@" then
