@@ -82,8 +82,8 @@ namespace Host
         }
 
         /// <summary>
-        /// True when a tap on the object reaches the game: a UIEventListener delegate, a
-        /// UIButtonMessage, an OnClick method of a game component, or the Lua table's OnClick behind
+        /// True when a tap on the object reaches the game: a UIEventListener delegate, an enabled
+        /// UIButtonMessage, a UIEventTrigger delegate, an OnClick method of a game component, or the Lua table's OnClick behind
         /// a LuaBehaviour.
         /// </summary>
         public static bool TakesTap(GameObject go)
@@ -99,7 +99,13 @@ namespace Host
                 UIButtonMessage message = c as UIButtonMessage;
                 if (message != null)
                 {
-                    if (message.target != null) return true;
+                    if (message.enabled && message.target != null) return true;
+                    continue;
+                }
+                UIEventTrigger trigger = c as UIEventTrigger;
+                if (trigger != null)
+                {
+                    if (trigger.onClick.Count > 0) return true;
                     continue;
                 }
                 if (c is LuaBehaviour)

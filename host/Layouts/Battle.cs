@@ -103,6 +103,7 @@ namespace Host
             Popups = new object[]
             {
                 "Instance/InstancePanel", "FriendStagePanel", null,
+                "ElementBatch/LevelUnlockAnim/LevelUnlockAnim", "lightAnim", null,
                 "Instance/InstancePanel", "m_uiChapterRewardPanel", null,
                 "SpecialLevel/SpecialLevelPanel", "FriendStagePanel", null,
                 "SpecialLevel/SpecialLevelPanel", "m_uiChapterRewardPanel", null,
@@ -185,8 +186,10 @@ namespace Host
                 {
                     Resources.Load<GameObject>(scene + "/" + scene + "Panel").transform.Find("stageSound").gameObject.tag = "stageSound";
                 }
-                BuildChapterMaps();
-                BuildSpecialCopies();
+                SQLiteDataManager data = new SQLiteDataManager();
+                data.LoadConfig();
+                BuildChapterMaps(data);
+                BuildSpecialCopies(data);
             },
         };
 
@@ -194,10 +197,9 @@ namespace Host
         /// The special-level screen's rows: one for each special copy of the copies data (from id
         /// 101), with its name, entries and bought labels and its Buy button; and the diamonds.
         /// </summary>
-        static void BuildSpecialCopies()
+        static void BuildSpecialCopies(SQLiteDataManager data)
         {
             Transform rows = Resources.Load<GameObject>("SpecialLevel/SpecialLevelPanel").transform.Find("SpecialCopies");
-            SQLiteDataManager data = SQLiteDataManager.GetInstance();
             for (int id = 101; data.GetCopiesDBData(id) != null; id++)
             {
                 Transform row = rows.Find("Copy" + id);
@@ -213,10 +215,8 @@ namespace Host
         /// chapter in the copies data (special copies have their own screen), each with three star
         /// sprites and its button wired to the node.
         /// </summary>
-        static void BuildChapterMaps()
+        static void BuildChapterMaps(SQLiteDataManager data)
         {
-            SQLiteDataManager data = SQLiteDataManager.GetInstance();
-            data.LoadConfig();
             CopiesDB copies;
             int chapter = 0;
             for (int id = 1; (copies = data.GetCopiesDBData(id)) != null; id++)

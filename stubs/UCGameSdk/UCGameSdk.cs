@@ -1,8 +1,8 @@
 // Stand-in for the UC game SDK's Unity interface. The real SDK shows its own sign-in and payment
 // screens and answers the game through callbacks; here each call answers at once through the
 // callback the game set: init and login answer success (0), the session id is made from the
-// account the player signs in with, and billing answers unpaid (-1) unless a test's own call to
-// SetPaidForTest makes it answer paid.
+// account the player signs in with, and billing answers unpaid (-1), printing the refusal its
+// payment screen would show, unless a test's own call to SetPaidForTest makes it answer paid.
 using System;
 
 public static class UCGameSdk
@@ -56,6 +56,7 @@ public static class UCGameSdk
 
     public static void pay(int amount)
     {
+        if (!s_Paid) Console.WriteLine("UC SDK: payment of " + amount + " refused (unpaid)");
         Answer(onPayResult, s_Paid ? CODE_SUCCESS : CODE_UNPAID);
     }
 

@@ -67,11 +67,9 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        Vector3 m_Euler;
-
         public static Quaternion identity { get { return new Quaternion(); } }
 
-        public static Quaternion Euler(Vector3 euler) { return new Quaternion { m_Euler = euler }; }
+        public static Quaternion Euler(Vector3 euler) { return new Quaternion(); }
     }
 
     public struct Color

@@ -103,6 +103,7 @@ public class FightTests : GameTest
         Assert.NotNull(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
         TestGame.Click("LobbyPanel/mBtnCopiesBattle");
         TestGame.WaitFor("InstancePanel");
+        Engine.Wait(0.5f);
         Assert.NotNull(TestGame.Find("Level4/LevelUnlockAnim(Clone)"));
     }
 

@@ -42,7 +42,7 @@ public class TaskTests : GameTest
     public void ClaimAddsTheRewardEndsTheQuestAndRefreshesTheList()
     {
         OpenTaskPanel();
-        int diamond = TestGame.Player.Diamond;
+        int diamond = TestGame.Player.Diamond, gold = TestGame.Player.Gold;
 
         TestGame.Click(Rows + "Row0/Node/m_rightEndButton");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
@@ -50,6 +50,7 @@ public class TaskTests : GameTest
         Assert.Equal("100101", TestGame.LastSent("connector.taskHandler.getTaskReward")["KEYID"].ToString());
         Assert.Equal("领取成功", TestGame.MessageBox());
         Assert.Equal(diamond + 50, TestGame.Player.Diamond);
+        Assert.Equal(gold + 1000, TestGame.Player.Gold);
         TaskDataManager tasks = TaskDataManager.GetInstance();
         Assert.Equal(2, tasks.m_endTaskList.Find(q => q.QuestId == 100101).State);
         Assert.Contains(tasks.m_waitTaskList, q => q.QuestId == 100102);
