@@ -60,6 +60,8 @@ namespace Host
                 "Instance/InstancePanel", "m_chapteRewardBut", "OnClickChapterReward",
                 "Instance/InstancePanel", "m_closeBut", "OnClickCloseBut",
                 "Instance/InstancePanel", "ReturnButton", "OnReturnButton",
+                "Instance/InstancePanel", "m_BossBut", "OnBossButton",
+                "SpecialLevel/SpecialLevelPanel", "m_BossBut", "OnBossButton",
                 "SpecialLevel/SpecialLevelPanel", "ReturnButton", "OnReturnButton",
                 "SpecialLevel/SpecialLevelPanel", "m_SpecialBut", "OnSpecialLevelButton",
                 "Fight/FightPanel", "m_AutoObject", "OnClickAutoBattle",
@@ -103,6 +105,8 @@ namespace Host
             Popups = new object[]
             {
                 "Instance/InstancePanel", "FriendStagePanel", null,
+                "Instance/InstancePanel", "FriendHelpTemp", null,
+                "SpecialLevel/SpecialLevelPanel", "FriendHelpTemp", null,
                 "ElementBatch/LevelUnlockAnim/LevelUnlockAnim", "lightAnim", null,
                 "Instance/InstancePanel", "m_uiChapterRewardPanel", null,
                 "SpecialLevel/SpecialLevelPanel", "FriendStagePanel", null,
