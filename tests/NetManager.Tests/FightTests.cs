@@ -210,6 +210,21 @@ public class FightTests : GameTest
         TestGame.WaitFor("InstancePanel");
     }
 
+    [Fact] // JOBS.md #34: a battle with track data (battle 8) shows the track field in place of the normal one
+    public void ABattleWithTrackDataShowsTheTrackField()
+    {
+        OpenMap();
+        Tap("Level3/levelButton");
+        using (TestGame.Answer("connector.battleHandler.entryCopies", "{\"battleId\": 8, \"keyId\": 8, \"power\": {\"type\": 0, \"num\": 39}, \"friendSoldier\": [], \"opponent\": null, \"skillUseNum\": 0, \"monster\": [[10001]]}"))
+        {
+            Prepare();
+        }
+        Engine.RunFrame();
+
+        Assert.NotNull(TestGame.Find("FightPanel/TrackBattle").GetComponent<TrackController>());
+        Assert.Null(TestGame.Find("FightPanel/m_NormalBattle"));
+    }
+
     [Fact] // JOBS.md #27, #38, #41: the gold copy's prepare enters its fight; the kills' gold goes with the settlement; the wheel leads back to the map
     public void TheGoldCopyIsEnteredFromItsPrepareAndSettlesItsGold()
     {
