@@ -8,7 +8,7 @@ public class FightTests : GameTest
     const string SETTLEMENT = "connector.battleHandler.settlement";
 
     /// <summary>Logged in (at the seed's stage 3, or at dupNow), the stage map as the Lobby's copies button opens it.</summary>
-    static void OpenMap(int dupNow = 0)
+    internal static void OpenMap(int dupNow = 0)
     {
         TestGame.Login();
         if (dupNow > 0) TestGame.Player.DupNow = dupNow;

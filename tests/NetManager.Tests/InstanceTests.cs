@@ -6,14 +6,6 @@ public class InstanceTests : GameTest
 {
     // Seed: DupNow 3 (chapter 1 of 2); copy 1 has 3 stars, copy 2 two; copy 4 is the gold copy;
     // friend 张飞 (can be helped) is on stage 3, 关羽 on stage 4.
-    /// <summary>Logged in at stage 3, the map as the Lobby's copies button opens it through the BattleLoading scene.</summary>
-    static void OpenMap()
-    {
-        TestGame.Login();
-        TestGame.Click("LobbyPanel/mBtnCopiesBattle");
-        TestGame.WaitFor("InstancePanel");
-    }
-
     static LevelNode Node(int level)
     {
         return TestGame.Find("Level" + level).GetComponent<LevelNode>();
@@ -32,7 +24,7 @@ public class InstanceTests : GameTest
     [Fact] // JOBS.md #26: the current chapter and the next, their stars and locks, the tag on the current stage; Return goes back to the Lobby
     public void TheMapShowsTheChaptersAroundTheCurrentStage()
     {
-        OpenMap();
+        FightTests.OpenMap();
 
         Assert.NotNull(TestGame.Find("mapView/Map_1(Clone)"));
         Assert.NotNull(TestGame.Find("mapView/Map_2(Clone)"));
@@ -51,7 +43,7 @@ public class InstanceTests : GameTest
     [Fact] // JOBS.md #28: the friend head on a stage lists its friends; helping one greys the help button; close empties the list
     public void AFriendOnAStageCanBeHelpedOnce()
     {
-        OpenMap();
+        FightTests.OpenMap();
 
         Assert.Null(TestGame.Find("InstancePanel/FriendStagePanel"));
         TestGame.Click("Level3/FriendStageHead(Clone)/m_statgeHead");
@@ -79,7 +71,7 @@ public class InstanceTests : GameTest
     [Fact] // JOBS.md #28: a friend's info enters the friend's room
     public void AFriendsInfoOpensTheFriendRoom()
     {
-        OpenMap();
+        FightTests.OpenMap();
 
         TestGame.Click("Level4/FriendStageHead(Clone)/m_statgeHead");
         TestGame.Click("FriendInfoGrid/FriendStageHeadInfo(Clone)/m_head");
@@ -94,7 +86,7 @@ public class InstanceTests : GameTest
         string stars = string.Join(",", System.Linq.Enumerable.Repeat("{\"copiesId\": 1, \"star\": 3}", 15));
         using (TestGame.Answer("connector.battleHandler.getCopiesData", "{\"chapter\": [], \"specialInfo\": [], \"star\": [" + stars + "]}"))
         {
-            OpenMap();
+            FightTests.OpenMap();
         }
         Assert.NotNull(TestGame.Find("InstancePanel/m_chapterAnima"));
         TestGame.Click("InstancePanel/m_chapteRewardBut");

@@ -91,17 +91,23 @@ public class ShopTests : GameTest
 
         TestGame.Click("LobbyPanel/m_ReCharge");
         TestGame.WaitFor("ActivityChargePanel");
+        WhilePaid(() => TestGame.Click("ActivityChargePanel/ChargeButton"));
+        Assert.Null(TestGame.Find("ActivityChargePanel"));
+        Assert.Null(TestGame.Find("LobbyPanel/m_ReCharge"));
+    }
+
+    /// <summary>Does the tap with the SDK's billing set paid by the test, then unpaid again.</summary>
+    static void WhilePaid(System.Action tap)
+    {
         UCGameSdk.SetPaidForTest(true);
         try
         {
-            TestGame.Click("ActivityChargePanel/ChargeButton");
+            tap();
         }
         finally
         {
             UCGameSdk.SetPaidForTest(false);
         }
-        Assert.Null(TestGame.Find("ActivityChargePanel"));
-        Assert.Null(TestGame.Find("LobbyPanel/m_ReCharge"));
     }
 
     static void OpenActivitySet()
@@ -149,15 +155,7 @@ public class ShopTests : GameTest
         TestGame.Click("MonthCard/Board/Main/BuyButton");
         Assert.NotNull(TestGame.Find("MonthCard/Board/Main/BuyButton"));
 
-        UCGameSdk.SetPaidForTest(true);
-        try
-        {
-            TestGame.Click("MonthCard/Board/Main/BuyButton");
-        }
-        finally
-        {
-            UCGameSdk.SetPaidForTest(false);
-        }
+        WhilePaid(() => TestGame.Click("MonthCard/Board/Main/BuyButton"));
         Assert.Null(TestGame.Find("MonthCard/Board/Main/BuyButton"));
         Assert.Equal("月卡剩余30天", TestGame.Text("MonthCardState/Desc"));
     }
@@ -179,15 +177,7 @@ public class ShopTests : GameTest
         TestGame.Click("MessageBoxPanel");
 
         // The server has the SDK's payment when the bought fund is fetched again.
-        UCGameSdk.SetPaidForTest(true);
-        try
-        {
-            TestGame.Await("connector.shopHandler.entryFund", () => TestGame.Click("Fund/m_buyButton"), "{\"flag\": 1, \"playerFund\": []}");
-        }
-        finally
-        {
-            UCGameSdk.SetPaidForTest(false);
-        }
+        WhilePaid(() => TestGame.Await("connector.shopHandler.entryFund", () => TestGame.Click("Fund/m_buyButton"), "{\"flag\": 1, \"playerFund\": []}"));
         Assert.Null(TestGame.Find("Fund/m_buyButton"));
         Assert.NotNull(TestGame.Find("Fund/m_fundState"));
         Assert.Equal("购买成长基金成功", TestGame.MessageBox());
