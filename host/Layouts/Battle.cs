@@ -68,6 +68,8 @@ namespace Host
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_StopButton", "OnStopButtonClick",
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_ConfirmButton", "OnConfirmButtonClick",
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_TeamButton", "OnTeamButtonClick",
+                "BattleSettle/PlayerLevelUpNotice", "confirmButton", "OnConfirmButtonClick",
+                "BattleSettle/RewardTreasureView", "ConfirmButton", "OnConfirmButtonClick",
                 "BattleSettle/LoseSettle", "EvolveButton", "OnEvolveButtonClick",
                 "BattleSettle/LoseSettle", "UpgradeButton", "OnUpgradeButtonClick",
                 "BattleSettle/LoseSettle", "ConfirmButton", "OnConfirmButtonClick",
@@ -112,6 +114,7 @@ namespace Host
                 "SpecialLevel/SpecialLevelPanel", "FriendStagePanel", null,
                 "SpecialLevel/SpecialLevelPanel", "m_uiChapterRewardPanel", null,
                 "BattleSettle/BattleSettlePanel", "m_LotteryView", null,
+                "BattleSettle/PlayerLevelUpNotice", "confirmButton", null,
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_ConfirmButton", null,
                 "BattleSettle/BattleSettlePanel", "m_LotteryView/m_TeamButton", null,
                 "BattlePrepare/BattlePreparePanel", "supportSelect", null,
@@ -179,6 +182,12 @@ namespace Host
                 prepare.battleItemsSelect.dropGrid.transform.parent = prepare.battleItemsSelect.dropNode.transform;
                 prepare.supportSelect.friendGrid.transform.parent = prepare.supportSelect.friendNode.transform;
                 prepare.supportSelect.mercenaryGrid.transform.parent = prepare.supportSelect.mercenaryNode.transform;
+                // The treasure fragment's star row: five stars.
+                UIGrid treasureStars = Resources.Load<GameObject>("BattleSettle/RewardTreasureView").GetComponent<RewardTreasureView>().starGrid;
+                for (int star = 1; star <= 5; star++)
+                {
+                    treasureStars.transform.Find("Star" + star).gameObject.AddComponent<UISprite>();
+                }
                 // The chapter reward panel's four reward rows.
                 Transform rewards = Resources.Load<GameObject>("Instance/InstancePanel").transform.Find("m_uiChapterRewardPanel");
                 for (int i = 0; i < 4; i++)

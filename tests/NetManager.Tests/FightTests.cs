@@ -48,19 +48,20 @@ public class FightTests : GameTest
         Engine.RunFrame();
     }
 
-    /// <summary>Taps the win screen on to the wheel and lets it stop.</summary>
+    /// <summary>Taps the win screen on: the seed's win levels the player up (5 to 6) and gives a treasure fragment, whose notice and view come first by taps; then the wheel, which it lets stop.</summary>
     static void StopTheWheel()
     {
-        TestGame.RunUntil(() =>
-        {
-            Host.Screen.Tap("WinSettle");
-            Engine.Wait(1.1f);
-            return TestGame.Find("m_LotteryView") != null;
-        });
+        TestGame.Click("WinSettle");
+        Assert.Equal("6", TestGame.Text("PlayerLevelUpNotice(Clone)/LevelLabel"));
+        Tap("PlayerLevelUpNotice(Clone)/confirmButton");
+        Assert.Equal("传国玉玺碎片一", TestGame.Text("RewardTreasureView(Clone)/name"));
+        TestGame.Click("RewardTreasureView(Clone)/ConfirmButton");
+        Assert.Null(TestGame.Find("RewardTreasureView(Clone)"));
+        TestGame.WaitFor("m_LotteryView");
         Engine.Wait(4f);
     }
 
-    [Fact] // JOBS.md #26-#28, #31-#35, #38-#41, #67, #69: the frontier stage, reached by its quest's go, won by tapping the barracks: win screen, the wheel stopping on the soldier won and its team button, the quests' mark in the Lobby, the map with the next stage opening
+    [Fact] // JOBS.md #26-#28, #31-#35, #38-#41, #67, #69: the frontier stage, reached by its quest's go, won by tapping the barracks: win screen, the level-up notice and the treasure, the wheel stopping on the soldier won and its team button, the quests' mark in the Lobby, the map with the next stage opening
     public void AStageWonByTheBarracksShowsTheWinScreenTheWheelAndTheNextStage()
     {
         TestGame.Login();

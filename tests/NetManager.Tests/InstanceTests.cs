@@ -80,15 +80,18 @@ public class InstanceTests : GameTest
         Assert.Equal("10003", TestGame.LastSent("connector.friendHandler.entryFriendRoom")["FRIENDID"].ToString());
     }
 
-    [Fact] // JOBS.md #29: a chapter of 45 stars whose reward is not taken glows; the panel shows its rewards and Get claims them; the claimed chapter offers no Get and, a second on, no glow
+    [Fact] // JOBS.md #29: a chapter of 45 stars (its 15 stages) whose reward is not taken glows; the panel shows its rewards and Get claims them; the claimed chapter offers no Get and, a second on, no glow
     public void AChaptersRewardIsClaimedOnceItsStarsAreWon()
     {
-        string stars = string.Join(",", System.Linq.Enumerable.Repeat("{\"copiesId\": 1, \"star\": 3}", 15));
+        // Chapter 1's fifteen normal stages (4 is the gold copy, 8 the track) won at three stars each: the player is on chapter 2's first stage.
+        int[] stages = { 1, 2, 3, 5, 6, 7, 9, 10, 11, 12, 13, 14, 15, 16, 17 };
+        string stars = string.Join(",", System.Array.ConvertAll(stages, id => "{\"copiesId\": " + id + ", \"star\": 3}"));
         using (TestGame.Answer("connector.battleHandler.getCopiesData", "{\"chapter\": [], \"specialInfo\": [], \"star\": [" + stars + "]}"))
         {
-            FightTests.OpenMap();
+            FightTests.OpenMap(18);
         }
         Assert.NotNull(TestGame.Find("InstancePanel/m_chapterAnima"));
+        Assert.Equal(3, Stars(17));
         TestGame.Click("InstancePanel/m_chapteRewardBut");
         Assert.Equal("1000", TestGame.Text("Reward0/m_numValue"));
         Assert.Equal("MailReward_2", TestGame.Find("Reward1/m_sprite").GetComponent<UISprite>().spriteName);
