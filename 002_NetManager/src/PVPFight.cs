@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 
-/// <summary>An arena fight against FriendId: entryPVP, then checkoutArena. Costs SpPower.</summary>
+/// <summary>
+/// An arena fight against the player last learned (the picked opponent or the revenge's, friend or
+/// not): entryPVP, then checkoutArena against the entry's enemy. Costs SpPower.
+/// </summary>
 public class PVPFight : Battle
 {
     public const string Name = "PVPFight";
@@ -15,7 +18,7 @@ public class PVPFight : Battle
 
     public override void SendRequest()
     {
-        NetManager.PVPDataReq.SendRequestPVPFight(PropSkills, SupportPlayerID, FriendId);
+        NetManager.PVPDataReq.SendRequestPVPFight(PropSkills, SupportPlayerID, PlayerDataManager.GetInstance().GetFriendInfoData().friendId);
     }
 
     public override void SendSettleRequest(int battleId, int otherPlayerId, bool isWin, List<int> useSkills, List<int> guideList)

@@ -74,7 +74,15 @@ public class FightTests : GameTest
         Assert.Equal("Public_head_kuang_01", TestGame.Find("Drop1/spBack").GetComponent<UISprite>().spriteName);
         Assert.Null(TestGame.Find("Drop2"));
         int props = TestGame.Player.PropSk1;
-        Prepare("Item1");
+        TestGame.WaitFor("battleItemsSelect/NextButton");
+        TestGame.Click("Item1");
+        TestGame.Click("NextButton");
+        // 张飞's help: the entry reply's 骑兵 takes the first empty barrack.
+        TestGame.Click("FriendSelectBox(Clone)#1");
+        TestGame.Click("StartButton");
+        TestGame.WaitFor("FightPanel");
+        Assert.Equal("10002", TestGame.LastSent("connector.battleHandler.entryCopies")["FRIEND"].ToString());
+        Assert.Equal("Soldier_5011_body_1", TestGame.Find("Barrack2/m_HeadSprite").GetComponent<UISprite>().spriteName);
 
         Assert.Equal("0/10", TestGame.Text("m_FoodLabel"));
         TestGame.Click("Barrack0");
@@ -86,6 +94,9 @@ public class FightTests : GameTest
         Assert.Equal("0/10", TestGame.Text("m_FoodLabel"));
         Assert.NotNull(TestGame.Find("FightPanel/Friend刀盾兵"));
         Assert.NotNull(TestGame.Find("FightPanel/Enemy刀盾兵#2"));
+        Engine.Wait(1.7f);
+        TestGame.Click("Barrack2");
+        Assert.NotNull(TestGame.Find("FightPanel/Friend骑兵"));
         TestGame.Click("PropSkill1");
         Assert.Null(TestGame.Find("PropSkill1"));
         Fight("WinSettle", true);

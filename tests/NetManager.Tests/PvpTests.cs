@@ -152,8 +152,8 @@ public class PvpTests : GameTest
         TestGame.Click("ArenaBattleInfo(Clone)#1/m_RevengeButton");
         StartFight();
         Assert.Equal("8", TestGame.LastSent("connector.battleHandler.revenge")["RECORDID"].ToString());
-        // The revenge reply's player (关羽) is the opponent.
-        Assert.Equal("10003", TestGame.LastSent("connector.battleHandler.entryPVP")["OPPONENT"].ToString());
+        // The revenge reply's player (马超, no friend) is the opponent.
+        Assert.Equal("10005", TestGame.LastSent("connector.battleHandler.entryPVP")["OPPONENT"].ToString());
     }
 
     [Fact] // JOBS.md #48: the rank rewards show as rows (reopened, once), or the empty box; a claim adds the items and marks the row received
@@ -212,22 +212,23 @@ public class PvpTests : GameTest
         Assert.Null(TestGame.Find("ArenaShopPanel"));
     }
 
-    [Fact] // JOBS.md #50: Fight lists the matched opponents; a tap on one learns that player; the fight goes out against them, spends stamina, and is won and settled back to the arena
+    [Fact] // JOBS.md #50: Fight lists the matched opponents; a tap on one (马超, no friend) learns that player; the fight goes out against them, spends stamina, and is won and settled back to the arena
     public void MatchedOpponentIsTheOneFought()
     {
         OpenMode("mBtnPVP", "ArenaPanel");
         TestGame.Await("connector.battleHandler.getArenaOpponent", () => TestGame.Click("ArenaPanel/FightButton"));
-        Assert.Equal("张飞", TestGame.Text("MatchPanel/Grid/ArenaPlayerInfo(Clone)/m_rankName"));
-        Assert.Equal("1150", TestGame.Text("ArenaPlayerInfo(Clone)/m_RankScore"));
+        Assert.Equal("张飞", TestGame.Text("MatchPanel/Grid/ArenaPlayerInfo(Clone)#1/m_rankName"));
+        Assert.Equal("马超", TestGame.Text("ArenaPlayerInfo(Clone)#2/m_rankName"));
+        Assert.Equal("1200", TestGame.Text("ArenaPlayerInfo(Clone)#2/m_RankScore"));
 
-        TestGame.Click("ArenaPlayerInfo(Clone)/m_headIcon");
+        TestGame.Click("ArenaPlayerInfo(Clone)#2/m_headIcon");
         StartFight();
-        Assert.Equal("10002", TestGame.LastSent("connector.arenaHandler.realizePlayerInfo")["AIM"].ToString());
-        Assert.Equal("10002", TestGame.LastSent("connector.battleHandler.entryPVP")["OPPONENT"].ToString());
+        Assert.Equal("10005", TestGame.LastSent("connector.arenaHandler.realizePlayerInfo")["AIM"].ToString());
+        Assert.Equal("10005", TestGame.LastSent("connector.battleHandler.entryPVP")["OPPONENT"].ToString());
         Assert.Equal(PVPFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
 
         FightTests.Fight("OtherSettle", true);
-        Assert.Equal("10002", TestGame.LastSent("connector.arenaHandler.checkoutArena")["ENEMYID"].ToString());
+        Assert.Equal("10005", TestGame.LastSent("connector.arenaHandler.checkoutArena")["ENEMYID"].ToString());
         Assert.Equal("1", TestGame.LastSent("connector.arenaHandler.checkoutArena")["ISWIN"].ToString());
         TestGame.Click("OtherSettle");
         Assert.Equal("4[ACD3F4]/10[-]", TestGame.WaitFor("ArenaPanel").GetComponent<ArenaPlayerCurrency>().powLabel.text);

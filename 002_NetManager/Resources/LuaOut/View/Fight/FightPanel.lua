@@ -2,7 +2,8 @@
 -- fight's time scale and back, the food button buys the food upgrade, the team button sends team B
 -- from the barracks and, after its ten-second lock, team A again (the banner fades in the team),
 -- and a prop-skill button plays a skill brought from the prepare screen, once; the wave and score
--- widgets show what the battle sends.
+-- widgets show what the battle sends. A friend's help (the entry reply's soldiers) takes the first
+-- empty barracks of team A.
 FightPanel = {}
 
 function FightPanel.Start()
@@ -11,6 +12,11 @@ function FightPanel.Start()
     local function tap(path, func)
         lua:AddClick(root:FindChild(path).gameObject, func)
     end
+    local support = FightData.GetInstance().LocalPlayer.SupportList
+    for i = 0, support.Count - 1 do
+        LuaHelper.AddFightSoldierToTeam(support:get_Item(i).keyId)
+    end
+    BattleUIController.Instance:RefreshBarrackList(LocalPlayer.Instance.UseATeam)
     local speed = root:FindChild("SpeedButton"):GetComponent(UILabel)
     speed.text = "x1"
     LuaHelper.SetTimeScale(1)
