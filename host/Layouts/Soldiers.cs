@@ -6,7 +6,7 @@ namespace Host
 {
     public static partial class Scenes
     {
-        /// <summary>Team, soldier upgrade and evolve, soldier info, collection, treasures and technology.</summary>
+        /// <summary>Team, soldier upgrade and evolve (with the materials screen), soldier info, collection, treasures and technology.</summary>
         static readonly Layout Soldiers = new Layout
         {
             Panels = new object[]
@@ -17,6 +17,7 @@ namespace Host
                 "Team", typeof(LobbyController),
                 "Upgrade", new System.Type[0],
                 "Treasure", new System.Type[0],
+                "AdvancedMaterial", new System.Type[0],
             },
             Prefabs = new object[]
             {
@@ -57,6 +58,7 @@ namespace Host
                 "SoldierEvolve/SoldierEvolvePanel", "m_CannotEvolve", "OnEvolveNoEnoughClick",
                 "SoldierEvolve/SoldierEvolvePanel", "Preview/PreviewButton", "OnPreviewButtonClick",
                 "SoldierEvolve/SoldierEvolvePanel", "ReturnButton", "OnReturnButtonClick",
+                "SoldierEvolve/SoldierEvolvePanel", "m_viewMyStuffButton", "OnShowMyStuffButtonClick",
                 "SoldierEvolve/UpgradeStarPrefab", "m_HeadIcon", "OnClickChose",
                 "SoldierEvolve/CompoundEvolveResult", "CloseButton", "OnCloseButtonClick",
                 "Collection/CollectionPanel", "ReturnButton", "onReturnButtonClick",
@@ -71,6 +73,13 @@ namespace Host
                 "Collection/CollectionPanel", "Soldiers/Heads", typeof(SoldierHeadsController),
                 "Collection/CollectionPanel", "Groups", typeof(SoldierGroupController),
                 "Collection/CollectionPanel", "Monsters", typeof(MonstersController),
+                // What the materials screen's Lua panel looks up: its gold, list and return, a row's name, count and sale.
+                "AdvancedMaterial/AdvancedMaterialPanel", "Gold", typeof(UILabel),
+                "AdvancedMaterial/AdvancedMaterialPanel", "Grid", typeof(UIGrid),
+                "AdvancedMaterial/AdvancedMaterialPanel", "ReturnButton", null,
+                "AdvancedMaterial/MaterialData", "Name", typeof(UILabel),
+                "AdvancedMaterial/MaterialData", "Num", typeof(UILabel),
+                "AdvancedMaterial/MaterialData", "SellButton", null,
             },
             Popups = new object[]
             {
@@ -125,7 +134,7 @@ namespace Host
         };
 
         /// <summary>Prefabs holding star widgets (StarLevelController), by the path the game loads.</summary>
-        static readonly string[] StarRows = { "Shared/SoldierCard", "Shared/StarLevel", "SoldierEvolve/SoldierEvolvePanel", "FriendFight/FriendFightPanel", "Collection/CollectionPanel", "SoldierEvolve/UpgradeStarPrefab" };
+        static readonly string[] StarRows = { "Shared/SoldierCard", "Shared/StarLevel", "SoldierEvolve/SoldierEvolvePanel", "FriendFight/FriendFightPanel", "Collection/CollectionPanel", "SoldierEvolve/UpgradeStarPrefab", "LotteryResult/ResultItem_Equip" };
 
         /// <summary>Each star widget below t holds its eight star sprites, as the prefab saves them.</summary>
         static void FillStarRows(Transform t)

@@ -22,6 +22,7 @@ namespace Host
                 "Activity/ActivitySetPanel", typeof(ActivitySetController),
                 "Activity/LevelReward", typeof(LevelReward),
                 "Lottery/BuyLotteryTipView", typeof(BuyLotteryConfirmTip),
+                "LotteryResult/BuyLotteryTipView", typeof(BuyLotteryConfirmTip),
                 "CardShop/CardShopPanel", typeof(CardShopController),
                 "CardShop/CardShopResultPanel", typeof(CardShopResultController),
                 "Activity/Reward_Power", typeof(UILabel),
@@ -42,6 +43,8 @@ namespace Host
                 "Lottery/LotteryPanel", "ReturnButton", "OnReturnButtonClick",
                 "Lottery/BuyLotteryTipView", "ConfirmButton", "OnConfirmButtonClick",
                 "Lottery/BuyLotteryTipView", "CancelButton", "OnCancelButtonClick",
+                "LotteryResult/BuyLotteryTipView", "ConfirmButton", "OnConfirmButtonClick",
+                "LotteryResult/BuyLotteryTipView", "CancelButton", "OnCancelButtonClick",
                 "LotteryResult/LotteryResultPanel", "m_ContinueButton", "OnContinueButtonClick",
                 "LotteryResult/LotteryResultPanel", "m_AgainButton", "OnAgainButtonClick",
                 "LotteryResult/LotteryResultPanel", "m_ConfirmButton", "OnConfirmButtonClick",
@@ -58,6 +61,8 @@ namespace Host
             },
             Parts = new object[]
             {
+                // A ten-draw's equipment shows its stars.
+                "LotteryResult/ResultItem_Equip", "StarLevel", typeof(StarLevelController),
                 // What the card shop's, the roulette's, the mail's and the guide's Lua panels look up.
                 "CardShop/CardShopPanel", "FreshTime", typeof(UILabel),
                 "CardShop/CardShopPanel", "RefreshButton", null,

@@ -43,21 +43,21 @@ public class LotteryTests : GameTest
         Assert.Null(TestGame.Find("BuyLotteryTipView(Clone)"));
     }
 
-    [Fact] // JOBS.md #73: the draw adds the items; the egg breaks, the cards show one by one; again, back to the pools, back to the Lobby
-    public void DrawResultShowsTheCardsOneByOneThenLeads()
+    [Fact] // JOBS.md #73: the draw adds the items; the egg breaks, the cards show one by one; again, back to the pools; a ten-draw's grid with its equipment, again on it redraws; back to the Lobby
+    public void DrawResultShowsTheCardsOneByOneOrInAGridThenLeads()
     {
         OpenLottery();
         int soldiers = PlayerDataManager.GetInstance().GetPlayerSoldiers().Count;
         TestGame.Click("objSoldier/Pool2/m_Button");
         using (TestGame.Answer("connector.lotteryHandler.lottery", "{\"LotteryId\": 2, \"Items\": [{\"Type\": 5, \"KeyId\": 500201, \"Num\": 1, \"BackId\": 4},"
-            + " {\"Type\": 13, \"KeyId\": 1001, \"Num\": 1, \"BackId\": 5}], \"Gold\": 5000, \"Friend\": 90, \"Diamond\": 20}"))
+            + " {\"Type\": 13, \"KeyId\": 1001, \"Num\": 1, \"BackId\": 5}], \"Gold\": 5000, \"Friend\": 90, \"Diamond\": 5100}"))
         {
             TestGame.Click("BuyLotteryTipView(Clone)/ConfirmButton");
             TestGame.WaitFor("LotteryResultPanel");
         }
 
         Assert.Equal(soldiers + 1, PlayerDataManager.GetInstance().GetPlayerSoldiers().Count);
-        Assert.Equal(20, TestGame.Player.Diamond);
+        Assert.Equal(5100, TestGame.Player.Diamond);
         Assert.Equal(1, ManagerHelper.GetGameDataManager().GetLotteryTimeData().SoldierNormalTime);
         Assert.Null(TestGame.Find("LotteryResultPanel/m_SoldierInfoPanel"));
         TestGame.Click("LotteryResultPanel/SkipButton");
@@ -76,6 +76,32 @@ public class LotteryTests : GameTest
         Assert.Equal("今日次数已经用完", TestGame.MessageBox());
         TestGame.Click("MessageBoxPanel");
 
+        TestGame.Click("LotteryResultPanel/m_ConfirmButton");
+        TestGame.WaitFor("LotteryPanel");
+
+        // The ten-draw: nine soldiers and an equipment with its stars, in the grid.
+        string ten = "{\"LotteryId\": 3, \"Items\": [" + string.Concat(System.Linq.Enumerable.Repeat("{\"Type\": 5, \"KeyId\": 500201, \"Num\": 1, \"BackId\": 4}, ", 9))
+            + "{\"Type\": 13, \"KeyId\": 1001, \"Num\": 1, \"BackId\": 5}], \"Gold\": 5000, \"Friend\": 90, \"Diamond\": 2580}";
+        TestGame.Click("objSoldier/Pool3/m_Button");
+        using (TestGame.Answer("connector.lotteryHandler.lottery", ten))
+        {
+            TestGame.Click("BuyLotteryTipView(Clone)/ConfirmButton");
+            TestGame.WaitFor("LotteryResultPanel");
+            TestGame.Click("LotteryResultPanel/SkipButton");
+            TestGame.WaitFor("LotteryResultPanel/m_AgainButton");
+            Assert.Equal("青龙刀", TestGame.Text("m_TenResultGrid/ResultItem_Equip(Clone)/Label"));
+            Assert.NotNull(TestGame.Find("ResultItem_Equip(Clone)/StarLevel/Star1"));
+            Assert.Equal("x 2520", TestGame.Text("LotteryResultPanel/m_AgainCurencyValue"));
+
+            // Again on the ten-draw asks first, then draws it anew on this screen.
+            TestGame.Click("LotteryResultPanel/m_AgainButton");
+            Assert.Equal("确定要购买钻石十连招募吗?", TestGame.Text("BuyLotteryTipView(Clone)/contentLabel"));
+            TestGame.Await("connector.lotteryHandler.lottery", () => TestGame.Click("BuyLotteryTipView(Clone)/ConfirmButton"));
+            Assert.Equal("3", TestGame.LastSent("connector.lotteryHandler.lottery")["LOTTERYID"].ToString());
+            Assert.Null(TestGame.Find("LotteryResultPanel/m_AgainButton"));
+        }
+        TestGame.Click("LotteryResultPanel/SkipButton");
+        TestGame.WaitFor("LotteryResultPanel/m_ConfirmButton");
         TestGame.Click("LotteryResultPanel/m_ConfirmButton");
         TestGame.WaitFor("LotteryPanel");
         TestGame.Click("LotteryPanel/ReturnButton");

@@ -151,7 +151,7 @@ public class SoldierTests : GameTest
     }
 
     /// <summary>Soldier 4's evolve screen, from its info: at evolve four and its top level it evolves with gold and materials.</summary>
-    static void OpenEvolve()
+    internal static void OpenEvolve()
     {
         OpenInfo("500101#2");
         // JOBS.md #14: evolve four shows four stars.
