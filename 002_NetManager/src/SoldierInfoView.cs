@@ -369,8 +369,8 @@ public class SoldierInfoView : MonoBehaviour
         }
         else
         {
-            // This handler does not change soldier.locked. The sprite shows whatever value the
-            // field holds when the reply arrives.
+            // SoldierDataReq.OnResponseUpdateLockState has already flipped soldier.locked; the
+            // sprite shows the new state.
             UpdateLockState();
 
             if (iSoldierInfoView != null)

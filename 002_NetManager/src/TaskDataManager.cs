@@ -105,12 +105,12 @@ public class TaskDataManager {
 
     /// <summary>
     /// A wait quest is skipped while a current quest shares its TaskGroup, so only one quest per
-    /// group is active. The check is done before calling CheckCondition because that call can move
-    /// the quest through UpdateTask.
+    /// group is active. The wait list is walked from its end because CheckCondition can move the
+    /// quest out of it through UpdateTask.
     /// </summary>
     public void LevelCheck()
     {
-        for (int i = 0; i < m_waitTaskList.Count; i++)
+        for (int i = m_waitTaskList.Count - 1; i >= 0; i--)
         {
             bool found = false;
             for (int j = 0; j < m_currentTaskList.Count; ++j)

@@ -82,9 +82,8 @@ namespace Host
                 "Roulette/RoulettePanel", "Items/Item7/Icon", typeof(UISprite), "Roulette/RoulettePanel", "Items/Item7/Num", typeof(UILabel),
                 "Mail/MailPanel", "ReceiveAllButton", null,
                 "Mail/MailPanel", "CloseButton", null,
-                "Mail/MailPanel", "Mails/Mail0/Icon", typeof(UISprite), "Mail/MailPanel", "Mails/Mail0/Num", typeof(UILabel), "Mail/MailPanel", "Mails/Mail0/ReceiveButton", null,
-                "Mail/MailPanel", "Mails/Mail1/Icon", typeof(UISprite), "Mail/MailPanel", "Mails/Mail1/Num", typeof(UILabel), "Mail/MailPanel", "Mails/Mail1/ReceiveButton", null,
-                "Mail/MailPanel", "Mails/Mail2/Icon", typeof(UISprite), "Mail/MailPanel", "Mails/Mail2/Num", typeof(UILabel), "Mail/MailPanel", "Mails/Mail2/ReceiveButton", null,
+                "Mail/MailPanel", "Mails", typeof(UIGrid),
+                "Mail/Mail_Item", "Icon", typeof(UISprite), "Mail/Mail_Item", "Num", typeof(UILabel), "Mail/Mail_Item", "ReceiveButton", null,
                 "Guide/GuidePanel", "Step", typeof(UILabel),
             },
             Popups = new object[]

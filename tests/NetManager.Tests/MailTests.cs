@@ -2,7 +2,7 @@ using Xunit;
 
 public class MailTests : GameTest
 {
-    [Fact] // JOBS.md #82: the mail box lists the mails; receiving one, then all, adds the items; closing redraws the mailbox
+    [Fact] // JOBS.md #82: the mail box lists every mail (four); receiving one, then all, adds the items; closing redraws the mailbox
     public void MailBoxListsMailsAndReceivingTakesThem()
     {
         TestGame.Login();
@@ -10,18 +10,19 @@ public class MailTests : GameTest
 
         TestGame.Click("LobbyPanel/mailBoxAnim");
         TestGame.WaitFor("MailPanel");
-        Assert.Equal("50", TestGame.Text("Mails/Mail0/Num"));
-        Assert.Equal("MailReward_7", TestGame.Find("Mails/Mail1/Icon").GetComponent<UISprite>().spriteName);
+        Assert.Equal("50", TestGame.Text("Mails/Mail_Item(Clone)#1/Num"));
+        Assert.Equal("MailReward_7", TestGame.Find("Mails/Mail_Item(Clone)#2/Icon").GetComponent<UISprite>().spriteName);
+        Assert.Equal("20", TestGame.Text("Mails/Mail_Item(Clone)#4/Num"));
 
         int diamond = TestGame.Player.Diamond;
-        TestGame.Click("Mails/Mail0/ReceiveButton");
-        TestGame.RunUntil(() => TestGame.Find("Mails/Mail1") == null);
+        TestGame.Click("Mails/Mail_Item(Clone)#1/ReceiveButton");
+        TestGame.RunUntil(() => TestGame.Find("Mails/Mail_Item(Clone)#4") == null);
         Assert.Equal("1", TestGame.LastSent("connector.mailHandler.receiveMail")["MAILID"].ToString());
-        Assert.Equal("2", TestGame.Text("Mails/Mail0/Num"));
+        Assert.Equal("2", TestGame.Text("Mails/Mail_Item(Clone)#1/Num"));
         Assert.Equal(diamond + 50, TestGame.Player.Diamond);
 
         TestGame.Click("MailPanel/ReceiveAllButton");
-        TestGame.RunUntil(() => TestGame.Find("Mails/Mail0") == null);
+        TestGame.RunUntil(() => TestGame.Find("Mails/Mail_Item(Clone)") == null);
         Assert.Equal("1", TestGame.LastSent("connector.mailHandler.receiveMail")["ISALL"].ToString());
         Assert.Equal(0, PlayerDataManager.GetInstance().VersionData.Value.mailVersion);
 

@@ -75,8 +75,8 @@ public class TaskTests : GameTest
         Assert.Null(TestGame.Find("TaskPanel"));
     }
 
-    [Fact] // JOBS.md #68, #69: a reward's experience levels the player up, which opens the waiting level quest and the Lobby's task mark
-    public void LevelUpOpensTheWaitingLevelQuestAndTheTaskMark()
+    [Fact] // JOBS.md #68, #69: a reward's experience levels the player up, which opens the waiting quests (the one listed after an opened one too) and the Lobby's task mark
+    public void LevelUpOpensTheWaitingQuestsAndTheTaskMark()
     {
         OpenTaskPanel();
         Assert.Null(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
@@ -90,6 +90,9 @@ public class TaskTests : GameTest
         Assert.Equal(6, TestGame.Player.Level);
         Assert.Equal("声名鹊起", TestGame.Text(Rows + "Row0/Node/m_middleTaskName"));
         Assert.NotNull(TestGame.Find(Rows + "Row0/Node/m_rightEndButton"));
+        // 限时征战 waited behind 声名鹊起 since the login.
+        TestGame.Click("TaskPanel/DailyTab");
+        Assert.Equal("限时征战", TestGame.Text(Rows + "Row4/Node/m_middleTaskName"));
         TestGame.Click("TaskPanel/CloseButton");
         Assert.NotNull(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
     }

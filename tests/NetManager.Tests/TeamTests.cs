@@ -8,7 +8,7 @@ public class TeamTests : GameTest
     // 500201) in team A, soldiers 3 (骑兵 501101) and 4 (刀盾兵) in none. All are of family 1: two of them in
     // a team give Atk +10 %. Weapon 1001 gives Atk +10 % and +2 % a level.
 
-    [Fact] // JOBS.md #20: the Team scene shows the teams; a chosen soldier put in a slot and saved becomes the teams, the marks and their bonuses
+    [Fact] // JOBS.md #20: the Team scene shows the teams; a chosen soldier put in a slot and saved becomes the teams, the marks and their bonuses; a refused save shows why and keeps the saved teams
     public void ASavedFormationSetsTheTeamsAndTheirBonuses()
     {
         // With the recharge offer on, the Team screen (its root a LobbyController) shows no lobby.
@@ -29,6 +29,17 @@ public class TeamTests : GameTest
         TestGame.Click("RosterGrid/501101");
         TestGame.WaitFor("TeamSoldierInfoPanel");
         TestGame.Click("TeamSoldierInfoPanel/CloseButton");
+        TestGame.Click("TeamA/Slot2");
+        TestGame.Click("TeamPanel/MainButton");
+        using (TestGame.Answer("connector.soldierHandler.saveFormation", "null", 10))
+        {
+            TestGame.Click("TeamPanel/SaveButton");
+            TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        }
+        Assert.Equal("请求参数错误", TestGame.MessageBox());
+        Assert.Equal("弓箭手", TestGame.Text("TeamA/Slot2"));
+        Assert.Equal("A", TestGame.Text("TeamPanel/MainButton"));
+        TestGame.Click("MessageBoxPanel");
         TestGame.Click("TeamA/Slot2");
         TestGame.Click("TeamPanel/MainButton");
         TestGame.Click("TeamPanel/SaveButton");

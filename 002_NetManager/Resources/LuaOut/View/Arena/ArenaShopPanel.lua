@@ -2,8 +2,9 @@
 -- until the goods change: the goods by name (a soldier, item or equipment from its table) with their
 -- price (sold ones marked), the arena currency and the refresh price (the reply's cost).
 -- Refresh asks for new goods at that price (SendRequestPvpShop(1)), a row's Buy buys it
--- (SendRequestPvpBuy), and both replies show the shop again; Close closes it. (Each shop reply
--- opens the shop again, which runs this file again: the open panel keeps its own locals.)
+-- (SendRequestPvpBuy), and both replies show the shop again (a refused buy shows why); Close
+-- closes it. (Each shop reply opens the shop again, which runs this file again: the open panel
+-- keeps its own locals.)
 ArenaShopPanel = {}
 
 local function name(item)
@@ -44,6 +45,8 @@ function ArenaShopPanel.Start()
     lua:AddClick(panel:FindChild("RefreshButton").gameObject, function() LuaNetworkHelper.SendRequestPvpShop(1) end)
     lua:AddClick(panel:FindChild("CloseButton").gameObject, function() GameObject.Destroy(panel.gameObject) end)
     lua:AddMessage("connector.shopHandler.getArenaShopData", function() show(panel, lua) end)
-    lua:AddMessage("connector.shopHandler.buyArenaGoods", function() show(panel, lua) end)
+    lua:AddMessage("connector.shopHandler.buyArenaGoods", function(name, ev)
+        if ev:GetInt("ErrCode") == -1 then show(panel, lua) else UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
+    end)
     show(panel, lua)
 end

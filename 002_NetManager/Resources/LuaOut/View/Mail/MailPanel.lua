@@ -1,6 +1,7 @@
--- The mail panel, opened over the Lobby: the mails of GameDataManager.GetMailDataList with a
--- receive button each (LuaNetworkHelper.SendRequestReceiveMail), a receive-all button
--- (SendRequestReceiveAllMail), and a close button that redraws the Lobby's mailbox.
+-- The mail panel, opened over the Lobby: the mails of GameDataManager.GetMailDataList, a row each
+-- (Mail_Item) in the Mails grid with a receive button (LuaNetworkHelper.SendRequestReceiveMail), a
+-- receive-all button (SendRequestReceiveAllMail), and a close button that redraws the Lobby's
+-- mailbox. A refused receive shows why and leaves the list.
 MailPanel = {}
 
 function MailPanel.Start()
@@ -10,29 +11,27 @@ function MailPanel.Start()
     local function tap(button, func)
         lua:AddClick(t:FindChild(button).gameObject, func)
     end
-    for i = 0, 2 do
-        tap("Mails/Mail" .. i .. "/ReceiveButton", function()
-            LuaNetworkHelper.SendRequestReceiveMail(LuaHelper.GetGameDataManager():GetMailDataList():get_Item(i).Id)
-        end)
-    end
     tap("ReceiveAllButton", function() LuaNetworkHelper.SendRequestReceiveAllMail() end)
     tap("CloseButton", function()
         LobbyController.instince:UpdateMailBoxState()
         GameObject.Destroy(t.gameObject)
     end)
-    lua:AddOnSocket("connector.mailHandler.receiveMail", function() MailPanel.Show(t) end)
-    MailPanel.Show(t)
+    lua:AddMessage("connector.mailHandler.receiveMail", function(name, ev)
+        if ev:GetInt("ErrCode") == -1 then MailPanel.Show(t, lua) else UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
+    end)
+    MailPanel.Show(t, lua)
 end
 
-function MailPanel.Show(t)
+function MailPanel.Show(t, lua)
+    local grid = t:FindChild("Mails")
+    Util.ClearChild(grid)
     local mails = LuaHelper.GetGameDataManager():GetMailDataList()
-    for i = 0, 2 do
-        local row = t:FindChild("Mails/Mail" .. i)
-        row.gameObject:SetActive(i < mails.Count)
-        if i < mails.Count then
-            local mail = mails:get_Item(i)
-            row:FindChild("Icon"):GetComponent(UISprite).spriteName = "MailReward_" .. mail.ItemType
-            row:FindChild("Num"):GetComponent(UILabel).text = tostring(mail.Num)
-        end
+    for i = 0, mails.Count - 1 do
+        local mail = mails:get_Item(i)
+        local row = PublicTools.NewGameObject(lua:GetGameObject("Mail_Item"), Vector3.zero, grid.gameObject).transform
+        row:FindChild("Icon"):GetComponent(UISprite).spriteName = "MailReward_" .. mail.ItemType
+        row:FindChild("Num"):GetComponent(UILabel).text = tostring(mail.Num)
+        lua:AddClick(row:FindChild("ReceiveButton").gameObject, function() LuaNetworkHelper.SendRequestReceiveMail(mail.Id) end)
     end
+    grid:GetComponent(UIGrid):Reposition()
 end

@@ -1,6 +1,7 @@
 -- The Roulette scene: the wheel's items from GameDataManager.GetRouletteData, a turn
--- (LuaNetworkHelper.SendRequestTurnOneRoulette) that shows the won item and the diamonds left, and
--- a return to the Lobby (SendRequestVersionWithScene, as the screens' return buttons do).
+-- (LuaNetworkHelper.SendRequestTurnOneRoulette) that shows the won item and the diamonds left (a
+-- refused turn shows why), and a return to the Lobby (SendRequestVersionWithScene, as the
+-- screens' return buttons do).
 RoulettePanel = {}
 
 function RoulettePanel.Start()
@@ -14,7 +15,9 @@ function RoulettePanel.Start()
     end
     lua:AddClick(t:FindChild("TurnButton").gameObject, function() LuaNetworkHelper.SendRequestTurnOneRoulette() end)
     lua:AddClick(t:FindChild("ReturnButton").gameObject, function() LuaNetworkHelper.SendRequestVersionWithScene() end)
-    lua:AddOnSocket("connector.rouletteHandler.turnOne", RoulettePanel.ShowWon)
+    lua:AddMessage("connector.rouletteHandler.turnOne", function(name, ev)
+        if ev:GetInt("ErrCode") == -1 then RoulettePanel.ShowWon() else UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
+    end)
     RoulettePanel.ShowDiamond()
 end
 

@@ -2,7 +2,7 @@
 -- today and those bought; a tap on a row picks that copy as a special fight and asks for the
 -- helping friends, whose reply (InstanceScene) opens the battle prepare. A row's Buy buys entries
 -- (CommonDataReq.SendRequestBuySpecialTimes); the buy's reply fires refresh_money, which shows the
--- diamonds and the rows again.
+-- diamonds and the rows again; a refused buy shows why.
 SpecialLevelPanel = {}
 
 function SpecialLevelPanel.Start()
@@ -30,5 +30,8 @@ function SpecialLevelPanel.Start()
         lua:AddClick(row:FindChild("BuyButton").gameObject, function() CommonDataReq.SendRequestBuySpecialTimes(id) end)
     end
     lua:AddMessage("refresh_money", show)
+    lua:AddMessage("connector.battleHandler.buyEntrySpecialCopies", function(name, ev)
+        if ev:GetInt("ErrCode") ~= -1 then UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
+    end)
     show()
 end

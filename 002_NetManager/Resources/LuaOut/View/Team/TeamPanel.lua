@@ -16,12 +16,8 @@ function TeamPanel.Start()
     lua = TeamPanel.gameObject:GetComponent(LuaBehaviour)
     local shard = SceneShardData.GetInstance()
     shard:SetInt("SoldierId", 0)
-    main = math.max(shard:GetInt("MainTeam"), 1)
-    local info = LuaHelper.GetGameDataManager():GetPlayerInfo()
-    teams = { {}, {} }
+    TeamPanel.Load()
     for i = 1, 5 do
-        teams[1][i] = info.ATeamList:get_Item(i - 1)
-        teams[2][i] = info.BTeamList:get_Item(i - 1)
         lua:AddClick(TeamPanel.transform:FindChild("TeamA/Slot" .. i).gameObject, function() TeamPanel.Place(1, i) end)
         lua:AddClick(TeamPanel.transform:FindChild("TeamB/Slot" .. i).gameObject, function() TeamPanel.Place(2, i) end)
     end
@@ -37,7 +33,15 @@ function TeamPanel.Start()
     tap("ReturnButton", function() LuaNetworkHelper.SendRequestVersionWithScene() end)
     for _, route in ipairs({ "sellSoldier", "saveFormation" }) do
         lua:AddMessage("connector.soldierHandler." .. route, function(name, ev)
-            if ev:GetInt("ErrCode") ~= -1 then return end
+            if ev:GetInt("ErrCode") ~= -1 then
+                -- A refused save shows why and puts back the saved teams.
+                if route == "saveFormation" then
+                    UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode"))
+                    TeamPanel.Load()
+                    TeamPanel.Show()
+                end
+                return
+            end
             if route == "sellSoldier" then shard:SetInt("SoldierId", 0) else shard:SetInt("MainTeam", main) end
             TeamPanel.Show()
         end)
@@ -49,6 +53,17 @@ function TeamPanel.Start()
         end
     end)
     TeamPanel.Show()
+end
+
+-- The saved teams and main team.
+function TeamPanel.Load()
+    local info = LuaHelper.GetGameDataManager():GetPlayerInfo()
+    main = math.max(SceneShardData.GetInstance():GetInt("MainTeam"), 1)
+    teams = { {}, {} }
+    for i = 1, 5 do
+        teams[1][i] = info.ATeamList:get_Item(i - 1)
+        teams[2][i] = info.BTeamList:get_Item(i - 1)
+    end
 end
 
 function TeamPanel.Place(team, slot)
