@@ -6,11 +6,13 @@
 //   click <path>          tap an object (path from a root, or the end of one, or a name;
 //                         "Row#2" is the second active Row among its siblings; no spaces)
 //   input <path> <text>   type text into the input there
+//   drag <from> <to>      press on an object, drag it, drop it on another and release there
 //   key <name>            press a key for one frame (Escape, Home)
 //   drop                  the game server drops its clients, as a lost line would
 //   drop silent           the game server's lines stay open but answer nothing more
 //   wait <seconds>        let the game run
 //   show [path]           print the active tree with label texts, sprite names, button states
+//                         (a grid's children in the grid's order)
 //   quit
 using System;
 using System.IO;
@@ -87,6 +89,11 @@ namespace Host
                     Console.WriteLine(Screen.Tap(arg));
                     Run(0.2f);
                     return;
+                case "drag":
+                    string[] ends = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    Console.WriteLine(ends.Length == 2 ? Screen.Drag(ends[0], ends[1]) : "drag <from> <to>");
+                    Run(0.2f);
+                    return;
                 case "input":
                     int space = arg.IndexOf(' ');
                     GameObject field = space > 0 ? Screen.Find(arg.Substring(0, space)) : null;
@@ -121,7 +128,7 @@ namespace Host
                     s_Quit = true;
                     return;
                 default:
-                    Console.WriteLine("commands: click <path>, input <path> <text>, key <name>, drop [silent], wait <seconds>, show [path], quit");
+                    Console.WriteLine("commands: click <path>, input <path> <text>, drag <from> <to>, key <name>, drop [silent], wait <seconds>, show [path], quit");
                     return;
             }
         }

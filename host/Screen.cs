@@ -81,6 +81,14 @@ namespace Host
             return "clicked " + PathOf(target);
         }
 
+        /// <summary>A player's drag from one object, dropped on another, as host/ says it ("dragged ... to ...", "cannot drag ...").</summary>
+        public static string Drag(string from, string to)
+        {
+            GameObject source = Find(from), target = Find(to);
+            string said = source != null && target != null ? "dragged " + PathOf(source) + " to " + PathOf(target) : null;
+            return said != null && UICamera.Drag(source, target) ? said : "cannot drag " + from + " to " + to;
+        }
+
         /// <summary>
         /// True when a tap on the object reaches the game: a UIEventListener delegate, an enabled
         /// UIButtonMessage, a UIEventTrigger delegate, an OnClick method of a game component, or the Lua table's OnClick behind
@@ -161,7 +169,9 @@ namespace Host
             }
             if (notes.Count > 0) sb.Append("  [").Append(string.Join("; ", notes)).Append(']');
             sb.AppendLine();
-            foreach (Transform child in t)
+            // A grid's children in the grid's order.
+            UIGrid[] grid = t.gameObject.GetComponents<UIGrid>();
+            foreach (Transform child in grid.Length > 0 ? grid[0].GetChildList() : (System.Collections.IEnumerable)t)
             {
                 if (child.gameObject.activeSelf) Print(child, depth + 1, sb);
             }

@@ -170,9 +170,12 @@ namespace Host
         {
             SoldierCompoundController compound = Resources.Load<GameObject>("SoldierCompound/SoldierCompoundPanel").GetComponent<SoldierCompoundController>();
             compound.resouceSoldiers = Cells<ResourceSoldier>(compound.transform, "Slot0", "Slot1", "Slot2");
+            // The feed slots and the cards take a dropped soldier: a release looks for their tag.
+            Resources.Load<GameObject>("Shared/SoldierCard").tag = "RoleObject";
             for (int i = 0; i < 3; i++)
             {
                 compound.resouceSoldiers[i].m_Index = i;
+                compound.resouceSoldiers[i].gameObject.tag = "RoleObject";
             }
             foreach (SoldierSortBase key in System.Enum.GetValues(typeof(SoldierSortBase)))
             {

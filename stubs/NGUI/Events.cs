@@ -1,6 +1,7 @@
 // Stand-in for NGUI 3.x input: UICamera delivers a click UICamera-style (OnPress true, OnPress
-// false, OnClick sent to the object) when the object is active, its layer is in the event mask and
-// its button and collider are enabled; UIEventListener keeps the game's delegates; UIButtonMessage
+// false, OnClick sent to the object) and a drag from one object to another (press, drag, drop and
+// release) when the objects are active, their layers are in the event mask and their buttons and
+// colliders are enabled; UIEventListener keeps the game's delegates; UIButtonMessage
 // sends a prefab's click to the method it names, UIEventTrigger to its delegates; EventDelegate
 // calls a callback, or a prefab's target method (a tween's onFinished), hidden or not, as NGUI's.
 using System.Collections.Generic;
@@ -64,6 +65,32 @@ public class UICamera : MonoBehaviour
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+        currentTouch = null;
+        return true;
+    }
+
+    /// <summary>
+    /// A drag as NGUI delivers it: pressed on from, moved up (OnDragStart, OnDrag) and over to
+    /// (OnDragOut, OnDragOver), released there: OnDragEnd and OnPress(false) on from, whose release
+    /// sees to hovered, then OnDrop(from) on to. False when either cannot be touched.
+    /// </summary>
+    public static bool Drag(GameObject from, GameObject to)
+    {
+        if (!CanClick(from) || !CanClick(to)) return false;
+        const SendMessageOptions any = SendMessageOptions.DontRequireReceiver;
+        currentTouch = new MouseOrTouch();
+        hoveredObject = from;
+        from.SendMessage("OnPress", true, any);
+        from.SendMessage("OnDragStart", null, any);
+        from.SendMessage("OnDragOver", from, any);
+        from.SendMessage("OnDrag", new Vector2(0f, 100f), any);
+        from.SendMessage("OnDragOut", from, any);
+        hoveredObject = to;
+        to.SendMessage("OnDragOver", from, any);
+        to.SendMessage("OnDragOut", from, any);
+        from.SendMessage("OnDragEnd", null, any);
+        from.SendMessage("OnPress", false, any);
+        to.SendMessage("OnDrop", from, any);
         currentTouch = null;
         return true;
     }

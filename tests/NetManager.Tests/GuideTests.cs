@@ -13,7 +13,7 @@ public class GuideTests : GameTest
         TestGame.WaitFor("GuidePanel");
     }
 
-    [Fact] // JOBS.md #86: loading keeps the guides left and sends those the player meets as done; the guide runs the first left, step by step, and tells the server when done
+    [Fact] // JOBS.md #86: loading keeps the guides left and sends those the player meets as done; the guide runs the first left, step by step over the scenes, and tells the server when done
     public void LoadingKeepsTheGuidesLeftAndTheGuideRunsTheFirst()
     {
         OpenGuide();
@@ -25,6 +25,13 @@ public class GuideTests : GameTest
         Assert.Equal("301", TestGame.Text("GuidePanel/Step"));
 
         TestGame.Click("GuidePanel/Step");
+        Assert.Equal("302", TestGame.Text("GuidePanel/Step"));
+        // The guide stays over the scenes at its step, and the Lobby's return starts no other.
+        TestGame.Click("LobbyPanel/mBtnTeam");
+        TestGame.WaitFor("TeamPanel");
+        Assert.Equal("302", TestGame.Text("GuidePanel/Step"));
+        TestGame.Click("TeamPanel/ReturnButton");
+        TestGame.WaitFor("LobbyPanel");
         Assert.Equal("302", TestGame.Text("GuidePanel/Step"));
         TestGame.Click("GuidePanel/Step");
         TestGame.RunUntil(() => TestGame.LastSent("connector.playerHandler.addGuide")["KEYID"].ToJsonString() == "[3]");

@@ -85,7 +85,7 @@ public class SoldierTests : GameTest
         Assert.Equal("[1,2,-1,-1,-1]", TestGame.LastSent("connector.soldierHandler.saveFormation")["TEAMA"].ToJsonString());
     }
 
-    [Fact] // JOBS.md #17: the upgrade screen fills its slots with one tap, previews the result and feeds them for their price
+    [Fact] // JOBS.md #17: a card dragged into the upgrade screen's slot previews the result and feeds it for its price
     public void FeedingASoldierTakesTheFedSoldiersAndTheirPrice()
     {
         OpenInfo("500101#1");
@@ -95,8 +95,8 @@ public class SoldierTests : GameTest
         Assert.Equal("骑兵", TestGame.Text("soldierCardsGrid/501101/roleName"));
         Assert.Null(TestGame.Find("soldierCardsGrid/500201"));
 
-        TestGame.Click("SoldierCompoundPanel/OneKeyButton");
-        Assert.Equal("Lv.1", TestGame.Text("Slot0/levelLabel"));
+        TestGame.Drag("soldierCardsGrid/501101", "SoldierCompoundPanel/Slot1");
+        Assert.Equal("Lv.1", TestGame.Text("Slot1/levelLabel"));
         Assert.Equal("Lv5", TestGame.Text("SoldierCompoundPanel/newLevel"));
         Assert.Equal("12%", TestGame.Text("SoldierCompoundPanel/newExp"));
         Assert.Equal("60", TestGame.Text("SoldierCompoundPanel/costLabel"));
@@ -112,7 +112,7 @@ public class SoldierTests : GameTest
         Assert.Null(TestGame.Find("soldierCardsGrid/501101"));
     }
 
-    [Fact] // JOBS.md #17: a sort button orders the cards by its key, each tap turning the order round
+    [Fact] // JOBS.md #17: a sort button orders the cards by its key, each tap turning the order round; one tap fills the slots
     public void TheSortButtonsOrderTheCards()
     {
         // 弓箭手's feed: soldiers 3 (level 1) and 4 (level 20), the two in no team.
@@ -124,6 +124,9 @@ public class SoldierTests : GameTest
         Assert.Equal(new[] { 3, 4 }, cards.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id));
         TestGame.Click("sortBtnsNode/LevelSort");
         Assert.Equal(new[] { 4, 3 }, cards.GetChildList().ConvertAll(t => t.GetComponent<SoldierCard>().GetSoldier().id));
+        TestGame.Click("SoldierCompoundPanel/OneKeyButton");
+        Assert.Equal("Lv.1", TestGame.Text("Slot0/levelLabel"));
+        Assert.Equal("Lv.20", TestGame.Text("Slot1/levelLabel"));
     }
 
     [Fact] // JOBS.md #18: a duplicate chosen on the evolve screen breaks the soldier through: an evolve step, five more levels of cap, its stats

@@ -201,6 +201,14 @@ static class TestGame
         Engine.RunFrame();
     }
 
+    /// <summary>A player's drag of one active object onto another, as host/ gives it; fails when either cannot be touched.</summary>
+    public static void Drag(string from, string to)
+    {
+        string said = Host.Screen.Drag(from, to);
+        Assert.True(said.StartsWith("dragged "), said);
+        Engine.RunFrame();
+    }
+
     /// <summary>Runs a chunk of Lua in the game's Lua state, as the game's scripts run; gives back what it returns.</summary>
     public static object[] Lua(string code)
     {

@@ -2,7 +2,8 @@
 -- (GameDataManager.StartGuide), which runs while the player plays on: the Guide layer takes taps
 -- beside the UI, and the game's guide hooks act while a guide runs. It shows the guide's step from
 -- the guide tables; a tap on the step (LuaHelper.AddButtonLisenter, one tap a hook) shows the next,
--- and after the last the guide finishes (FinishGuide) and the server is told (GuideSendReq).
+-- and after the last the guide finishes (FinishGuide) and the server is told (GuideSendReq). Until
+-- then it stays on screen over the scenes: it leaves the scene's camera and is kept across loads.
 GuidePanel = {}
 
 function GuidePanel.Start()
@@ -17,6 +18,8 @@ function GuidePanel.Start()
     GuidePanel.steps = LuaHelper.GetDBDataManager():GetGuideChildListByGuide(guides:get_Item(0))
     GuidePanel.step = 0
     PublicTools.ChangeLayersRecursively(GuidePanel.transform, "Guide")
+    GuidePanel.transform.parent = nil
+    GameObject.DontDestroyOnLoad(GuidePanel.gameObject)
     LuaHelper.SetCameraEventReceiverMask({ "UI", "Guide" })
     GuidePanel.Show()
 end

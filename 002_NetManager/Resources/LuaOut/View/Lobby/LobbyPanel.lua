@@ -79,5 +79,8 @@ function LobbyPanel.Start()
     end)
     tap("OptionPanel/LogoutButton", function() GameExitReq.SendRequestGameExit() end)
 
-    CtrlManager.CreateCtrl("Guide", "Guide")
+    -- A running guide stays over the scenes; the Lobby opens the next only when none runs.
+    if GuideHelpManager.GetInstance().currentId == 0 then
+        CtrlManager.CreateCtrl("Guide", "Guide")
+    end
 end
