@@ -170,8 +170,8 @@ namespace Host
             if (notes.Count > 0) sb.Append("  [").Append(string.Join("; ", notes)).Append(']');
             sb.AppendLine();
             // A grid's children in the grid's order.
-            UIGrid[] grid = t.gameObject.GetComponents<UIGrid>();
-            foreach (Transform child in grid.Length > 0 ? grid[0].GetChildList() : (System.Collections.IEnumerable)t)
+            UIGrid grid = t.gameObject.GetComponent<UIGrid>();
+            foreach (Transform child in grid != null ? grid.GetChildList() : (System.Collections.IEnumerable)t)
             {
                 if (child.gameObject.activeSelf) Print(child, depth + 1, sb);
             }
