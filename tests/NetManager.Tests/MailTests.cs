@@ -19,6 +19,7 @@ public class MailTests : GameTest
         TestGame.RunUntil(() => TestGame.Find("Mails/Mail_Item(Clone)#4") == null);
         Assert.Equal("1", TestGame.LastSent("connector.mailHandler.receiveMail")["MAILID"].ToString());
         Assert.Equal("2", TestGame.Text("Mails/Mail_Item(Clone)#1/Num"));
+        Assert.Equal(0f, TestGame.Find("Mails/Mail_Item(Clone)#1").transform.localPosition.x); // laid out without the old rows
         Assert.Equal(diamond + 50, TestGame.Player.Diamond);
 
         TestGame.Click("MailPanel/ReceiveAllButton");

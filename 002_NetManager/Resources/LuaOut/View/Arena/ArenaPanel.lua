@@ -22,7 +22,9 @@ function ArenaPanel.Start()
             UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode"))
             return
         end
-        Util.ClearChild(grid)
+        for i = grid.childCount - 1, 0, -1 do
+            GameObject.DestroyImmediate(grid:GetChild(i).gameObject)
+        end
         local opponents = PlayerDataManager.GetInstance().PVPMatch.Value.opponent
         for i = 0, opponents.Count - 1 do
             local opponent = opponents:get_Item(i)

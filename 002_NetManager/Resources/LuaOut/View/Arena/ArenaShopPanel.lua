@@ -17,7 +17,9 @@ end
 
 local function show(panel, lua)
     local grid = panel:FindChild("Grid")
-    Util.ClearChild(grid)
+    for i = grid.childCount - 1, 0, -1 do
+        GameObject.DestroyImmediate(grid:GetChild(i).gameObject)
+    end
     local goods = ManagerHelper.GetGameDataManager():GetArenaShopList()
     for i = 0, goods.Count - 1 do
         local item = goods:get_Item(i)

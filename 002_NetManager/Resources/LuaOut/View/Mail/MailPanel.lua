@@ -24,7 +24,9 @@ end
 
 function MailPanel.Show(t, lua)
     local grid = t:FindChild("Mails")
-    Util.ClearChild(grid)
+    for i = grid.childCount - 1, 0, -1 do
+        GameObject.DestroyImmediate(grid:GetChild(i).gameObject)
+    end
     local mails = LuaHelper.GetGameDataManager():GetMailDataList()
     for i = 0, mails.Count - 1 do
         local mail = mails:get_Item(i)
