@@ -17,8 +17,7 @@ public class ActivitySetController : MonoBehaviour
 
     void Awake()
     {
-        // Same name Fund listens on. Unregistering by name in either OnDestroy removes both
-        // listeners.
+        // Same name Fund listens on. Each OnDestroy removes only its own listener.
         EventDispatcher.GetInstance().RegisterNetEventListener("connector.shopHandler.buyFund", OnNetBuyFund);
     }
 
@@ -29,7 +28,7 @@ public class ActivitySetController : MonoBehaviour
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyFund");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyFund", OnNetBuyFund);
 
     }
 

@@ -73,14 +73,14 @@ public class ArenaController : MonoBehaviour
     }
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getArenaShopData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.entryFriendRoom");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getReward");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.arenaHandler.realizePlayerInfo");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getArenaRecord");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.revenge");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getArenaRewardData");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getArenaShopData", OnNetShopInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.entryFriendRoom", OnNetPVPOtherPlayer);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getReward", OnNetRecRewardInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.arenaHandler.realizePlayerInfo", OnNetPVPOtherPlayer);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData", OnNetFriendListInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getArenaRecord", OnNetRecordInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.revenge", OnNetRevengeInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getArenaRewardData", OnNetRewardInfo);
     }
 
     void Start()

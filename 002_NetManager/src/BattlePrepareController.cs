@@ -34,15 +34,15 @@ public class BattlePrepareController : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Unregisters by event name only, removing these listeners however they were added.
+    /// Unregisters this screen's handler from each event name.
     /// </summary>
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryEndless");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryBoss");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryPVP");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryFriend");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryCopies");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryEndless", OnNetFightSettleInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryBoss", OnNetFightSettleInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryPVP", OnNetFightSettleInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryFriend", OnNetFightSettleInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryCopies", OnNetFightSettleInfo);
     }
 
     /// <summary>

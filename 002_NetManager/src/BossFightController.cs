@@ -107,8 +107,8 @@ public class BossFightController : MonoBehaviour
     }
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getBossData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getBossData", OnBossInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData", OnNetFriendListInfo);
     }
 
     void OnBossInfo(EventCustom ev)

@@ -13,7 +13,7 @@ public class CardShopController : MonoBehaviour
 	}
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyLimitTimeShop");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyLimitTimeShop", OnNetCardShopResult);
     }
 
     void OnNetCardShopResult(EventCustom ev)

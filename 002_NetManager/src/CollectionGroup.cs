@@ -14,13 +14,14 @@ public class CollectionGroup : MonoBehaviour
     private CollectSoldierGroupData m_Data;
     /// <summary>The groups awake: the first listens for the reward reply for its page, the last stops.</summary>
     private static int s_Awake;
+    private static EventListener.CallBack s_OnReward;
 
     void Awake()
     {
         UIEventListener.Get(m_GetButton).onClick = OnClickGet;
         if (s_Awake++ == 0)
         {
-            EventDispatcher.GetInstance().RegisterNetEventListener("connector.soldierHandler.getGroupReward", OnNetGetGroupReward);
+            EventDispatcher.GetInstance().RegisterNetEventListener("connector.soldierHandler.getGroupReward", s_OnReward = OnNetGetGroupReward);
         }
     }
 
@@ -28,7 +29,7 @@ public class CollectionGroup : MonoBehaviour
     {
         if (--s_Awake == 0)
         {
-            EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getGroupReward");
+            EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getGroupReward", s_OnReward);
         }
     }
 

@@ -46,22 +46,22 @@ public class DataLoadController : MonoBehaviour
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.equipmentHandler.get");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.equipmentHandler.get", OnNetCommondData);
         // This route is never registered in Awake.
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getTaskData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.sendPlayerSoldier");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getCopiesData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.itemHandler.sendPlayerTreasure");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.sendGuide");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.itemHandler.sendPlayerItem");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.activityHandler.sendPlayerLoginReward");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.lotteryHandler.getLottery");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getCollectionData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getRechargeData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.upgradeHandler.getTechnologyData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.getDataVersion");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener(NetManager.CGNetConst.ROUTE_ACTIVITY_GETDATA);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getTaskData", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.sendPlayerSoldier", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getCopiesData", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.itemHandler.sendPlayerTreasure", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.sendGuide", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.itemHandler.sendPlayerItem", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.activityHandler.sendPlayerLoginReward", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.lotteryHandler.getLottery", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getCollectionData", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getRechargeData", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.upgradeHandler.getTechnologyData", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.getDataVersion", OnNetCommondData);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener(NetManager.CGNetConst.ROUTE_ACTIVITY_GETDATA, OnNetCommondData);
 
     }
 

@@ -54,7 +54,7 @@ public class EndLessController : MonoBehaviour
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData", OnNetFriendListInfo);
     }
 
     // Use this for initialization

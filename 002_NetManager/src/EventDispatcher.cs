@@ -94,15 +94,18 @@ public class EventDispatcher
     }
 
     /// <summary>
-    /// Removes the whole entry for this name: every fixed and scene listener on it, not just the
-    /// caller's. Fund and ActivitySetController both listen on "connector.shopHandler.buyFund", so
-    /// destroying either one drops the other's listener too.
+    /// Removes the caller's listener for this name, found by its callback; the other listeners on
+    /// the name stay.
     /// </summary>
-    public void UnRegisterNetEventListener(string eventName)
+    public void UnRegisterNetEventListener(string eventName, EventListener.CallBack callBack)
     {
         if (_ListenerDic.ContainsKey(eventName))
         {
-            _ListenerDic.Remove(eventName);
+            _ListenerDic[eventName].GetSceneGraphListeners().RemoveAll(listener => listener._onEvent == callBack);
+            if (_ListenerDic[eventName].Empty())
+            {
+                _ListenerDic.Remove(eventName);
+            }
         }
     }
 
@@ -245,8 +248,8 @@ public class EventDispatcher
     }
 
     /// <summary>
-    /// Fixed listeners run before scene listeners, each in registration order. The loops read Count
-    /// on every pass, so a listener added during dispatch also runs.
+    /// Fixed listeners run before scene listeners, each in registration order. The loops run on
+    /// copies, so a listener that removes itself during dispatch does not skip the next one.
     /// </summary>
     public void DispatchEvent(EventCustom ev)
     {
@@ -255,8 +258,8 @@ public class EventDispatcher
         if (_ListenerDic.ContainsKey(eventID))
         {
             EventListenerList listenerList =  this._ListenerDic[eventID];
-            List<EventListener > fixedListeners = listenerList.GetFixedListeners() ;
-            List<EventListener > nodeListeners = listenerList.GetSceneGraphListeners();
+            List<EventListener > fixedListeners = new List<EventListener>(listenerList.GetFixedListeners());
+            List<EventListener > nodeListeners = new List<EventListener>(listenerList.GetSceneGraphListeners());
 
             //fixedlistener 
             for (int i = 0; i < fixedListeners.Count; i++)

@@ -87,13 +87,13 @@ public class FriendController : MonoBehaviour
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.searchFriend");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.disposeApplication");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.helpFriend");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.entryFriendRoom");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.sendFriendInvitation");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.closeFriendApplication");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.sendApplyData");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.searchFriend", OnNetSearchFriend);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.disposeApplication", OnNetDealFriendApply);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.helpFriend", OnNetHelpFriendApply);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.entryFriendRoom", OnNetFriendRoomApply);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.sendFriendInvitation", OnNetApplyFriend);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.closeFriendApplication", OnNetCloseApplyFriend);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.sendApplyData", OnNetCommondData);
     }
 
     private void OnNetApplyFriend(EventCustom ev)

@@ -128,11 +128,11 @@ public class FriendLobbyController : MonoBehaviour, ISoldierInfoView
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.helpFriend");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.friendTreasure");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.friendCollection");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.friendBattle");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.helpFriend", OnNetHelpFriendApply);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.friendTreasure", OnNetFriendTreasure);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.friendCollection", OnNetFriendCollect);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.friendBattle", OnNetFriendBattle);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData", OnNetFriendListInfo);
     }
 
     void Start()

@@ -33,8 +33,8 @@ public class Fund : MonoBehaviour
     EventListener _listener = null;
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyFund");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getFundReward");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyFund", OnNetBuyFund);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getFundReward", OnNetGetLvReward);
         EventDispatcher.GetInstance().UnRegisterCustomEventListener(_listener);
     }
 

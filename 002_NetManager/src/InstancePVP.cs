@@ -34,10 +34,10 @@ public class InstancePVP : MonoBehaviour {
     }
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getEndlessData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getBossData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getArenaData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getArenaShopData");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getEndlessData", OnNetShowInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getBossData", OnNetShowInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getArenaData", OnNetShowInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getArenaShopData", OnNetShopInfo);
     }
     void Start()
     {

@@ -48,12 +48,12 @@ public class InstanceScene : MonoBehaviour {
     void OnDestroy()
     {
         //解绑监听
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryCopies");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getGoldCopiesData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.helpFriend");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData");    //好友列表协议
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.activityHandler.getChapterReward");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.entryFriendRoom");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.entryCopies", OnNetBattleFightInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getGoldCopiesData", OnNetGoldFightInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.helpFriend", OnNetHelpFriendApply);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData", OnNetFriendListInfo);    //好友列表协议
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.activityHandler.getChapterReward", OnNetChapterReward);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.entryFriendRoom", OnNetFriendRoomApply);
     }
 
     // 初始化关卡地图

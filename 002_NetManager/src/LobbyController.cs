@@ -98,7 +98,7 @@ public class LobbyController : MonoBehaviour, ISoldierInfoView{
 		EventDispatcher.GetInstance().RegisterNetEventListener("connector.shopHandler.entryFund", OnNetGetState);
 
 		// Both handles are kept so OnDestroy can remove exactly these listeners; the net listeners
-		// are removed by route name instead.
+		// are removed by route name and handler instead.
 		m_Listerner = EventDispatcher.GetInstance().RegisterFixedEventListener(EventDefine.PlayerInfo, OnFixQuestEvent);
         m_Listener = EventDispatcher.GetInstance().RegisterCustomEventListener(EventDefine.Activity, OnRechargeEvent);
 		
@@ -125,27 +125,26 @@ public class LobbyController : MonoBehaviour, ISoldierInfoView{
 	}
 
 	/// <summary>
-	/// Removal is by route name, so any other listener registered on the same route is presumably
-	/// cleared too.
+	/// Removal is by route name and handler, so other listeners on the same route stay.
 	/// </summary>
 	void OnDestroy()
 	{
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyVIP");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.resetNick");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.activityHandler.getCDKReward");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getVIPData");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.entryFund");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getCollectionData");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData");
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyVIP", OnNetBuyVIP);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.resetNick", OnNetNickChangeData);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.activityHandler.getCDKReward", OnNetCDKData);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getVIPData", OnNetBuyVIP);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.entryFund", OnNetStateFund);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getCollectionData", OnNetCollectionData);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData", OnNetFriendListInfo);
 		EventDispatcher.GetInstance().UnRegisterFixedEventListener(m_Listerner);
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.recharge");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.mailHandler.getMailData");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getActTaskData");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.rouletteHandler.getData");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.lotteryHandler.getLottery");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getLimitTimeShop");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.getDataVersion");
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.entryFund");
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.recharge", OnNetChargeInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.mailHandler.getMailData", OnNetMailData);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getActTaskData", OnNetActivityList);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.rouletteHandler.getData", OnNetRouletteData);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.lotteryHandler.getLottery", OnNetGetLotteryInfo);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getLimitTimeShop", OnNetShopInfo);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.getDataVersion", OnNetGetVersion);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.entryFund", OnNetGetState);
         EventDispatcher.GetInstance().RemoveEventListener(m_Listener);
 	}
 

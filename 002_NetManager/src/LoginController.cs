@@ -45,7 +45,7 @@ public class LoginController : MonoBehaviour
 	}
 
 	void OnDestroy() {
-		EventDispatcher.GetInstance().UnRegisterNetEventListener ("connector.entryHandler.entry");
+		EventDispatcher.GetInstance().UnRegisterNetEventListener ("connector.entryHandler.entry", OnNetQucikLogin);
 		EventDispatcher.GetInstance().UnRegisterFixedEventListener (m_Listener);
 	}
 

@@ -33,7 +33,7 @@ public class LotteryController : MonoBehaviour
 	}
 
 	void OnDestroy() {
-		EventDispatcher.GetInstance().UnRegisterNetEventListener ("connector.lotteryHandler.lottery");
+		EventDispatcher.GetInstance().UnRegisterNetEventListener ("connector.lotteryHandler.lottery", OnNetLotteryResult);
 	}
 
 	// Use this for initialization

@@ -39,7 +39,7 @@ public class LotteryResultController : MonoBehaviour
 	}
 	
 	void OnDestroy() {
-		EventDispatcher.GetInstance().UnRegisterNetEventListener ("connector.lotteryHandler.lottery");
+		EventDispatcher.GetInstance().UnRegisterNetEventListener ("connector.lotteryHandler.lottery", OnNetLotteryResult);
 	}
 
 	void Start ()

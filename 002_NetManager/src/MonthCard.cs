@@ -30,7 +30,7 @@ public class MonthCard : MonoBehaviour {
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyMonthCard");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyMonthCard", OnNetBuyMonthCard);
         EventDispatcher.GetInstance().UnRegisterCustomEventListener(_listener);
     }
 

@@ -64,7 +64,7 @@ public class SoldierCard : MonoBehaviour
 
 	void OnDestroy()
 	{
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.lockSoldier");
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.lockSoldier", OnNetSoldierLock);
 	}
 	
 	void Start ()

@@ -279,7 +279,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.addSoldierExp");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.addSoldierExp", OnNetSoliderCompound);
     }
 
     void Start()

@@ -44,8 +44,8 @@ public class SoldierEvolveController : MonoBehaviour
 	}
 	private void OnDestroy()
 	{
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.upSoldierStar");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.addSoldierExp");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.upSoldierStar", OnNetEvolveSoldier);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.addSoldierExp", OnNetSoliderCompound);
 	}
     private void AwakeInit(bool isNotLua)
     {

@@ -61,8 +61,8 @@ public class SoldierInfoView : MonoBehaviour
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.lockSoldier");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.sellSoldier");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.lockSoldier", OnNetSoldierLock);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.sellSoldier", OnNetSoldierSell);
     }
 
     /// <summary>

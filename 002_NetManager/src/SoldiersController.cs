@@ -53,7 +53,7 @@ public class SoldiersController : MonoBehaviour
 
     private void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getMaxLevelReward");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getMaxLevelReward", OnNetGetSoldierAward);
     }
 
 	// Use this for initialization

@@ -29,9 +29,9 @@ public class TaskActivityController : MonoBehaviour
 	
     void OnDestroy()
     {
-        // This removes the listener by name, matching the registration in Awake, so a destroyed
+        // This removes the listener by name and handler, matching the registration in Awake, so a destroyed
         // screen gets no more replies.
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getActTaskReward");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getActTaskReward", OnNetComPleteTask);
     }
 
     //---------------------------------------------------------

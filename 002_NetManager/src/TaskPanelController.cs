@@ -18,13 +18,13 @@ public class TaskPanelController : MonoBehaviour
     {
         Instance = this;
 		// Must stay paired with the unregister in OnDestroy; the listener is keyed by route name
-		// only.
+		// and handler.
 		EventDispatcher.GetInstance().RegisterNetEventListener("connector.taskHandler.getTaskReward", OnNetComPleteTask);
     }
 
 	void OnDestroy()
 	{
-		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getTaskReward");
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getTaskReward", OnNetComPleteTask);
 	}
 
     void Start()

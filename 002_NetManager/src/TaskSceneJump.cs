@@ -27,10 +27,10 @@ public class TaskSceneJump : MonoBehaviour
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getEndlessData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getBossData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getArenaData");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.entryFriendRoom");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getEndlessData", OnNetShowInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getBossData", OnNetShowInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.getArenaData", OnNetShowInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.entryFriendRoom", OnNetFriendRoomApply);
     }
 
     void OnNetShowInfo(EventCustom ev)

@@ -114,6 +114,6 @@ public class VIP : MonoBehaviour {
 
     void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyVIP");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.buyVIP", OnNetBuyVIP);
     }
 }

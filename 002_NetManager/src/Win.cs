@@ -31,11 +31,11 @@ public class Win : MonoBehaviour
 
     private void OnDestroy()
     {
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.endlessHandler.checkoutEndless");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.bossHandler.checkoutBoss");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.arenaHandler.checkoutArena");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.fightOver");
-        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.settlement");
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.endlessHandler.checkoutEndless", OnNetEndLessSettleInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.bossHandler.checkoutBoss", OnNetEndLessSettleInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.arenaHandler.checkoutArena", OnNetPVPSettleInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.fightOver", OnNetPVPSettleInfo);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.battleHandler.settlement", OnNetBattleSettleData);
     }
 
     void Start()

@@ -143,4 +143,19 @@ public class NetworkTests : GameTest
         Assert.Equal(2, fixedCalls);
         Assert.Equal(1.0, TestGame.Lua("return News.got")[0]);
     }
+
+    [Fact] // JOBS.md #107: unregistering takes only that listener, also from within a dispatch
+    public void UnregisteringTakesOnlyThatListener()
+    {
+        TestGame.Boot();
+        int heard = 0;
+        EventListener once = null;
+        once = EventDispatcher.GetInstance().RegisterCustomEventListener("refresh_news", ev => EventDispatcher.GetInstance().UnRegisterCustomEventListener(once));
+        EventListener.CallBack gone = ev => heard += 1;
+        EventDispatcher.GetInstance().RegisterNetEventListener("refresh_news", gone);
+        EventDispatcher.GetInstance().RegisterNetEventListener("refresh_news", ev => heard += 10);
+        EventDispatcher.GetInstance().UnRegisterNetEventListener("refresh_news", gone);
+        EventHelper.SendRefreshNews();
+        Assert.Equal(10, heard);
+    }
 }
