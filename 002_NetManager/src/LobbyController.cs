@@ -145,6 +145,9 @@ public class LobbyController : MonoBehaviour, ISoldierInfoView{
 		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.getLimitTimeShop", OnNetShopInfo);
 		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.playerHandler.getDataVersion", OnNetGetVersion);
 		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.entryFund", OnNetGetState);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getTaskData", OnNetTaskList);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener("GetExp", OnRefreshInfo);
+		EventDispatcher.GetInstance().UnRegisterNetEventListener(EventDefine.Refresh_News, OnRefreshNews);
         EventDispatcher.GetInstance().RemoveEventListener(m_Listener);
 	}
 
