@@ -24,14 +24,15 @@ public class SceneAssetConfig :MonoBehaviour
     public static readonly string LocalSceneConfig = "SceneAsset.xml";
     Dictionary<string, SceneAssetData> m_SceneAssetDic = new Dictionary<string, SceneAssetData>();
     /// <summary>
-    /// Creates the component with new rather than AddComponent, so it has no GameObject and Unity
-    /// callbacks never run on it.
+    /// Made on first use on an object of its own, kept across scenes, so the loaded data stays.
     /// </summary>
     public static SceneAssetConfig GetInstance()
     {
         if (m_Instance == null)
         {
-            m_Instance = new SceneAssetConfig();
+            GameObject go = new GameObject("SceneAssetConfig");
+            DontDestroyOnLoad(go);
+            m_Instance = go.AddComponent<SceneAssetConfig>();
         }
         return m_Instance;
     }
