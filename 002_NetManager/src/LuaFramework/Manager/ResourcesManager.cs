@@ -109,7 +109,7 @@ namespace LuaFramework.Manager
         {
             foreach (var item in m_PanelBundleDict)
             {
-                AssetBundle bundle = m_PanelBundleDict[name];
+                AssetBundle bundle = item.Value;
                 if (bundle != null) bundle.Unload(true);
             }
             m_PanelBundleDict.Clear();
