@@ -4,7 +4,7 @@ using LuaInterface;
 /// <summary>
 /// Forwards NGUI press, drag and drop messages on this GameObject to Lua callbacks. NGUI finds
 /// these handlers by name, so they are still called even though they are protected. Each Add*
-/// method keeps one callback per event and replaces any earlier one.
+/// method keeps one callback per event and releases any earlier one it replaces.
 /// </summary>
 public class LuaDragBehaviour : MonoBehaviour
 {
@@ -65,30 +65,37 @@ public class LuaDragBehaviour : MonoBehaviour
 
     public void AddPress(LuaFunction luaFunc)
     {
+        if (luaOnPressFunc != null) luaOnPressFunc.Dispose();
         luaOnPressFunc = luaFunc;
     }
     public void AddDrag(LuaFunction luaFunc)
     {
+        if (luaOnDragFunc != null) luaOnDragFunc.Dispose();
         luaOnDragFunc = luaFunc;
     }
     public void AddDragOver(LuaFunction luaFunc)
     {
+        if (luaDragOverFunc != null) luaDragOverFunc.Dispose();
         luaDragOverFunc = luaFunc;
     }
     public void AddDragOut(LuaFunction luaFunc)
     {
+        if (luaOnDragOutFunc != null) luaOnDragOutFunc.Dispose();
         luaOnDragOutFunc = luaFunc;
     }
     public void AddDragStart(LuaFunction luaFunc)
     {
+        if (luaOnDragStartFunc != null) luaOnDragStartFunc.Dispose();
         luaOnDragStartFunc = luaFunc;
     }
     public void AddDragEnd(LuaFunction luaFunc)
     {
+        if (luaOnDragEndFunc != null) luaOnDragEndFunc.Dispose();
         luaOnDragEndFunc = luaFunc;
     }
     public void AddDrop(LuaFunction luaFunc)
     {
+        if (luaOnDropFunc != null) luaOnDropFunc.Dispose();
         luaOnDropFunc = luaFunc;
     }
 

@@ -306,10 +306,11 @@ namespace LuaFramework
 
         public void AddMessage(string message, LuaFunction luaFunc)
         {
-            // There is one handler per message name. Adding the same name again replaces the
-            // stored function.
+            // There is one handler per message name. Adding the same name again releases and
+            // replaces the stored function.
             if (_OnMessageDic.ContainsKey(message))
             {
+                _OnMessageDic[message].Dispose();
                 _OnMessageDic[message] = luaFunc;
                 return;
             }
@@ -335,6 +336,7 @@ namespace LuaFramework
         {
             if (_OnSocketDic.ContainsKey(message))
             {
+                _OnSocketDic[message].Dispose();
                 _OnSocketDic[message] = luaFunc;
                 return;
             }

@@ -273,6 +273,7 @@ namespace LuaFramework.Manager
             if (configText == null)
             {
                 Debug.Log("LoadData:" + path + "Error!");
+                return new List<T>();
             }
             List<T> data = LitJson.JsonMapper.ToObject<List<T>>(configText.text);
             return data;
