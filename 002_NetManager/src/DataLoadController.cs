@@ -97,9 +97,10 @@ public class DataLoadController : MonoBehaviour
         }
 
         loadDataQueue.Dequeue(); //删除第一个数据 
-        // The denominator counts queue steps plus prefabs, e.g. 14 steps and 11 prefabs give 25.
-        // Once the first step is dequeued, (25-13)*100/25 = 48%. Integer division rounds down.
-        int Progress = (m_MaxRequestCount - loadDataQueue.Count) * 100 / m_MaxRequestCount; //数据下载得进度
+        // The denominator counts queue steps plus prefabs, e.g. 14 steps and 11 prefabs give 25;
+        // the prefabs load after the queue, so none counts as done here. Once the first step is
+        // dequeued, (25-13-11)*100/25 = 4%. Integer division rounds down.
+        int Progress = (m_MaxRequestCount - loadDataQueue.Count - loadResourcesList.Count) * 100 / m_MaxRequestCount; //数据下载得进度
         progressLabel.text = Progress.ToString() + "%";
         if (loadDataQueue.Count <= 0)
         {

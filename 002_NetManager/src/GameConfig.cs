@@ -160,6 +160,8 @@ public class GameConfig
         {
             LuaFramework.Util.SetInt("LastServerID1", serverData.ID);
             LuaFramework.Util.SetInt("LastServerID2", m_LastServerID1);
+            m_LastServerID2 = m_LastServerID1;
+            m_LastServerID1 = serverData.ID;
         }
         // An empty account name is not saved, so the stored name stays as it was.
         if (accountName != string.Empty)

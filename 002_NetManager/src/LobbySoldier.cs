@@ -10,6 +10,7 @@ public class LobbySoldier : MonoBehaviour {
 	public UISprite spBackground;
 	
 	private PlayerSoldier soldierData;
+	private GameObject soldierObj;
 	
 	// Use this for initialization
 	void Start () 
@@ -43,10 +44,11 @@ public class LobbySoldier : MonoBehaviour {
 		
 		SoldierModel modelData = pSoldier.GetModelData();
 		
-		// A new model is instantiated on every call and earlier ones are not removed, so repeated
-		// calls stack models under animParent.
+		// A new model is instantiated on every call and replaces the one an earlier call showed.
 		GameObject authoLayer = ManagerHelper.GetResManager().LoadGameObject(modelData.Skl);
 		GameObject obj = (GameObject)GameObject.Instantiate(authoLayer);
+		if (soldierObj != null) Destroy(soldierObj);
+		soldierObj = obj;
 		if (animParent != null)
 		{
 			// Layer 5 is Unity's built-in UI layer, so the model is drawn by the UI camera.

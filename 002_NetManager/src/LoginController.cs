@@ -37,16 +37,16 @@ public class LoginController : MonoBehaviour
 		m_Listener = EventDispatcher.GetInstance().RegisterFixedEventListener (NetManager.CGNetConst.NETWORK_STATE_CHANGE, OnEventNetworkState);
 		ServerDataManager.GetInstance().Init();
 
-		// Preselects the last server used; this can be null if the ID is not in the list, and
-		// UpdateInfo tolerates null.
+		// Preselects the last server used, or the list's first when that ID is no longer listed.
 		int serverID = GameConfig.GetInstance().LastServerID1;
-		m_SelectServerData = ServerDataManager.GetInstance().GetServerDataByID(serverID);
+		m_SelectServerData = ServerDataManager.GetInstance().GetServerDataByID(serverID) ?? ServerDataManager.GetInstance().ServerDataList[0];
 
 	}
 
 	void OnDestroy() {
 		EventDispatcher.GetInstance().UnRegisterNetEventListener ("connector.entryHandler.entry");
 		EventDispatcher.GetInstance().UnRegisterFixedEventListener (m_Listener);
+		EventDispatcher.GetInstance().UnRegisterCustomEventListener (_listener);
 	}
 
 	void Start ()
@@ -87,8 +87,8 @@ public class LoginController : MonoBehaviour
 		// success connect.
 		EventDispatcher.GetInstance().UnRegisterCustomEventListener (_listener);
 
-		//连接服务器
-		m_SelectServerData = ServerDataManager.GetInstance().GetServerDataByID(SDKHelp.serverId);
+		//连接服务器 (a server the list does not hold leaves the one chosen on this screen)
+		m_SelectServerData = ServerDataManager.GetInstance().GetServerDataByID(SDKHelp.serverId) ?? m_SelectServerData;
 		Connect();
 
 	}
@@ -108,6 +108,8 @@ public class LoginController : MonoBehaviour
 
 	// sdk 登陆
 	public void OnSDKLogin( GameObject btn) {
+		// A failed or cancelled SDK login left its listener registered; it is replaced, not doubled.
+		EventDispatcher.GetInstance().UnRegisterCustomEventListener (_listener);
 		_listener = EventDispatcher.GetInstance().RegisterCustomEventListener (EventDefine.SDK_LOGIN, OnSDKLoginSuccessHandler);
 		SDKHelp.PopupLogin();
 	}

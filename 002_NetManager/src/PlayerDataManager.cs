@@ -834,8 +834,9 @@ public class PlayerDataManager
 		}
 		ManagerHelper.GetGameDataManager().GetPlayerInfo().CurExp += value;
 		// Can level up several times from one gain. Each step takes away the cost of the level
-		// just finished, then reads the next level's cost and pays that row's Diamond and Power.
-		while(ManagerHelper.GetGameDataManager().GetPlayerInfo().CurExp >= expLined)
+		// just finished, then reads the next level's cost and pays that row's Diamond and Power;
+		// a next level whose MaxExp is zero or less (a cap) ends the loop there.
+		while(expLined > 0 && ManagerHelper.GetGameDataManager().GetPlayerInfo().CurExp >= expLined)
 		{
 			// Level runs 1 to 99 within a Type; past 99 it returns to 1 and Type moves up. The
 			// upgrade feature flag is set only on the in-type step.
@@ -852,8 +853,6 @@ public class PlayerDataManager
 			ManagerHelper.GetGameDataManager().GetPlayerInfo().CurExp -= expLined;
 			playerUpgradedate = SQLiteDataManager.GetInstance().GetPlayerUpgradeData(ManagerHelper.GetGameDataManager().GetPlayerInfo().Type,ManagerHelper.GetGameDataManager().GetPlayerInfo().Level);
 			
-			// A row with MaxExp 0 here would make the loop condition true forever, since
-			// subtracting 0 leaves CurExp unchanged.
 			expLined = playerUpgradedate.MaxExp;
 			GetInstance().AddPlayerDiamond(playerUpgradedate.Diamond);
 			GetInstance().AddPlayerPow(playerUpgradedate.Power);

@@ -227,9 +227,9 @@ public class WinSettleController : MonoBehaviour
         {
             CancelInvoke("UpdateExpShow");
         }
-        // Shows the level reached so far, wrapped into 0..98. Example: new level 5 with 2 wraps
-        // left shows (5 + 99 - 2) % 99 = 3.
-        m_LevelLabel.text = ((m_NewLvInfo.level + 99 - m_LevelUp) % 99).ToString();
+        // Shows the level reached so far, wrapped into 1..99. Example: new level 5 with 2 wraps
+        // left shows (5 + 98 - 2) % 99 + 1 = 3.
+        m_LevelLabel.text = ((m_NewLvInfo.level + 98 - m_LevelUp) % 99 + 1).ToString();
         m_ExpLabel.text = ((int)(m_ExpBar.value * 100)).ToString() + "%";
     }
 

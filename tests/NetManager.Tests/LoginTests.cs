@@ -46,6 +46,39 @@ public class LoginTests : GameTest
         Assert.Null(ServerDataManager.GetInstance().GetServerDataByID(999));
     }
 
+    [Fact] // JOBS.md #3: cancelled SDK sign-ins connect nothing; the next connects once, to a listed server even where neither the SDK's server nor the last one is listed
+    public void SdkSignInAfterACancelConnectsOnceToAListedServer()
+    {
+        TestGame.Boot();
+        int last = Util.GetInt("LastServerID1");
+        Util.SetInt("LastServerID1", 999);
+        try
+        {
+            foreach (GameObject root in Engine.Roots()) Object.DestroyImmediate(root);
+            Engine.Reset();
+            TestGame.Boot();
+            int before = TestGame.Server.Requests.Count;
+            int connects = 0;
+            EventDispatcher.GetInstance().RegisterFixedEventListener(NetManager.CGNetConst.NETWORK_STATE_CHANGE, ev => connects += ev.GetInt("StateCode") == (int)NetManager.CGNETWORK_EVENT.BEGIN_CONNECT_GATE_SERVER ? 1 : 0);
+            System.Action<int> answer = UCGameSdk.onLoginResult;
+            UCGameSdk.onLoginResult = code => answer(1);
+            TestGame.Click("LoginPanel/btnSDKLogin");
+            TestGame.Click("LoginPanel/btnSDKLogin");
+            UCGameSdk.onLoginResult = answer;
+            Assert.Empty(TestGame.RoutesSince(before));
+
+            UCConfig.serverid = 999;
+            TestGame.Click("LoginPanel/btnSDKLogin");
+            TestGame.WaitFor("LoadingPanel");
+            Assert.Equal(1, connects);
+        }
+        finally
+        {
+            UCConfig.serverid = 1;
+            Util.SetInt("LastServerID1", last);
+        }
+    }
+
     [Fact] // JOBS.md #4: in this SDK build the manual login box stays hidden; its login refuses a shielded name, else saves the name and the chosen server and connects there
     public void ManualLoginSendsTheTypedNameToTheChosenServer()
     {

@@ -59,6 +59,16 @@ public class ShopTests : GameTest
         Assert.Equal("280", TestGame.Text("RoulettePanel/Diamond"));
         Assert.Equal(new[] { 3 }, ManagerHelper.GetGameDataManager().GetRouletteData().GetItems);
 
+        // A turn refused with no data shows why and keeps the diamonds.
+        using (TestGame.Answer("connector.rouletteHandler.turnOne", "null", 3))
+        {
+            TestGame.Click("RoulettePanel/TurnButton");
+            TestGame.WaitFor("MessageBoxPanel");
+        }
+        Assert.Equal("钻石不足", TestGame.MessageBox());
+        Assert.Equal("280", TestGame.Text("RoulettePanel/Diamond"));
+        TestGame.Click("MessageBoxPanel");
+
         TestGame.Click("RoulettePanel/ReturnButton");
         TestGame.WaitFor("LobbyPanel");
     }

@@ -56,7 +56,7 @@ public class StartTests : GameTest
         Assert.Equal("Lobby", ManagerHelper.GetSceneManager().CurScene);
         Assert.Equal("Story", ManagerHelper.GetSceneManager().LastScene);
         List<string> expected = new List<string>();
-        for (int percent = 48; percent <= 100; percent += 4) expected.Add(percent + "%");
+        for (int percent = 4; percent <= 56; percent += 4) expected.Add(percent + "%");
         Assert.Equal(expected, percents);
 
         Engine.RunFrame();

@@ -71,9 +71,9 @@ namespace NetManager
                 }
             }
             // The event is raised for every errcode, so listeners must check the code before using
-            // ItemId.
+            // ItemId; a refusal may come with no data.
             EventCustom eventCustom = new EventCustom("connector.rouletteHandler.turnOne");
-            eventCustom.SetInt("ItemId", common.data.ItemId);
+            eventCustom.SetInt("ItemId", common.data != null ? common.data.ItemId : 0);
             EventHelper.OnRespone(eventCustom, common.errcode);
         }
     }
