@@ -111,10 +111,10 @@ public class ArenaController : MonoBehaviour
         int MinShow = dtOri.Minute;
         int NumberDayShow = 0;
 
-        // Days left until the next Sunday. Sunday itself gives 7 and Monday gives 6.
-        NumberDayShow = 7 - (int)dayOfShow;
-        // 05:00 is the day boundary. A settle time of Wednesday 10:20 gives 4 days, 18 hours and
-        // 40 minutes.
+        // Days left until the next Sunday. Sunday itself gives 0 and Monday gives 6.
+        NumberDayShow = (7 - (int)dayOfShow) % 7;
+        // 05:00 is the day boundary of the reset at Monday 05:00. A settle time of Wednesday 10:20
+        // gives 4 days, 18 hours and 40 minutes; Monday 03:00 gives 0 days.
         if (HourShow >= 5)
         {
             DayCount = NumberDayShow;
@@ -122,7 +122,7 @@ public class ArenaController : MonoBehaviour
         }
         else
         {
-            DayCount = NumberDayShow + 1;
+            DayCount = (NumberDayShow + 1) % 7;
             HourCount = (5 - HourShow) - 1;
         }
 
@@ -229,8 +229,8 @@ public class ArenaController : MonoBehaviour
             return;
         }
         PVPRankInfoDB info = ManagerHelper.GetDBDataManager().GetRankInfoByGrade(ownRankBase.Grade);
-        // This panel splits Icon differently from InitPlayerInfo. Icon 1203 gives three "I" marks
-        // and Arena_Dan12.
+        // The sprite comes from Icon's hundreds digit, as in InitPlayerInfo. Icon 1203 gives three
+        // "I" marks and Arena_Dan2.
         int num = info.Icon % 100;
         string gradestring = string.Empty;
         for (int i = 0; i < num; i++)
@@ -242,7 +242,7 @@ public class ArenaController : MonoBehaviour
         m_Openobj.transform.FindChild("RankNode").gameObject.SetActive(true);
         m_Openobj.transform.FindChild("LabelValue").GetComponent<UILabel>().text = info.Name;
         m_Openobj.transform.FindChild("RankNode").FindChild("Label").GetComponent<UILabel>().text = gradestring.ToString();     
-        m_Openobj.transform.FindChild("RankIcon").GetComponent<UISprite>().spriteName = "Arena_Dan" + info.Icon / 100;
+        m_Openobj.transform.FindChild("RankIcon").GetComponent<UISprite>().spriteName = "Arena_Dan" + (info.Icon % 1000 / 100);
         m_Openobj.transform.FindChild("RankIcon").GetComponent<UISprite>().MakePixelPerfect();
      
 

@@ -66,7 +66,7 @@ public class EndLessController : MonoBehaviour
 
 
     /// <summary>
-    /// Time left until the reset at Sunday 05:00, counted in the hours of the server-epoch
+    /// Time left until the reset at Monday 05:00, counted in the hours of the server-epoch
     /// DateTime. Example: Wednesday 10:20 gives 4 days, 18 hours and 40 minutes.
     /// </summary>
     void InitTime()
@@ -112,8 +112,8 @@ public class EndLessController : MonoBehaviour
             lastDay = 0;
         }
         // From 05:00 onward the day counts from 05:00 tomorrow, so 29 = 24 + 5. Before 05:00 one
-        // more day is added and hours count to 05:00 today. The -1 applies because the partly used
-        // hour is shown as minutes.
+        // more day is added (none on Monday, the reset day) and hours count to 05:00 today. The -1
+        // applies because the partly used hour is shown as minutes.
         if (currentHour >= 5)
         {
             oneDay = lastDay;
@@ -121,7 +121,7 @@ public class EndLessController : MonoBehaviour
         }
         else
         {
-            oneDay = lastDay + 1;
+            oneDay = (lastDay + 1) % 7;
             hour = 5 - currentHour - 1;
         }
 

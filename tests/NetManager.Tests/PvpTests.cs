@@ -90,7 +90,7 @@ public class PvpTests : GameTest
         Assert.Equal("6", arena.mRankLabel.text);
         Assert.Equal("Arena_Dan4", arena.mGradeSprite.spriteName);
         Assert.Equal("I", arena.mGradeLabel.text);
-        // Settle time 0 is Thursday 00:00: four days, four hours and 59 minutes to Sunday 05:00.
+        // Settle time 0 is Thursday 00:00: four days, four hours and 59 minutes to Monday 05:00.
         Assert.Equal("4天4时59分", arena.mCountDown.text);
         Assert.Equal("0天1时0分", arena.mShopTimeLabel.text);
         Assert.Null(TestGame.Find("ArenaPanel/boxEmpty"));
@@ -125,6 +125,24 @@ public class PvpTests : GameTest
         TestGame.Click("ArenaPanel/ReturnButton");
         TestGame.WaitFor("InstancePVPPanel");
         Assert.Equal(NoneFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
+    }
+
+    [Fact] // JOBS.md #45: from a Sunday and from a Monday before 05:00 the settle countdown runs to that Monday's 05:00
+    public void ArenaCountdownFromSundayAndEarlyMondayRunsToMondayFive()
+    {
+        TestGame.Login();
+        TestGame.Click("LobbyPanel/mBtnPVPBattle");
+        // 1970-01-04 is a Sunday: 10:20 that day, then 03:00 on the Monday after.
+        foreach (var (time, shown) in new[] { (296400, "0天18时40分"), (356400, "0天1时59分") })
+        {
+            TestGame.WaitFor("InstancePVPPanel");
+            using (TestGame.Answer("connector.battleHandler.getArenaData", "{\"curTime\": " + time + ", \"group\": [], \"myArena\": {\"Rank\": 5, \"Score\": 1100, \"Grade\": 4, \"State\": -1, \"Reward\": []}, \"rankList\": [], \"countdown\": 3600}"))
+            {
+                TestGame.Click("mGrid/mBtnPVP");
+                Assert.Equal(shown, TestGame.WaitFor("ArenaPanel").GetComponent<ArenaController>().mCountDown.text);
+            }
+            TestGame.Click("ArenaPanel/ReturnButton");
+        }
     }
 
     const string RECORD = "connector.battleHandler.getArenaRecord";
@@ -291,6 +309,16 @@ public class PvpTests : GameTest
         TestGame.Click("EndLessPanel/FightButton");
         TestGame.WaitFor("BattlePreparePanel");
         Assert.Equal(EndLessFight.Name, FightDataManager.Instance().CurrentBattle.InstanceName);
+    }
+
+    [Fact] // JOBS.md #52: on a Monday before 05:00 the weekly countdown runs to 05:00 that morning
+    public void EndlessCountdownOnEarlyMondayRunsToThatMorning()
+    {
+        TestGame.Login();
+        // 1970-01-05 03:10, a Monday, on the server's clock.
+        PlayerDataManager.GetInstance().SetServerLongTime(357000);
+        EndLessController endless = OpenMode("mBtnEndless", "EndLessPanel", false).GetComponent<EndLessController>();
+        Assert.Equal("0天01时50分", endless.countDown.text);
     }
 
     [Fact] // JOBS.md #52: with no tries left Fight only warns; Return leaves the mode for the PVP hub
