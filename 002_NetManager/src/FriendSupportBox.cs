@@ -124,6 +124,7 @@ public class FriendSupportBox : MonoBehaviour
         if (surplusTime == 0 && curTime != 0)
         {
             yiy = curTime;
+            surplusTime = (int)PlayerDataManager.GetInstance().GetServerLongTime() + curTime;
             Isshow = true;
         }
         else

@@ -48,13 +48,8 @@ public class MercenarySupportBox : MonoBehaviour
 
     public void OnClick()
     {
-        // The callback fires before the gold check, so a failed check only shows a warning and the
-        // selection stays.
+        // A failed gold check shows a warning and takes the selection back before the callback.
         SetSelectState(!selectState);
-        if (selectState && supportSelectCallback != null)
-        {
-            supportSelectCallback(this);
-        }
 
         int cot = supportPlayerData.cost;
         if (selectState)
@@ -62,9 +57,14 @@ public class MercenarySupportBox : MonoBehaviour
             int curMoney = ManagerHelper.GetGameDataManager().GetPlayerInfo().Gold;
             if (curMoney - cot < 0)
             {
-                UIMessageBox.ShowInfoBox("warn_money_gold");
+                SetSelectState(false);
+                UIMessageBox.ShowInfoBox("@warn_money_gold");
                 return;
             }
+        }
+        if (selectState && supportSelectCallback != null)
+        {
+            supportSelectCallback(this);
         }
     }
 
