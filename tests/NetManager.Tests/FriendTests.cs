@@ -64,7 +64,8 @@ public class FriendTests : GameTest
     public void AcceptingAnApplicationAddsThatApplicant()
     {
         FriendController screen = OpenFriends();
-        TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"), "[{\"friendId\": 10004, \"read\": 1, \"level\": 2, \"nick\": \"赵云\", \"headId\": 4}, {\"friendId\": 10006, \"read\": 0, \"level\": 3, \"nick\": \"黄忠\", \"headId\": 6}]");
+        string applications = "[{\"friendId\": 10004, \"read\": 1, \"level\": 2, \"nick\": \"赵云\", \"headId\": 4}, {\"friendId\": 10006, \"read\": 0, \"level\": 3, \"nick\": \"黄忠\", \"headId\": 6}]";
+        TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"), applications);
         Engine.RunFrame();
         Assert.True(screen.ClickFriendPanel.activeSelf);
         Assert.False(screen.friendHeartShow.activeSelf);
@@ -88,6 +89,9 @@ public class FriendTests : GameTest
         TestGame.Await("connector.friendHandler.closeFriendApplication", () => TestGame.Click("ClickFriendPanel/CloseButton"));
         Assert.False(screen.ClickFriendPanel.activeSelf);
         Assert.Null(TestGame.Find("ApplyInfo(Clone)"));
+        TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"), applications);
+        Engine.RunFrame();
+        Assert.NotEqual(TestGame.Find("ApplyInfo(Clone)#1").transform.localPosition, TestGame.Find("ApplyInfo(Clone)#2").transform.localPosition);
 
         TestGame.Await("connector.friendHandler.sendApplyData", () => TestGame.Click("FriendPanel/ApplyButton"), "[]");
         Assert.True(screen.boxApplyEmpty.activeSelf);
