@@ -52,25 +52,34 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
     }
 
     /// <summary>
-    /// Switching the target soldier clears every resource slot and rebuilds the card list, so cards
-    /// tagged as used for the old target are discarded.
+    /// Switching the target soldier clears every resource slot and the old target's preview and
+    /// rebuilds the card list, so cards tagged as used for the old target are discarded.
     /// </summary>
     public void UpgradeSoldier(PlayerSoldier pSoldier)
     {
         PlayerDataManager.GetInstance().SetPromoteSoldier(pSoldier);
 
         sourceSoldierData = pSoldier;
+        compoundResult = null;
         InitCompoundInfo();
         RefreshSoldierCards();
     }
 
     /// <summary>
-    /// Only the card is removed; a sold soldier still sitting in a resource slot stays there.
+    /// The card is removed, and a resource slot holding the sold soldier is emptied.
     /// </summary>
     public void SellSoldier(PlayerSoldier pSoldier)
     {
         List<int> ids = new List<int>();
         ids.Add(pSoldier.id);
+        for (int i = 0; i < resouceSoldiers.Count; i++)
+        {
+            if (resouceSoldiers[i].GetSoldier() != null && resouceSoldiers[i].GetSoldier().id == pSoldier.id)
+            {
+                resouceSoldiers[i].UpdateSoldier(null);
+                UpdateResultInfo();
+            }
+        }
         DeleteSoldCards(ids);
     }
 
@@ -438,7 +447,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
     {
         List<PlayerSoldier> resSoldiers = GetResourceSoldiersData();
         
-        // Computed even with no resources so the button state follows compoundResult.
+        // With no resources there is no result, so the button disables.
         compoundResult = SoldierCaculate.CompoundSoldier(sourceSoldierData, resSoldiers);
 
         if (resSoldiers.Count > 0)
@@ -452,6 +461,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
         }
         else
         {
+            compoundResult = null;
             InitResultInfo();
         }
     }
@@ -629,6 +639,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
             {
                 if (soldiersID.Contains(soldier.id))
                 {
+                    soldierCardlist.Remove(s);
                     deleteCardsObject.Add(s.gameObject);
                 }
             }

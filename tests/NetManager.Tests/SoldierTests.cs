@@ -112,6 +112,42 @@ public class SoldierTests : GameTest
         Assert.Null(TestGame.Find("soldierCardsGrid/501101"));
     }
 
+    [Fact] // JOBS.md #16, #17: a fed soldier sold from its card leaves its slot and the cards: another takes the slot, one tap no longer picks it
+    public void ASoldOnFeedSoldierLeavesItsSlotAndTheCards()
+    {
+        OpenInfo("500201");
+        TestGame.Click("TeamSoldierInfoPanel/upGradeButton");
+        TestGame.WaitFor("SoldierCompoundPanel");
+        TestGame.Drag("soldierCardsGrid/501101", "SoldierCompoundPanel/Slot0");
+        TestGame.Click("soldierCardsGrid/501101");
+        TestGame.Click("TeamSoldierInfoPanel/sellButton");
+        TestGame.Click("SellTipView(Clone)/ConfirmButton");
+        TestGame.RunUntil(() => TestGame.Find("soldierCardsGrid/501101") == null);
+        TestGame.Click("UIMessageBox(Clone)/MessageBox/ConfirmButton");
+
+        Assert.NotNull(TestGame.Find("Slot0/m_EmptyTag"));
+        Assert.False(UICamera.CanClick(TestGame.Find("SoldierCompoundPanel/upgradeButton")));
+        TestGame.Drag("soldierCardsGrid/500101", "SoldierCompoundPanel/Slot0");
+        TestGame.Click("SoldierCompoundPanel/OneKeyButton");
+        Assert.Equal("Lv.20", TestGame.Text("Slot0/levelLabel"));
+        Assert.NotNull(TestGame.Find("Slot1/m_EmptyTag"));
+    }
+
+    [Fact] // JOBS.md #17: a card's upgrade makes its soldier the one fed, with no material and nothing to feed
+    public void AnotherSoldierToFeedStartsWithNoPreview()
+    {
+        OpenInfo("500201");
+        TestGame.Click("TeamSoldierInfoPanel/upGradeButton");
+        TestGame.WaitFor("SoldierCompoundPanel");
+        TestGame.Drag("soldierCardsGrid/501101", "SoldierCompoundPanel/Slot0");
+        TestGame.Click("soldierCardsGrid/500101");
+        TestGame.Click("TeamSoldierInfoPanel/upGradeButton");
+
+        Assert.Equal("Lv20", TestGame.Text("SoldierCompoundPanel/originalLevel"));
+        Assert.Equal("---", TestGame.Text("SoldierCompoundPanel/costLabel"));
+        Assert.False(UICamera.CanClick(TestGame.Find("SoldierCompoundPanel/upgradeButton")));
+    }
+
     [Fact] // JOBS.md #17: a sort button orders the cards by its key, each tap turning the order round; one tap fills the slots
     public void TheSortButtonsOrderTheCards()
     {
