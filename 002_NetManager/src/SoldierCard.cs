@@ -111,7 +111,7 @@ public class SoldierCard : MonoBehaviour
 		}
 		else if (curMode == Mode.Sell)
 		{
-			if (soldierData.locked == 1)
+			if (soldierData.locked == 1 || soldierData.locked == 2)
 			{
 				return;
 			}
@@ -144,7 +144,7 @@ public class SoldierCard : MonoBehaviour
 		if (!state)
 		{
 			UISpriteCursor.Clear();
-			if(UICamera.hoveredObject.tag.Equals("RoleObject") == false)
+			if(UICamera.hoveredObject == null || UICamera.hoveredObject.tag.Equals("RoleObject") == false)
 			{
 				if (iSoldierCard != null)
 				{
