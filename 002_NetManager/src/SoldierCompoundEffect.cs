@@ -47,14 +47,14 @@ public class SoldierCompoundEffect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One frame is added per resource, but every frame shows the source soldier's model.
+	/// One frame is added per resource, showing that resource's model.
 	/// </summary>
 	public void ShowCompoundEffect (PlayerSoldier sourceSoldier, List<PlayerSoldier> resSoldiers)
 	{
 		soldierModels.Clear ();
 		for (int i = 0; i < resSoldiers.Count; i++)
 		{
-			soldierModels.Add (sourceSoldier.GetModelData ());
+			soldierModels.Add (resSoldiers[i].GetModelData ());
 		}
 
 		// Head frames cycle every 0.08 s from 0.6 s until HideImage stops them at 2 s.
