@@ -109,11 +109,12 @@ public class EquipmentData {
 	}
 
 	/// <summary>
-	/// Appends without clearing, so each call adds the entries again. Uses the current Level:
-	/// Value1 10, Growth1 2.5, Level 4 gives 20.
+	/// Rebuilds the list from the current Level, so a call after a level change replaces the old
+	/// entries: Value1 10, Growth1 2.5, Level 4 gives 20.
 	/// </summary>
 	public void CalculateAttData()
 	{
+		m_AddAttList.Clear();
 		if(m_BaseData.Attributes1 != "-1")
 		{
 			m_AddAttList.Add(EquipmentAttData.Create(m_BaseData.Attributes1,m_BaseData.Value1 + m_BaseData.Growth1 * m_Level));

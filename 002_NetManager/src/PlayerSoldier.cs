@@ -256,8 +256,8 @@ public class PlayerSoldier
         if (GetModelData().Type != 7 && GetModelData().Type != 8)
         {
             AttackData ad = SQLiteDataManager.GetInstance().GetAttackData(baseData.GetModelData().Attack1);
-            this.AtkRange = ad.AtkRange;
             CalculateAttAddition();
+            this.AtkRange = ad.AtkRange;
         }
 
         CalculateSkillInfo();
@@ -295,8 +295,8 @@ public class PlayerSoldier
         if (GetModelData().Type != 7 && GetModelData().Type != 8)
         {
             AttackData ad = SQLiteDataManager.GetInstance().GetAttackData(baseData.GetModelData().Attack1);
-            this.AtkRange = ad.AtkRange;
             CalculateAttAddition();
+            this.AtkRange = ad.AtkRange;
         }
         CalculateSkillInfo();
         CalculateFamilyInfo();
@@ -333,8 +333,8 @@ public class PlayerSoldier
         if (GetModelData().Type != 7 && GetModelData().Type != 8)
         {
             AttackData ad = SQLiteDataManager.GetInstance().GetAttackData(baseData.GetModelData().Attack1);
-            this.AtkRange = ad.AtkRange;
             CalculateAttAddition();
+            this.AtkRange = ad.AtkRange;
         }
 
         CalculateSkillInfo();
@@ -576,7 +576,7 @@ public class PlayerSoldier
                     {
                         PublicTools.AddSoldierAttr(this,
                             addInfo[j].AddAttr[k].Prop,
-                            float.Parse(addInfo[j].AddAttr[k].Value));
+                            float.Parse(addInfo[j].AddAttr[k].Value, System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -821,8 +821,8 @@ public class AttributesInfo
     public int Id { get; set; }
     public string Prop { get; set; }
     /// <summary>
-    /// Kept as text and parsed with float.Parse when applied, so it must be a number in the current
-    /// culture's format.
+    /// Kept as text and parsed with float.Parse when applied, so it must be a number with a dot
+    /// decimal point, whatever the device's culture.
     /// </summary>
     public string Value { get; set; }
 

@@ -174,9 +174,9 @@ public class SoldierEvolveController : MonoBehaviour
         // 初始化士兵数据
         m_soldierBase = m_waitingEvolveSoldier.GetBaseData();
         m_soldierModel = SQLiteDataManager.GetInstance ().GetSoldierModelData (m_soldierBase.ModelId);
-        // Entries are only appended. Index 0 holds the current model and index 1 holds the
-        // next-stage model from the first Init, and ShowSoliderImageWithAnim reads exactly these
-        // two.
+        // Each Init starts the list again: index 0 holds the current model and index 1 the
+        // next-stage model, and ShowSoliderImageWithAnim reads exactly these two.
+        m_soldierModels.Clear();
         m_soldierModels.Add(m_soldierModel);
         // 士兵形象
         soldierImage = m_soldierPreview[0].FindChild ("Image").FindChild ("Sprite").GetComponent<UISprite> ();
@@ -706,10 +706,10 @@ public class SoldierEvolveController : MonoBehaviour
         {
             if(m_playerSoldierList[i].locked ==0 )
             {
-                // A soldier is offered as material only when it is unlocked and either has the
-                // same keyId, is a different instance and has mark 0, or is a Gold type with the
+                // A soldier is offered as material only when it is unlocked, is a different
+                // instance with mark 0, and either has the same keyId or is a Gold type with the
                 // same star as the target.
-                if(((m_playerSoldierList[i].keyId == m_waitingEvolveSoldier.keyId && m_playerSoldierList[i].id !=  m_waitingEvolveSoldier.id && m_playerSoldierList[i].mark == 0) || (m_playerSoldierList[i].GetModelData().Type == (int)BaseType.Gold && m_waitingEvolveSoldier.star == m_playerSoldierList[i].star)))
+                if(m_playerSoldierList[i].id !=  m_waitingEvolveSoldier.id && m_playerSoldierList[i].mark == 0 && (m_playerSoldierList[i].keyId == m_waitingEvolveSoldier.keyId || (m_playerSoldierList[i].GetModelData().Type == (int)BaseType.Gold && m_waitingEvolveSoldier.star == m_playerSoldierList[i].star)))
                 {
                     m_soldierList.Add(m_playerSoldierList[i]);
                 }

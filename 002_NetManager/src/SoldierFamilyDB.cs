@@ -20,7 +20,7 @@ public class SoldierFamilyDB {
 	/// </summary>
 	public List<SoldierAddInfo> GetSoldierAddtion() {
 		if (SoldierAddtion == null) {
-			SoldierAddtion = new List<SoldierAddInfo> ();
+			List<SoldierAddInfo> addtion = new List<SoldierAddInfo> ();
 
 			// Empty or "-1" yields an empty list. Otherwise entries are split by ';' as
 			// id=prop=value; fewer than three parts, or a non-numeric id, throws.
@@ -49,9 +49,9 @@ public class SoldierFamilyDB {
 				for (int i = 0; i < attrlist.Count; i++) {
 					bool IsExist = false;
 
-					for (int j = 0; j < SoldierAddtion.Count; j++) {
-						if (SoldierAddtion [j].Key == attrlist [i].Id) {
-							SoldierAddtion [j].AddAttr.Add (attrlist [i]);
+					for (int j = 0; j < addtion.Count; j++) {
+						if (addtion [j].Key == attrlist [i].Id) {
+							addtion [j].AddAttr.Add (attrlist [i]);
 							IsExist = true;
 							break;
 						}
@@ -61,10 +61,11 @@ public class SoldierFamilyDB {
 						SoldierAddInfo addinfo = new SoldierAddInfo ();
 						addinfo.Key = attrlist [i].Id;
 						addinfo.AddAttr.Add (attrlist [i]);
-						SoldierAddtion.Add (addinfo);
+						addtion.Add (addinfo);
 					}
 				}
 			}
+			SoldierAddtion = addtion;
 		}
 
 		return SoldierAddtion;

@@ -207,4 +207,18 @@ public class SoldierTests : GameTest
         TestGame.Click("m_InfoPanel/CloseButton");
         Assert.NotNull(TestGame.Find("StuffPanel/Stuff1/Normal"));
     }
+
+    [Fact] // JOBS.md #18: a gold soldier's star-up offers its free duplicate, not the soldier itself
+    public void AGoldSoldiersStarUpDoesNotOfferItself()
+    {
+        OpenInfo("500101#1");
+        // 刀盾兵 made a gold soldier: soldier 1 (in team A) is the target, 4 its free duplicate.
+        ManagerHelper.GetDBDataManager().GetSoldierModelById(5001).Type = (int)BaseType.Gold;
+        TestGame.Click("TeamSoldierInfoPanel/evolveButton");
+        TestGame.WaitFor("SoldierEvolvePanel");
+        TestGame.Click("m_UpgradePanel/m_addBut");
+
+        UIGrid grid = TestGame.Find("m_UpgradeStarScrollView/Grid").GetComponent<UIGrid>();
+        Assert.Equal(new[] { 4 }, grid.GetChildList().ConvertAll(t => t.GetComponent<EvolveUpgradeInfo>().m_playerSoldier.id));
+    }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using LuaFramework;
 using Xunit;
 
@@ -85,5 +86,31 @@ public class TeamTests : GameTest
         Assert.Equal("坚守", soldier.sk1Info.skillBase.Name);
         Assert.True(soldier.sk1Info.isOpen);
         Assert.Null(soldier.sk2Info);
+    }
+
+    [Fact] // JOBS.md #22: the team bonus reads the table's decimals on a device whose culture writes a decimal comma
+    public void ATeamBonusReadsTheTablesDecimalsOnAnyCulture()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            TestGame.Login();
+            Assert.Equal(0.1f, PlayerDataManager.GetInstance().FindSoldier(2).AddAtk);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+            CultureInfo.DefaultThreadCurrentCulture = null;
+        }
+    }
+
+    [Fact] // JOBS.md #22: a friend's soldier keeps the range of its attack
+    public void AFriendsSoldierKeepsItsAttacksRange()
+    {
+        TestGame.Boot();
+        // 投石车's attack (4) reaches 60.
+        PlayerSoldier soldier = PlayerSoldier.Create(new NetFriendSoldier { KeyId = 501801, Id = 7, MaxLv = 10, Star = 1, Level = 1 });
+        Assert.Equal(60f, soldier.AtkRange);
     }
 }

@@ -89,9 +89,11 @@ namespace NetManager
         public static void OnResponeEvolveSoldier(NetEventBase ev)
         {
             CommonResult<int> result = NetCommonTools.AnalysisData<int>(ev.eventValue);
-          
-            //dataChange
-            PlayerDataManager.GetInstance().evoleResultId.SetValue(result.data);
+            if (result.errcode == -1)
+            {
+                //dataChange
+                PlayerDataManager.GetInstance().evoleResultId.SetValue(result.data);
+            }
 
             EventHelper.OnRespone("connector.soldierHandler.upSoldierStar", result.errcode);
         }
