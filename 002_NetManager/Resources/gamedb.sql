@@ -324,7 +324,7 @@ INSERT INTO rechargereward VALUES
 (3, 2, 2, 0, 300);
 
 CREATE TABLE fund (PType, Level, ItemNum);
-INSERT INTO fund VALUES (1, 5, 100), (1, 10, 200), (1, 15, 300), (1, 20, 500);
+INSERT INTO fund VALUES (1, 5, 100), (1, 10, 200), (1, 15, 300), (1, 20, 500), (2, 5, 150);
 
 CREATE TABLE friendapply (Id, ItemType, ItemId, Icon, Num, ItemNum);
 INSERT INTO friendapply VALUES
@@ -341,7 +341,7 @@ INSERT INTO task VALUES
 (300101, 0, 1, 3001, 5, 5, '0', '限时征战', '活动期间通关5个普通关卡', '4', 111, 1893456000, 2, 0, 200, -1, 0, 0, -1, 0, 0, -1, 0, 0),
 (100301, 1, 6, 1003, 0, 6, '1,6', '声名鹊起', '战队等级达到6级', '1', -1, 0, 2, 0, 100, -1, 0, 0, -1, 0, 0, -1, 0, 0),
 (200102, 2, 1, 2002, 8, 1, '0', '竞技切磋', '参加竞技场1次', '3', 106, 0, 3, 0, 500, -1, 0, 0, -1, 0, 0, -1, 0, 0),
-(200103, 2, 1, 2003, 7, 1, '0', '无尽征途', '参加无尽模式1次', '3', 109, 0, 3, 0, 500, -1, 0, 0, -1, 0, 0, -1, 0, 0),
+(200103, 2, 1, 2003, 7, 1, '0', '无尽征途', '参加无尽模式1次', '3', 109, 0, 13, 1001, 1, 3, 0, 500, -1, 0, 0, -1, 0, 0),
 (200104, 2, 1, 2004, 3, 1, '0', '讨伐魔王', '挑战世界BOSS1次', '3', 110, 0, 3, 0, 500, -1, 0, 0, -1, 0, 0, -1, 0, 0);
 
 CREATE TABLE activitytask (Id, MGroup, ShowId, ConType, Count, IconShow, SmallIcon, Name, Desc, ParentName, ParentDesc, ItemT1, ItemId1, ItemNum1, ItemT2, ItemId2, ItemNum2, ItemT3, ItemId3, ItemNum3, ItemT4, ItemId4, ItemNum4);

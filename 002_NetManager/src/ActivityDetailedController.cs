@@ -155,6 +155,7 @@ public class ActivityDetailedController : MonoBehaviour {
                 if(m_currentTask.SmallIcon == "zuanshi")
                 {
                     m_SmallIconP.spriteName = "MailReward_2";
+                    m_SmallRightLeft.gameObject.SetActive(false);
 
                     // Diamond icon in group 306 shows "progress/target". Progress is capped at
                     // Count, and on state 2 it is replaced by Desc, which must parse as an int.

@@ -19,6 +19,7 @@ public class Fund : MonoBehaviour
     /// response arrives.
     /// </summary>
     private static int m_lvDiamond = 0;
+    private static int m_lvPType = 0;
 
     List<LevelReward> listR = new List<LevelReward>();
 
@@ -73,6 +74,7 @@ public class Fund : MonoBehaviour
     public void RequestGetLvReward(int pType, int level)
     {
         m_lvDiamond = GetRewardByLevel(pType, level);
+        m_lvPType = pType;
         NetManager.ActivityDataReq.SendRequestGetFundLvReward(pType, level);
     }
 
@@ -88,11 +90,11 @@ public class Fund : MonoBehaviour
         UIMessageBox.ShowInfoBox(Localization.Format("Activity_GetLvReward", m_lvDiamond));
         m_lvDiamond = 0;
 
-        // Stamps the first row whose Level equals fundLevel, which LevelReward set before the
-        // request. PType is not compared.
+        // Stamps the row whose Level equals fundLevel, which LevelReward set before the request,
+        // and whose PType is the one claimed.
         for (int i = 0; i < listR.Count; i++)
         {
-            if (listR[i].m_fundReward.Level == fundLevel)
+            if (listR[i].m_fundReward.Level == fundLevel && listR[i].m_fundReward.PType == m_lvPType)
             {
                 listR[i].m_GetButton.gameObject.SetActive(false);
                 listR[i].m_GettedStamp.gameObject.SetActive(true);

@@ -53,8 +53,7 @@ public class QuestSoliderLevel : Quest{
         }
     }
 	/// <summary>
-	/// Only the first soldier with a matching evolve value is checked. If it is under the level,
-	/// State keeps its earlier value, with no reset to unfinished.
+	/// Finished when any soldier with a matching evolve value has reached the level, else unfinished.
 	/// </summary>
 	private void soliderDealWith(int star,int level){
 		
@@ -64,8 +63,8 @@ public class QuestSoliderLevel : Quest{
 			if(soliderList[i].evolve == star){
 				if(soliderList[i].lv >= level){
 					m_State =(int) TaskState.FINISH;
+					return;
 				}
-				return;
 			}
 		}
 		m_State = (int)TaskState.UNFINISH;

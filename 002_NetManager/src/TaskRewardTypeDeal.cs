@@ -131,6 +131,8 @@ public class TaskRewardTypeDeal : MonoBehaviour
             }
             else if (rewardType == (int)EItemType.Hero)
             {
+                halfWeith = 0;
+                continue;
             }
             else if (rewardType == (int)EItemType.EXP)
             {
@@ -142,10 +144,13 @@ public class TaskRewardTypeDeal : MonoBehaviour
             }
             else if (rewardType == (int)EItemType.Medai)
             {
+                halfWeith = 0;
+                continue;
             }
             else
             {
                 halfWeith = 0;
+                continue;
             }
 
             if (i != 0)

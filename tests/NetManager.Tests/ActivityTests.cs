@@ -6,7 +6,7 @@ public class ActivityTests : GameTest
     const string Rows = "ActivityPanel/m_activityWrapRight/m_WrapContent/";
     const string Groups = "ActivityPanel/m_activityWrapLeft/m_WrapContent/";
 
-    [Fact] // JOBS.md #70: the activity panel shows the open groups and the rows of the first; a claim adds the reward
+    [Fact] // JOBS.md #70: the activity panel shows the open groups and the rows of the first; a claim adds the reward, a refused one marks nothing
     public void ActivityPanelShowsGroupsAndAClaimAddsTheReward()
     {
         TestGame.Login();
@@ -28,6 +28,16 @@ public class ActivityTests : GameTest
         Assert.Equal("Activity_Key2", TestGame.Find(Groups + "Group1/m_BackIcon").GetComponent<UISprite>().spriteName);
         Assert.Null(TestGame.Find(Rows + "Row2"));
         TestGame.Click(Groups + "Group0");
+
+        using (TestGame.Answer("connector.taskHandler.getActTaskReward", "null", 1))
+        {
+            TestGame.Click(Rows + "Row1/m_otherObj/m_rightEndButton");
+            TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        }
+        Assert.Equal("该功能暂未开放", TestGame.MessageBox());
+        Assert.DoesNotContain(30501, PlayerDataManager.GetInstance().FinishedData.Value);
+        TestGame.WaitFor("MessageBoxPanel");
+        TestGame.Click("MessageBoxPanel");
 
         int diamond = TestGame.Player.Diamond;
         TestGame.Click(Rows + "Row1/m_otherObj/m_rightEndButton");

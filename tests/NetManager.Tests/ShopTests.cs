@@ -136,7 +136,7 @@ public class ShopTests : GameTest
         Assert.Equal("Activity_Key2", Tab("Fund"));
         Assert.Equal("Activity_Key1", Tab("MonthCard"));
         Assert.Null(TestGame.Find("ActivitySetPanel/MonthCard"));
-        Assert.Equal(4, TestGame.Find("ActivitySetPanel/Fund/m_Grid").transform.childCount);
+        Assert.Equal(5, TestGame.Find("ActivitySetPanel/Fund/m_Grid").transform.childCount);
         TestGame.Click("ActivitySetPanel/VIPTab");
         Assert.Null(TestGame.Find("ActivitySetPanel/Fund"));
         Assert.NotNull(TestGame.Find("ActivitySetPanel/VIP/NotVIP"));
@@ -189,6 +189,25 @@ public class ShopTests : GameTest
         Assert.Equal("领取成功，获得100钻石", TestGame.MessageBox());
         Assert.NotNull(TestGame.Find(level5 + "m_GettedStamp"));
         Assert.Null(TestGame.Find(level5 + "m_GetButton"));
+    }
+
+    [Fact] // JOBS.md #78: a second-class player's level reward stamps its own row, not the first class's row of that level
+    public void FundRewardOfTheSecondClassStampsItsOwnRow()
+    {
+        System.Text.Json.Nodes.JsonNode entry = System.Text.Json.Nodes.JsonNode.Parse(TestGame.Server.Replies["connector.entryHandler.entry"])["data"];
+        entry["Type"] = 2;
+        using (TestGame.Answer("connector.entryHandler.entry", entry.ToJsonString()))
+        using (TestGame.Answer("connector.shopHandler.entryFund", "{\"flag\": 1, \"playerFund\": []}"))
+        {
+            OpenActivitySet();
+        }
+        TestGame.Click("ActivitySetPanel/FundTab");
+
+        TestGame.Click("Fund/m_Grid/LevelReward#5/m_GetButton");
+        TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        Assert.Equal("2", TestGame.LastSent("connector.shopHandler.getFundReward")["PTYPE"].ToString());
+        Assert.NotNull(TestGame.Find("Fund/m_Grid/LevelReward#5/m_GettedStamp"));
+        Assert.NotNull(TestGame.Find("Fund/m_Grid/LevelReward#1/m_GetButton"));
     }
 
     [Fact] // JOBS.md #79: VIP costs 200 diamonds: the purchase shows the time left; short of diamonds nothing is sent

@@ -31,6 +31,8 @@ public class TaskTests : GameTest
         TestGame.Click("TaskPanel/DailyTab");
         Assert.Equal("切磋武艺", TestGame.Text(Rows + "Row0/Node/m_middleTaskName"));
         Assert.Equal("日常", TestGame.Text(Rows + "Row0/Node/m_middleTaskType"));
+        // 无尽征途's first reward, an equipment, has no node in a task row; its gold shows.
+        Assert.Equal(" 500", TestGame.Text(Rows + "Row2/Node/m_rewardContent/NodeGold(Clone)/Label"));
         Assert.Equal("讨伐魔王", TestGame.Text(Rows + "Row3/Node/m_middleTaskName"));
         Assert.NotNull(TestGame.Find("TaskPanel/m_TaskTwoBtn"));
 
@@ -38,11 +40,23 @@ public class TaskTests : GameTest
         Assert.Null(TestGame.Find("TaskPanel"));
     }
 
-    [Fact] // JOBS.md #66: claiming a finished quest adds its reward, ends it, queues the next and redraws the list
+    [Fact] // JOBS.md #66: claiming a finished quest adds its reward, ends it, queues the next and redraws the list; a refused claim ends nothing
     public void ClaimAddsTheRewardEndsTheQuestAndRefreshesTheList()
     {
         OpenTaskPanel();
         int diamond = TestGame.Player.Diamond, gold = TestGame.Player.Gold;
+        TaskDataManager tasks = TaskDataManager.GetInstance();
+
+        using (TestGame.Answer("connector.taskHandler.getTaskReward", "null", 1))
+        {
+            TestGame.Click(Rows + "Row0/Node/m_rightEndButton");
+            TestGame.RunUntil(() => TestGame.MessageBox() != null);
+        }
+        Assert.Equal("该功能暂未开放", TestGame.MessageBox());
+        Assert.Equal(1, tasks.m_currentTaskList.Find(q => q.QuestId == 100101).State);
+        Assert.Empty(tasks.m_endTaskList);
+        TestGame.WaitFor("MessageBoxPanel");
+        TestGame.Click("MessageBoxPanel");
 
         TestGame.Click(Rows + "Row0/Node/m_rightEndButton");
         TestGame.RunUntil(() => TestGame.MessageBox() != null);
@@ -51,7 +65,6 @@ public class TaskTests : GameTest
         Assert.Equal("领取成功", TestGame.MessageBox());
         Assert.Equal(diamond + 50, TestGame.Player.Diamond);
         Assert.Equal(gold + 1000, TestGame.Player.Gold);
-        TaskDataManager tasks = TaskDataManager.GetInstance();
         Assert.Equal(2, tasks.m_endTaskList.Find(q => q.QuestId == 100101).State);
         Assert.Contains(tasks.m_waitTaskList, q => q.QuestId == 100102);
         Assert.Equal("初入战场", TestGame.Text(Rows + "Row0/Node/m_middleTaskName"));
@@ -95,5 +108,23 @@ public class TaskTests : GameTest
         Assert.Equal("限时征战", TestGame.Text(Rows + "Row4/Node/m_middleTaskName"));
         TestGame.Click("TaskPanel/CloseButton");
         Assert.NotNull(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
+    }
+
+    [Fact] // JOBS.md #69: a soldier-level quest is finished by any soldier of its evolve at its level, not only the first listed
+    public void SoldierLevelQuestLooksAtEverySoldierOfItsEvolve()
+    {
+        System.Text.Json.Nodes.JsonArray soldiers = System.Text.Json.Nodes.JsonNode.Parse(TestGame.Server.Replies["connector.soldierHandler.sendPlayerSoldier"])["data"].AsArray();
+        System.Text.Json.Nodes.JsonNode level1 = soldiers[2];
+        soldiers.RemoveAt(2);
+        soldiers.Insert(0, level1);
+        using (TestGame.Answer("connector.soldierHandler.sendPlayerSoldier", soldiers.ToJsonString()))
+        {
+            TestGame.Login();
+        }
+
+        QuestSoliderLevel quest = new QuestSoliderLevel();
+        quest.Init(new TaskDB { Id = 100401, Level = 1, MGroup = 1004, ConType = 1, Count = 1, Param = "0,3" }, 0, 0);
+        quest.CheckCondition();
+        Assert.Equal(1, quest.State);
     }
 }

@@ -60,9 +60,8 @@ namespace NetManager
 				{
 					PublicTools.AddCommonItem(ItemList[i]);
 				}		
+				TaskActivityDataManager.GetInstance().ComPlete(result.data.missionId);
 			}
-			// Called outside the success check, so it runs whatever errcode the server returns.
-			TaskActivityDataManager.GetInstance().ComPlete(result.data.missionId);
 			
 			EventHelper.OnRespone("connector.taskHandler.getActTaskReward",result.errcode);
 		}
@@ -112,6 +111,7 @@ namespace NetManager
 		public static void OnResponseTaskComplete(NetEventBase ev)
 		{
 			CommonResult<TaskSettleData> result = NetCommonTools.AnalysisData<TaskSettleData> (ev.eventValue);
+			EventCustom evc = new EventCustom("connector.taskHandler.getTaskReward");
 			if(result.errcode == -1)
 			{
 				List<CommonItem> Items = result.data.item;
@@ -130,13 +130,10 @@ namespace NetManager
                         temper.State = 2;
                     }
                 }
+                TaskDataManager.GetInstance().AddComPleTask(result.data.missionId);
+				// TaskId lets listeners update the entry for this task.
+				evc.SetInt("TaskId",result.data.missionId);
 			}
-            // Called outside the success check, so the id is added whatever errcode the server
-            // returns.
-            TaskDataManager.GetInstance().AddComPleTask(result.data.missionId);
-			EventCustom evc = new EventCustom("connector.taskHandler.getTaskReward");
-			// TaskId lets listeners update the entry for this task.
-			evc.SetInt("TaskId",result.data.missionId);
 			EventHelper.OnRespone(evc,result.errcode);
 		}
 	}
