@@ -65,15 +65,15 @@ public class UIPlaySoundTime : MonoBehaviour
     void OnDisable() { if (mCanPlay && trigger == Trigger.OnDisable) NGUITools.PlaySound(audioClip, volume, pitch); }
     void OnHover(bool isOver)
     {
-        if (mCanPlay && trigger == Trigger.OnMouseOver)
+        if (trigger == Trigger.OnMouseOver)
         {
-            // While the cool-down is ready, a repeated hover event with the same state is ignored.
+            // A repeated hover event with the same state is ignored.
             if (mIsOver == isOver)
                 return;
             mIsOver = isOver;
         }
 
-        if (canPlay && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut)))
+        if (mCanPlay && canPlay && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut)))
         {
             NGUITools.PlaySound(audioClip, volume, pitch);
             mCanPlay = false;
@@ -82,14 +82,14 @@ public class UIPlaySoundTime : MonoBehaviour
     
     void OnPress(bool isPressed)
     {
-        if (mCanPlay && trigger == Trigger.OnPress)
+        if (trigger == Trigger.OnPress)
         {
             if (mIsOver == isPressed)
                 return;
             mIsOver = isPressed;
         }
 
-        if (canPlay && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)))
+        if (mCanPlay && canPlay && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)))
         {
             NGUITools.PlaySound(audioClip, volume, pitch);
             mCanPlay = false;

@@ -55,7 +55,7 @@ public class UtilityJobTests : GameTest
         Assert.Equal(Vector3.zero, stars.m_spriteList[6].transform.localPosition);
     }
 
-    [Fact] // JOBS.md #111: a toggle activates then deactivates; a name input keeps letters and digits; a click sound waits for its cool-down
+    [Fact] // JOBS.md #111: a toggle activates then deactivates; a name input keeps letters and digits; a click or press sound waits for its cool-down
     public void UiInputAndSoundUtilities()
     {
         GameObject button = new GameObject("Tab");
@@ -80,6 +80,9 @@ public class UtilityJobTests : GameTest
         GameObject go = new GameObject("Button");
         UIPlaySoundTime sound = go.AddComponent<UIPlaySoundTime>();
         sound.audioClip = new AudioClip();
+        UIPlaySoundTime press = go.AddComponent<UIPlaySoundTime>();
+        press.audioClip = sound.audioClip;
+        press.trigger = UIPlaySoundTime.Trigger.OnPress;
         Assert.True(UICamera.Click(go));
         Assert.Null(listener.GetComponent<AudioSource>());
         Engine.Wait(3.1f);
