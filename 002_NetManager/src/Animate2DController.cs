@@ -46,16 +46,16 @@ public class Animate2DController
 
         //加载SkeletonAsset
         SkeletonDataAsset skeletonData = Resources.Load(moduleName + "/Animation/" + name + "/" + name + "_SkeletonData") as SkeletonDataAsset;
+        // Fails without changing the SkeletonAnimation if any of the three assets is missing.
+        if (!skeletonData || !atlasAsset || !mat)
+        {
+            return false;
+        }
         // Skeleton data, atlas and material are all cloned, so the rewiring and tint below stay on
         // this object and do not reach the loaded resources.
         SkeletonDataAsset newSkeletonData = Object.Instantiate(skeletonData) as SkeletonDataAsset;
         AtlasAsset newAtlasAsset = Object.Instantiate(atlasAsset) as AtlasAsset;
         Material newMat = Object.Instantiate(mat) as Material;
-        // Fails without changing the SkeletonAnimation if any of the three clones is missing.
-        if (!newSkeletonData || !newAtlasAsset || !newMat)
-        {
-            return false;
-        }
 
         newSkeletonData.atlasAsset = newAtlasAsset;
         // Only the first material slot is replaced, so the atlas must have at least one material.
