@@ -34,6 +34,7 @@ public class AutoScrollLottery : MonoBehaviour
             scrollView.transform.localPosition = new Vector3(-childWidth, 0, 0);
             scrollView.GetComponent<UIPanel>().clipOffset = new Vector2(childWidth, 0);
             scrollView.enabled = false;
+            stopChildIndex = -1;
         }
 
         if (scroll)
