@@ -25,15 +25,19 @@ public class TestAssetBundle : MonoBehaviour
     IEnumerator LoadAssetBundle(string path, string name)
     {
         WWW atlasBundle = new WWW(path + name + "_Atlas.assetbundle");
+        yield return atlasBundle;
         yield return atlasBundle.assetBundle.LoadAllAssets();
 
         WWW animationBundle = new WWW(path + name + "_Animation.assetbundle");
+        yield return animationBundle;
         yield return animationBundle.assetBundle.LoadAllAssets();
 
         WWW effectBundle = new WWW(path + name + "_Effect.assetbundle");
+        yield return effectBundle;
         yield return effectBundle.assetBundle.LoadAllAssets();
 
         WWW textureBundle = new WWW(path + name + "_Texture.assetbundle");
+        yield return textureBundle;
         yield return textureBundle.assetBundle.LoadAllAssets();
     }
 
@@ -46,6 +50,7 @@ public class TestAssetBundle : MonoBehaviour
     IEnumerator LoadGameObject(string path, string name)
     {
         WWW atlasBundle = new WWW(path + name + "_Atlas.assetbundle");
+        yield return atlasBundle;
         yield return atlasBundle.assetBundle.LoadAllAssets();
 
         WWW prefebBundle = new WWW(path + name + "_Prefeb.assetbundle");
