@@ -45,7 +45,7 @@ public class ChatInputLimint: MonoBehaviour
             return addedChar;
         }
         //数字和英文 
-        if (addedChar >= 20 && addedChar <= 0x007E)
+        if (addedChar >= 0x20 && addedChar <= 0x007E)
         {
             return addedChar;
         }

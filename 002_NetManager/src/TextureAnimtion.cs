@@ -13,10 +13,10 @@ public class TextureAnimtion : MonoBehaviour
     void Update()
     {
         m_offset += Time.deltaTime * m_velocity;
-        // Resets to 0 once past ±1 so the offset stays small; a whole-tile step gives the same
-        // look with a repeating texture.
-        if (m_offset.y > 1 || m_offset.y < -1) m_offset.y = 0;
-        if (m_offset.x > 1 || m_offset.x < -1) m_offset.x = 0;
+        // Drops the whole tiles once past ±1 so the offset stays small; a whole-tile step gives the
+        // same look with a repeating texture.
+        if (m_offset.y > 1 || m_offset.y < -1) m_offset.y %= 1;
+        if (m_offset.x > 1 || m_offset.x < -1) m_offset.x %= 1;
 
         GetComponent<Renderer>().material.SetTextureOffset("_MainTex", m_offset);
     }
