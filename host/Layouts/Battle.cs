@@ -32,7 +32,6 @@ namespace Host
                 "FriendStageHeadInfo", typeof(FriendHeadStageInfo),
                 "CopiesInfo", typeof(CopiesInfo),
                 "FriendSelectBox", typeof(FriendSupportBox),
-                "MercenarySelectBox", typeof(MercenarySupportBox),
                 "LotteryItem_3", typeof(LotteryItem),
                 "LotteryItem_5", typeof(LotteryItem),
                 "LotteryItem_6", typeof(LotteryItem),

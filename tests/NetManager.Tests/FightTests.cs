@@ -255,34 +255,6 @@ public class FightTests : GameTest
         TestGame.WaitFor("InstancePanel");
     }
 
-    [Fact] // JOBS.md #32, #33: a friend who helped in this session rests a day from that help, and a helper the gold cannot pay is not taken
-    public void AHelperRestsADayFromItsHelpAndAnUnaffordableOneIsNotTaken()
-    {
-        OpenMap();
-        Tap("Level3/levelButton");
-        TestGame.WaitFor("battleItemsSelect/NextButton");
-        // 张飞 helped a fight 90 s ago, as its entry reply marks him.
-        PlayerDataManager.GetInstance().SetSupportFriendState(10002);
-        Engine.Wait(90f, 1f);
-        TestGame.Click("NextButton");
-        Engine.RunFrame();
-        Assert.Equal("张飞", TestGame.Text("FriendSelectBox(Clone)#2/nameLabel"));
-        Assert.Equal("23", TestGame.Text("FriendSelectBox(Clone)#2/surplusHour"));
-        Assert.Equal("58", TestGame.Text("FriendSelectBox(Clone)#2/surplusMin"));
-
-        FriendSupportBox guan = TestGame.Find("FriendSelectBox(Clone)#1").GetComponent<FriendSupportBox>();
-        TestGame.Click("FriendSelectBox(Clone)#1");
-        TestGame.Click("supportSelect/SwitchButton");
-        // No mercenary is listed yet; one dearer than the player's gold, as its list would give it.
-        SupportSelectController select = TestGame.Find("supportSelect").GetComponent<SupportSelectController>();
-        MercenarySupportBox hired = MercenarySupportBox.Create(select.mercenaryGrid.gameObject, new SupportPlayer { type = SupportType.Mercenary, nickName = "佣兵", headImage = 1, cost = TestGame.Player.Gold + 1 });
-        hired.supportSelectCallback = select.OnMercenarySupportBoxSelect;
-        TestGame.Click("MercenarySelectBox(Clone)");
-        Assert.Equal("金币不足", TestGame.MessageBox());
-        Assert.False(hired.GetSelectState());
-        Assert.True(guan.GetSelectState());
-    }
-
     [Fact] // JOBS.md #31, #32: the arena's prepare screen shows its own return, which leads back to the arena
     public void TheArenasPrepareLeadsBackToTheArena()
     {

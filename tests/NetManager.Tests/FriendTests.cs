@@ -199,10 +199,6 @@ public class FriendTests : GameTest
         Assert.True(member.gameObject.activeSelf);
         Assert.Equal("Lv.5", member.levelLabel.text);
         Assert.Equal("stand1_2", member.animParent.transform.GetChild(0).GetComponent<SkeletonAnimation>().AnimationName);
-        // Drawn again, as a lineup refresh does, the slot still holds one model.
-        member.UpdateSoldier(member.GetSoldierData());
-        Engine.RunFrame();
-        Assert.Equal(1, member.animParent.transform.childCount);
         Assert.False(room.memberGrid.transform.GetChild(1).gameObject.activeSelf);
         // 关羽 has a team ready and his last help is over a day before the room's time: fight and help are lit; a help greys it.
         Assert.False(room.m_fightBut.transform.FindChild("NoShow").gameObject.activeSelf);

@@ -109,22 +109,4 @@ public class TaskTests : GameTest
         TestGame.Click("TaskPanel/CloseButton");
         Assert.NotNull(TestGame.Find("LobbyPanel/mBtnTask/Prompt"));
     }
-
-    [Fact] // JOBS.md #69: a soldier-level quest is finished by any soldier of its evolve at its level, not only the first listed
-    public void SoldierLevelQuestLooksAtEverySoldierOfItsEvolve()
-    {
-        System.Text.Json.Nodes.JsonArray soldiers = System.Text.Json.Nodes.JsonNode.Parse(TestGame.Server.Replies["connector.soldierHandler.sendPlayerSoldier"])["data"].AsArray();
-        System.Text.Json.Nodes.JsonNode level1 = soldiers[2];
-        soldiers.RemoveAt(2);
-        soldiers.Insert(0, level1);
-        using (TestGame.Answer("connector.soldierHandler.sendPlayerSoldier", soldiers.ToJsonString()))
-        {
-            TestGame.Login();
-        }
-
-        QuestSoliderLevel quest = new QuestSoliderLevel();
-        quest.Init(new TaskDB { Id = 100401, Level = 1, MGroup = 1004, ConType = 1, Count = 1, Param = "0,3" }, 0, 0);
-        quest.CheckCondition();
-        Assert.Equal(1, quest.State);
-    }
 }

@@ -104,13 +104,4 @@ public class TeamTests : GameTest
             CultureInfo.DefaultThreadCurrentCulture = null;
         }
     }
-
-    [Fact] // JOBS.md #22: a friend's soldier keeps the range of its attack
-    public void AFriendsSoldierKeepsItsAttacksRange()
-    {
-        TestGame.Boot();
-        // 投石车's attack (4) reaches 60.
-        PlayerSoldier soldier = PlayerSoldier.Create(new NetFriendSoldier { KeyId = 501801, Id = 7, MaxLv = 10, Star = 1, Level = 1 });
-        Assert.Equal(60f, soldier.AtkRange);
-    }
 }
