@@ -79,6 +79,19 @@ public class LoginTests : GameTest
         }
     }
 
+    [Fact] // JOBS.md #5: an entry the server refuses, with no data, shows why and stays on the Login screen
+    public void ARefusedEntryShowsWhyAndStaysOnLogin()
+    {
+        TestGame.Boot();
+        using (TestGame.Answer("connector.entryHandler.entry", "null", 1))
+        {
+            TestGame.Click("LoginPanel/btnSDKLogin");
+            TestGame.WaitFor("MessageBoxPanel");
+        }
+        Assert.Equal("该功能暂未开放", TestGame.MessageBox());
+        Assert.Null(TestGame.Find("LoadingPanel"));
+    }
+
     [Fact] // JOBS.md #4: in this SDK build the manual login box stays hidden; its login refuses a shielded name, else saves the name and the chosen server and connects there
     public void ManualLoginSendsTheTypedNameToTheChosenServer()
     {

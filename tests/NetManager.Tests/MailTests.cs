@@ -2,7 +2,7 @@ using Xunit;
 
 public class MailTests : GameTest
 {
-    [Fact] // JOBS.md #82: the mail box lists every mail (four); receiving one, then all, adds the items; closing redraws the mailbox
+    [Fact] // JOBS.md #82: the mail box lists every mail (four); receiving one, then all, adds the items, a refused receive keeps them; closing redraws the mailbox
     public void MailBoxListsMailsAndReceivingTakesThem()
     {
         TestGame.Login();
@@ -13,6 +13,16 @@ public class MailTests : GameTest
         Assert.Equal("50", TestGame.Text("Mails/Mail_Item(Clone)#1/Num"));
         Assert.Equal("MailReward_7", TestGame.Find("Mails/Mail_Item(Clone)#2/Icon").GetComponent<UISprite>().spriteName);
         Assert.Equal("20", TestGame.Text("Mails/Mail_Item(Clone)#4/Num"));
+
+        // A receive the server refuses, with no data, shows why and keeps the mails.
+        using (TestGame.Answer("connector.mailHandler.receiveMail", "null", 1))
+        {
+            TestGame.Click("Mails/Mail_Item(Clone)#1/ReceiveButton");
+            TestGame.WaitFor("MessageBoxPanel");
+        }
+        Assert.Equal("该功能暂未开放", TestGame.MessageBox());
+        TestGame.Click("MessageBoxPanel");
+        Assert.NotNull(TestGame.Find("Mails/Mail_Item(Clone)#4"));
 
         int diamond = TestGame.Player.Diamond;
         TestGame.Click("Mails/Mail_Item(Clone)#1/ReceiveButton");

@@ -57,14 +57,14 @@ namespace NetManager
         public static void OnResponseQucikLogin(NetEventBase ev)
         {
             CommonResult<NetLoginData> result = NetCommonTools.AnalysisData<NetLoginData>(ev.eventValue);
+            EventCustom ec = new EventCustom("connector.entryHandler.entry");
             if (result.errcode == -1)
             {
                 PlayerDataManager.GetInstance().SetServerLongTime(result.data.curTime);
                 ManagerHelper.GetGameDataManager().SetPlayerInfo(new PlayerInfo(result.data));
+                ec.SetInt("Status", result.data.status);//账号首次登陆才会触发
             }
 
-            EventCustom ec = new EventCustom("connector.entryHandler.entry");
-            ec.SetInt("Status", result.data.status);//账号首次登陆才会触发
             EventHelper.OnRespone(ec, result.errcode);
         }
     }

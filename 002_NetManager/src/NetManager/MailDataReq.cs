@@ -67,6 +67,7 @@ namespace NetManager
 		public static void OnResponseReciveMail(NetEventBase ev)
 		{
 			CommonResult<MailReveiveData> result = NetCommonTools.AnalysisData<MailReveiveData> (ev.eventValue);
+			EventCustom evc = new EventCustom("connector.mailHandler.receiveMail");
 			if(result.errcode == -1)
 			{
 				for(int i = 0;i < result.data.Items.Count;i++)
@@ -86,11 +87,10 @@ namespace NetManager
 				// mailVersion is set to the number of mails left after the claim. For example, 5
 				// mails with one claimed gives 4, and claiming all gives 0.
 				PlayerDataManager.GetInstance().VersionData.Value.mailVersion = ManagerHelper.GetGameDataManager().GetMailDataList().Count;
+				// Listeners get IsAll and MailId so they can tell which mail was taken.
+				evc.SetInt("IsAll", result.data.IsAll);
+				evc.SetInt("MailId", result.data.MailId);
 			}
-			// Listeners get IsAll and MailId so they can tell which mail was taken.
-			EventCustom evc = new EventCustom("connector.mailHandler.receiveMail");
-			evc.SetInt("IsAll", result.data.IsAll);
-			evc.SetInt("MailId", result.data.MailId);
 			EventHelper.OnRespone(evc,result.errcode);
 		}
 	}
