@@ -29,8 +29,8 @@ public class TaskActivityController : MonoBehaviour
 	
     void OnDestroy()
     {
-        // This removes the listener by name and handler, matching the registration in Awake, so a destroyed
-        // screen gets no more replies.
+        // This removes this screen's listener by name and handler, matching the registration in
+        // Awake, so a destroyed screen gets no more replies.
         EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getActTaskReward", OnNetComPleteTask);
     }
 
@@ -96,8 +96,8 @@ public class TaskActivityController : MonoBehaviour
         UIMessageBox.ShowInfoBox("领取成功");
         for (int i = 0; i < m_listRightObj.Count; i++)
         {
-            // activityCompleteId is set by ComPlete before the reply arrives. State 2 is the
-            // finished state ComPleteDeal gives to finished ids.
+            // activityCompleteId is set by ComPlete as the successful reply is handled, before this
+            // event. State 2 is the finished state ComPleteDeal gives to finished ids.
             if (m_listRightObj[i].getQuest.Id == TaskActivityDataManager.GetInstance().activityCompleteId)
             {
                 m_listRightObj[i].m_currentTask.state = 2;

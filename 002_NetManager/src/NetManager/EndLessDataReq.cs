@@ -110,8 +110,8 @@ namespace NetManager
                 friends.Add(ownEndLess);
                 PlayerDataManager.GetInstance().EndLessOwnRank.SetValue(ownEndLess);
                 PlayerDataManager.GetInstance().EndLessFriendRank.SetValue(friends);
-                // Sorting happens after SetValue, so listeners notified by SetValue may see the
-                // list before it is sorted.
+                // SetValue keeps this same list and tells no listener, so the sort below reaches
+                // every later reader.
                 PlayerDataManager.SortListRank(friends);
 
                 var battle = FightDataManager.Instance().CurrentBattle;
