@@ -45,21 +45,21 @@ public class ActivityDetailedController : MonoBehaviour {
     /// Matches by hash code against the three buttons and shows only the matching one; any other
     /// object leaves them unchanged.
     /// </summary>
-    public void rightShowButtonStateChange(GameObject objState)
+    public void rightShowButtonStateChange(GameObject button)
     {
-        if (objState.GetHashCode() == m_rightShowButton.GetHashCode())
+        if (button.GetHashCode() == m_rightShowButton.GetHashCode())
         {
             m_rightGetButton.SetActive(false);
             m_rightEndButton.SetActive(false);
             m_rightShowButton.SetActive(true);
         }
-        else if (objState.GetHashCode() == m_rightGetButton.GetHashCode())
+        else if (button.GetHashCode() == m_rightGetButton.GetHashCode())
         {
             m_rightShowButton.SetActive(false);
             m_rightEndButton.SetActive(false);
             m_rightGetButton.SetActive(true);
         }
-        else if (objState.GetHashCode() == m_rightEndButton.GetHashCode())
+        else if (button.GetHashCode() == m_rightEndButton.GetHashCode())
         {
             m_rightShowButton.SetActive(false);
             m_rightGetButton.SetActive(false);
@@ -101,10 +101,10 @@ public class ActivityDetailedController : MonoBehaviour {
     }
 
     //刷新整个界面
-    public void Refresh(TaskDB qt, int tRealIndex)
+    public void Refresh(TaskDB task, int index)
     {
         Reset();
-        m_currentTask = qt;
+        m_currentTask = task;
         UpdateInfo();
 
     }

@@ -31,8 +31,8 @@ public class ActivityDetailedWarpController : MonoBehaviour
     void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
     {
         List<TaskDB> tasks = TaskActivityDataManager.GetInstance().m_activityData;
-        int num = m_WrapContent.maxIndex - realIndex;
+        int index = m_WrapContent.maxIndex - realIndex;
         // A row past the end is given no task, which hides it.
-        go.GetComponent<ActivityDetailedController>().Refresh(num >= 0 && num < tasks.Count ? tasks[num] : null, num);
+        go.GetComponent<ActivityDetailedController>().Refresh(index >= 0 && index < tasks.Count ? tasks[index] : null, index);
     }
 }

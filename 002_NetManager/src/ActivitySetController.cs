@@ -61,14 +61,14 @@ public class ActivitySetController : MonoBehaviour
     }
 
     /// <summary>
-    /// Deactivates every panel, then reactivates the one matching sp.
+    /// Deactivates every panel, then reactivates the one matching panel.
     /// </summary>
-    void GameObjectPanelStateChange(GameObject sp )
+    void GameObjectPanelStateChange(GameObject panel )
     {
         for (int i = 0; i < m_activitySetPanel.Count; i++)
         {
             m_activitySetPanel[i].SetActive(false);
-            if (m_activitySetPanel[i].GetHashCode() == sp.GetHashCode())
+            if (m_activitySetPanel[i].GetHashCode() == panel.GetHashCode())
             {
                 m_activitySetPanel[i].SetActive(true);
             }

@@ -48,15 +48,15 @@ public class BossScrollWarpController : MonoBehaviour
 
     void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
     {
-        int num = m_WrapContent.maxIndex - realIndex;
-        go.SetActive(num >= 0 && num < m_RewardList.Count + m_RankList.Count);
-        if (num >= 0 && num < m_RewardList.Count)
+        int index = m_WrapContent.maxIndex - realIndex;
+        go.SetActive(index >= 0 && index < m_RewardList.Count + m_RankList.Count);
+        if (index >= 0 && index < m_RewardList.Count)
         {
-            go.GetComponent<BossRewardEveryInfo>().setRewardShowValue(m_RewardList[num], num, m_RewardList.Count - 1);
+            go.GetComponent<BossRewardEveryInfo>().setRewardShowValue(m_RewardList[index], index, m_RewardList.Count - 1);
         }
-        else if (num >= 0 && num < m_RankList.Count)
+        else if (index >= 0 && index < m_RankList.Count)
         {
-            go.GetComponent<ArenaEveryInfo>().setEndLessEveryInfo(m_RankList[num]);
+            go.GetComponent<ArenaEveryInfo>().setEndLessEveryInfo(m_RankList[index]);
         }
     }
 }
