@@ -86,52 +86,52 @@ public class ActivityDetailedInfoDeal : MonoBehaviour {
         {
             return;
         }
-        GameObject prefab = NGUITools.AddChild(this.gameObject, LuaFramework.Util.LoadModulePrefab("Activity", PrefabName[itemType]));
+        GameObject rewardObj = NGUITools.AddChild(this.gameObject, LuaFramework.Util.LoadModulePrefab("Activity", PrefabName[itemType]));
         switch (itemType)
         {
-            case 0://体力
-            case 1://精力
+            case (int)EItemType.Power://体力
+            case (int)EItemType.SpecialPower://精力
             case 2://钻石
-            case 3://金币
-            case 4://友情
-            case 9://经验
+            case (int)EItemType.Gold://金币
+            case (int)EItemType.FriendShip://友情
+            case (int)EItemType.EXP://经验
                 {
-                    prefab.GetComponentInChildren<UILabel>().text = " " + itemNum;
+                    rewardObj.GetComponentInChildren<UILabel>().text = " " + itemNum;
                 }break;
-            case 5:
+            case (int)EItemType.Soldier:
                 {
                     SoldierBase sd = SQLiteDataManager.GetInstance().GetSoldierData(itemId);
                     // The looked-up records are dereferenced without a null check.
-                    prefab.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = sd.GetModelData().Skl + "_head_" + sd.GetModelData().Grade;
-                    prefab.transform.FindChild("Back").GetComponent<UISprite>().spriteName = "Public_head_kuang_0" + sd.Star;
+                    rewardObj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = sd.GetModelData().Skl + "_head_" + sd.GetModelData().Grade;
+                    rewardObj.transform.FindChild("Back").GetComponent<UISprite>().spriteName = "Public_head_kuang_0" + sd.Star;
                 }break;
-            case 6:
+            case (int)EItemType.Skill:
                 {
-                    prefab.GetComponentInChildren<UILabel>().text = " " + itemNum;
+                    rewardObj.GetComponentInChildren<UILabel>().text = " " + itemNum;
                     PropSkill ps = ManagerHelper.GetDBDataManager().GetPropSkillData(itemId);
-                    prefab.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "Prop_skill_0" + ps.SkIcon;
+                    rewardObj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "Prop_skill_0" + ps.SkIcon;
                 }break;
-            case 7:
+            case (int)EItemType.Item:
                 {
                     ItemBase ib = ManagerHelper.GetDBDataManager().GetItemBase(itemId);
-                    prefab.GetComponentInChildren<UILabel>().text = " " + ib.Star + " " + ib.Name + " " + itemNum;
-                    prefab.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "CL_" + ib.Icon;
+                    rewardObj.GetComponentInChildren<UILabel>().text = " " + ib.Star + " " + ib.Name + " " + itemNum;
+                    rewardObj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "CL_" + ib.Icon;
                 }break;
             case 13:
                 {
                     EquipmentDataDB db = ManagerHelper.GetDBDataManager().GetEquipmentData(itemId);
-                    prefab.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "Equipment_icon_" + db.Icon;
-                    PublicTools.CreateSoldierStar(prefab.transform.FindChild("Box").gameObject,db.Star,new Vector3(4,0,0),false);
+                    rewardObj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "Equipment_icon_" + db.Icon;
+                    PublicTools.CreateSoldierStar(rewardObj.transform.FindChild("Box").gameObject,db.Star,new Vector3(4,0,0),false);
                 }break;
         }
-        if (prefab != null)
+        if (rewardObj != null)
         {
             // x = index*80 + _offset. Example: a soldier in slot 0 puts slot 1 at 80+10 = 90.
-            prefab.transform.localPosition = new Vector3(index * 80 + _offset, 0);
+            rewardObj.transform.localPosition = new Vector3(index * 80 + _offset, 0);
         }
 
         // Added after positioning, so only rewards after a soldier are shifted, by 10 per soldier.
-        if (itemType == 5)
+        if (itemType == (int)EItemType.Soldier)
         {
             _offset += 10f;
         }
