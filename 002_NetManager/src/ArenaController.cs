@@ -17,7 +17,7 @@ public class ArenaController : MonoBehaviour
     public UILabel mShopTimeLabel;
 
     long currentTime;
-    long ShopcurrentTime;
+    long shopCountdown;
     string mStrShopTime = string.Empty;
 
     public RankBase m_RankBaseDataTemp;
@@ -68,7 +68,7 @@ public class ArenaController : MonoBehaviour
         // Both times must be read before InitTime, which formats them. InitTime runs again in
         // Start.
         currentTime = PlayerDataManager.GetInstance().PVPSettleTimes.Value;
-        ShopcurrentTime = PlayerDataManager.GetInstance().PVPShopTimes.Value;
+        shopCountdown = PlayerDataManager.GetInstance().PVPShopTimes.Value;
         InitTime();
     }
     void OnDestroy()
@@ -138,8 +138,8 @@ public class ArenaController : MonoBehaviour
 
         mCountDown.text = Localization.Format("time_format3", DayCount, HourCount, MinCount);
         //商店顶部倒计时
-        TimeSpan a = TimeSpan.FromSeconds(ShopcurrentTime);
-        mStrShopTime = Localization.Format("time_format3", Convert.ToString(a.Days), Convert.ToString(a.Hours), Convert.ToString(a.Minutes));
+        TimeSpan shopTimeLeft = TimeSpan.FromSeconds(shopCountdown);
+        mStrShopTime = Localization.Format("time_format3", Convert.ToString(shopTimeLeft.Days), Convert.ToString(shopTimeLeft.Hours), Convert.ToString(shopTimeLeft.Minutes));
         mShopTimeLabel.text = mStrShopTime;
 
         // A grade of -1 means the player has no rank yet.
@@ -152,10 +152,10 @@ public class ArenaController : MonoBehaviour
     {
         RankBase rankBase = PlayerDataManager.GetInstance().OwnPVPRank.Value;
 
-        PlayerInfo info_1 = ManagerHelper.GetGameDataManager().GetPlayerInfo();
-        if (info_1 != null)
+        PlayerInfo playerInfo = ManagerHelper.GetGameDataManager().GetPlayerInfo();
+        if (playerInfo != null)
         {
-            mNameLabel.text = info_1.Nick;
+            mNameLabel.text = playerInfo.Nick;
         }
         mScoreLabel.text = rankBase.Score.ToString();
 
@@ -190,14 +190,14 @@ public class ArenaController : MonoBehaviour
         List<PVPRankInfoDB> rankInfoList = ManagerHelper.GetDBDataManager().GetRankInfoList();
         List<PVPRankRewardDB> rankRewardList = ManagerHelper.GetDBDataManager().GetRankRewardList();
 
-        GameObject go1 = mEarthRankList.gameObject;
+        GameObject grid = mEarthRankList.gameObject;
 
         GameObject otherPlayerInfo = GetLuaBehaviour.LuaInstance.GetGameObject("EarthRanking");
         for (int i = 0; i < rankDataList.Count; i++)
         {
-            GameObject go1_child = PublicTools.NewGameObject(otherPlayerInfo, Vector3.zero, go1);
-            go1_child.layer = go1.gameObject.layer;
-            go1_child.GetComponent<ArenaEveryInfo>().setEveryInfo(rankDataList[i], rankInfoList, rankRewardList);
+            GameObject go_child = PublicTools.NewGameObject(otherPlayerInfo, Vector3.zero, grid);
+            go_child.layer = grid.gameObject.layer;
+            go_child.GetComponent<ArenaEveryInfo>().setEveryInfo(rankDataList[i], rankInfoList, rankRewardList);
 
         }
         mEarthRankList.GetComponent<UIGrid>().Reposition();
@@ -208,14 +208,14 @@ public class ArenaController : MonoBehaviour
         List<PVPRankInfoDB> rankInfoList = ManagerHelper.GetDBDataManager().GetRankInfoList();
         List<PVPRankRewardDB> rankRewardList = ManagerHelper.GetDBDataManager().GetRankRewardList();
 
-        GameObject go1 = mFriendRankList.gameObject;
+        GameObject grid = mFriendRankList.gameObject;
 
         GameObject otherPlayerInfo = GetLuaBehaviour.LuaInstance.GetGameObject("FriendRanking");
         for (int i = 0; i < rankDataList.Count; i++)
         {
-            GameObject go1_child = PublicTools.NewGameObject(otherPlayerInfo, Vector3.zero, go1);
-            go1_child.layer = go1.gameObject.layer;
-            go1_child.GetComponent<ArenaEveryInfo>().setEveryInfo(rankDataList[i], rankInfoList, rankRewardList);
+            GameObject go_child = PublicTools.NewGameObject(otherPlayerInfo, Vector3.zero, grid);
+            go_child.layer = grid.gameObject.layer;
+            go_child.GetComponent<ArenaEveryInfo>().setEveryInfo(rankDataList[i], rankInfoList, rankRewardList);
         }
         mFriendRankList.GetComponent<UIGrid>().Reposition();
     }
@@ -231,9 +231,9 @@ public class ArenaController : MonoBehaviour
         PVPRankInfoDB info = ManagerHelper.GetDBDataManager().GetRankInfoByGrade(ownRankBase.Grade);
         // The sprite comes from Icon's hundreds digit, as in InitPlayerInfo. Icon 1203 gives three
         // "I" marks and Arena_Dan2.
-        int num = info.Icon % 100;
+        int count = info.Icon % 100;
         string gradestring = string.Empty;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             gradestring += "I";
         }
@@ -248,24 +248,24 @@ public class ArenaController : MonoBehaviour
 
         if (ownRankBase.State == 0)
         {
-            Transform tdown = m_Openobj.transform.FindChild("DescNode");
-            tdown.FindChild("DescDeValue").gameObject.SetActive(true);
-            tdown.gameObject.SetActive(true);
+            Transform descNode = m_Openobj.transform.FindChild("DescNode");
+            descNode.FindChild("DescDeValue").gameObject.SetActive(true);
+            descNode.gameObject.SetActive(true);
 
             m_DescTop.text = Localization.Get("Arena_ArenaController_desc_top1");
         }
         else if (ownRankBase.State == 2)
         {
-            Transform tdown = m_Openobj.transform.FindChild("DescNode");
-            tdown.FindChild("DescSuValue").gameObject.SetActive(true);
-            tdown.gameObject.SetActive(true);
+            Transform descNode = m_Openobj.transform.FindChild("DescNode");
+            descNode.FindChild("DescSuValue").gameObject.SetActive(true);
+            descNode.gameObject.SetActive(true);
             m_DescTop.text = Localization.Get("Arena_ArenaController_desc_top2");
         }
         else if (ownRankBase.State == 3)
         {
-            Transform tdown = m_Openobj.transform.FindChild("DescNode");
-            tdown.FindChild("DescFaValue").gameObject.SetActive(true);
-            tdown.gameObject.SetActive(true);
+            Transform descNode = m_Openobj.transform.FindChild("DescNode");
+            descNode.FindChild("DescFaValue").gameObject.SetActive(true);
+            descNode.gameObject.SetActive(true);
 
             m_DescTop.text = Localization.Get("Arena_ArenaController_desc_top3");
         }
