@@ -31,10 +31,10 @@ public class ArenaEveryInfo : MonoBehaviour
 
     }
 
-    public void setEveryInfo(RankBase rankBase, List<PVPRankInfoDB> temp1, List<PVPRankRewardDB> temp2)
+    public void setEveryInfo(RankBase rankBase, List<PVPRankInfoDB> infoList, List<PVPRankRewardDB> rewardList)
     {
-        rankInfoList = temp1;
-        rankRewardList = temp2;
+        rankInfoList = infoList;
+        rankRewardList = rewardList;
         m_rankBaseData = rankBase;
         updateInfo();
     }
@@ -76,8 +76,8 @@ public class ArenaEveryInfo : MonoBehaviour
 
     public void OnClickHeadIcon()
     {
-        int index = m_rankBaseData.PlayerId;
-        bool pdTemp = false;
+        int playerId = m_rankBaseData.PlayerId;
+        bool isFriend = false;
         {
             // A null friend list counts as not a friend.
             List<Friend> friendList = PlayerDataManager.GetInstance().GetFriendDate();
@@ -85,42 +85,42 @@ public class ArenaEveryInfo : MonoBehaviour
             {
                 for (int i = 0; i < friendList.Count; i++)
                 {
-                    if (friendList[i].playerId == index)
+                    if (friendList[i].playerId == playerId)
                     {
-                        pdTemp = true;
+                        isFriend = true;
                         break;
                     }
                     else
                     {
-                        pdTemp = false;
+                        isFriend = false;
                     }
                 }
             }
             // The flag is set before the request so that the response handler can read it.
-            PlayerDataManager.GetInstance().isNotFriend.SetValue(pdTemp);
-            if (!pdTemp)
+            PlayerDataManager.GetInstance().isNotFriend.SetValue(isFriend);
+            if (!isFriend)
             {
                 // Only for non-friends is the row kept on the arena controller, for use when the
                 // friend room is entered.
                 ArenaController.instance.m_RankBaseDataTemp = m_rankBaseData;
             
-                NetManager.FriendDataReq.SendRequestFindFriendInfoData(index);
+                NetManager.FriendDataReq.SendRequestFindFriendInfoData(playerId);
             }
             else
             {
-                NetManager.FriendDataReq.SendRequestFindFriendInfoData(index);
+                NetManager.FriendDataReq.SendRequestFindFriendInfoData(playerId);
             }
         }
     }
-    void headIconDealWith(int index)
+    void headIconDealWith(int headId)
     {
 
-        m_headIcon.GetComponent<UITexture>().mainTexture = PublicTools.GetPlayerHeadImageNew(index);
+        m_headIcon.GetComponent<UITexture>().mainTexture = PublicTools.GetPlayerHeadImageNew(headId);
     }
-    void rankIconDealWith(int index)
+    void rankIconDealWith(int pType)
     {
         string spritename = string.Empty;
-        switch (index)
+        switch (pType)
         {
             case 1: spritename = "Public_class1"; break;
             case 2: spritename = "Public_class2"; break;
