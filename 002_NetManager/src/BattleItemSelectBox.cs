@@ -62,12 +62,12 @@ public class BattleItemSelectBox : MonoBehaviour
         // for its CostNum.
         if(state && propSkillNum <= 0)
         {
-            int curNum = propSkillData.CostNum;
+            int cost = propSkillData.CostNum;
             // Cost type 3 is gold and 2 is diamonds; any other type skips the balance check.
             if (m_CostType == 3) //金币
             {
                 int curMoney = ManagerHelper.GetGameDataManager().GetPlayerInfo().Gold;
-                if (curMoney - curNum < 0)
+                if (curMoney - cost < 0)
                 {
                     UIMessageBox.ShowInfoBox("@warn_money_gold");
                     return;
@@ -76,7 +76,7 @@ public class BattleItemSelectBox : MonoBehaviour
             else if (m_CostType == 2) //钻石
             {
                 int curDiamond = ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond;
-                if (curDiamond - curNum < 0)
+                if (curDiamond - cost < 0)
                 {
                     UIMessageBox.ShowInfoBox("@warn_money_diamonds");
                     return;

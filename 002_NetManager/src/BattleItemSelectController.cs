@@ -31,26 +31,26 @@ public class BattleItemSelectController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        GameObject nextButton = transform.FindChild("ReturnButton").gameObject;
-        GameObject nextFriend = transform.FindChild("ReturnFriend").gameObject;
-        GameObject nextPVP = transform.FindChild("ReturnPVP").gameObject;
-        GameObject nextSpecial = transform.FindChild("ReturnSpecial").gameObject;
-        GameObject nextEndLess = transform.FindChild("ReturnEndLess").gameObject;
-        GameObject nextBoss = transform.FindChild("ReturnBoss").gameObject;
+        GameObject returnButton = transform.FindChild("ReturnButton").gameObject;
+        GameObject returnFriend = transform.FindChild("ReturnFriend").gameObject;
+        GameObject returnPVP = transform.FindChild("ReturnPVP").gameObject;
+        GameObject returnSpecial = transform.FindChild("ReturnSpecial").gameObject;
+        GameObject returnEndLess = transform.FindChild("ReturnEndLess").gameObject;
+        GameObject returnBoss = transform.FindChild("ReturnBoss").gameObject;
 
         // All return buttons start hidden so exactly one shows for the matching battle type;
         // unknown types show none.
-        nextButton.SetActive(false);
-        nextFriend.SetActive(false);
-        nextPVP.SetActive(false);
-        nextSpecial.SetActive(false);
-        nextEndLess.SetActive(false);
-        nextBoss.SetActive(false);
+        returnButton.SetActive(false);
+        returnFriend.SetActive(false);
+        returnPVP.SetActive(false);
+        returnSpecial.SetActive(false);
+        returnEndLess.SetActive(false);
+        returnBoss.SetActive(false);
 
         string battleType = FightDataManager.Instance().CurrentBattle.InstanceName;
         if (battleType == NormalFight.Name) // 00主线
         {
-            nextButton.SetActive(true);
+            returnButton.SetActive(true);
             UpdateLevelBaseInfo();
             UpdateDropSoldiers();
         }
@@ -61,23 +61,23 @@ public class BattleItemSelectController : MonoBehaviour {
             levelNameLabel.gameObject.SetActive(false);
             if(battleType == FriendFight.Name || battleType == StageFight.Name)// 17.18
             {
-                nextFriend.SetActive(true);
+                returnFriend.SetActive(true);
             }
             else if (battleType == PVPFight.Name || battleType == NoFriend.Name)// 07.11
             {
-                nextPVP.SetActive(true);
+                returnPVP.SetActive(true);
             }
             else if (battleType == SpecialFight.Name)// 02
             {
-                nextSpecial.SetActive(true);
+                returnSpecial.SetActive(true);
             }
             else if (battleType == EndLessFight.Name) // 10
             {
-                nextEndLess.SetActive(true);
+                returnEndLess.SetActive(true);
             }
             else if (battleType == BossFight.Name) // 14
             {
-                nextBoss.SetActive(true);
+                returnBoss.SetActive(true);
             }
         }
 	}
@@ -89,8 +89,7 @@ public class BattleItemSelectController : MonoBehaviour {
     public void OnNextButtonClick()
     {
         if(itemSelectCallback != null){
-            List<int> items = GetSelectedBattleItems();
-            itemSelectCallback(items);
+            itemSelectCallback(GetSelectedBattleItems());
         }
     }
 
@@ -119,7 +118,7 @@ public class BattleItemSelectController : MonoBehaviour {
         int stageId = PlayerDataManager.GetInstance().GetBattleStageID();
         // Reads the stage's drop entries of category 5; entries with no soldier data are logged
         // and skipped.
-        List<CopiesItem> itemList = SQLiteDataManager.GetInstance().GetCopiesItem(stageId, 5);
+        List<CopiesItem> itemList = SQLiteDataManager.GetInstance().GetCopiesItem(stageId, (int)EItemType.Soldier);
         List<SoldierBase> soldierList = new List<SoldierBase>();
         for (int i = 0; i < itemList.Count; i++)
         {

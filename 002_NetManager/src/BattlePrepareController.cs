@@ -51,8 +51,7 @@ public class BattlePrepareController : MonoBehaviour {
     /// </summary>
     public void OnBattleItemSelectReturn()
     {
-        int num = SceneShardData.GetInstance().GetInt("TempDiamond");
-        PlayerDataManager.GetInstance().AddPlayerGold(num);
+        PlayerDataManager.GetInstance().AddPlayerGold(SceneShardData.GetInstance().GetInt("TempDiamond"));
         SceneShardData.GetInstance().SetInt("TempDiamond", 0);
         PlayerDataManager.GetInstance().SetPropSkillInBattle(null);
         Battle battle = FightDataManager.Instance().CurrentBattle;
@@ -87,7 +86,7 @@ public class BattlePrepareController : MonoBehaviour {
         int powerSp = ManagerHelper.GetGameDataManager().GetPlayerInfo().SpPower;
         //boss战要用的数据
         int leveId = PlayerDataManager.GetInstance().GetBattleStageID();
-        List<int> item = PlayerDataManager.GetInstance().GetPropSkillInBattle();
+        List<int> items = PlayerDataManager.GetInstance().GetPropSkillInBattle();
 
         Battle battle = FightDataManager.Instance().CurrentBattle;
         if (battle == null)
@@ -105,8 +104,7 @@ public class BattlePrepareController : MonoBehaviour {
         }
         else if (battle.CostType == 0){ //军力判断
             if (powerNow > 0){
-                int num = PlayerDataManager.GetInstance().GetPlayerSoldiers().Count;
-                if (num >= 250){
+                if (PlayerDataManager.GetInstance().GetPlayerSoldiers().Count >= 250){
                     UIMessageBox.ShowInfoBox("@warn_fight_soldier_maxnum");
                     return;
                 }
@@ -126,7 +124,7 @@ public class BattlePrepareController : MonoBehaviour {
                 spId = -1;
         }
         battle.SupportPlayerID = spId;
-        battle.PropSkills = item;
+        battle.PropSkills = items;
         battle.LevelID = leveId;
         battle.FriendId = friendId;
         // The reply arrives later in OnNetFightSettleInfo.
