@@ -26,25 +26,25 @@ public class BattleSettleController : MonoBehaviour
     {
         // Win and loss prefabs are used only for the Battle type; every other result, including
         // null, gets OtherSettle.
-        GameObject preb = null;
+        GameObject prefab = null;
         BattleResult res = PlayerDataManager.GetInstance().BattleResult.Value;
         if (res != null && res.Type == BattleType.Battle)
         {
             if (res.IsWin == 1) //是否胜利
             {
-                preb = GetLuaBehaviour.LuaInstance.GetGameObject("WinSettle");
+                prefab = GetLuaBehaviour.LuaInstance.GetGameObject("WinSettle");
             }
             else
             {
-                preb = GetLuaBehaviour.LuaInstance.GetGameObject("LoseSettle");
+                prefab = GetLuaBehaviour.LuaInstance.GetGameObject("LoseSettle");
             }
         }
         else
         {
-            preb = GetLuaBehaviour.LuaInstance.GetGameObject("OtherSettle");
+            prefab = GetLuaBehaviour.LuaInstance.GetGameObject("OtherSettle");
         }
 
-        GameObject obj= PublicTools.NewGameObject(preb, Vector3.zero, m_BattleSettle);
+        GameObject obj= PublicTools.NewGameObject(prefab, Vector3.zero, m_BattleSettle);
         // Removes Unity's clone suffix so the object's name matches the prefab name.
         obj.name = obj.name.Replace("(Clone)", string.Empty);
         obj.layer = m_BattleSettle.layer;

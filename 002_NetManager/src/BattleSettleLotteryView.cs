@@ -86,7 +86,7 @@ public class BattleSettleLotteryView : MonoBehaviour
         m_AudioSound.Play();
         txtTime.gameObject.SetActive(false);
         m_StopButton.gameObject.SetActive(false);
-        if (m_RewardItem.Type == 5) //士兵类型的话
+        if (m_RewardItem.Type == (int)EItemType.Soldier) //士兵类型的话
         {
             m_TeamButton.gameObject.SetActive(true);
         }
@@ -173,10 +173,10 @@ public class BattleSettleLotteryView : MonoBehaviour
         {
 			// Only these goods types are drawn; LotteryItem has a prefab and display case for each
 			// one.
-			if(dataList[i].GdsType == 3
-                || dataList[i].GdsType == 6
-                || dataList[i].GdsType == 5 //士兵
-                || dataList[i].GdsType == 7
+			if(dataList[i].GdsType == (int)EItemType.Gold
+                || dataList[i].GdsType == (int)EItemType.Skill
+                || dataList[i].GdsType == (int)EItemType.Soldier //士兵
+                || dataList[i].GdsType == (int)EItemType.Item
                 || dataList[i].GdsType == 13 // 装备
                 )
             {
