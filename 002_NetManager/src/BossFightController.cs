@@ -78,7 +78,7 @@ public class BossFightController : MonoBehaviour
     /// <summary>
     /// 当前过期时间
     /// </summary>
-    private long m_currentTime;
+    private long m_expireTime;
 
     private long currentTime;
     /// <summary>
@@ -135,9 +135,9 @@ public class BossFightController : MonoBehaviour
         m_bossData = SQLiteDataManager.GetInstance().GetBossData(_bossId);
         m_propKill = ManagerHelper.GetDBDataManager().GetPropSkillData(m_bossData.SkillId);
 
-        BossCopies _bosskBack = SQLiteDataManager.GetInstance().GetBossDBData(_bossId);
+        BossCopies _bossCopies = SQLiteDataManager.GetInstance().GetBossDBData(_bossId);
 
-        m_backGround.mainTexture = Resources.Load<Texture2D>("Boss/Texture/BossBackground" + _bosskBack.BottomPicture);
+        m_backGround.mainTexture = Resources.Load<Texture2D>("Boss/Texture/BossBackground" + _bossCopies.BottomPicture);
 
         selfName = ManagerHelper.GetGameDataManager().GetPlayerInfo().Nick;
         myNameShow.GetComponent<UILabel>().text = selfName.ToString();
@@ -179,7 +179,7 @@ public class BossFightController : MonoBehaviour
 
         // Duration is compared with server time in InitTime, so both must be in the same
         // seconds-based time base.
-        m_currentTime = PlayerDataManager.GetInstance().bossShowData.Value.bossInfo.Duration;
+        m_expireTime = PlayerDataManager.GetInstance().bossShowData.Value.bossInfo.Duration;
         currentTime = PlayerDataManager.GetInstance().GetServerCurrentTime();
         InitTime();
         rankEarth = PlayerDataManager.GetInstance().bossShowData.Value.rankList;
@@ -211,7 +211,7 @@ public class BossFightController : MonoBehaviour
 
     void InitTime()
     {
-        long _subTime = (m_currentTime - currentTime);
+        long _subTime = (m_expireTime - currentTime);
 
         // Once time has run out, new boss data is requested only once; m_isNotGo is never cleared
         // here, so later expiries send no further request.

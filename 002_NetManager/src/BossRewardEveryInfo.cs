@@ -19,21 +19,21 @@ public class BossRewardEveryInfo : MonoBehaviour
     /// <summary>
     /// 以此显示奖励信息
     /// </summary>
-    /// <param name="bos"></param>
+    /// <param name="reward"></param>
     /// <param name="index"></param>
-    public void setRewardShowValue(BossReward bos, int index, int count)
+    public void setRewardShowValue(BossReward reward, int index, int count)
     {
         // The last row (index equal to count) has no upper rank and no divider line. Example:
         // MinRank 51 shows "51~".
         if (index == count)
         {
             transform.FindChild("Line").gameObject.SetActive(false);
-            ValueText.text = bos.MinRank.ToString() + "~";
+            ValueText.text = reward.MinRank.ToString() + "~";
         }
         else
         {
             transform.FindChild("Line").gameObject.SetActive(true);
-            ValueText.text = bos.MinRank.ToString() + "~" + bos.MaxRank.ToString();
+            ValueText.text = reward.MinRank.ToString() + "~" + reward.MaxRank.ToString();
         }
 
         // Always walks exactly four reward slots, so NodeInfo needs at least four entries and
@@ -41,7 +41,7 @@ public class BossRewardEveryInfo : MonoBehaviour
         for (int j = 0; j < 4; j++)
         {
             NodeInfo[j].SetActive(false);
-            DataDealWithShow(bos.GetData(j), j);
+            DataDealWithShow(reward.GetData(j), j);
         }
     }
 
@@ -52,11 +52,11 @@ public class BossRewardEveryInfo : MonoBehaviour
         {
             NodeInfo[index].SetActive(true);
 
-            UISprite head = NodeInfo[index].transform.FindChild("BackGround").GetComponent<UISprite>();
+            UISprite frame = NodeInfo[index].transform.FindChild("BackGround").GetComponent<UISprite>();
 
             // Resets the frame sprite first because a soldier reward replaces it with a star-grade
             // frame.
-            head.spriteName = "Instance_di1";
+            frame.spriteName = "Instance_di1";
 
             //砖石
             if (bs.ItemType == 2)
@@ -68,7 +68,7 @@ public class BossRewardEveryInfo : MonoBehaviour
             }
 
             //金币
-            if (bs.ItemType == 3)
+            if (bs.ItemType == (int)EItemType.Gold)
             {
                 Transform tran = NodeInfo[index].transform.FindChild("Gold");
                 tran.gameObject.SetActive(true);
@@ -76,7 +76,7 @@ public class BossRewardEveryInfo : MonoBehaviour
             }
 
             //武将          
-            if (bs.ItemType == 5)
+            if (bs.ItemType == (int)EItemType.Soldier)
             {
                 Transform tran = NodeInfo[index].transform.FindChild("Head");
                 tran.gameObject.SetActive(true);
@@ -84,20 +84,18 @@ public class BossRewardEveryInfo : MonoBehaviour
                 UISprite headSprite = tran.FindChild("head").GetComponent<UISprite>();
                 headSprite.spriteName = PublicTools.GetSoldierHeadAllName(soldierBase.GetModelData().Skl,soldierBase.GetModelData().Grade);                
                 PublicTools.SpriteAdapt(headSprite, 90, 70, false);
-                int star = soldierBase.Star;            
                 // The frame sprite name is built from the soldier's star count.
-                head.spriteName = "Instance_diyuanjiao_pinji_" + star;
+                frame.spriteName = "Instance_diyuanjiao_pinji_" + soldierBase.Star;
 
             }
 
             //材料
-            if (bs.ItemType == 7)
+            if (bs.ItemType == (int)EItemType.Item)
             {
                 Transform tran = NodeInfo[index].transform.FindChild("Material");
                 tran.gameObject.SetActive(true);
                 ItemBase itemBase = ManagerHelper.GetDBDataManager().GetItemBase(bs.ItemId);
-                int Icon = itemBase.Icon;
-                tran.FindChild("MaterialValue").GetComponent<UISprite>().spriteName = "CL_" + Icon;
+                tran.FindChild("MaterialValue").GetComponent<UISprite>().spriteName = "CL_" + itemBase.Icon;
                 // Material rewards show stars instead of a count.
                 tran.FindChild("Num").gameObject.SetActive(false);
                 StarLevelController star=tran.FindChild("StarLevel").GetComponent<StarLevelController>();
