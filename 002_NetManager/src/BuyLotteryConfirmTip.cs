@@ -24,9 +24,9 @@ public class BuyLotteryConfirmTip : MonoBehaviour {
 	/// </summary>
 	public static BuyLotteryConfirmTip Create(LotteryBaseDB data, System.Action<bool> eventCallback)
 	{
-		GameObject tempObject = GetLuaBehaviour.LuaInstance.GetGameObject("BuyLotteryTipView");
-		Debug.Log("BuyLotteryTipView:"+tempObject);
-		GameObject CreateObj = PublicTools.NewGameObject (tempObject, Vector3.zero,PublicGameObject.publicGameObj);
+		GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject("BuyLotteryTipView");
+		Debug.Log("BuyLotteryTipView:"+prefab);
+		GameObject CreateObj = PublicTools.NewGameObject (prefab, Vector3.zero,PublicGameObject.publicGameObj);
 		BuyLotteryConfirmTip buyLotteryConfirmTip = CreateObj.GetComponent<BuyLotteryConfirmTip> ();
 		buyLotteryConfirmTip.Init(data, eventCallback);
 		return buyLotteryConfirmTip;

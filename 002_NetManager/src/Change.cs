@@ -81,14 +81,14 @@ public class Change : MonoBehaviour {
 
     void FallInOutSprite(GameObject go, float scale)
     {
-        Color tt = go.GetComponent<UISprite>().color;
-        tt.a = scale;
-        go.GetComponent<UISprite>().color = tt;
+        Color color = go.GetComponent<UISprite>().color;
+        color.a = scale;
+        go.GetComponent<UISprite>().color = color;
     }
     void FallInOutText(GameObject go, float scale)
     {
-        Color tt = go.GetComponent<UILabel>().color;
-        tt.a = scale;
-        go.GetComponent<UILabel>().color = tt;
+        Color color = go.GetComponent<UILabel>().color;
+        color.a = scale;
+        go.GetComponent<UILabel>().color = color;
     }
 }

@@ -11,8 +11,8 @@ public class ChapterMap : MonoBehaviour
     /// </summary>
     public static ChapterMap Create(GameObject parent, int chapter, int dupNow, LevelNode.BattleDelegate battleCallback)
     {
-        GameObject obj = ManagerHelper.GetResManager().LoadGameObject("Map_" + chapter);
-        GameObject chapterGo = PublicTools.NewGameObject(obj, Vector3.zero, parent);
+        GameObject prefab = ManagerHelper.GetResManager().LoadGameObject("Map_" + chapter);
+        GameObject chapterGo = PublicTools.NewGameObject(prefab, Vector3.zero, parent);
         ChapterMap chapterMap= chapterGo.GetComponent<ChapterMap>();
         chapterMap.InitMap(dupNow,battleCallback);
         return chapterMap;
