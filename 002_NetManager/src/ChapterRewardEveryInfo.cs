@@ -10,7 +10,7 @@ public class ChapterRewardEveryInfo : MonoBehaviour
 	public Transform m_startNode2;
 	public UISprite spBack;
 
-	public void SetEveryInfoShow(ChapterReward chap, int id)
+	public void SetEveryInfoShow(ChapterReward chap, int index)
 	{
 		// Hide every child first so nothing from the previous reward stays visible.
 		for (int i = 0; i < transform.childCount; i++)
@@ -21,33 +21,33 @@ public class ChapterRewardEveryInfo : MonoBehaviour
 		int itemID = 0;
 		int itemNum = 0;
 		transform.FindChild("Back").gameObject.SetActive(true);
-		// An id outside 0 to 3 leaves the type at 0, so the slot shows the first currency icon
+		// An index outside 0 to 3 leaves the type at 0, so the slot shows the first currency icon
 		// with amount 0.
-		if (id == 0)
+		if (index == 0)
 		{
 			itemTpye = chap.ItemType1;
 			itemID = chap.ItemId1;
 			itemNum = chap.ItemNum1;
 		}
-		else if (id == 1)
+		else if (index == 1)
 		{
 			itemTpye = chap.ItemType2;
 			itemID = chap.ItemId2;
 			itemNum = chap.ItemNum2;
 		}
-		else if (id == 2)
+		else if (index == 2)
 		{
 			itemTpye = chap.ItemType3;
 			itemID = chap.ItemId3;
 			itemNum = chap.ItemNum3;
 		}
-		else if (id == 3)
+		else if (index == 3)
 		{
 			itemTpye = chap.ItemType4;
 			itemID = chap.ItemId4;
 			itemNum = chap.ItemNum4;
 		}
-		if (itemTpye == 0)
+		if (itemTpye == (int)EItemType.Power)
 		{
 			m_sprite.gameObject.SetActive(true);
 			m_numValue.gameObject.SetActive(true);
@@ -61,14 +61,14 @@ public class ChapterRewardEveryInfo : MonoBehaviour
 			m_numValue.gameObject.SetActive(true);
 			m_numValue.text = itemNum.ToString();
 		}
-		else if (itemTpye == 3)
+		else if (itemTpye == (int)EItemType.Gold)
 		{
 			m_sprite.gameObject.SetActive(true);
 			m_sprite.spriteName = "MailReward_3";
 			m_numValue.gameObject.SetActive(true);
 			m_numValue.text = itemNum.ToString();
 		}
-		else if (itemTpye == 6)
+		else if (itemTpye == (int)EItemType.Skill)
 		{
 			m_spriteSkill.gameObject.SetActive(true);
 			m_numValue.gameObject.SetActive(true);
@@ -76,7 +76,7 @@ public class ChapterRewardEveryInfo : MonoBehaviour
 			// For example, itemID 5 gives "Prop_skill_05" and 12 gives "Prop_skill_012".
 			m_spriteSkill.spriteName = "Prop_skill_0" + itemID.ToString();
 		}
-		else if (itemTpye == 5)
+		else if (itemTpye == (int)EItemType.Soldier)
 		{
 			m_HeadTexture.gameObject.SetActive(true);
 			m_startNode1.gameObject.SetActive(true);
@@ -87,7 +87,7 @@ public class ChapterRewardEveryInfo : MonoBehaviour
 		}
 		// Non-unit rewards put back the plain frame, because a unit shown earlier in this reused
 		// slot may have left a star frame on spBack.
-		if(itemTpye != 5)
+		if(itemTpye != (int)EItemType.Soldier)
 		{
 			spBack.spriteName = "Instance_di1";
 		}
