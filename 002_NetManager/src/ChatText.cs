@@ -30,7 +30,7 @@ public class ChatText : MonoBehaviour
     /// <summary>
     /// 表情组件坐标
     /// </summary>
-    private List<Vector3> eList = new List<Vector3>();
+    private List<Vector3> expPosList = new List<Vector3>();
     /// <summary>
     /// 检查哪一行有表情
     /// </summary>
@@ -54,16 +54,16 @@ public class ChatText : MonoBehaviour
     public void SetText(string value)
     {
         //清空所有
-        List<GameObject> l = new List<GameObject>();
+        List<GameObject> children = new List<GameObject>();
         // Children are collected before destroying because Destroy is deferred; this removes the
         // emoticon sprites from the previous message.
         for (int i = 0; i < transform.childCount; i++)
         {
-            l.Add(transform.GetChild(i).gameObject);
+            children.Add(transform.GetChild(i).gameObject);
         }
-        for (int i = 0; i < l.Count; i++)
+        for (int i = 0; i < children.Count; i++)
         {
-            GameObject.Destroy(l[i]);
+            GameObject.Destroy(children[i]);
         }
 
         label.text = value;
@@ -78,30 +78,30 @@ public class ChatText : MonoBehaviour
             CalculateExpressionPos(ref newStr);
             //设置文本块间距
             label.spacingY = 8;
-            for (int i = 0, icount = eList.Count; i < icount; i++)
+            for (int i = 0, icount = expPosList.Count; i < icount; i++)
             {
-                Vector3 vv = eList[i];
+                Vector3 pos = expPosList[i];
                 //是否有换行
-                if (vv.y > 0)
+                if (pos.y > 0)
                 {
                     // Any emoticon on a row below the first (y > 0) widens the row spacing from 8
                     // to 15.
                     label.spacingY = 15;
                 }
-                GameObject g = NGUITools.AddChild(gameObject, prefab);
-                UISprite s = g.GetComponent<UISprite>();
+                GameObject go = NGUITools.AddChild(gameObject, prefab);
+                UISprite sprite = go.GetComponent<UISprite>();
                 // z carries the three-digit emoticon number; it is cleared before the vector is
                 // used as a position.
-                s.spriteName = "Chat_biaoqing_" + (int)vv.z;
-                vv.z = 0;
+                sprite.spriteName = "Chat_biaoqing_" + (int)pos.z;
+                pos.z = 0;
                 //替换表情向后移一个半表情长宽
-                vv.x = vv.x + emojiWidth / 2f;
+                pos.x = pos.x + emojiWidth / 2f;
                 // Row index becomes a downward offset of 35 units per row.
-                vv.y = vv.y * -35;
-                g.transform.localPosition = vv;
+                pos.y = pos.y * -35;
+                go.transform.localPosition = pos;
             }
             label.text = newStr;
-            eList.Clear();
+            expPosList.Clear();
             ResetNGUIText();
         }
     }
@@ -165,14 +165,14 @@ public class ChatText : MonoBehaviour
             //实际截取长度小于总长度则赋值
             if (text[i] == '#' && i + 4 < count && text[i + 1] == 'e')
             {
-                string num = text.Substring(i + 2, 3);
-                int mid = 0;
+                string numStr = text.Substring(i + 2, 3);
+                int emojiId = 0;
                 //存x,y坐标和被替换后的表情序列
-                Vector3 v = Vector3.zero;
-                if (int.TryParse(num, out mid))
+                Vector3 emojiPos = Vector3.zero;
+                if (int.TryParse(numStr, out emojiId))
                 {
                     //转换后##eXXX的startWidth
-                    float sw = 0;
+                    float startWidth = 0;
                     // Replaces the 5-character tag with a 7-space run, which reserves room for the
                     // sprite; count is updated because the text grows by 2.
                     text = text.Remove(i, 5);
@@ -187,28 +187,28 @@ public class ChatText : MonoBehaviour
                         newLine = text.Substring(startIndex, i - startIndex + 1);
                         lineList.Add(newLine);
 
-                        sw = textWidth;
+                        startWidth = textWidth;
                         // When the tag overflows the width, the next line starts after the spaces
                         // that stand in for the emoticon.
                         startIndex = i + space.Length;
-                        v.x = sw - offsetX;
-                        v.y = lineV.y;
-                        v.z = mid;
+                        emojiPos.x = startWidth - offsetX;
+                        emojiPos.y = lineV.y;
+                        emojiPos.z = emojiId;
 
                         splitCount++;
                     }
                     else
                     {
-                        sw = textWidth;
-                        v.x = sw - offsetX;
-                        v.y = lineV.y;
-                        v.z = mid;
+                        startWidth = textWidth;
+                        emojiPos.x = startWidth - offsetX;
+                        emojiPos.y = lineV.y;
+                        emojiPos.z = emojiId;
                     }
                 }
-                // "#e000" still becomes spaces but adds no emoticon, because mid is 0.
-                if (mid != 0)
+                // "#e000" still becomes spaces but adds no emoticon, because emojiId is 0.
+                if (emojiId != 0)
                 {
-                    eList.Add(v);
+                    expPosList.Add(emojiPos);
                 }
                 //该行有表情 记录
                 if (!expInLine.ContainsKey(splitCount))
@@ -226,9 +226,9 @@ public class ChatText : MonoBehaviour
                 }
                 // Measures from the start of the whole text, not from startIndex, so the widths it
                 // compares include earlier lines.
-                Vector2 v1 = CalculatePrintedSize(text.Substring(0, i));
-                float tw = v1.x;
-                if (tw > textFieldWidth)
+                Vector2 printedSize = CalculatePrintedSize(text.Substring(0, i));
+                float width = printedSize.x;
+                if (width > textFieldWidth)
                 {
                     newLine = text.Substring(startIndex, i - startIndex + 1);
                     lineList.Add(newLine);
