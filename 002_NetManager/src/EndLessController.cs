@@ -29,7 +29,7 @@ public class EndLessController : MonoBehaviour
     public GameObject boxEmpty;                                // 空显示
 
 
-    private string selfName = string.Empty;
+    private string selfId = string.Empty;
     void Awake()
     {
         // Limits the UI camera to drawing and receiving events on the UI layer only, so other
@@ -40,7 +40,7 @@ public class EndLessController : MonoBehaviour
         // The fight button's request is answered by this handler, so it must be registered before
         // any click can send one; OnDestroy unregisters the same key.
         EventDispatcher.GetInstance().RegisterNetEventListener("connector.friendHandler.getFriendData", OnNetFriendListInfo);
-        selfName = ManagerHelper.GetGameDataManager().GetPlayerInfo().Id.ToString();
+        selfId = ManagerHelper.GetGameDataManager().GetPlayerInfo().Id.ToString();
         rankEarth = PlayerDataManager.GetInstance().EndLessFriendRank.Value;
         m_rankBase = PlayerDataManager.GetInstance().EndLessOwnRank.Value;
         // Server time in whole seconds since the Unix epoch; InitTime multiplies it by 10,000,000
@@ -71,15 +71,14 @@ public class EndLessController : MonoBehaviour
     /// </summary>
     void InitTime()
     {
-        int oneDay = 6;
+        int day = 6;
         int hour = 15;
-        int one = 54;
-        long curr = currentTime;
-        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0);
-        DateTime dt2 = dt.AddTicks((long)curr * 10000000);
-        DayOfWeek currentDay = dt2.DayOfWeek;
-        int currentHour = dt2.TimeOfDay.Hours;
-        int currentMinute = dt2.Minute;
+        int minute = 54;
+        DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0);
+        DateTime dtNow = dtStart.AddTicks(currentTime * 10000000);
+        DayOfWeek currentDay = dtNow.DayOfWeek;
+        int currentHour = dtNow.TimeOfDay.Hours;
+        int currentMinute = dtNow.Minute;
 
         // Whole days from the current day up to Sunday.
         int lastDay = 0;
@@ -116,12 +115,12 @@ public class EndLessController : MonoBehaviour
         // applies because the partly used hour is shown as minutes.
         if (currentHour >= 5)
         {
-            oneDay = lastDay;
+            day = lastDay;
             hour = 29 - currentHour - 1;
         }
         else
         {
-            oneDay = (lastDay + 1) % 7;
+            day = (lastDay + 1) % 7;
             hour = 5 - currentHour - 1;
         }
 
@@ -129,14 +128,14 @@ public class EndLessController : MonoBehaviour
         // whole-hour case one minute short.
         if (currentMinute == 0)
         {
-            one = 59;
+            minute = 59;
         }
         else
         {
-            one = 60 - currentMinute;
+            minute = 60 - currentMinute;
         }
 
-        countDown.text = Localization.Format("time_format3", oneDay, hour.ToString("D2"), one.ToString("D2"));
+        countDown.text = Localization.Format("time_format3", day, hour.ToString("D2"), minute.ToString("D2"));
     }
     void introduceIconDealWith(int IconType, int i)
     {
