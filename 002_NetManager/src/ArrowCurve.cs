@@ -12,15 +12,15 @@ public class ArrowCurve : Curve2D
         m_endPoint = endPoint;
 
         // Quarter spans, taken as absolute values so the control points always shift toward +x/+y.
-        // Start (0,0), end (400,200) gives distance 100, distance2 50, middle1 (100,50), middle2
+        // Start (0,0), end (400,200) gives distanceX 100, distanceY 50, middle1 (100,50), middle2
         // (500,100).
-        float distance = Mathf.Abs(startPoint.x - endPoint.x);
-        distance /= 4.0f;
-        float distance2 = Mathf.Abs(startPoint.y - endPoint.y);
-        distance2 /= 4.0f;
+        float distanceX = Mathf.Abs(startPoint.x - endPoint.x);
+        distanceX /= 4.0f;
+        float distanceY = Mathf.Abs(startPoint.y - endPoint.y);
+        distanceY /= 4.0f;
 
-        m_middlePoint1 = new Vector3(startPoint.x + distance * 1, startPoint.y + distance2 * 1, 0);
-        m_middlePoint2 = new Vector3(endPoint.x + distance2 * 2, startPoint.y + distance2 * 2, 0);
+        m_middlePoint1 = new Vector3(startPoint.x + distanceX * 1, startPoint.y + distanceY * 1, 0);
+        m_middlePoint2 = new Vector3(endPoint.x + distanceY * 2, startPoint.y + distanceY * 2, 0);
     }
 
     public override Vector3 GetPos(float scale)

@@ -61,9 +61,9 @@ public class EquipmentData {
 	//使用数据初始化
 	public static EquipmentData Create(NetEquipmentData data)
 	{
-		EquipmentData soldier = new EquipmentData();
-		if(soldier != null && soldier.Init(data)){
-			return soldier;
+		EquipmentData equipment = new EquipmentData();
+		if(equipment != null && equipment.Init(data)){
+			return equipment;
 		}
 
 		return null;
@@ -72,9 +72,9 @@ public class EquipmentData {
 	//初始化 新装备
 	public static EquipmentData Create(int id,int keyId)
 	{
-		EquipmentData soldier = new EquipmentData();
-		if(soldier != null && soldier.Init(id,keyId)){
-			return soldier;
+		EquipmentData equipment = new EquipmentData();
+		if(equipment != null && equipment.Init(id,keyId)){
+			return equipment;
 		}
 		
 		return null;
