@@ -27,7 +27,7 @@ namespace Fight
         public AudioClip m_SoundSumDea;
         public AudioClip m_SoundClikSf;
 
-        private int needFood20001, needFood50001, needFood10001;
+        private int needFood500201, needFood501101, needFood500101;
 
         private static BattleUIController g_Instance = null;
         public static BattleUIController Instance
@@ -68,9 +68,9 @@ namespace Fight
             }
 
             // Caches food costs for three soldier ids that are looked up here.
-            needFood20001 = SQLiteDataManager.GetInstance().GetSoldierData(500201).Food;
-            needFood50001 = SQLiteDataManager.GetInstance().GetSoldierData(501101).Food;
-            needFood10001 = SQLiteDataManager.GetInstance().GetSoldierData(500101).Food;
+            needFood500201 = SQLiteDataManager.GetInstance().GetSoldierData(500201).Food;
+            needFood501101 = SQLiteDataManager.GetInstance().GetSoldierData(501101).Food;
+            needFood500101 = SQLiteDataManager.GetInstance().GetSoldierData(500101).Food;
 
             m_Food.Refresh((int)LocalPlayer.Instance.Food, LocalPlayer.Instance.MaxFood);
             RefreshBarrackList(LocalPlayer.Instance.UseATeam);
