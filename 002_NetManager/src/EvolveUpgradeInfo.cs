@@ -35,21 +35,21 @@ public class EvolveUpgradeInfo : MonoBehaviour
 	/// </summary>
 	public void OnClickChose()
 	{
-		bool swoleType = false;
+		bool isNotChose = false;
 		if(m_ClickBut.activeSelf)
 		{
 			//此时取消选择,改变自己状态,并通知主界面
-			swoleType = true;
+			isNotChose = true;
 			OnClickChangeStateFalse();
 			
 		}
 		else
 		{
 			//此时选中,改变自己状态,并通知主界面
-			swoleType = false;
+			isNotChose = false;
 			OnClickChangeStateTrue();
 		}
-		SoldierEvolveController.m_instance.ClickSetValue(m_playerSoldier,swoleType);
+		SoldierEvolveController.m_instance.ClickSetValue(m_playerSoldier,isNotChose);
 	}
 	
 	public void OnClickChangeStateFalse()
