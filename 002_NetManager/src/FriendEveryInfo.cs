@@ -133,8 +133,8 @@ public class FriendEveryInfo : MonoBehaviour
                     }
 
                     // False here means the id is already a friend, and no request is sent.
-                    bool s = PlayerDataManager.GetInstance().GetIsNotFriend(searthPlId);
-                    if (!s)
+                    bool isNotFriend = PlayerDataManager.GetInstance().GetIsNotFriend(searthPlId);
+                    if (!isNotFriend)
                     {
                         UIMessageBox.ShowInfoBox("@Friend_FriendEveryInfo_apply3");
 

@@ -52,8 +52,8 @@ public class FriendHeadDeal : MonoBehaviour
         for (int i = 0; i < tempList.Count; i++)
         {
             GameObject FriendStageHeadInfo = PublicTools.NewGameObject(FriendStageHeadInfoObj, Vector3.zero, parantObj);
-            FriendHeadStageInfo FriendHe = FriendStageHeadInfo.GetComponent<FriendHeadStageInfo>();
-            FriendHe.SetFriendInfoDeal(tempList[i]);
+            FriendHeadStageInfo stageHeadInfo = FriendStageHeadInfo.GetComponent<FriendHeadStageInfo>();
+            stageHeadInfo.SetFriendInfoDeal(tempList[i]);
         }
         InstanceScene.instince.FriendInfoGrid.Reposition();
     }

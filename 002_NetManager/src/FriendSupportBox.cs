@@ -118,19 +118,19 @@ public class FriendSupportBox : MonoBehaviour
         int NowTime = (int)PlayerDataManager.GetInstance().GetServerCurrentTime();
 
         bool Isshow = false;
-        int yiy;
+        int elapsedTime;
         // A zero surplusTime with a nonzero curTime always counts as on cooldown. Otherwise the
         // card is on cooldown within 86400 s (one day) of surplusTime.
         if (surplusTime == 0 && curTime != 0)
         {
-            yiy = curTime;
+            elapsedTime = curTime;
             surplusTime = (int)PlayerDataManager.GetInstance().GetServerLongTime() + curTime;
             Isshow = true;
         }
         else
         {
-            yiy = NowTime - surplusTime;
-            if ((yiy - 86400) < 0)
+            elapsedTime = NowTime - surplusTime;
+            if ((elapsedTime - 86400) < 0)
             {
                 Isshow = true;
             }
