@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class FriendController : MonoBehaviour
 {
-    private const float percent = 76;   //小兵头像高度
+    private const float headHeight = 76;   //小兵头像高度
 
     /// <summary>
     /// The last instance to run Awake is used by list items to hand back their context, so only one
@@ -189,7 +189,7 @@ public class FriendController : MonoBehaviour
     /// </summary>
     void InitApplyFriendList()
     {
-        int myAccount = ManagerHelper.GetGameDataManager().GetPlayerInfo().InNum;
+        int inviteCount = ManagerHelper.GetGameDataManager().GetPlayerInfo().InNum;
         String appyItemName = string.Empty;
 
         PlId = ManagerHelper.GetGameDataManager().GetPlayerInfo().PlId;
@@ -233,14 +233,14 @@ public class FriendController : MonoBehaviour
                 item.FindChild("RewardHead").gameObject.SetActive(false);
                 item.FindChild("RewardValue").gameObject.SetActive(true);
             }
-            else if (itemType == 3)
+            else if (itemType == (int)EItemType.Gold)
             {
                 appyItemName = Localization.Get("reward_name_type_3");
                 item.FindChild("RewardValue").GetComponent<UISprite>().spriteName = "Shop_zuanshi_2";
                 item.FindChild("RewardHead").gameObject.SetActive(false);
                 item.FindChild("RewardValue").gameObject.SetActive(true);
             }
-            else if (itemType == 5)
+            else if (itemType == (int)EItemType.Soldier)
             {
                 SoldierBase soldierDate = SQLiteDataManager.GetInstance().GetSoldierData(itemId);
                 string colorStr = soldierDate.Star.ToString();
@@ -253,15 +253,15 @@ public class FriendController : MonoBehaviour
                 rewardHeadIcon.MakePixelPerfect();
                 // Scales the head to 76 units high while keeping its aspect ratio. Example: a
                 // 100x120 sprite becomes 63x76.
-                float setRate = percent / rewardHeadIcon.height;
-                rewardHeadIcon.SetDimensions((int)(rewardHeadIcon.width * setRate), 76);
+                float setRate = headHeight / rewardHeadIcon.height;
+                rewardHeadIcon.SetDimensions((int)(rewardHeadIcon.width * setRate), (int)headHeight);
             }
 
             item.FindChild("NumValue").GetComponent<UILabel>().text = "X" + num.ToString();
             item.FindChild("Value").GetComponent<UILabel>().text = appyItemName + "X" + apllyRewardList[i].ItemNum.ToString();
             // A tier counts as reached when the player's invite count InNum is at least the tier's
             // required Num.
-            if (myAccount >= num)
+            if (inviteCount >= num)
             {
                 item.FindChild("RewardShow").gameObject.SetActive(true);
                 item.FindChild("OneShow").GetComponent<UISprite>().spriteName = "Friends_tubiao1";
