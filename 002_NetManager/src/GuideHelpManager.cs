@@ -131,19 +131,19 @@ public class GuideHelpManager : MonoBehaviour
     /// <summary>
     /// 通过ID 删除 引导表中得新手引导 
     /// </summary>
-    /// <param name="guideD"></param>
-    public void RemoveGuideNew(int guideD)
+    /// <param name="guideId"></param>
+    public void RemoveGuideNew(int guideId)
     {
-        _guideList.Remove(guideD);
+        _guideList.Remove(guideId);
     }
 
     /// <summary>
     /// 开始引导 
     /// </summary>
-    /// <param name="v"></param>
-    public void StartGuide(int v)
+    /// <param name="guideId"></param>
+    public void StartGuide(int guideId)
     {
-        currentId = v;
+        currentId = guideId;
     }
     /// <summary>
     /// 结束引导 
