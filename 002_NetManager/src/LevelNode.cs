@@ -55,9 +55,9 @@ public class LevelNode : MonoBehaviour {
         levelLabel.gameObject.SetActive(true);
 		// Boss levels and copy types 2 and 3 get this extra check; others keep the label shown
 		// above.
-		if(isBossLevel || copiesData.CopiesType == 3 || copiesData.CopiesType == 2)
+		if(isBossLevel || copiesData.CopiesType == CopiesType.TRACK || copiesData.CopiesType == CopiesType.GOLD)
 		{
-			levelLabel.gameObject.SetActive(isBossLevel || copiesData.CopiesType == 3 || copiesData.CopiesType == 2);
+			levelLabel.gameObject.SetActive(isBossLevel || copiesData.CopiesType == CopiesType.TRACK || copiesData.CopiesType == CopiesType.GOLD);
 		}
 		
 		InitFriend(isNotShow);
@@ -88,7 +88,7 @@ public class LevelNode : MonoBehaviour {
         {
             CopiesDB copiesData = SQLiteDataManager.GetInstance().GetCopiesDBData(levelID);
             levelLabel.gameObject.SetActive(true);
-            if (isBossLevel || copiesData.CopiesType == 3 || copiesData.CopiesType == 2)
+            if (isBossLevel || copiesData.CopiesType == CopiesType.TRACK || copiesData.CopiesType == CopiesType.GOLD)
             {
                 levelLabel.gameObject.SetActive(false);
             }
