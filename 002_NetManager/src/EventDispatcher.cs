@@ -89,8 +89,7 @@ public class EventDispatcher
     //消息
     public void RegisterNetEventListener(string eventName, EventListener.CallBack callBack)
     { 
-        EventListener tempListener = EventListener.Create(eventName, callBack);
-        this.AddEventListener(tempListener); 
+        this.AddEventListener(EventListener.Create(eventName, callBack)); 
     }
 
     /// <summary>

@@ -40,8 +40,7 @@ public class FriendHeadStageInfo : MonoBehaviour
     /// </summary>
     public void OnClickFriendInfo()
     {
-        int playerid = m_friendInfo.playerId;
-        NetManager.FriendDataReq.SendRequestFindFriendInfoData(playerid);
+        NetManager.FriendDataReq.SendRequestFindFriendInfoData(m_friendInfo.playerId);
     }
     /// <summary>
     /// 帮助好友

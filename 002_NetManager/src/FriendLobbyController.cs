@@ -283,8 +283,7 @@ public class FriendLobbyController : MonoBehaviour, ISoldierInfoView
         FriendFight battleData = (FriendFight)FightDataManager.Instance().CurrentBattle;
         // The friend's level is used as the battle LevelID.
         battleData.LevelID = pInfo.level;
-        int playerId = pInfo.playerId;
-        NetManager.FriendDataReq.SendRequestFriendBattleData(playerId);
+        NetManager.FriendDataReq.SendRequestFriendBattleData(pInfo.playerId);
     }
 
     /// <summary>

@@ -87,15 +87,13 @@ public class FriendSupportBox : MonoBehaviour
         light.gameObject.SetActive(selectState);
         if (selectState)
         {
-            Color nameColor = new Color(193f / 255f, 124f / 255f, 49f / 255f);
-            nameLabel.color = nameColor;
+            nameLabel.color = new Color(193f / 255f, 124f / 255f, 49f / 255f);
             selectTagBg.spriteName = "Instance_round_02";
             background.spriteName = "Instance_diban_2";
         }
         else
         {
-            Color nameColor = new Color(26f / 255, 72f / 255, 116f / 255);
-            nameLabel.color = nameColor;
+            nameLabel.color = new Color(26f / 255, 72f / 255, 116f / 255);
             selectTagBg.spriteName = "Instance_round_01";
             background.spriteName = "Instance_diban_1";
         }

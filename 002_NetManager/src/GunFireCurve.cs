@@ -18,10 +18,9 @@ public class GunFireCurve : Curve2D {
     public override Vector3 GetPos(float scale)
     {
         scale = Mathf.Clamp01(scale);
-        Vector3 bezier = m_startPoint * (1.0f - scale) * (1.0f - scale) * (1.0f - scale)
+        return m_startPoint * (1.0f - scale) * (1.0f - scale) * (1.0f - scale)
             + m_middlePoint1 * 3.0f * scale * (1.0f - scale) * (1.0f - scale)
             + m_middlePoint2 * 3.0f * scale * scale * (1.0f - scale)
             + m_endPoint * scale * scale * scale;
-        return bezier;
     }
 }

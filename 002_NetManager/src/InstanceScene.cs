@@ -109,9 +109,7 @@ public class InstanceScene : MonoBehaviour {
                 continue;
             }
               
-            int countStar= PlayerDataManager.GetInstance().GetNormalCopiesTotalStarData(i + 1);
-
-            if (countStar == 45)
+            if (PlayerDataManager.GetInstance().GetNormalCopiesTotalStarData(i + 1) == 45)
             {
                 m_chapterAnima.SetActive(true);
                 break;
