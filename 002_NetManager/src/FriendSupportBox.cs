@@ -87,15 +87,13 @@ public class FriendSupportBox : MonoBehaviour
         light.gameObject.SetActive(selectState);
         if (selectState)
         {
-            Color nameColor = new Color(193f / 255f, 124f / 255f, 49f / 255f);
-            nameLabel.color = nameColor;
+            nameLabel.color = new Color(193f / 255f, 124f / 255f, 49f / 255f);
             selectTagBg.spriteName = "Instance_round_02";
             background.spriteName = "Instance_diban_2";
         }
         else
         {
-            Color nameColor = new Color(26f / 255, 72f / 255, 116f / 255);
-            nameLabel.color = nameColor;
+            nameLabel.color = new Color(26f / 255, 72f / 255, 116f / 255);
             selectTagBg.spriteName = "Instance_round_01";
             background.spriteName = "Instance_diban_1";
         }
@@ -118,19 +116,19 @@ public class FriendSupportBox : MonoBehaviour
         int NowTime = (int)PlayerDataManager.GetInstance().GetServerCurrentTime();
 
         bool Isshow = false;
-        int yiy;
+        int elapsedTime;
         // A zero surplusTime with a nonzero curTime always counts as on cooldown. Otherwise the
         // card is on cooldown within 86400 s (one day) of surplusTime.
         if (surplusTime == 0 && curTime != 0)
         {
-            yiy = curTime;
+            elapsedTime = curTime;
             surplusTime = (int)PlayerDataManager.GetInstance().GetServerLongTime() + curTime;
             Isshow = true;
         }
         else
         {
-            yiy = NowTime - surplusTime;
-            if ((yiy - 86400) < 0)
+            elapsedTime = NowTime - surplusTime;
+            if ((elapsedTime - 86400) < 0)
             {
                 Isshow = true;
             }
