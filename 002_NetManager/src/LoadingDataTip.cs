@@ -191,7 +191,7 @@ public class LoadingDataTip : MonoBehaviour
         }
 
         int code = ev.GetInt("StateCode");
-        if (code == 101 || code == 106)
+        if (code == (int)NetManager.CGNETWORK_EVENT.BEGIN_CONNECT_GATE_SERVER || code == (int)NetManager.CGNETWORK_EVENT.BEGIN_REQUEST)
         {
             // Codes 101 and 106 start an 8-second wait. If codes 102, 103 or 107 do not remove it
             // in time, the connect box is shown.
@@ -199,20 +199,20 @@ public class LoadingDataTip : MonoBehaviour
                 NetManager.CGNetConst.NETWORK_WAITING, 8f,
                 () => { ShowConnectBox(); }));
         }
-        else if (code == 102)
+        else if (code == (int)NetManager.CGNETWORK_EVENT.END_CONNECT_GATE_SERVER)
         {
             UnRegisterLoadingEvent(NetManager.CGNetConst.NETWORK_WAITING);
         }
-        else if (code == 103)
+        else if (code == (int)NetManager.CGNETWORK_EVENT.END_CONNECT_GAME_SERVER)
         {
             UnRegisterLoadingEvent(NetManager.CGNetConst.NETWORK_WAITING);
             // Code 103 also resends the buffered messages after clearing the wait.
             ManagerHelper.GetNetManager().SendBufferMessage();
         }
-        else if (code == 104)
+        else if (code == (int)NetManager.CGNETWORK_EVENT.NETWORK_EXCEPTION)
         {
         }
-        else if (code == 105)
+        else if (code == (int)NetManager.CGNETWORK_EVENT.NETWORK_DISCONNECT)
         {
             // Code 105 shows the connect box only when the gate login is missing and there is no
             // player info.
@@ -226,7 +226,7 @@ public class LoadingDataTip : MonoBehaviour
                 }
             }
         }
-        else if (code == 107)
+        else if (code == (int)NetManager.CGNETWORK_EVENT.END_REQUEST)
         {
             UnRegisterLoadingEvent(NetManager.CGNetConst.NETWORK_WAITING);
         }

@@ -161,7 +161,7 @@ public class LoginController : MonoBehaviour
 		int networkStateCode = ev.GetInt ("StateCode");
 		// State 102 triggers the login request once the connection is up; the request is sent here
 		// rather than in Connect.
-		if (networkStateCode == 102) {
+		if (networkStateCode == (int)NetManager.CGNETWORK_EVENT.END_CONNECT_GATE_SERVER) {
 			
 			int isGuest;
 			// isGuest is 0 when the account name equals the device ID, 1 otherwise.
