@@ -23,7 +23,7 @@ public class LobbyController : MonoBehaviour, ISoldierInfoView{
 	public GameObject m_CardShop;
 	NetReChargeData m_reChargeData;     //充值活动数据
 
-	private EventListener m_Listerner;
+	private EventListener m_PlayerInfoListener;
 
 	public List<ReChargeRewardDB> m_RewardDB;
 	private EventListener m_Listener;
@@ -99,7 +99,7 @@ public class LobbyController : MonoBehaviour, ISoldierInfoView{
 
 		// Both handles are kept so OnDestroy can remove exactly these listeners; the net listeners
 		// are removed by route name and handler instead.
-		m_Listerner = EventDispatcher.GetInstance().RegisterFixedEventListener(EventDefine.PlayerInfo, OnFixQuestEvent);
+		m_PlayerInfoListener = EventDispatcher.GetInstance().RegisterFixedEventListener(EventDefine.PlayerInfo, OnFixQuestEvent);
         m_Listener = EventDispatcher.GetInstance().RegisterCustomEventListener(EventDefine.Activity, OnRechargeEvent);
 		
 		// 挂载按钮事件    
@@ -136,7 +136,7 @@ public class LobbyController : MonoBehaviour, ISoldierInfoView{
 		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.entryFund", OnNetStateFund);
 		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.getCollectionData", OnNetCollectionData);
 		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.friendHandler.getFriendData", OnNetFriendListInfo);
-		EventDispatcher.GetInstance().UnRegisterFixedEventListener(m_Listerner);
+		EventDispatcher.GetInstance().UnRegisterFixedEventListener(m_PlayerInfoListener);
 		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.shopHandler.recharge", OnNetChargeInfo);
         EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.mailHandler.getMailData", OnNetMailData);
 		EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.taskHandler.getActTaskData", OnNetActivityList);
@@ -258,8 +258,8 @@ public class LobbyController : MonoBehaviour, ISoldierInfoView{
 
 		// Countdown is in seconds; for example 93784 s becomes 01 days, 02 hours, 03 minutes, each
 		// padded to two digits.
-		TimeSpan spent = TimeSpan.FromSeconds(ManagerHelper.GetGameDataManager().GetCardShopTimeC());
-		budFreshTime = Localization.Format("time_format3",spent.Days.ToString("D2"),spent.Hours.ToString("D2"),spent.Minutes.ToString("D2"));
+		TimeSpan left = TimeSpan.FromSeconds(ManagerHelper.GetGameDataManager().GetCardShopTimeC());
+		budFreshTime = Localization.Format("time_format3",left.Days.ToString("D2"),left.Hours.ToString("D2"),left.Minutes.ToString("D2"));
 
 		ManagerHelper.GetControlManager().CreateCtrl("CardShop", "CardShop", budFreshTime);
 	}
