@@ -45,8 +45,8 @@ public class LobbySoldier : MonoBehaviour {
 		SoldierModel modelData = pSoldier.GetModelData();
 		
 		// A new model is instantiated on every call and replaces the one an earlier call showed.
-		GameObject authoLayer = ManagerHelper.GetResManager().LoadGameObject(modelData.Skl);
-		GameObject obj = (GameObject)GameObject.Instantiate(authoLayer);
+		GameObject prefab = ManagerHelper.GetResManager().LoadGameObject(modelData.Skl);
+		GameObject obj = GameObject.Instantiate(prefab);
 		if (soldierObj != null) Destroy(soldierObj);
 		soldierObj = obj;
 		if (animParent != null)

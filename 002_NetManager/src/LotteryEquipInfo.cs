@@ -58,7 +58,7 @@ public class LotteryEquipInfo : MonoBehaviour
 
 			// Value1 is a fraction shown as a percent with two decimals, e.g. 0.125 becomes
 			// "12.50%".
-			m_AttNumber.text = Convert.ToDouble (eqdata.Value1 * 100d).ToString ("0.00") + "%";
+			m_AttNumber.text = (eqdata.Value1 * 100d).ToString ("0.00") + "%";
 
 			PublicTools.SetSoldierStar (m_StartList, m_StarParent, m_StarSprite, eqdata.Star);
 		}

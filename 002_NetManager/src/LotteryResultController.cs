@@ -174,7 +174,7 @@ public class LotteryResultController : MonoBehaviour
 	public void CreateItemSoldier (int keyId, Transform parent)
 	{
 		GameObject tmpPrefab = GetLuaBehaviour.LuaInstance.GetGameObject ("ResultItem_Soldier");
-		GameObject item = (GameObject)GameObject.Instantiate (tmpPrefab);
+		GameObject item = GameObject.Instantiate (tmpPrefab);
 		item.transform.parent = parent;
 		item.transform.localPosition = Vector3.zero;
 		item.transform.localRotation = Quaternion.identity;
@@ -202,7 +202,7 @@ public class LotteryResultController : MonoBehaviour
 	public void CreateItemEquip (int keyId, Transform parent)
 	{
 		GameObject tmpPrefab = GetLuaBehaviour.LuaInstance.GetGameObject ("ResultItem_Equip");
-		GameObject item = (GameObject)GameObject.Instantiate (tmpPrefab);
+		GameObject item = GameObject.Instantiate (tmpPrefab);
 		item.transform.parent = parent;
 		item.transform.localPosition = Vector3.zero;
 		item.transform.localRotation = Quaternion.identity;
