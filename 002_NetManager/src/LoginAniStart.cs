@@ -17,7 +17,7 @@ public class LoginAniStart : MonoBehaviour
 				StartAni();
 				// The start animation plays once and is not looped, so its completion fires this
 				// listener, which ends the story animation through Lua.
-				starPlay.AddCompleteListener (OnFightButtonAnimComplete);
+				starPlay.AddCompleteListener (OnStartAnimComplete);
 		}
 
 		public void StartAni() {
@@ -29,7 +29,7 @@ public class LoginAniStart : MonoBehaviour
 				LuaFramework.Util.CallMethod ("StoryAnimationCtrl", "End");
 		}
 
-		void OnFightButtonAnimComplete (Spine.AnimationState state, int trackIndex, int loopCount)
+		void OnStartAnimComplete (Spine.AnimationState state, int trackIndex, int loopCount)
 		{
 				
 				//动画终止
