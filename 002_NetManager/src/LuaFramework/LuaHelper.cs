@@ -83,20 +83,18 @@ namespace LuaFramework {
         /// </summary>
         public static UIEventListener.VoidDelegate VoidDelegate(LuaFunction func)
         {
-            UIEventListener.VoidDelegate fPress = delegate(GameObject go)
+            return delegate(GameObject go)
             {
                 func.Call(go);
             };
-            return fPress;
         }
 
         public static Action Action(LuaFunction func)
         {
-            Action fPress = delegate()
+            return delegate()
             {
                 func.Call();
             };
-            return fPress;
         }
         public static void RegisterLoading(string eventName)
         {
@@ -111,8 +109,7 @@ namespace LuaFramework {
         public static string GetBattleName()
         {
             // CurrentBattle must already be set when this is called.
-            var curr = FightDataManager.Instance().CurrentBattle;
-            return curr.InstanceName;
+            return FightDataManager.Instance().CurrentBattle.InstanceName;
         }
 
 
@@ -240,9 +237,9 @@ namespace LuaFramework {
             produceSoldier.ChangePlayerSoldier(false);
         }
 
-        public static void SetTimeScale(float v)
+        public static void SetTimeScale(float scale)
         {
-            Time.timeScale = v;
+            Time.timeScale = scale;
         }
 
         public static float GetTimeScale()
@@ -274,16 +271,16 @@ namespace LuaFramework {
         public static int getStringLength(string str) {
             if (str.Equals(string.Empty))
                 return 0;
-            int intMemo = 0;
+            int length = 0;
             System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
-            byte[] bPITs = ascii.GetBytes(str);
-            for (int i = 0; i <= bPITs.Length - 1; i++) {
-                if (bPITs[i] == 63) {
-                    intMemo++;
+            byte[] bytes = ascii.GetBytes(str);
+            for (int i = 0; i <= bytes.Length - 1; i++) {
+                if (bytes[i] == 63) {
+                    length++;
                 }
-                intMemo++;
+                length++;
             }
-            return intMemo;
+            return length;
         }
         /// <summary>
         /// Sets up a one-shot click hook. An existing ButtonLisenter is reused and its onClick
@@ -339,10 +336,10 @@ namespace LuaFramework {
         {
             LocalPlayer.Instance.ReadyUpgradeFood();
         }
-        public static void SetPlayerFood(float v)
+        public static void SetPlayerFood(float food)
         {
             // Food can only rise here. A lower value leaves it unchanged.
-            LocalPlayer.Instance.Food = Mathf.Max(LocalPlayer.Instance.Food, v);
+            LocalPlayer.Instance.Food = Mathf.Max(LocalPlayer.Instance.Food, food);
         }
 
         /// <summary>
@@ -375,15 +372,13 @@ namespace LuaFramework {
     /// </summary>
     public static string GetCountDown(int time)
     {
-        string str = string.Empty;
         TimeSpan t = TimeSpan.FromSeconds(time);
-        str = Convert.ToString(t.Days) + "天" + Convert.ToString(t.Hours) + "时" + Convert.ToString(t.Minutes) + "分";
-        return str;
+        return Convert.ToString(t.Days) + "天" + Convert.ToString(t.Hours) + "时" + Convert.ToString(t.Minutes) + "分";
     }
 
-    public static string ShieldWords(string v)
+    public static string ShieldWords(string str)
     {
-       return  SQLiteDataManager.GetInstance().ShieldWords(v);
+       return  SQLiteDataManager.GetInstance().ShieldWords(str);
     }
 
 
@@ -392,17 +387,17 @@ namespace LuaFramework {
     }
 
     /// <summary>
-    /// Sets stats on the first non-null soldier whose BaseData.Id equals v. attribute is read in
+    /// Sets stats on the first non-null soldier whose BaseData.Id equals keyId. attribute is read in
     /// the order HP, Atk, MoveSpeed, Dodge. A shorter array changes only the leading stats, and
     /// entries past index 3 are ignored.
     /// </summary>
-    public static void ChangeSoldierAttribute(int v, float[] attribute)
+    public static void ChangeSoldierAttribute(int keyId, float[] attribute)
     {
         foreach(BattleSoldier soldier in LocalPlayer.Instance.m_SoldierList)
         {
             if(soldier != null)
             {
-                if(soldier.BaseData.Id == v)
+                if(soldier.BaseData.Id == keyId)
                 {
                     for(int index = 0; index < attribute.Length; ++index)
                     {
