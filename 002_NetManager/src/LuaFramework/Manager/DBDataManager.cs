@@ -275,8 +275,7 @@ namespace LuaFramework.Manager
                 Debug.Log("LoadData:" + path + "Error!");
                 return new List<T>();
             }
-            List<T> data = LitJson.JsonMapper.ToObject<List<T>>(configText.text);
-            return data;
+            return LitJson.JsonMapper.ToObject<List<T>>(configText.text);
         }
         public SoldierPrice GetSoldierPrice(int level)
         {

@@ -249,8 +249,7 @@ namespace LuaFramework.Manager
             ClearArenaShop();
             for (int i = 0; i < data.goods.Count; i++)
             {
-                ArenaShopData temp = ArenaShopData.Create(data.goods[i]);
-                m_ArenaShopList.Add(temp);
+                m_ArenaShopList.Add(ArenaShopData.Create(data.goods[i]));
             }
             m_ArenaShopData.goods = m_ArenaShopList;
             m_ArenaShopData.cost = data.cost;
@@ -305,8 +304,7 @@ namespace LuaFramework.Manager
             ClearCardShop();
             for (int i = 0; i < data.Goods.Count; i++)
             {
-                CardShopData temp = CardShopData.Create(data.Goods[i]);
-                m_CardShopList.Add(temp);
+                m_CardShopList.Add(CardShopData.Create(data.Goods[i]));
             }
             m_CardShopData.goods = m_CardShopList;
             m_CardShopData.cost = data.Cost;
@@ -467,9 +465,9 @@ namespace LuaFramework.Manager
             return SQLiteDataManager.GetInstance().GetGiveNameResult();
         }
 
-        public void StartGuide(int v)
+        public void StartGuide(int guideId)
         {
-            GuideHelpManager.GetInstance().StartGuide(v);
+            GuideHelpManager.GetInstance().StartGuide(guideId);
         }
 
         public void FinishGuide()
@@ -506,13 +504,12 @@ namespace LuaFramework.Manager
         {
             int timeNow = (int)PlayerDataManager.GetInstance().GetServerCurrentTime();
             int shopTimeEnd = GetPlayerInfo().ShopCountdown;
-            int leftTime = shopTimeEnd - timeNow;
-            return leftTime;
+            return shopTimeEnd - timeNow;
         }
 
-        public bool IsFriend(int v)
+        public bool IsFriend(int playerId)
         {
-            return PlayerDataManager.GetInstance().IsFriend(v);
+            return PlayerDataManager.GetInstance().IsFriend(playerId);
         }
 
         public long GetServerCurrentTime()
