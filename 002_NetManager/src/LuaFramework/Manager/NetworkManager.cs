@@ -296,7 +296,7 @@ namespace LuaFramework.Manager
 
             #endregion
 
-            #region 精英боss
+            #region 精英boss
 
             RegisterNetEvent("connector.battleHandler.buyEntrySpecialCopies", NetManager.CommonDataReq.OnResponeBuySpecialTimes);
 
@@ -374,9 +374,7 @@ namespace LuaFramework.Manager
                 // Custom events are dispatched after all network events of the same frame.
                 while (sEventCustoms.Count > 0)
                 {
-                    EventCustom e = sEventCustoms.Dequeue();
-
-                    EventDispatcher.GetInstance().DispatchEvent(e);
+                    EventDispatcher.GetInstance().DispatchEvent(sEventCustoms.Dequeue());
                 }
             }
         }
