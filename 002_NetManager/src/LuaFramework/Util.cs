@@ -56,11 +56,11 @@ namespace LuaFramework
             return bundle.LoadAsset<GameObject>(name);
         }
 
-        public static void ClearChild(Transform go)
+        public static void ClearChild(Transform parent)
         {
-            for (int i = go.childCount - 1; i >= 0; i--)
+            for (int i = parent.childCount - 1; i >= 0; i--)
             {
-                GameObject.Destroy(go.GetChild(i).gameObject);
+                GameObject.Destroy(parent.GetChild(i).gameObject);
             }
         }
 

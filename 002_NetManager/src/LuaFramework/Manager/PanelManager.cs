@@ -92,15 +92,15 @@ namespace LuaFramework.Manager
             GameObject prefab = Util.LoadModulePrefab(moduleName, name);
 
             // Throws if the parent is null, which happens when no object carries the tag.
-            var go_t = parent.FindChild(name);
+            var existing = parent.FindChild(name);
             // At most one panel per name under a parent. A duplicate or a missing prefab ends
             // quietly without calling func.
-            if (go_t != null || prefab == null)
+            if (existing != null || prefab == null)
             {
                 yield break;
             }
 
-            GameObject go = Instantiate(prefab) as GameObject;
+            GameObject go = Instantiate(prefab);
             go.name = name;
             go.layer = LayerMask.NameToLayer("UI");
             // The parent is set before scale and position, so both apply relative to the parent.
@@ -122,13 +122,13 @@ namespace LuaFramework.Manager
             // Waits for the end of the frame before the duplicate check.
             yield return new WaitForEndOfFrame();
             
-            var go_t = parent.FindChild(name);
-            if (go_t != null || prefab == null)
+            var existing = parent.FindChild(name);
+            if (existing != null || prefab == null)
             {
                 yield break;
             }
 
-            GameObject go = Instantiate(prefab) as GameObject;
+            GameObject go = Instantiate(prefab);
             go.name = name;
             go.layer = LayerMask.NameToLayer("UI");
             go.transform.parent = parent;

@@ -37,15 +37,15 @@ namespace LuaFramework.Manager
 
         public static TimerInfo Create(string className, float interval, LuaFunction luaFunc, int loop = -1)
         {
-            TimerInfo t = new TimerInfo();
+            TimerInfo info = new TimerInfo();
 
-            if (t != null)
+            if (info != null)
             {
-                t.className = className;
-                t.interval = interval;
-                t.loop = loop;
-                t.timer = TimerBehaviour.Create(luaFunc);
-                return t;
+                info.className = className;
+                info.interval = interval;
+                info.loop = loop;
+                info.timer = TimerBehaviour.Create(luaFunc);
+                return info;
             }
 
             return null;
