@@ -77,7 +77,7 @@ public class MapManager : MonoBehaviour {
         }
         dupNowTag.SetActive(false);
         CopiesDB copiesData = SQLiteDataManager.GetInstance().GetCopiesDBData(dupNowNode.levelID);
-        if (copiesData.CopiesType == 3 || copiesData.CopiesType == 2)
+        if (copiesData.CopiesType == CopiesType.TRACK || copiesData.CopiesType == CopiesType.GOLD)
         {
             dupNowTag.SetActive(false);
         }
