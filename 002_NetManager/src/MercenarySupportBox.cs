@@ -123,8 +123,8 @@ public class MercenarySupportBox : MonoBehaviour
         // surplusTime is in minutes here: 125 gives 2 hours and 5 minutes.
         if (surplusTime > 0){
             completeNode.SetActive(true);
-            surplusHour.text = ((int)(surplusTime / 60)).ToString();
-            surplusMin.text = ((int)(surplusTime % 60)).ToString();
+            surplusHour.text = (surplusTime / 60).ToString();
+            surplusMin.text = (surplusTime % 60).ToString();
         }
         else{
             completeNode.SetActive(false);
