@@ -47,8 +47,7 @@ namespace NetManager
         public static int ConvertDateTimeInt(System.DateTime time)
         {
             System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            int t = (int)((time - startTime).TotalSeconds);
-            return t;
+            return (int)((time - startTime).TotalSeconds);
         }
         /// <summary>
         ///游戏登陆的解析
@@ -58,7 +57,7 @@ namespace NetManager
         {
             CommonResult<NetLoginData> result = NetCommonTools.AnalysisData<NetLoginData>(ev.eventValue);
             EventCustom ec = new EventCustom("connector.entryHandler.entry");
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 PlayerDataManager.GetInstance().SetServerLongTime(result.data.curTime);
                 ManagerHelper.GetGameDataManager().SetPlayerInfo(new PlayerInfo(result.data));
