@@ -29,7 +29,7 @@ namespace NetManager
         {
             var res = NetCommonTools.AnalysisData<NetStageMonsterData>(ev.eventValue);
             // An errcode of -1 marks success here; any other value leaves local state untouched.
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 var pd = ManagerHelper.GetGameDataManager().GetPlayerInfo();
                 // Power type 0 updates CurPower and type 1 updates SpPower; any other type changes
@@ -64,7 +64,7 @@ namespace NetManager
         public static void OnResponseBossSettleInfo(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<PVPSettleData>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 BattleResult result = BattleResult.Create(SettleType.Settle_Boss, res.data);
                 // A RankGold of -1 means no gold is granted.
@@ -91,7 +91,7 @@ namespace NetManager
         {
             var res = NetCommonTools.AnalysisData<NetBossShowData>(ev.eventValue);
 
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 BossShowData data = new BossShowData();
                 data.bossInfo = res.data.bossInfo;

@@ -83,7 +83,7 @@ namespace NetManager
         public static void OnNotifyCardShop(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<int>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 // A push from the server: it stores the new countdown and sets CardShopMark to 1.
                 ManagerHelper.GetGameDataManager().GetPlayerInfo().ShopCountdown = res.data;

@@ -21,7 +21,7 @@ namespace NetManager
         {
             var res = NetCommonTools.AnalysisData<List<CommonItem>>(ev.eventValue);
             // An empty item list is skipped, but the errcode is still reported below.
-            if (res.errcode == -1 && res.data.Count != 0)
+            if (res.errcode == (int)NetErrorCode.Success && res.data.Count != 0)
             {
                 for (int i = 0; i < res.data.Count; i++)
                 {

@@ -21,7 +21,7 @@ namespace NetManager
         public static void OnResponseCollectionData(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<CollectionData>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 // Null lists are replaced with empty ones so that stored values and the manager
                 // Init never see null.
@@ -53,7 +53,7 @@ namespace NetManager
         public static void OnResponseGetSoldierAward(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<SoldierAwardResult>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 var dataList = PlayerDataManager.GetInstance().CollectionDataList.Value;
                 for (int i = 0; i < dataList.Count; i++)
@@ -82,7 +82,7 @@ namespace NetManager
         public static void OnResponeGetSpecialGroupAward(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<GroupAwardResult>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 // Records the claimed group locally so the list matches the server without a
                 // refetch.

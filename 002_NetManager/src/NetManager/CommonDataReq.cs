@@ -20,7 +20,7 @@ namespace NetManager
         public static void OnResponePlayerSoldiers(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<List<NetPlayerSoldier>>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 PlayerSoldier playerSoldier = null;
                 // The soldier list is cleared first so the server list replaces it rather than
@@ -55,7 +55,7 @@ namespace NetManager
         public static void OnResponePlayerCopiesData(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<NetPlayerCopiesData>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 PlayerCopiesData data = new PlayerCopiesData();
                 data.chapter = res.data.chapter;
@@ -80,7 +80,7 @@ namespace NetManager
         public static void OnResponeGetTreasureData(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<List<TreasureIntData>>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 PlayerDataManager.GetInstance().SetTreasures(res.data);
             }
@@ -97,7 +97,7 @@ namespace NetManager
         public static void OnResponeGetGuideData(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<List<int>>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 GuideHelpManager.GetInstance().SetGuideDate(res.data);
             }
@@ -114,7 +114,7 @@ namespace NetManager
         public static void OnResponeGetFriendInfoData(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<List<NetFriendData>>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 // The list is rebuilt from scratch on each response, replacing the previous friend
                 // data. An empty response clears it.
@@ -139,7 +139,7 @@ namespace NetManager
         public static void OnResponeGetApplyFriendData(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<List<NetFriendApply>>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 List<FriendApply> friends = new List<FriendApply>();
                 for (int i = 0; i < res.data.Count; i++)
@@ -162,7 +162,7 @@ namespace NetManager
         public static void OnResponeGetTechnologyData(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<NetTechnology>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 PlayerDataManager.GetInstance().SetPlayerTechnology(res.data);
             }

@@ -18,7 +18,7 @@ namespace NetManager
         public static void OnResponeGetDaysRewardData(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<LoginDaysRewardData>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 // The reward list is stored before the player's progress, as two separate calls.
                 PlayerDataManager.GetInstance().SetLoginRewardList(res.data.rewardInfo);

@@ -26,7 +26,7 @@ namespace NetManager
         public static void OnResponseEndLessFight(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<NetStageMonsterData>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 var pd = ManagerHelper.GetGameDataManager().GetPlayerInfo();
                 if (res.data.power.type == 0)
@@ -60,7 +60,7 @@ namespace NetManager
         public static void OnResponseEndLessSettle(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<PVESettleData>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 BattleResult result = BattleResult.Create(SettleType.Settle_Endless, res.data);
                 // Gold is derived on the client as Score / 100 with integer division, capped at
@@ -85,7 +85,7 @@ namespace NetManager
         public static void OnResponseEndLessShowInfo(NetEventBase ev)
         {
             var res = NetCommonTools.AnalysisData<NetEndLessShowData>(ev.eventValue);
-            if (res.errcode == -1)
+            if (res.errcode == (int)NetErrorCode.Success)
             {
                 // The battle is selected first so that CurrentBattle below refers to the endless
                 // battle.

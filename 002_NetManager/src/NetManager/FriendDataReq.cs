@@ -35,7 +35,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 
@@ -66,7 +66,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 
@@ -95,7 +95,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 UIMessageBox.ShowInfoBox("友情点已发放，请在邮箱内查收!");
             }
@@ -125,7 +125,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 
@@ -159,7 +159,7 @@ namespace NetManager
         {
             CommonResult<NetFriendRoomData> result = NetCommonTools.AnalysisData<NetFriendRoomData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 List<NetFriendSoldier> teamA = new List<NetFriendSoldier>();
                 List<NetFriendSoldier> teamB = new List<NetFriendSoldier>();
@@ -226,7 +226,7 @@ namespace NetManager
         {
             CommonResult<List<TreasureIntData>> result = NetCommonTools.AnalysisData<List<TreasureIntData>>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 //数据入库
                 PlayerDataManager.GetInstance().SetFriendTreasures(result.data);
@@ -257,7 +257,7 @@ namespace NetManager
         {
             CommonResult<CollectionData> result = NetCommonTools.AnalysisData<CollectionData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 if (result.data.soldierData == null) {
                     result.data.soldierData = new List<CollectionSoldierData>();
@@ -297,7 +297,7 @@ namespace NetManager
         {
             CommonResult<FriendCollectData> result = NetCommonTools.AnalysisData<FriendCollectData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 
@@ -329,7 +329,7 @@ namespace NetManager
         {
             CommonResult<NetPVPFightData> result = NetCommonTools.AnalysisData<NetPVPFightData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
 
                 PVPFightData pvpFightData = new PVPFightData();
@@ -370,7 +370,7 @@ namespace NetManager
         {
             CommonResult<PVPSettleData> result = NetCommonTools.AnalysisData<PVPSettleData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 BattleResult br = BattleResult.Create(SettleType.Settle_PVP, result.data);
 
@@ -411,7 +411,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 

@@ -28,7 +28,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 

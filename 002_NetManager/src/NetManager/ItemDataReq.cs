@@ -27,7 +27,7 @@ namespace NetManager
         {
             CommonResult<List<NetItemData>> result = NetCommonTools.AnalysisData<List<NetItemData>>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 ManagerHelper.GetGameDataManager().ClearItemData();
 
@@ -64,7 +64,7 @@ namespace NetManager
         public static void OnResponeSellItem(NetEventBase ev)
         {
             CommonResult<int> result = NetCommonTools.AnalysisData<int>(ev.eventValue);
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 //dataChange
                 PlayerDataManager.GetInstance().sellGetGold.SetValue(result.data);
@@ -89,7 +89,7 @@ namespace NetManager
         public static void OnResponeEvolveSoldier(NetEventBase ev)
         {
             CommonResult<int> result = NetCommonTools.AnalysisData<int>(ev.eventValue);
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 //dataChange
                 PlayerDataManager.GetInstance().evoleResultId.SetValue(result.data);

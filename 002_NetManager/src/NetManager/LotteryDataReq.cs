@@ -27,7 +27,7 @@ namespace NetManager
         {
             CommonResult<NetLotteryData> result = NetCommonTools.AnalysisData<NetLotteryData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 LotteryTimeData lotteryTimeData = new LotteryTimeData();
                 lotteryTimeData.SoldierFriendTime = result.data.FrTime;
@@ -57,7 +57,7 @@ namespace NetManager
         {
             CommonResult<NetLotteryResult> result = NetCommonTools.AnalysisData<NetLotteryResult>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 LotteryTimeData lotteryTimeData = ManagerHelper.GetGameDataManager().GetLotteryTimeData();
 

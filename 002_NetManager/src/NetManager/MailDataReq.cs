@@ -28,7 +28,7 @@ namespace NetManager
 			CommonResult<NetMailData> result = NetCommonTools.AnalysisData<NetMailData>(ev.eventValue);
 			// An errcode of -1 is treated as success. Any other value leaves the cache untouched,
 			// but the response event is still raised.
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				// The cache is cleared before adding, so it mirrors the server list exactly. An
 				// empty list leaves no mail.
@@ -68,7 +68,7 @@ namespace NetManager
 		{
 			CommonResult<MailReveiveData> result = NetCommonTools.AnalysisData<MailReveiveData> (ev.eventValue);
 			EventCustom evc = new EventCustom("connector.mailHandler.receiveMail");
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				for(int i = 0;i < result.data.Items.Count;i++)
 				{

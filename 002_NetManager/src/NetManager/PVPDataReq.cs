@@ -45,7 +45,7 @@ namespace NetManager
 		public static void OnResponsePVPRankData(NetEventBase ev)
 		{
 			CommonResult<NetPVPPlayerData> result = NetCommonTools.AnalysisData<NetPVPPlayerData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PVPPlayerData data = new PVPPlayerData();
 
@@ -115,7 +115,7 @@ namespace NetManager
 		{
 			CommonResult<NetPVPFightData> result = NetCommonTools.AnalysisData<NetPVPFightData> (ev.eventValue);
 
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerInfo info = ManagerHelper.GetGameDataManager().GetPlayerInfo();
 				// Power type 0 updates CurPower and type 1 updates SpPower. Any other type changes
@@ -161,7 +161,7 @@ namespace NetManager
 		public static void OnResponsePVPFightSettle(NetEventBase ev)
 		{
 			CommonResult<PVPSettleData> result = NetCommonTools.AnalysisData<PVPSettleData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				BattleResult bret = BattleResult.Create(SettleType.Settle_PVP, result.data);
 
@@ -199,7 +199,7 @@ namespace NetManager
 		public static void OnResponsePvpOtherData(NetEventBase ev)
 		{
 			CommonResult<FriendInfoData> result = NetCommonTools.AnalysisData<FriendInfoData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerDataManager.GetInstance().SetFriendInfoData(result.data);
 				PlayerDataManager.GetInstance().SetFriendSignleData(result.data.friendId,result.data.serverTime);
@@ -222,7 +222,7 @@ namespace NetManager
 		public static void OnResponsePvpRecord(NetEventBase ev)
 		{
 			CommonResult<List<ArenaRecordData>> result = NetCommonTools.AnalysisData<List<ArenaRecordData>> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerDataManager.GetInstance().PVPRecordList.SetValue(result.data);
 			}
@@ -241,7 +241,7 @@ namespace NetManager
 		public static void OnResponsePvpReward(NetEventBase ev)
 		{
 			CommonResult<List<ArenaRewardData>> result = NetCommonTools.AnalysisData<List<ArenaRewardData>> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerDataManager.GetInstance().PVPRewardList.SetValue(result.data);
 			}
@@ -260,7 +260,7 @@ namespace NetManager
 		public static void OnResponsePvpRevenge(NetEventBase ev)
 		{
 			CommonResult<FriendInfoData> result = NetCommonTools.AnalysisData<FriendInfoData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				// The record's opponent is the one the fight goes out against.
 				PlayerDataManager.GetInstance().SetFriendInfoData(result.data);
@@ -281,7 +281,7 @@ namespace NetManager
 		public static void OnResponsePvpRecReward(NetEventBase ev)
 		{
 			CommonResult<NetArenaRewardData> result = NetCommonTools.AnalysisData<NetArenaRewardData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				List<CommonItem> GoodsList = result.data.item;
 				for(int i = 0;i < GoodsList.Count;i++)
@@ -305,7 +305,7 @@ namespace NetManager
 		public static void OnResponsePvpMatch(NetEventBase ev)
 		{
 			CommonResult<NetArenaMatchData> result = NetCommonTools.AnalysisData<NetArenaMatchData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerDataManager.GetInstance().PVPMatch.SetValue(result.data);
 			}

@@ -57,7 +57,7 @@ namespace NetManager
 		public static void OnResponsePlayerCountryData(NetEventBase ev)
 		{
 			CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 			}
 			
@@ -82,7 +82,7 @@ namespace NetManager
 		public static void OnResponsePlayerNameData(NetEventBase ev)
 		{
 			CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				// The local name changes only after the server accepts it. On failure _name keeps
 				// the rejected value until the next send.
@@ -115,7 +115,7 @@ namespace NetManager
 		public static void OnResponseCDKData(NetEventBase ev)
 		{
 			CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 			}
 			

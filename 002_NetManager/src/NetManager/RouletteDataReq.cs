@@ -24,7 +24,7 @@ namespace NetManager
         {
             CommonResult<NetRouletteData> common = NetCommonTools.AnalysisData<NetRouletteData>(ev.eventValue);
 
-            if (common.errcode == -1)
+            if (common.errcode == (int)NetErrorCode.Success)
             {
                 RouletteData rouletteData = RouletteData.Create(common.data);
                 if (rouletteData != null)
@@ -54,7 +54,7 @@ namespace NetManager
 
             // Only errcode -1 counts as success. On any other code the stored wheel and diamond
             // count stay untouched.
-            if (common.errcode == -1)
+            if (common.errcode == (int)NetErrorCode.Success)
             {
                 RouletteData rouletteData = ManagerHelper.GetGameDataManager().GetRouletteData();
                 if (rouletteData != null)

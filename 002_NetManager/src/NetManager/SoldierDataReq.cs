@@ -63,7 +63,7 @@ namespace NetManager
         public static void OnResponseUpdateLockState(NetEventBase ev)
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 PlayerSoldier soldier = PlayerDataManager.GetInstance().FindSoldier(m_LockSoldierId);
                 if (soldier != null)

@@ -27,7 +27,7 @@ namespace NetManager
 		public static void OnResponseActivityData(NetEventBase ev)
 		{
 			CommonResult<SeverActivityDataModel> Data = NetCommonTools.AnalysisData<SeverActivityDataModel> (ev.eventValue);
-			if(Data.errcode == -1)
+			if(Data.errcode == (int)NetErrorCode.Success)
 			{
 				// All three activity values are replaced together, only on success.
 				PlayerDataManager.GetInstance().CurMissionData.SetValue(Data.data.curMission);
@@ -53,7 +53,7 @@ namespace NetManager
 		public static void OnResponseActivityComplete(NetEventBase ev)
 		{
 			CommonResult<TaskSettleData> result = NetCommonTools.AnalysisData<TaskSettleData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				List<CommonItem> ItemList = result.data.item;
 				for(int i = 0;i < ItemList.Count;i++)
@@ -79,7 +79,7 @@ namespace NetManager
 		public static void OnResponseAllTaskData(NetEventBase ev)
 		{
 			CommonResult<SeverTaskDataModel> result = NetCommonTools.AnalysisData<SeverTaskDataModel> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				// All five values are replaced before either manager below is initialised.
 				PlayerDataManager.GetInstance().TaskListData.SetValue(result.data.curMission);
@@ -112,7 +112,7 @@ namespace NetManager
 		{
 			CommonResult<TaskSettleData> result = NetCommonTools.AnalysisData<TaskSettleData> (ev.eventValue);
 			EventCustom evc = new EventCustom("connector.taskHandler.getTaskReward");
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				List<CommonItem> Items = result.data.item;
 				for(int i = 0;i < Items.Count;i++)

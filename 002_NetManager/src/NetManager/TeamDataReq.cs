@@ -35,7 +35,7 @@ namespace NetManager
         public static void OnResponseSaveFormation(NetEventBase ev)
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 List<PlayerSoldier> soldiers = PlayerDataManager.GetInstance().GetPlayerSoldiers();
                 for (int i = 0; i < soldiers.Count; i++)

@@ -15,7 +15,7 @@ namespace NetManager
         public static void OnNotiftTrackPVPBattleData(NetEventBase ev)
         {
             CommonResult<TrackPVPBattleData> result = NetCommonTools.AnalysisData<TrackPVPBattleData>(ev.eventValue);
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 ManagerHelper.GetGameDataManager().SetTrackPVPBattleData(result.data);
             }

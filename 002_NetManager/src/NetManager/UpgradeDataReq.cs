@@ -9,7 +9,7 @@ namespace NetManager
         public static void OnResponseUpgrade(NetEventBase ev)
         {
             CommonResult<UpgradeData> result = NetCommonTools.AnalysisData<UpgradeData>(ev.eventValue);
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 PlayerDataManager.GetInstance().UpgradeData.SetValue(result.data);
             }

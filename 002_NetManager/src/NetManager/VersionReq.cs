@@ -35,7 +35,7 @@ namespace NetManager
             CommonResult<NetVersionData> result = NetCommonTools.AnalysisData<NetVersionData>(ev.eventValue);
             bool toLobby = m_ToLobby;
             m_ToLobby = false;
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 PlayerDataManager.GetInstance().VersionData.SetValue(result.data);
                 // The friend and lobby screens keep their "seen" marks here.
