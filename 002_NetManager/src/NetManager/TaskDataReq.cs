@@ -26,16 +26,16 @@ namespace NetManager
 		
 		public static void OnResponseActivityData(NetEventBase ev)
 		{
-			CommonResult<SeverActivityDataModel> Data = NetCommonTools.AnalysisData<SeverActivityDataModel> (ev.eventValue);
-			if(Data.errcode == (int)NetErrorCode.Success)
+			CommonResult<SeverActivityDataModel> result = NetCommonTools.AnalysisData<SeverActivityDataModel> (ev.eventValue);
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				// All three activity values are replaced together, only on success.
-				PlayerDataManager.GetInstance().CurMissionData.SetValue(Data.data.curMission);
-				PlayerDataManager.GetInstance().FinishedData.SetValue(Data.data.finished);
-				PlayerDataManager.GetInstance().OpenActivityData.SetValue(Data.data.openTask);
+				PlayerDataManager.GetInstance().CurMissionData.SetValue(result.data.curMission);
+				PlayerDataManager.GetInstance().FinishedData.SetValue(result.data.finished);
+				PlayerDataManager.GetInstance().OpenActivityData.SetValue(result.data.openTask);
 			}
 			
-			EventHelper.OnRespone("connector.taskHandler.getActTaskData",Data.errcode);	
+			EventHelper.OnRespone("connector.taskHandler.getActTaskData",result.errcode);	
 		}
 		
 		/// <summary>
@@ -124,10 +124,10 @@ namespace NetManager
                 // keep their state.
                 for (int i = 0; i < TaskDataManager.GetInstance().m_currentTaskList.Count;i++ )
                 {
-                    var temper = TaskDataManager.GetInstance().m_currentTaskList[i];
-                    if (temper.QuestId == result.data.missionId)
+                    var task = TaskDataManager.GetInstance().m_currentTaskList[i];
+                    if (task.QuestId == result.data.missionId)
                     {
-                        temper.State = 2;
+                        task.State = 2;
                     }
                 }
                 TaskDataManager.GetInstance().AddComPleTask(result.data.missionId);
