@@ -22,11 +22,11 @@ namespace NetManager
         /// </summary>
         public static void OnResponeGetRoulette(NetEventBase ev)
         {
-            CommonResult<NetRouletteData> common = NetCommonTools.AnalysisData<NetRouletteData>(ev.eventValue);
+            CommonResult<NetRouletteData> result = NetCommonTools.AnalysisData<NetRouletteData>(ev.eventValue);
 
-            if (common.errcode == (int)NetErrorCode.Success)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
-                RouletteData rouletteData = RouletteData.Create(common.data);
+                RouletteData rouletteData = RouletteData.Create(result.data);
                 if (rouletteData != null)
                 {
                     // The data is stored before the response event fires, so listeners already see
@@ -35,7 +35,7 @@ namespace NetManager
                 }
             }
 
-            EventHelper.OnRespone("connector.rouletteHandler.getData", common.errcode);
+            EventHelper.OnRespone("connector.rouletteHandler.getData", result.errcode);
         }
 
         /// <summary>
@@ -50,31 +50,31 @@ namespace NetManager
 
         public static void OnResponeTurnOneRoulette(NetEventBase ev)
         {
-            CommonResult<NetTurnRouletteData> common = NetCommonTools.AnalysisData<NetTurnRouletteData>(ev.eventValue);
+            CommonResult<NetTurnRouletteData> result = NetCommonTools.AnalysisData<NetTurnRouletteData>(ev.eventValue);
 
             // Only errcode -1 counts as success. On any other code the stored wheel and diamond
             // count stay untouched.
-            if (common.errcode == (int)NetErrorCode.Success)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 RouletteData rouletteData = ManagerHelper.GetGameDataManager().GetRouletteData();
                 if (rouletteData != null)
                 {
                     // The won item is kept only if the wheel data was loaded first.
-                    rouletteData.GetItems.Add(common.data.ItemId);
+                    rouletteData.GetItems.Add(result.data.ItemId);
                 }
 
                 PlayerInfo playerInfo = ManagerHelper.GetGameDataManager().GetPlayerInfo();
                 if (playerInfo != null)
                 {
                     // The diamond count is replaced with the response value, not added to.
-                    playerInfo.Diamond = common.data.Diamond;
+                    playerInfo.Diamond = result.data.Diamond;
                 }
             }
             // The event is raised for every errcode, so listeners must check the code before using
             // ItemId; a refusal may come with no data.
             EventCustom eventCustom = new EventCustom("connector.rouletteHandler.turnOne");
-            eventCustom.SetInt("ItemId", common.data != null ? common.data.ItemId : 0);
-            EventHelper.OnRespone(eventCustom, common.errcode);
+            eventCustom.SetInt("ItemId", result.data != null ? result.data.ItemId : 0);
+            EventHelper.OnRespone(eventCustom, result.errcode);
         }
     }
 }
