@@ -10,14 +10,14 @@ namespace NetManager
     {
         //响应字段
         private const string KEY_GUID = "GUID";
-        private const string KEY_TYPE = "KEYID";
+        private const string KEY_GUIDEID = "KEYID";
 
         public static void SendRequestGuideData(List<int> guideId)
         {
             JsonObject jsonDic = new JsonObject();
 
             jsonDic[KEY_GUID] = PlayerDataManager.GetInstance().GetPlayerGUID();
-            jsonDic[KEY_TYPE] = guideId;
+            jsonDic[KEY_GUIDEID] = guideId;
 
             ManagerHelper.GetNetManager().SendMessage("connector.playerHandler.addGuide", jsonDic);
         }
