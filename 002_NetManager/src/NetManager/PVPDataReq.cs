@@ -13,7 +13,7 @@ namespace NetManager
 		
 		private const string KEY_ENEMYID = "ENEMYID";
 		private const string KEY_ISWIN = "ISWIN";
-		private const string KEY_CHEERID = "OPPONENT";
+		private const string KEY_OPPONENT = "OPPONENT";
 		private const string KEY_RECOREID = "RECORDID";
 		private const string KEY_REWARDID = "REWARDID";
 		private const string KEY_REFRESH = "REFRESH";
@@ -107,7 +107,7 @@ namespace NetManager
 			jsonData[KEY_FRIEND] = friend;
 			// The chosen skill ids go out as a JSON array.
 			jsonData[KEY_PROPS] = skill;
-			jsonData[KEY_CHEERID] = otherfriendId;
+			jsonData[KEY_OPPONENT] = otherfriendId;
 			ManagerHelper.GetNetManager().SendMessage("connector.battleHandler.entryPVP",jsonData);
 		}
 		
@@ -163,16 +163,16 @@ namespace NetManager
 			CommonResult<PVPSettleData> result = NetCommonTools.AnalysisData<PVPSettleData> (ev.eventValue);
 			if(result.errcode == (int)NetErrorCode.Success)
 			{
-				BattleResult bret = BattleResult.Create(SettleType.Settle_PVP, result.data);
+				BattleResult battleResult = BattleResult.Create(SettleType.Settle_PVP, result.data);
 
                 // A RankGold of -1 adds no gold.
-                if(bret.RankGold != -1)
+                if(battleResult.RankGold != -1)
                 {
-                    PlayerDataManager.GetInstance().AddPlayerGold(bret.RankGold);
+                    PlayerDataManager.GetInstance().AddPlayerGold(battleResult.RankGold);
                 }
 
                 // The result is stored even when no gold was added.
-                PlayerDataManager.GetInstance().BattleResult.SetValue(bret);
+                PlayerDataManager.GetInstance().BattleResult.SetValue(battleResult);
                 // Each arena fight counts for the quests (once the task data is loaded).
                 if (DataCollectionSystem.GetInstance().TaskOtherData != null)
                 {
