@@ -372,15 +372,15 @@ namespace NetManager
 
             if (result.errcode == (int)NetErrorCode.Success)
             {
-                BattleResult br = BattleResult.Create(SettleType.Settle_PVP, result.data);
+                BattleResult battleResult = BattleResult.Create(SettleType.Settle_PVP, result.data);
 
                
-                if(br.RankGold!=-1)
+                if(battleResult.RankGold!=-1)
                 {
-                    PlayerDataManager.GetInstance().AddPlayerGold(br.RankGold);//直接加金币
+                    PlayerDataManager.GetInstance().AddPlayerGold(battleResult.RankGold);//直接加金币
                 }
            
-                PlayerDataManager.GetInstance().BattleResult.SetValue(br);
+                PlayerDataManager.GetInstance().BattleResult.SetValue(battleResult);
 
                 //更新好友排序表
                 int playerId = PlayerDataManager.GetInstance().GetFriendSignleData().playerId;
