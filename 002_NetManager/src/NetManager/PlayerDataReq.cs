@@ -22,12 +22,12 @@ namespace NetManager
 		/// <summary>
 		/// 设置英雄头像
 		/// </summary>
-		/// <param name="HEADID">HEADID.</param>
-		public static void SendRequestPlayerHeadData(int HEADID)
+		/// <param name="headId">HEADID.</param>
+		public static void SendRequestPlayerHeadData(int headId)
 		{
 			JsonObject jsonData = new JsonObject ();
 			jsonData [KEY_GUID] = PlayerDataManager.GetInstance().GetPlayerGUID();
-			jsonData[KEY_HEADID] = HEADID;
+			jsonData[KEY_HEADID] = headId;
 			ManagerHelper.GetNetManager().SendMessage("connector.playerHandler.resetHead",jsonData);
 		}
 		
