@@ -82,14 +82,14 @@ namespace NetManager
                 settle.Player = new BattleSettlePlayer(result.data.SettleData.Player);
                 settle.Reward = result.data.SettleData.Reward;
                 settle.SettleItem = result.data.SettleData.SettleItem;
-                List<BattleSettleSoldier> l = new List<BattleSettleSoldier>();
+                List<BattleSettleSoldier> soldiers = new List<BattleSettleSoldier>();
                 // A null Soldiers list in the reply would throw here, because nothing checks it.
                 for (int i = 0; i < result.data.SettleData.Soldiers.Count; i++)
                 {
                     BattleSettleSoldier soldier = new BattleSettleSoldier(result.data.SettleData.Soldiers[i]);
-                    l.Add(soldier);
+                    soldiers.Add(soldier);
                 }
-                settle.Soldiers = l;
+                settle.Soldiers = soldiers;
 
                 data.SettleData = settle;
 
