@@ -26,9 +26,9 @@ function AdvancedMaterialPanel.Start()
 end
 
 function AdvancedMaterialPanel.Show()
-    local t = AdvancedMaterialPanel.transform
-    t:FindChild("Gold"):GetComponent(UILabel).text = tostring(LuaHelper.GetGameDataManager():GetPlayerInfo().Gold)
-    local grid = t:FindChild("Grid")
+    local root = AdvancedMaterialPanel.transform
+    root:FindChild("Gold"):GetComponent(UILabel).text = tostring(LuaHelper.GetGameDataManager():GetPlayerInfo().Gold)
+    local grid = root:FindChild("Grid")
     for i = grid.childCount - 1, 0, -1 do
         GameObject.DestroyImmediate(grid:GetChild(i).gameObject)
     end

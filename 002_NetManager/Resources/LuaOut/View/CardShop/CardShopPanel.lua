@@ -11,32 +11,32 @@ end
 
 function CardShopPanel.Start()
     -- Opening the panel again runs this file anew; the panel keeps its own transform.
-    local t = CardShopPanel.transform
-    local lua = t.gameObject:GetComponent(LuaBehaviour)
+    local root = CardShopPanel.transform
+    local lua = root.gameObject:GetComponent(LuaBehaviour)
     local function tap(button, func)
-        lua:AddClick(t:FindChild(button).gameObject, func)
+        lua:AddClick(root:FindChild(button).gameObject, func)
     end
     tap("RefreshButton", function() LuaNetworkHelper.SendRequestCardShop(1) end)
-    tap("CloseButton", function() GameObject.Destroy(t.gameObject) end)
+    tap("CloseButton", function() GameObject.Destroy(root.gameObject) end)
     for i = 0, 2 do
         tap("Goods/Good" .. i .. "/BuyButton", function()
             LuaNetworkHelper.SendRequestCardBuy(LuaHelper.GetGameDataManager():GetCardShopList():get_Item(i).Id)
         end)
     end
-    lua:AddOnSocket("connector.shopHandler.getLimitTimeShop", function() CardShopPanel.Show(t) end)
+    lua:AddOnSocket("connector.shopHandler.getLimitTimeShop", function() CardShopPanel.Show(root) end)
     lua:AddMessage("connector.shopHandler.buyLimitTimeShop", function(name, ev)
         if ev:GetInt("ErrCode") ~= -1 then return end
         local data = LuaHelper.GetGameDataManager()
         data:ChangeCardShopList(data:GetCardItemData().Id)
-        CardShopPanel.Show(t)
+        CardShopPanel.Show(root)
     end)
-    CardShopPanel.Show(t)
+    CardShopPanel.Show(root)
 end
 
-function CardShopPanel.Show(t)
+function CardShopPanel.Show(root)
     local goods = LuaHelper.GetGameDataManager():GetCardShopList()
     for i = 0, 2 do
-        local row = t:FindChild("Goods/Good" .. i)
+        local row = root:FindChild("Goods/Good" .. i)
         row.gameObject:SetActive(i < goods.Count)
         if i < goods.Count then
             local good = goods:get_Item(i)
@@ -46,5 +46,5 @@ function CardShopPanel.Show(t)
             row:FindChild("BuyButton").gameObject:SetActive(good.State ~= 1)
         end
     end
-    t:FindChild("CostLabel"):GetComponent(UILabel).text = tostring(LuaHelper.GetGameDataManager():GetCardShopLocal().nextCost)
+    root:FindChild("CostLabel"):GetComponent(UILabel).text = tostring(LuaHelper.GetGameDataManager():GetCardShopLocal().nextCost)
 end

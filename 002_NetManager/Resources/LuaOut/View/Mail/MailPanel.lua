@@ -6,24 +6,24 @@ MailPanel = {}
 
 function MailPanel.Start()
     -- Opening the panel again runs this file anew; the panel keeps its own transform.
-    local t = MailPanel.transform
-    local lua = t.gameObject:GetComponent(LuaBehaviour)
+    local root = MailPanel.transform
+    local lua = root.gameObject:GetComponent(LuaBehaviour)
     local function tap(button, func)
-        lua:AddClick(t:FindChild(button).gameObject, func)
+        lua:AddClick(root:FindChild(button).gameObject, func)
     end
     tap("ReceiveAllButton", function() LuaNetworkHelper.SendRequestReceiveAllMail() end)
     tap("CloseButton", function()
         LobbyController.instince:UpdateMailBoxState()
-        GameObject.Destroy(t.gameObject)
+        GameObject.Destroy(root.gameObject)
     end)
     lua:AddMessage("connector.mailHandler.receiveMail", function(name, ev)
-        if ev:GetInt("ErrCode") == -1 then MailPanel.Show(t, lua) else UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
+        if ev:GetInt("ErrCode") == -1 then MailPanel.Show(root, lua) else UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
     end)
-    MailPanel.Show(t, lua)
+    MailPanel.Show(root, lua)
 end
 
-function MailPanel.Show(t, lua)
-    local grid = t:FindChild("Mails")
+function MailPanel.Show(root, lua)
+    local grid = root:FindChild("Mails")
     for i = grid.childCount - 1, 0, -1 do
         GameObject.DestroyImmediate(grid:GetChild(i).gameObject)
     end

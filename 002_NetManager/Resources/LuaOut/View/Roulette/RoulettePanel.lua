@@ -6,15 +6,15 @@ RoulettePanel = {}
 
 function RoulettePanel.Start()
     local lua = RoulettePanel.gameObject:GetComponent(LuaBehaviour)
-    local t = RoulettePanel.transform
+    local root = RoulettePanel.transform
     local items = LuaHelper.GetGameDataManager():GetRouletteData().Items
     for i = 0, items.Count - 1 do
         local item = items:get_Item(i)
-        t:FindChild("Items/Item" .. i .. "/Icon"):GetComponent(UISprite).spriteName = "MailReward_" .. item.ItemType
-        t:FindChild("Items/Item" .. i .. "/Num"):GetComponent(UILabel).text = tostring(item.ItemNum)
+        root:FindChild("Items/Item" .. i .. "/Icon"):GetComponent(UISprite).spriteName = "MailReward_" .. item.ItemType
+        root:FindChild("Items/Item" .. i .. "/Num"):GetComponent(UILabel).text = tostring(item.ItemNum)
     end
-    lua:AddClick(t:FindChild("TurnButton").gameObject, function() LuaNetworkHelper.SendRequestTurnOneRoulette() end)
-    lua:AddClick(t:FindChild("ReturnButton").gameObject, function() LuaNetworkHelper.SendRequestVersionWithScene() end)
+    lua:AddClick(root:FindChild("TurnButton").gameObject, function() LuaNetworkHelper.SendRequestTurnOneRoulette() end)
+    lua:AddClick(root:FindChild("ReturnButton").gameObject, function() LuaNetworkHelper.SendRequestVersionWithScene() end)
     lua:AddMessage("connector.rouletteHandler.turnOne", function(name, ev)
         if ev:GetInt("ErrCode") == -1 then RoulettePanel.ShowWon() else UIMessageBox.ShowErrorCodeBox(ev:GetInt("ErrCode")) end
     end)
