@@ -67,8 +67,7 @@ public class MapManager : MonoBehaviour {
     {
         if (dupNowTag == null)
         {
-            GameObject obj = GetLuaBehaviour.LuaInstance.GetGameObject("DupNowTag");
-            dupNowTag = PublicTools.NewGameObject(obj, Vector3.zero, dupNowNode.gameObject);
+            dupNowTag = PublicTools.NewGameObject(GetLuaBehaviour.LuaInstance.GetGameObject("DupNowTag"), Vector3.zero, dupNowNode.gameObject);
         }
         else
         {
@@ -113,8 +112,7 @@ public class MapManager : MonoBehaviour {
     private LevelNode FindLevelNode(int levelID)
     {
         CopiesDB copiesData = SQLiteDataManager.GetInstance().GetCopiesDBData(levelID);
-        ChapterMap map = FindMap(copiesData.DupChap);
-        return map.FindLevelNode(levelID);
+        return FindMap(copiesData.DupChap).FindLevelNode(levelID);
     }
 
     public void UnlockLevel(int levelID)
@@ -127,8 +125,7 @@ public class MapManager : MonoBehaviour {
         if (node == null) return;
         SetDupNowTag(node);
         map.cloudMask.SetActive(false);
-        GameObject anim = LevelUnlockAnim.Create(node.gameObject);
-        anim.GetComponent<LevelUnlockAnim>().Play(node.isBossLevel);
+        LevelUnlockAnim.Create(node.gameObject).GetComponent<LevelUnlockAnim>().Play(node.isBossLevel);
         node.UnlockLevelNode();
         Vector3 pos = mapView.transform.InverseTransformPoint(node.transform.position);
         if (pos.x < 0)

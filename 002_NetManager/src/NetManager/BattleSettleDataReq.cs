@@ -86,8 +86,7 @@ namespace NetManager
                 // A null Soldiers list in the reply would throw here, because nothing checks it.
                 for (int i = 0; i < result.data.SettleData.Soldiers.Count; i++)
                 {
-                    BattleSettleSoldier soldier = new BattleSettleSoldier(result.data.SettleData.Soldiers[i]);
-                    soldiers.Add(soldier);
+                    soldiers.Add(new BattleSettleSoldier(result.data.SettleData.Soldiers[i]));
                 }
                 settle.Soldiers = soldiers;
 

@@ -121,8 +121,7 @@ namespace NetManager
                 List<Friend> friends = new List<Friend>();
                 for (int i = 0; i < res.data.Count; i++)
                 {
-                    Friend friend = new Friend(res.data[i]);
-                    friends.Add(friend);
+                    friends.Add(new Friend(res.data[i]));
                 }
                 PlayerDataManager.GetInstance().SetFriendDate(friends);
             }
@@ -144,8 +143,7 @@ namespace NetManager
                 List<FriendApply> friends = new List<FriendApply>();
                 for (int i = 0; i < res.data.Count; i++)
                 {
-                    FriendApply friend = new FriendApply(res.data[i]);
-                    friends.Add(friend);
+                    friends.Add(new FriendApply(res.data[i]));
                 }
                 PlayerDataManager.GetInstance().SetFriendApplyDate(friends);
             }

@@ -186,14 +186,12 @@ namespace NetManager
                 List<PlayerSoldier> _teamB = new List<PlayerSoldier>();
                     
                 for (int i = 0; i < teamA.Count; i++) {
-                    PlayerSoldier soldier = PlayerSoldier.Create(teamA[i]);
-                    _teamA.Add(soldier);
+                    _teamA.Add(PlayerSoldier.Create(teamA[i]));
                 }
                 friendInfoData.teamA = _teamA;
 
                 for (int i = 0; i < teamB.Count; i++) {
-                    PlayerSoldier soldier = PlayerSoldier.Create(teamB[i]);
-                    _teamB.Add(soldier);
+                    _teamB.Add(PlayerSoldier.Create(teamB[i]));
                 }
                 friendInfoData.teamB = _teamB;
                 //数据入库

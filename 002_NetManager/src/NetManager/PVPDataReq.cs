@@ -76,8 +76,7 @@ namespace NetManager
 				
 				PlayerDataManager.GetInstance().PVPCost.SetValue(result.data.cost);
 				
-				RankBase rank = RankBase.Create(data.myArena);
-				PlayerDataManager.GetInstance().OwnFriendRank.SetValue(rank);
+				PlayerDataManager.GetInstance().OwnFriendRank.SetValue(RankBase.Create(data.myArena));
 				PlayerDataManager.GetInstance().FriendRankDataList.SetValue(data.friend);
 				// The friend list is sorted after it has been handed to FriendRankDataList.
 				PlayerDataManager.SortListRank(data.friend);
