@@ -35,7 +35,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 
@@ -66,7 +66,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 
@@ -95,7 +95,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 UIMessageBox.ShowInfoBox("友情点已发放，请在邮箱内查收!");
             }
@@ -125,7 +125,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 
@@ -159,7 +159,7 @@ namespace NetManager
         {
             CommonResult<NetFriendRoomData> result = NetCommonTools.AnalysisData<NetFriendRoomData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 List<NetFriendSoldier> teamA = new List<NetFriendSoldier>();
                 List<NetFriendSoldier> teamB = new List<NetFriendSoldier>();
@@ -186,14 +186,12 @@ namespace NetManager
                 List<PlayerSoldier> _teamB = new List<PlayerSoldier>();
                     
                 for (int i = 0; i < teamA.Count; i++) {
-                    PlayerSoldier soldier = PlayerSoldier.Create(teamA[i]);
-                    _teamA.Add(soldier);
+                    _teamA.Add(PlayerSoldier.Create(teamA[i]));
                 }
                 friendInfoData.teamA = _teamA;
 
                 for (int i = 0; i < teamB.Count; i++) {
-                    PlayerSoldier soldier = PlayerSoldier.Create(teamB[i]);
-                    _teamB.Add(soldier);
+                    _teamB.Add(PlayerSoldier.Create(teamB[i]));
                 }
                 friendInfoData.teamB = _teamB;
                 //数据入库
@@ -226,7 +224,7 @@ namespace NetManager
         {
             CommonResult<List<TreasureIntData>> result = NetCommonTools.AnalysisData<List<TreasureIntData>>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 //数据入库
                 PlayerDataManager.GetInstance().SetFriendTreasures(result.data);
@@ -257,7 +255,7 @@ namespace NetManager
         {
             CommonResult<CollectionData> result = NetCommonTools.AnalysisData<CollectionData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
                 if (result.data.soldierData == null) {
                     result.data.soldierData = new List<CollectionSoldierData>();
@@ -297,7 +295,7 @@ namespace NetManager
         {
             CommonResult<FriendCollectData> result = NetCommonTools.AnalysisData<FriendCollectData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 
@@ -329,7 +327,7 @@ namespace NetManager
         {
             CommonResult<NetPVPFightData> result = NetCommonTools.AnalysisData<NetPVPFightData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
 
                 PVPFightData pvpFightData = new PVPFightData();
@@ -370,17 +368,17 @@ namespace NetManager
         {
             CommonResult<PVPSettleData> result = NetCommonTools.AnalysisData<PVPSettleData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
-                BattleResult br = BattleResult.Create(SettleType.Settle_PVP, result.data);
+                BattleResult battleResult = BattleResult.Create(SettleType.Settle_PVP, result.data);
 
                
-                if(br.RankGold!=-1)
+                if(battleResult.RankGold!=-1)
                 {
-                    PlayerDataManager.GetInstance().AddPlayerGold(br.RankGold);//直接加金币
+                    PlayerDataManager.GetInstance().AddPlayerGold(battleResult.RankGold);//直接加金币
                 }
            
-                PlayerDataManager.GetInstance().BattleResult.SetValue(br);
+                PlayerDataManager.GetInstance().BattleResult.SetValue(battleResult);
 
                 //更新好友排序表
                 int playerId = PlayerDataManager.GetInstance().GetFriendSignleData().playerId;
@@ -411,7 +409,7 @@ namespace NetManager
         {
             CommonResult<CommonResultData> result = NetCommonTools.AnalysisData<CommonResultData>(ev.eventValue);
 
-            if (result.errcode == -1)
+            if (result.errcode == (int)NetErrorCode.Success)
             {
             }
 

@@ -13,7 +13,7 @@ namespace NetManager
 		
 		private const string KEY_ENEMYID = "ENEMYID";
 		private const string KEY_ISWIN = "ISWIN";
-		private const string KEY_CHEERID = "OPPONENT";
+		private const string KEY_OPPONENT = "OPPONENT";
 		private const string KEY_RECOREID = "RECORDID";
 		private const string KEY_REWARDID = "REWARDID";
 		private const string KEY_REFRESH = "REFRESH";
@@ -45,7 +45,7 @@ namespace NetManager
 		public static void OnResponsePVPRankData(NetEventBase ev)
 		{
 			CommonResult<NetPVPPlayerData> result = NetCommonTools.AnalysisData<NetPVPPlayerData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PVPPlayerData data = new PVPPlayerData();
 
@@ -76,8 +76,7 @@ namespace NetManager
 				
 				PlayerDataManager.GetInstance().PVPCost.SetValue(result.data.cost);
 				
-				RankBase rank = RankBase.Create(data.myArena);
-				PlayerDataManager.GetInstance().OwnFriendRank.SetValue(rank);
+				PlayerDataManager.GetInstance().OwnFriendRank.SetValue(RankBase.Create(data.myArena));
 				PlayerDataManager.GetInstance().FriendRankDataList.SetValue(data.friend);
 				// The friend list is sorted after it has been handed to FriendRankDataList.
 				PlayerDataManager.SortListRank(data.friend);
@@ -107,7 +106,7 @@ namespace NetManager
 			jsonData[KEY_FRIEND] = friend;
 			// The chosen skill ids go out as a JSON array.
 			jsonData[KEY_PROPS] = skill;
-			jsonData[KEY_CHEERID] = otherfriendId;
+			jsonData[KEY_OPPONENT] = otherfriendId;
 			ManagerHelper.GetNetManager().SendMessage("connector.battleHandler.entryPVP",jsonData);
 		}
 		
@@ -115,7 +114,7 @@ namespace NetManager
 		{
 			CommonResult<NetPVPFightData> result = NetCommonTools.AnalysisData<NetPVPFightData> (ev.eventValue);
 
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerInfo info = ManagerHelper.GetGameDataManager().GetPlayerInfo();
 				// Power type 0 updates CurPower and type 1 updates SpPower. Any other type changes
@@ -161,18 +160,18 @@ namespace NetManager
 		public static void OnResponsePVPFightSettle(NetEventBase ev)
 		{
 			CommonResult<PVPSettleData> result = NetCommonTools.AnalysisData<PVPSettleData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
-				BattleResult bret = BattleResult.Create(SettleType.Settle_PVP, result.data);
+				BattleResult battleResult = BattleResult.Create(SettleType.Settle_PVP, result.data);
 
                 // A RankGold of -1 adds no gold.
-                if(bret.RankGold != -1)
+                if(battleResult.RankGold != -1)
                 {
-                    PlayerDataManager.GetInstance().AddPlayerGold(bret.RankGold);
+                    PlayerDataManager.GetInstance().AddPlayerGold(battleResult.RankGold);
                 }
 
                 // The result is stored even when no gold was added.
-                PlayerDataManager.GetInstance().BattleResult.SetValue(bret);
+                PlayerDataManager.GetInstance().BattleResult.SetValue(battleResult);
                 // Each arena fight counts for the quests (once the task data is loaded).
                 if (DataCollectionSystem.GetInstance().TaskOtherData != null)
                 {
@@ -199,7 +198,7 @@ namespace NetManager
 		public static void OnResponsePvpOtherData(NetEventBase ev)
 		{
 			CommonResult<FriendInfoData> result = NetCommonTools.AnalysisData<FriendInfoData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerDataManager.GetInstance().SetFriendInfoData(result.data);
 				PlayerDataManager.GetInstance().SetFriendSignleData(result.data.friendId,result.data.serverTime);
@@ -222,7 +221,7 @@ namespace NetManager
 		public static void OnResponsePvpRecord(NetEventBase ev)
 		{
 			CommonResult<List<ArenaRecordData>> result = NetCommonTools.AnalysisData<List<ArenaRecordData>> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerDataManager.GetInstance().PVPRecordList.SetValue(result.data);
 			}
@@ -241,7 +240,7 @@ namespace NetManager
 		public static void OnResponsePvpReward(NetEventBase ev)
 		{
 			CommonResult<List<ArenaRewardData>> result = NetCommonTools.AnalysisData<List<ArenaRewardData>> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerDataManager.GetInstance().PVPRewardList.SetValue(result.data);
 			}
@@ -260,7 +259,7 @@ namespace NetManager
 		public static void OnResponsePvpRevenge(NetEventBase ev)
 		{
 			CommonResult<FriendInfoData> result = NetCommonTools.AnalysisData<FriendInfoData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				// The record's opponent is the one the fight goes out against.
 				PlayerDataManager.GetInstance().SetFriendInfoData(result.data);
@@ -281,7 +280,7 @@ namespace NetManager
 		public static void OnResponsePvpRecReward(NetEventBase ev)
 		{
 			CommonResult<NetArenaRewardData> result = NetCommonTools.AnalysisData<NetArenaRewardData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				List<CommonItem> GoodsList = result.data.item;
 				for(int i = 0;i < GoodsList.Count;i++)
@@ -305,7 +304,7 @@ namespace NetManager
 		public static void OnResponsePvpMatch(NetEventBase ev)
 		{
 			CommonResult<NetArenaMatchData> result = NetCommonTools.AnalysisData<NetArenaMatchData> (ev.eventValue);
-			if(result.errcode == -1)
+			if(result.errcode == (int)NetErrorCode.Success)
 			{
 				PlayerDataManager.GetInstance().PVPMatch.SetValue(result.data);
 			}
