@@ -349,10 +349,10 @@ public class PlayerDataManager
 	
 	}
 
-	public bool IsFriend(int v)
+	public bool IsFriend(int playerId)
 	{
 		for (int i = 0; i < m_supportFriendList.Count; i ++) {
-			if (m_supportFriendList[i].playerID == v) {
+			if (m_supportFriendList[i].playerID == playerId) {
 				return true;
 			}
 		}
