@@ -115,7 +115,7 @@ public class PlayerDataManager
 	public int getVipOverplus(){
 		// Result is VIP expiry minus current server time in seconds; zero or negative means the
 		// VIP time has run out.
-		return (int)ManagerHelper.GetGameDataManager().GetPlayerInfo().VIP-(int)GetServerCurrentTime();
+		return ManagerHelper.GetGameDataManager().GetPlayerInfo().VIP-(int)GetServerCurrentTime();
 	}
 
 	public void setVipTime(int time){
@@ -798,8 +798,7 @@ public class PlayerDataManager
 		int maxExp = (SQLiteDataManager.GetInstance ()).GetPlayerMaxExp (ManagerHelper.GetGameDataManager().GetPlayerInfo().Type, ManagerHelper.GetGameDataManager().GetPlayerInfo().Level);
 		// Integer math first: CurExp * 100 / maxExp gives a whole percent, then /100f turns it
 		// into a 0 to 1 fraction. Example: 250 of 1000 gives 25, then 0.25. A maxExp of 0 throws.
-		float temp = ManagerHelper.GetGameDataManager().GetPlayerInfo().CurExp * 100 / maxExp / 100f;
-		return temp;
+		return ManagerHelper.GetGameDataManager().GetPlayerInfo().CurExp * 100 / maxExp / 100f;
 	}
 
 	/// <summary>
@@ -1014,10 +1013,8 @@ public class PlayerDataManager
 				teamBList[soldiers[i].teamPos] = soldiers[i].id;
 			}
 		}
-		List<int> al = new List<int>(teamAList);
-		List<int> bl = new List<int>(teamBList);
-		SetPlayerTemaA(al);
-		SetPlayerTemaB(bl);
+		SetPlayerTemaA(new List<int>(teamAList));
+		SetPlayerTemaB(new List<int>(teamBList));
 	}
 	public void SetPlayerTemaA(List<int> teamA)
 	{

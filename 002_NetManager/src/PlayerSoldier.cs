@@ -514,7 +514,7 @@ public class PlayerSoldier
         this.AtkSpeed = (float)(this.baseData.GetModelData().AtkS);
         this.MoveSpeed = (float)(this.baseData.GetModelData().WS);
         this.AtkRange = 0;//範囲
-        this.AtkDistance = (int)(this.baseData.GetModelData().AtkD);
+        this.AtkDistance = this.baseData.GetModelData().AtkD;
         this.Crit = (float)this.baseData.Crit;
         this.CritHurt = (float)this.baseData.CritHurt;
     }
