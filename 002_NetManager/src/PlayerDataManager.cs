@@ -1099,7 +1099,7 @@ public class PlayerDataManager
 		
 		for(int i=0;i<m_Soldiers.Count;i++){
 		if(backId==m_Soldiers[i].id){
-			m_Soldiers[i].mark = 1;
+			m_Soldiers[i].mark = TeamMark.ATeam;
 		}
 		}
 	}

@@ -204,7 +204,7 @@ public class PlayerSoldier
 
         // Model types 7 and 8 get no equipment and skip CalculateAttAddition. Atk, HP and speeds
         // stay at the zero set by the parameterless constructor.
-        if (GetModelData().Type != 7 && GetModelData().Type != 8 )
+        if (GetModelData().Type != 7 && GetModelData().Type != (int)BaseType.Gold )
         {
             if (data.WeaponId != -1)
                 weapon = ManagerHelper.GetGameDataManager().GetEquipmentData(data.WeaponId);
@@ -253,7 +253,7 @@ public class PlayerSoldier
         evolve = (maxLv - baseData.MaxLv) / 5;
         openS = baseData.Star == baseData.MaxStar ? 1 : 0;
 
-        if (GetModelData().Type != 7 && GetModelData().Type != 8)
+        if (GetModelData().Type != 7 && GetModelData().Type != (int)BaseType.Gold)
         {
             AttackData ad = SQLiteDataManager.GetInstance().GetAttackData(baseData.GetModelData().Attack1);
             CalculateAttAddition();
@@ -292,7 +292,7 @@ public class PlayerSoldier
         evolve = data.Evolve;
         openS = baseData.Star == baseData.MaxStar ? 1 : 0;
 
-        if (GetModelData().Type != 7 && GetModelData().Type != 8)
+        if (GetModelData().Type != 7 && GetModelData().Type != (int)BaseType.Gold)
         {
             AttackData ad = SQLiteDataManager.GetInstance().GetAttackData(baseData.GetModelData().Attack1);
             CalculateAttAddition();
@@ -330,7 +330,7 @@ public class PlayerSoldier
         evolve = (maxLv - baseData.MaxLv) / 5;
         openS = baseData.Star == baseData.MaxStar ? 1 : 0;
 
-        if (GetModelData().Type != 7 && GetModelData().Type != 8)
+        if (GetModelData().Type != 7 && GetModelData().Type != (int)BaseType.Gold)
         {
             AttackData ad = SQLiteDataManager.GetInstance().GetAttackData(baseData.GetModelData().Attack1);
             CalculateAttAddition();
@@ -684,11 +684,11 @@ public class PlayerSoldier
         List<int> teamList = null;//本装备英雄所在的队伍
         List<int> ATeamList = ManagerHelper.GetGameDataManager().GetPlayerInfo().ATeamList;//lasttime
         List<int> BTeamList = ManagerHelper.GetGameDataManager().GetPlayerInfo().BTeamList;//best
-        if (this.mark == 1)
+        if (this.mark == TeamMark.ATeam)
         {
             teamList = ATeamList;
         }
-        else if (this.mark == 2)
+        else if (this.mark == TeamMark.BTeam)
         {
             teamList = BTeamList;
         }
