@@ -1322,10 +1322,9 @@ public class PlayerDataManager
 				m_Treasures[i].Num = 0;
 				continue;
 			}
-			int NumInt = tempA+tempB+tempC;
 			// Num is the summed star of the three fragments over 9, rounded to two places.
 			// Example: stars 3, 3 and 2 give 8/9 = 0.89; a treasure missing any fragment gets 0.
-			m_Treasures[i].Num = Math.Round(NumInt/9d,2);
+			m_Treasures[i].Num = Math.Round((tempA+tempB+tempC)/9d,2);
 
 		}
 	}
