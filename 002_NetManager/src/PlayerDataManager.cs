@@ -115,7 +115,7 @@ public class PlayerDataManager
 	public int getVipOverplus(){
 		// Result is VIP expiry minus current server time in seconds; zero or negative means the
 		// VIP time has run out.
-		return (int)ManagerHelper.GetGameDataManager().GetPlayerInfo().VIP-(int)GetServerCurrentTime();
+		return ManagerHelper.GetGameDataManager().GetPlayerInfo().VIP-(int)GetServerCurrentTime();
 	}
 
 	public void setVipTime(int time){
@@ -349,10 +349,10 @@ public class PlayerDataManager
 	
 	}
 
-	public bool IsFriend(int v)
+	public bool IsFriend(int playerId)
 	{
 		for (int i = 0; i < m_supportFriendList.Count; i ++) {
-			if (m_supportFriendList[i].playerID == v) {
+			if (m_supportFriendList[i].playerID == playerId) {
 				return true;
 			}
 		}
@@ -798,8 +798,7 @@ public class PlayerDataManager
 		int maxExp = (SQLiteDataManager.GetInstance ()).GetPlayerMaxExp (ManagerHelper.GetGameDataManager().GetPlayerInfo().Type, ManagerHelper.GetGameDataManager().GetPlayerInfo().Level);
 		// Integer math first: CurExp * 100 / maxExp gives a whole percent, then /100f turns it
 		// into a 0 to 1 fraction. Example: 250 of 1000 gives 25, then 0.25. A maxExp of 0 throws.
-		float temp = ManagerHelper.GetGameDataManager().GetPlayerInfo().CurExp * 100 / maxExp / 100f;
-		return temp;
+		return ManagerHelper.GetGameDataManager().GetPlayerInfo().CurExp * 100 / maxExp / 100f;
 	}
 
 	/// <summary>
@@ -1014,10 +1013,8 @@ public class PlayerDataManager
 				teamBList[soldiers[i].teamPos] = soldiers[i].id;
 			}
 		}
-		List<int> al = new List<int>(teamAList);
-		List<int> bl = new List<int>(teamBList);
-		SetPlayerTemaA(al);
-		SetPlayerTemaB(bl);
+		SetPlayerTemaA(new List<int>(teamAList));
+		SetPlayerTemaB(new List<int>(teamBList));
 	}
 	public void SetPlayerTemaA(List<int> teamA)
 	{
@@ -1102,7 +1099,7 @@ public class PlayerDataManager
 		
 		for(int i=0;i<m_Soldiers.Count;i++){
 		if(backId==m_Soldiers[i].id){
-			m_Soldiers[i].mark = 1;
+			m_Soldiers[i].mark = TeamMark.ATeam;
 		}
 		}
 	}
@@ -1325,10 +1322,9 @@ public class PlayerDataManager
 				m_Treasures[i].Num = 0;
 				continue;
 			}
-			int NumInt = tempA+tempB+tempC;
 			// Num is the summed star of the three fragments over 9, rounded to two places.
 			// Example: stars 3, 3 and 2 give 8/9 = 0.89; a treasure missing any fragment gets 0.
-			m_Treasures[i].Num = Math.Round(NumInt/9d,2);
+			m_Treasures[i].Num = Math.Round((tempA+tempB+tempC)/9d,2);
 
 		}
 	}
