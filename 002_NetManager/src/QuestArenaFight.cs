@@ -29,12 +29,12 @@ public class QuestArenaFight : Quest{
         m_CurProgress = DataCollectionSystem.GetInstance().TaskOtherData.arenaC;
         if (m_CurProgress >= m_Progress)
         {
-            m_State = 1;
+            m_State = (int)TaskState.FINISH;
 
         }
         else
         {
-            m_State = 0;
+            m_State = (int)TaskState.UNFINISH;
         }
         
 
@@ -43,7 +43,7 @@ public class QuestArenaFight : Quest{
             m_State = -1;
         }
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

@@ -33,12 +33,12 @@ public class QuestFriendFight : Quest{
 
         if (m_CurProgress >= m_Progress)
         {
-            m_State = 1;
+            m_State = (int)TaskState.FINISH;
 
         }
         else
         {
-            m_State = 0;
+            m_State = (int)TaskState.UNFINISH;
         }
         
 
@@ -47,7 +47,7 @@ public class QuestFriendFight : Quest{
             m_State = -1;
         }
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

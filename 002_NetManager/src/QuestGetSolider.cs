@@ -34,7 +34,7 @@ public class QuestGetSolider : Quest{
             m_State = -1;
         }
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

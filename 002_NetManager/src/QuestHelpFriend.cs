@@ -29,7 +29,7 @@ public class QuestHelpFriend : Quest{
     public override void CheckCondition()
     {
         // A quest that is already finished stays finished, even if the open level later fails.
-        if(m_State == 1)
+        if(m_State == (int)TaskState.FINISH)
         {
             return;
         }
@@ -50,7 +50,7 @@ public class QuestHelpFriend : Quest{
             m_State = -1;
         }
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

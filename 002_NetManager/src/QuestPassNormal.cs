@@ -32,12 +32,12 @@ public class QuestPassNormal : Quest{
 
         if (m_CurProgress >= m_Progress)
         {
-            m_State = 1;
+            m_State = (int)TaskState.FINISH;
 
         }
         else
         {
-            m_State = 0;
+            m_State = (int)TaskState.UNFINISH;
         }
 
         if (level < m_OpenLevel)
@@ -45,7 +45,7 @@ public class QuestPassNormal : Quest{
             m_State = -1;
         }
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

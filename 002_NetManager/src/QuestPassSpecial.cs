@@ -30,12 +30,12 @@ public class QuestPassSpecial : Quest{
 
         if (m_CurProgress >= m_Progress)
         {
-            m_State = 1;
+            m_State = (int)TaskState.FINISH;
 
         }
         else
         {
-            m_State = 0;
+            m_State = (int)TaskState.UNFINISH;
         }
 
         if (level < m_OpenLevel)
@@ -44,7 +44,7 @@ public class QuestPassSpecial : Quest{
         }
         
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

@@ -45,11 +45,11 @@ public class QuestPlayerLevel : Quest {
         {
             if (level >= m_TargetParam)
             {
-                m_State = 1;
+                m_State = (int)TaskState.FINISH;
             }
             else if (level < m_TargetParam)
             {
-                m_State = 0;
+                m_State = (int)TaskState.UNFINISH;
             }
         }
         else if (m_FristParam == 2)
@@ -58,11 +58,11 @@ public class QuestPlayerLevel : Quest {
             {
                 if (level >= m_TargetParam)
                 {
-                    m_State = 1;
+                    m_State = (int)TaskState.FINISH;
                 }
                 else
                 {
-                    m_State = 0;
+                    m_State = (int)TaskState.UNFINISH;
                 }
 
             }
@@ -73,11 +73,11 @@ public class QuestPlayerLevel : Quest {
             {
                 if (level >= m_TargetParam)
                 {
-                    m_State = 1;
+                    m_State = (int)TaskState.FINISH;
                 }
                 else
                 {
-                    m_State = 0;
+                    m_State = (int)TaskState.UNFINISH;
                 }
 
             }
@@ -90,7 +90,7 @@ public class QuestPlayerLevel : Quest {
 
         // For a quest already current this still calls UpdateTask, which does nothing when the id
         // is not in the wait list.
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

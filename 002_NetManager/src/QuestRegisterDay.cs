@@ -11,7 +11,7 @@ public class QuestRegisterDay : Quest{
         base.Init(taskDB, progress,status);
 
         // A quest saved as finished shows full progress instead of the live sign-in count.
-        if (status != 1)
+        if (status != (int)TaskState.FINISH)
         {
             m_CurProgress = DataCollectionSystem.GetInstance().TaskOtherData.signC;
         }
@@ -37,11 +37,11 @@ public class QuestRegisterDay : Quest{
 
         if (m_CurProgress >= m_Progress)
         {
-            m_State = 1;
+            m_State = (int)TaskState.FINISH;
         }
         else
         {
-            m_State = 0;
+            m_State = (int)TaskState.UNFINISH;
         }
 
         if (level < m_OpenLevel)
@@ -50,7 +50,7 @@ public class QuestRegisterDay : Quest{
         }
 
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

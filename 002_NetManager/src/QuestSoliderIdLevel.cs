@@ -44,10 +44,10 @@ public class QuestSoliderIdLevel : Quest{
 
         if(m_tempLevel)
         {
-            m_State = 1;
+            m_State = (int)TaskState.FINISH;
         }else
         {
-            m_State = 0;
+            m_State = (int)TaskState.UNFINISH;
         }
        
         if (level < m_OpenLevel)
@@ -55,7 +55,7 @@ public class QuestSoliderIdLevel : Quest{
             m_State = -1;
         }
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

@@ -52,7 +52,7 @@ public class QuestTechnologyInfo : Quest {
         {
             m_State = -1;
         }
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }
@@ -69,11 +69,11 @@ public class QuestTechnologyInfo : Quest {
 
             if (uplevel >= level)
             {
-                m_State = 1;
+                m_State = (int)TaskState.FINISH;
             }
             else
             {
-                m_State = 0;
+                m_State = (int)TaskState.UNFINISH;
             }
         }
         else if(type ==2)
@@ -82,11 +82,11 @@ public class QuestTechnologyInfo : Quest {
 
             if (uplvlimit >= level)
             {
-                m_State = 1;
+                m_State = (int)TaskState.FINISH;
             }
             else
             {
-                m_State = 0;
+                m_State = (int)TaskState.UNFINISH;
             }
         }
        
