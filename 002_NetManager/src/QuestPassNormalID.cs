@@ -16,8 +16,7 @@ public class QuestPassNormalID : Quest
         base.Init(taskDB, progress,status);
 
         // Parsed as a double and then cut to int, so a value like "1005.0" still works.
-        double result = Double.Parse(m_TaskData.Param);
-        m_stage = (int)result;
+        m_stage = (int)Double.Parse(m_TaskData.Param);
         // The saved progress is overwritten just below by the stored clear count.
         m_CurProgress = progress;
 

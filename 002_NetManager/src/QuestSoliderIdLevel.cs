@@ -7,7 +7,7 @@ using System;
 public class QuestSoliderIdLevel : Quest{
 	
 	//规定范围内的领取任务
-	private bool m_tempLevel;
+	private bool m_hasSoldierAtLevel;
 	private int m_FristParam;
 	private int m_TargetParam;
 	
@@ -40,9 +40,9 @@ public class QuestSoliderIdLevel : Quest{
     {
         int level = ManagerHelper.GetGameDataManager().GetPlayerInfo().Level;
 
-        m_tempLevel = PlayerDataManager.GetInstance().GetTaskSoldier(m_FristParam, m_TargetParam);
+        m_hasSoldierAtLevel = PlayerDataManager.GetInstance().GetTaskSoldier(m_FristParam, m_TargetParam);
 
-        if(m_tempLevel)
+        if(m_hasSoldierAtLevel)
         {
             m_State = (int)TaskState.FINISH;
         }else

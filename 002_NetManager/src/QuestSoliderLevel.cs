@@ -55,12 +55,12 @@ public class QuestSoliderLevel : Quest{
 	/// <summary>
 	/// Finished when any soldier with a matching evolve value has reached the level, else unfinished.
 	/// </summary>
-	private void soliderDealWith(int star,int level){
+	private void soliderDealWith(int evolve,int level){
 		
 		List<PlayerSoldier> soliderList = PlayerDataManager.GetInstance().GetPlayerSoldiers();
 		
 		for(int i =0; i < soliderList.Count ;++i){
-			if(soliderList[i].evolve == star){
+			if(soliderList[i].evolve == evolve){
 				if(soliderList[i].lv >= level){
 					m_State =(int) TaskState.FINISH;
 					return;
