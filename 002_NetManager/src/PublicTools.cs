@@ -403,7 +403,7 @@ public static class PublicTools
     /// <summary>
     /// True when the team with this mark already holds a soldier of the row baseId.
     /// </summary>
-    public static bool IsNotTeam(int baseId, int mark)
+    public static bool IsInTeam(int baseId, int mark)
     {
         List<PlayerSoldier> soldiers = PlayerDataManager.GetInstance().GetSoldiersInTeam();
         for (int i = 0; i < soldiers.Count; i++)

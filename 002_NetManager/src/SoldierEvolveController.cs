@@ -860,7 +860,7 @@ public class SoldierEvolveController : MonoBehaviour
             {
                 int nextBaseId = m_nextStageSoldierBase.Id;
                 //判断进化后的士兵是否在队伍中
-                if (PublicTools.IsNotTeam(nextBaseId, m_waitingEvolveSoldier.mark))
+                if (PublicTools.IsInTeam(nextBaseId, m_waitingEvolveSoldier.mark))
                 {
                     UIMessageBox.ShowInfoBox("进化后伙伴队伍中已存在!\n请先将其下阵");
                     return;
