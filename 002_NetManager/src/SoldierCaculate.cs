@@ -88,7 +88,7 @@ public class SoldierCaculate
     private static void CalculateAtt(PlayerSoldier soldier)
     {
         int type = soldier.GetModelData().Type;
-        if (type != 7 && type != 8)
+        if (type != 7 && type != (int)BaseType.Gold)
         {
             soldier.CalculateAttAddition();
         }

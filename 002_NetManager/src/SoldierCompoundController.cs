@@ -529,7 +529,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
                     continue;
                 }
 
-                if(allSoldiers[i].GetModelData().Type == 8)
+                if(allSoldiers[i].GetModelData().Type == (int)BaseType.Gold)
                 {
                     continue;
                 }
