@@ -188,15 +188,15 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
             return;
         }
 
-        // temp is the soldier already in the target slot, or null when the slot is empty.
-        PlayerSoldier temp = resouceSoldiers[index].GetSoldier();
+        // slotSoldier is the soldier already in the target slot, or null when the slot is empty.
+        PlayerSoldier slotSoldier = resouceSoldiers[index].GetSoldier();
 
         // Slot-to-slot drag: contents are swapped, so dropping onto an empty slot just moves the
         // soldier.
         if (draggingResIndex >= 0)
         {
             //swap resource soldiers
-            resouceSoldiers[draggingResIndex].UpdateSoldier(temp);
+            resouceSoldiers[draggingResIndex].UpdateSoldier(slotSoldier);
             resouceSoldiers[index].UpdateSoldier(draggingSoldier);
         }
         else
@@ -204,17 +204,16 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
             //锁定
             if (draggingSoldier.locked == 1)
             {
-                string draging = "该角色处于不可贩售状态，不可合成！请解除无法贩售状态后重试！";
-                UIMessageBox.ShowMessageBox(draging);
+                UIMessageBox.ShowMessageBox("该角色处于不可贩售状态，不可合成！请解除无法贩售状态后重试！");
                 InitDragSoldierData();
                 UISpriteCursor.Clear();
                 return;
             }
             // Replacing an occupied slot releases the previous card, and the max-level check is
             // skipped in that case.
-            if (temp != null)
+            if (slotSoldier != null)
             {
-                SoldierCard usedCard = FindSoldierCard(temp);
+                SoldierCard usedCard = FindSoldierCard(slotSoldier);
                 usedCard.SetUseTag(false);
             }
             else
@@ -263,8 +262,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
         // While a guide step is running, the guide is told a drop happened so it can advance.
         if (GuideHelpManager.GetInstance().currentId != 0)
         {
-            EventCustom e = new EventCustom(EventDefine.Drop_Item);
-            EventDispatcher.GetInstance().DispatchEvent(e);
+            EventDispatcher.GetInstance().DispatchEvent(new EventCustom(EventDefine.Drop_Item));
         }
     }
 
@@ -325,8 +323,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
         // outcome.
         if(compoundResult.cost > gold)
         {
-            string tip = "抱歉，您的金币不足！";
-            UIMessageBox.ShowMessageBox(tip);
+            UIMessageBox.ShowMessageBox("抱歉，您的金币不足！");
             return;
         }
         
@@ -351,8 +348,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
         }
         if(isLocked)
         {
-            string tip = "被吞噬的角色中有无法贩售的角色，不可合成！请解除无法贩售状态后重试！";
-            UIMessageBox.ShowMessageBox(tip);
+            UIMessageBox.ShowMessageBox("被吞噬的角色中有无法贩售的角色，不可合成！请解除无法贩售状态后重试！");
         }
         else
         {
@@ -380,14 +376,14 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
 
         // 0 selects the level-up layout and 1 the evolve layout; any other value activates
         // neither.
-        int judge = SceneShardData.GetInstance().GetInt("UpgradeIsNot");
-        if (judge == 0)
+        int upgradeState = SceneShardData.GetInstance().GetInt("UpgradeIsNot");
+        if (upgradeState == (int)UpgradeState.Upgrade)
         {
             PlayerDataManager.GetInstance().UpgradeIsNot.SetValue(UpgradeState.Upgrade);
             m_Upgrade.SetActive(true);
             m_UpgradeLeft.SetActive(true);
         }
-        else if(judge == 1)
+        else if(upgradeState == (int)UpgradeState.ShengJie)
         {
             PlayerDataManager.GetInstance().UpgradeIsNot.SetValue(UpgradeState.ShengJie);
             m_ShengJie.SetActive(true);
@@ -432,8 +428,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
         int maxExp = SoldierCaculate.GetMaxExp(sourceSoldierData.lv);
         // Exp shown as a whole percent by integer division, e.g. 150 of 400 gives 37%. A maxExp of
         // 0 would throw.
-        int exp = sourceSoldierData.curExp * 100 / maxExp;
-        originalExp.text = exp.ToString() + "%";
+        originalExp.text = (sourceSoldierData.curExp * 100 / maxExp).ToString() + "%";
     }
 
     private void InitResultInfo()
@@ -514,7 +509,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
         int iTotal = 0;
         // Cards are only listed in level-up mode; in evolve mode the list stays empty and the
         // empty box is shown.
-        if((int)PlayerDataManager.GetInstance().UpgradeIsNot.Value == 0)
+        if(PlayerDataManager.GetInstance().UpgradeIsNot.Value == UpgradeState.Upgrade)
         {
             for (int i = 0; i < allSoldiers.Count; i++)
             {
@@ -536,10 +531,10 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
 
                 iTotal = iTotal + 1;
 
-                SoldierCard s = SoldierCard.Create(soldierCardsGrid.gameObject, allSoldiers[i]);
-                s.SetInterface(this);
+                SoldierCard card = SoldierCard.Create(soldierCardsGrid.gameObject, allSoldiers[i]);
+                card.SetInterface(this);
 
-                soldierCardlist.Add(s);
+                soldierCardlist.Add(card);
             }    
         }
         
@@ -560,9 +555,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
 
     private void UpdateCursor()
     {
-        string spriteIcon = PublicTools.GetSoldierHeadAllName(draggingSoldier.GetModelData().Skl,draggingSoldier.GetModelData().Grade);
-
-        UISpriteCursor.Set(spriteIcon);
+        UISpriteCursor.Set(PublicTools.GetSoldierHeadAllName(draggingSoldier.GetModelData().Skl,draggingSoldier.GetModelData().Grade));
     }
 
     private void ShowCompoundEffect()
@@ -633,14 +626,14 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
         List<GameObject> deleteCardsObject = new List<GameObject>();
         for (int i = 0; i < soldierCardsGrid.transform.childCount; i++)
         {
-            SoldierCard s = soldierCardsGrid.transform.GetChild(i).GetComponent<SoldierCard>();
-            PlayerSoldier soldier = s.GetSoldier();
+            SoldierCard card = soldierCardsGrid.transform.GetChild(i).GetComponent<SoldierCard>();
+            PlayerSoldier soldier = card.GetSoldier();
             if (soldier != null)
             {
                 if (soldiersID.Contains(soldier.id))
                 {
-                    soldierCardlist.Remove(s);
-                    deleteCardsObject.Add(s.gameObject);
+                    soldierCardlist.Remove(card);
+                    deleteCardsObject.Add(card.gameObject);
                 }
             }
         }
@@ -675,10 +668,10 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
 
         for (int i = 0; i < resouceSoldiers.Count; i++)
         {
-            PlayerSoldier s = resouceSoldiers[i].GetSoldier();
-            if (s != null)
+            PlayerSoldier soldier = resouceSoldiers[i].GetSoldier();
+            if (soldier != null)
             {
-                ret.Add(s);
+                ret.Add(soldier);
             }
         }
 
@@ -747,7 +740,7 @@ public class SoldierCompoundController : MonoBehaviour,IResourceSoldier,ISoldier
             }
         }
 
-        soldierCardlist.Sort((x, y) => (int)(x.GetSoldier().star - y.GetSoldier().star));
+        soldierCardlist.Sort((x, y) => x.GetSoldier().star - y.GetSoldier().star);
         // Assumes three resource slots; with 2 slots filled, one more soldier is added.
         int iResourceMaxNum = 3 - iResourceNum;
         if (iResourceMaxNum > 0)
