@@ -37,7 +37,7 @@ public class SoldierCard : MonoBehaviour
 	// 操作方式。
     private DragOperate dragOperate;
 
-	private bool isNotDrag; // 是否没有移动。
+	private bool isDragging; // 是否正在拖动。
 
 	public static SoldierCard Create(GameObject parent, PlayerSoldier pSoldier)
 	{
@@ -51,10 +51,10 @@ public class SoldierCard : MonoBehaviour
 		soldierCard.name = pSoldier.keyId.ToString();
 		soldierCard.layer = parent.layer;
 
-		SoldierCard s_SoldierCard = soldierCard.GetComponent<SoldierCard>();
-		s_SoldierCard.UpdateSoldier(pSoldier);
+		SoldierCard card = soldierCard.GetComponent<SoldierCard>();
+		card.UpdateSoldier(pSoldier);
 
-		return s_SoldierCard;
+		return card;
 	}
 
 	void Awake()
@@ -151,11 +151,11 @@ public class SoldierCard : MonoBehaviour
 					iSoldierCard.CancelDragSoldierCard(soldierData);
 				}
 			}
-			if (isNotDrag)
+			if (isDragging)
 			{
                 //点击音效
                 transform.GetComponent<UIPlaySound>().Play();
-                isNotDrag = false;
+                isDragging = false;
 			}
             //启用UIDragScrollView
             GetComponent<UIDragScrollView>().enabled = true;
@@ -202,7 +202,7 @@ public class SoldierCard : MonoBehaviour
                     iSoldierCard.StartDragSoldierCard(soldierData);
                 }
                 transform.GetComponent<UIPlaySound>().Play();
-                isNotDrag = true;
+                isDragging = true;
             }
             else
             {
@@ -255,20 +255,17 @@ public class SoldierCard : MonoBehaviour
     //换背景
     private string SetBackgrounDynamic(int star)
     {
-        string str= "Barrack_di_0" + star;
-        return str;
+        return "Barrack_di_0" + star;
     }
     //换头像框
     private string SetHeadBackgroundDynamic(int star)
     {
-        string str = "Public_head_kuang_0" + star;
-        return str;
+        return "Public_head_kuang_0" + star;
     }
     //换名字背景
     private string SetSoldierNameBackgroundDynamic(int star)
     {
-        string str = "Barrack_mdi_0" + star;
-        return str;
+        return "Barrack_mdi_0" + star;
     }
     //根据Star 设置 背景 头像框 名字 图片
     private string GetSpriteNameByStarLv(List<string> list, int star)
