@@ -72,23 +72,23 @@ public class SocketClient
             // A login starts a new session: requests left from the last one are dropped.
             m_RequestInfoQueue.Clear();
             NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.BEGIN_CONNECT_GATE_SERVER);
-            ConnectServer(host, port, (data1) =>
+            ConnectServer(host, port, (gateHandshake) =>
             {
                 JsonObject dataObj = new JsonObject();
                 dataObj["uid"] = m_DeviceUniqueIdentifier;
-                m_pClient.request("gate.gateHandler.entry", dataObj, (data2) =>
+                m_pClient.request("gate.gateHandler.entry", dataObj, (entryReply) =>
                 {
-                    int result = Convert.ToInt32(data2["code"]);
+                    int result = Convert.ToInt32(entryReply["code"]);
                     if (result == CGNetConst.RESULT_CODE_SUC)
                     {
                         m_LoginGateServer = true;
-                        m_GameServerHost = Convert.ToString(data2["host"]);
-                        m_GameServerPort = Convert.ToInt32(data2["port"]);
+                        m_GameServerHost = Convert.ToString(entryReply["host"]);
+                        m_GameServerPort = Convert.ToInt32(entryReply["port"]);
 
                         // The gate only hands out the game server address, and this connect
                         // replaces the gate client. On any other code nothing follows and no end
                         // event is raised.
-                        ConnectServer(this.m_GameServerHost, this.m_GameServerPort, (data3) =>
+                        ConnectServer(this.m_GameServerHost, this.m_GameServerPort, (gameHandshake) =>
                             {
                                 NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.END_CONNECT_GATE_SERVER);
                             });
@@ -111,13 +111,13 @@ public class SocketClient
         try
         {
             NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.BEGIN_CONNECT_GATE_SERVER);
-            ConnectServer(m_GameServerHost, this.m_GameServerPort, (data1) => 
+            ConnectServer(m_GameServerHost, this.m_GameServerPort, (handshake) => 
             {
                 JsonObject dataObj = new JsonObject();
                 // Reconnect identifies the player by GUID rather than device id, so player info
                 // must already be loaded.
                 dataObj["GUID"] = ManagerHelper.GetGameDataManager().GetPlayerInfo().GUID;
-                m_pClient.request("connector.entryHandler.entryAgain", dataObj, (data2) =>
+                m_pClient.request("connector.entryHandler.entryAgain", dataObj, (reply) =>
                 {
                     NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.END_CONNECT_GAME_SERVER);
                 });
@@ -191,8 +191,8 @@ public class SocketClient
     {
         if (m_RequestInfoQueue.Count > 0)
         {
-            RequestInfo tmpInfo = m_RequestInfoQueue.Peek();
-            if (tmpInfo != null && tmpInfo.Route == route)
+            RequestInfo head = m_RequestInfoQueue.Peek();
+            if (head != null && head.Route == route)
             {
                 // A repeat of the head route is only logged. It is still queued and sent again.
                 Debug.LogError(route);
@@ -230,13 +230,13 @@ public class SocketClient
             return;
         }
 
-        RequestInfo tmpInfo = m_RequestInfoQueue.Peek();
-        if (tmpInfo != null)
+        RequestInfo head = m_RequestInfoQueue.Peek();
+        if (head != null)
         {
             NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.BEGIN_REQUEST);
             try
             {
-                m_pClient.requestByJsonStr(tmpInfo.Route, tmpInfo.JsonData, OnReceivedMessage);
+                m_pClient.requestByJsonStr(head.Route, head.JsonData, OnReceivedMessage);
             }
             catch (Exception e)
             {
@@ -258,10 +258,10 @@ public class SocketClient
         string dataStr = data.ToString();
         // Assumes every reply belongs to the queue head, which holds because requests go out one
         // at a time.
-        RequestInfo tmpInfo = m_RequestInfoQueue.Dequeue();
-        Debug.Log("Receive:" + tmpInfo.Route + " Data:" + dataStr);
+        RequestInfo head = m_RequestInfoQueue.Dequeue();
+        Debug.Log("Receive:" + head.Route + " Data:" + dataStr);
         NetworkManager.AddCustomEvent(CGNetConst.NETWORK_STATE_CHANGE, (int)CGNETWORK_EVENT.END_REQUEST);
-        NetworkManager.AddEvent(tmpInfo.Route, data, dataStr);
+        NetworkManager.AddEvent(head.Route, data, dataStr);
         SendBufferMessage();
 
     }
