@@ -25,8 +25,8 @@ public class RageBattleState : MonoBehaviour
     {
         // Example: 185 gives "03:05". Minutes wrap at 60, so an hour or more loses its hour part.
         int minute = (int)Mathf.Floor(second / 60) % 60;
-        int usecond = (int)second % 60;
-        return minute.ToString().PadLeft(2, '0') + ":" + usecond.ToString().PadLeft(2, '0');
+        int sec = (int)second % 60;
+        return minute.ToString().PadLeft(2, '0') + ":" + sec.ToString().PadLeft(2, '0');
     }
 
     void UpdateState()

@@ -82,9 +82,8 @@ public class RechargeSelfController : MonoBehaviour {
 			m_tranNode.GetChild(i).gameObject.SetActive(true);
 		}
 
-		Vector3 temp = new Vector3((maxNum - str.Length) * 50, 0, 0);
 		// Subtracts from the current position, so each call shifts again; only Start calls it.
-		m_percentObj.transform.localPosition -= temp;
+		m_percentObj.transform.localPosition -= new Vector3((maxNum - str.Length) * 50, 0, 0);
 
 
 	}

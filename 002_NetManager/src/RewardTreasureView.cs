@@ -30,10 +30,10 @@ public class RewardTreasureView : MonoBehaviour
 		//获得lua名字
         GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject("RewardTreasureView");
         GameObject obj = PublicTools.NewGameObject(prefab, Vector3.zero, parent);
-        RewardTreasureView notice = obj.GetComponent<RewardTreasureView>();
+        RewardTreasureView view = obj.GetComponent<RewardTreasureView>();
        
-        notice.UpdateInfo(treasureID);
-        return notice;
+        view.UpdateInfo(treasureID);
+        return view;
 
 
     }

@@ -77,13 +77,13 @@ public class Reword : MonoBehaviour {
 			mNumLabel.text = num.ToString();
 			break;
 		case 7:
-			ItemBase tmpdata = ManagerHelper.GetDBDataManager().GetItemBase(id);
+			ItemBase itemData = ManagerHelper.GetDBDataManager().GetItemBase(id);
 			mSprite.atlas = mAtlasTreasure;
-			mSprite.spriteName = "CL_" + tmpdata.Icon;
+			mSprite.spriteName = "CL_" + itemData.Icon;
 			mSprite.MakePixelPerfect ();
 			mNumLabel.text = num.ToString();
 			mStar.SetActive(true);
-			mStar.GetComponent<StarExController>().SetStarLvl(tmpdata.Star);
+			mStar.GetComponent<StarExController>().SetStarLvl(itemData.Star);
 			break;
 		}
 	}

@@ -39,33 +39,33 @@ public class SceneAssetConfig :MonoBehaviour
 
     public void LoadConfig()
     {
-        XmlDocument xmlTerrainDoc = new XmlDocument();
+        XmlDocument xmlDoc = new XmlDocument();
         // Null resolver means external DTDs and entities in the file are not fetched.
-        xmlTerrainDoc.XmlResolver = null;
-        xmlTerrainDoc.Load(Application.persistentDataPath + "/" + LocalSceneConfig);
+        xmlDoc.XmlResolver = null;
+        xmlDoc.Load(Application.persistentDataPath + "/" + LocalSceneConfig);
         // Expects a root "dict" element; if it is absent SelectSingleNode returns null and this
         // line throws.
-        XmlNodeList rXmlNodeList = xmlTerrainDoc.SelectSingleNode("dict").ChildNodes;
+        XmlNodeList rXmlNodeList = xmlDoc.SelectSingleNode("dict").ChildNodes;
 
 
         // Each child of dict describes one scene, keyed by its Name attribute.
         foreach (XmlElement rChildEle in rXmlNodeList)
         {
-            SceneAssetData rRoleInfo = new SceneAssetData();
+            SceneAssetData rSceneData = new SceneAssetData();
             XmlNodeList AssetsNodeList = rChildEle.SelectNodes("Asset");
             foreach (XmlElement rAsset in AssetsNodeList)
             {
-                rRoleInfo.BundleData.Add(rAsset.GetAttribute("Name"));
+                rSceneData.BundleData.Add(rAsset.GetAttribute("Name"));
             }
 
             XmlNodeList PrefebNodeList = rChildEle.SelectNodes("Prefeb");
             foreach (XmlElement rPrefeb in PrefebNodeList)
             {
-                rRoleInfo.PrefebData.Add(rPrefeb.GetAttribute("Name"));
+                rSceneData.PrefebData.Add(rPrefeb.GetAttribute("Name"));
             }
             // Dictionary.Add throws on a duplicate scene name, and also on a second call to
             // LoadConfig, since entries are never cleared.
-            m_SceneAssetDic.Add(rChildEle.GetAttribute("Name"), rRoleInfo);
+            m_SceneAssetDic.Add(rChildEle.GetAttribute("Name"), rSceneData);
         }
         // Logs every bundle and prefab entry per scene, one line each.
         foreach (var rData in m_SceneAssetDic)

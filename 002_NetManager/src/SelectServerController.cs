@@ -26,8 +26,8 @@ public class SelectServerController : MonoBehaviour
 		// Rows are instantiated once in Start, so reopening the popup does not rebuild the list.
 		for (int i = 0; i < m_ServerDataList.Count; i++) {
 						
-			GameObject tmpObject = GetLuaBehaviour.LuaInstance.GetGameObject ("ServerInfo");
-			GameObject createObj = PublicTools.NewGameObject (tmpObject, Vector3.zero, m_GridParent);
+			GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject ("ServerInfo");
+			GameObject createObj = PublicTools.NewGameObject (prefab, Vector3.zero, m_GridParent);
 			createObj.GetComponent<ServerDataNode> ().Refresh (m_ServerDataList [i]);
 
 		}

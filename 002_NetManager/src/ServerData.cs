@@ -106,7 +106,7 @@ public class ServerDataManager
     {
         if (parser.IsExistSection(sectionName))
         {
-            ServerData rData = new ServerData()
+            return new ServerData()
                                {
                                    ID = parser.GetSettingToInt32(sectionName, "ID"),
                                    Name = parser.GetSettingToString(sectionName, "NAME"),
@@ -114,8 +114,6 @@ public class ServerDataManager
                                    Port = parser.GetSettingToInt32(sectionName, "PORT"),
                                    State = (ServerState)parser.GetSettingToInt32(sectionName, "STATE")
                                };
-
-            return rData;
         }
         return null;
     }

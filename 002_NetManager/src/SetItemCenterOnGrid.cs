@@ -19,13 +19,13 @@ public class SetItemCenterOnGrid : MonoBehaviour
     {
         // A parent UICenterOnChild takes priority; when it is disabled nothing moves, and the
         // spring fallback is skipped.
-        UICenterOnChild center0n = NGUITools.FindInParents<UICenterOnChild>(gameObject);
+        UICenterOnChild centerOnChild = NGUITools.FindInParents<UICenterOnChild>(gameObject);
         UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
-        if (center0n != null)
+        if (centerOnChild != null)
         {
-            if (center0n.enabled)
+            if (centerOnChild.enabled)
             {
-                center0n.CenterOn(transform);
+                centerOnChild.CenterOn(transform);
             }
         }
         else if (panel != null && panel.clipping != UIPanel.ClipMethod.None)

@@ -57,12 +57,12 @@ public class ShowSoldierCard : MonoBehaviour
         // true selects the branch that shows stars 1 to 4 as lit or dim sprites, and SetLevel also
         // scales the stars to 0.7.
         m_StarLevel.SetLevel(soldier.Star, true);
-        SoldierModel mSoldierModel = soldier.GetModelData();
+        SoldierModel soldierModel = soldier.GetModelData();
         // The head sprite name is built from the model's Skl and Grade values.
-        m_soldierImage.spriteName = PublicTools.GetSoldierHeadAllName(mSoldierModel.Skl, mSoldierModel.Grade);
+        m_soldierImage.spriteName = PublicTools.GetSoldierHeadAllName(soldierModel.Skl, soldierModel.Grade);
         // Sizes the sprite to its native pixels before the description is set.
         m_soldierImage.MakePixelPerfect();
-        m_soldierDesc.text = mSoldierModel.Desc;
+        m_soldierDesc.text = soldierModel.Desc;
     }
 
     /// <summary>

@@ -28,22 +28,22 @@ public class SoldierCompoundEffect : MonoBehaviour
 
 	public static SoldierCompoundEffect ShowSoldierCompoundEffect (GameObject parent, PlayerSoldier sourceSoldier, List<PlayerSoldier> resSoldiers)
 	{
-		GameObject pre = GetLuaBehaviour.LuaInstance.GetGameObject ("CompoundEffect");
-		GameObject goEffect = PublicTools.NewGameObject (pre, Vector3.zero, parent);
-		SoldierCompoundEffect se = goEffect.GetComponent<SoldierCompoundEffect> ();
-		se.ShowCompoundEffect (sourceSoldier, resSoldiers);
+		GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject ("CompoundEffect");
+		GameObject goEffect = PublicTools.NewGameObject (prefab, Vector3.zero, parent);
+		SoldierCompoundEffect effect = goEffect.GetComponent<SoldierCompoundEffect> ();
+		effect.ShowCompoundEffect (sourceSoldier, resSoldiers);
 
-		return se;
+		return effect;
 	}
 	//升阶用
 	public static SoldierCompoundEffect ShowSoldierEvolveCompoundEffect (GameObject parent, PlayerSoldier sourceSoldier, List<PlayerSoldier> resSoldiers)
 	{
-		GameObject pre = GetLuaBehaviour.LuaInstance.GetGameObject ("CompoundEvolveEffect");
-		GameObject goEffect = PublicTools.NewGameObject (pre, Vector3.zero, parent);
-		SoldierCompoundEffect se = goEffect.GetComponent<SoldierCompoundEffect> ();
-		se.ShowCompoundEffect (sourceSoldier, resSoldiers);
+		GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject ("CompoundEvolveEffect");
+		GameObject goEffect = PublicTools.NewGameObject (prefab, Vector3.zero, parent);
+		SoldierCompoundEffect effect = goEffect.GetComponent<SoldierCompoundEffect> ();
+		effect.ShowCompoundEffect (sourceSoldier, resSoldiers);
 		
-		return se;
+		return effect;
 	}
 
 	/// <summary>
