@@ -10,7 +10,7 @@ public class PreviewController : MonoBehaviour
 	bool m_isPlayOver;
 	bool m_canClickOnce;
 
-	bool IsNotPlay = false;
+	bool IsOpen = false;
 	
 	string Play = "start";
 	string Run = "nunning";
@@ -19,7 +19,7 @@ public class PreviewController : MonoBehaviour
 	void Start ()
 	{
 		m_SkeAnimation.AddCompleteListener(OnFightButtonAnimComplete);
-		IsNotPlay = false;
+		IsOpen = false;
 		init ();
 	}
 	
@@ -35,9 +35,9 @@ public class PreviewController : MonoBehaviour
 	public void OnPreviewButtonClick ()
 	{        
 		// 播放动画
-		IsNotPlay = !IsNotPlay ? true : false; 
+		IsOpen = !IsOpen ? true : false; 
 
-		if(IsNotPlay)
+		if(IsOpen)
 		{
 			//播放开始
 			m_SkeAnimation.SetAnim(Play, false);
@@ -77,7 +77,7 @@ public class PreviewController : MonoBehaviour
 	void PlayStartAnima()
 	{
 		//开始
-		if(IsNotPlay)
+		if(IsOpen)
 		{
 			ToogleImage(true);
 		}
@@ -86,7 +86,7 @@ public class PreviewController : MonoBehaviour
 	void PlayEndAnima()
 	{
 		//结束
-		if(!IsNotPlay)
+		if(!IsOpen)
 		{	
 			ToogleImage(false);
 		}
