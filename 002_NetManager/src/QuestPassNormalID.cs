@@ -16,8 +16,7 @@ public class QuestPassNormalID : Quest
         base.Init(taskDB, progress,status);
 
         // Parsed as a double and then cut to int, so a value like "1005.0" still works.
-        double result = Double.Parse(m_TaskData.Param);
-        m_stage = (int)result;
+        m_stage = (int)Double.Parse(m_TaskData.Param);
         // The saved progress is overwritten just below by the stored clear count.
         m_CurProgress = progress;
 
@@ -56,12 +55,12 @@ public class QuestPassNormalID : Quest
 
         if (m_CurProgress >= m_Progress)
         {
-            m_State = 1;
+            m_State = (int)TaskState.FINISH;
 
         }
         else
         {
-            m_State = 0;
+            m_State = (int)TaskState.UNFINISH;
         }
 
         
@@ -71,7 +70,7 @@ public class QuestPassNormalID : Quest
             m_State = -1;
         }
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }

@@ -7,7 +7,7 @@ using System;
 public class QuestSoliderIdLevel : Quest{
 	
 	//规定范围内的领取任务
-	private bool m_tempLevel;
+	private bool m_hasSoldierAtLevel;
 	private int m_FristParam;
 	private int m_TargetParam;
 	
@@ -40,14 +40,14 @@ public class QuestSoliderIdLevel : Quest{
     {
         int level = ManagerHelper.GetGameDataManager().GetPlayerInfo().Level;
 
-        m_tempLevel = PlayerDataManager.GetInstance().GetTaskSoldier(m_FristParam, m_TargetParam);
+        m_hasSoldierAtLevel = PlayerDataManager.GetInstance().GetTaskSoldier(m_FristParam, m_TargetParam);
 
-        if(m_tempLevel)
+        if(m_hasSoldierAtLevel)
         {
-            m_State = 1;
+            m_State = (int)TaskState.FINISH;
         }else
         {
-            m_State = 0;
+            m_State = (int)TaskState.UNFINISH;
         }
        
         if (level < m_OpenLevel)
@@ -55,7 +55,7 @@ public class QuestSoliderIdLevel : Quest{
             m_State = -1;
         }
 
-        if (m_State == 1 || m_State == 0)
+        if (m_State == (int)TaskState.FINISH || m_State == (int)TaskState.UNFINISH)
         {
             TaskDataManager.GetInstance().UpdateTask(m_QuestId);
         }
