@@ -47,15 +47,15 @@ public class SoldierEvolveController : MonoBehaviour
         EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.upSoldierStar", OnNetEvolveSoldier);
         EventDispatcher.GetInstance().UnRegisterNetEventListener("connector.soldierHandler.addSoldierExp", OnNetSoliderCompound);
 	}
-    private void AwakeInit(bool isNotLua)
+    private void AwakeInit(bool isFirstInit)
     {
-        if (isNotLua)
+        if (isFirstInit)
         {
             m_waitingEvolveSoldier = ManagerHelper.GetGameDataManager().GetPlayerSoldier(soldierId);
         }
         else
         {
-            if (isNotEvolve)
+            if (isEvolve)
             {
                 m_waitingEvolveSoldier = m_newSoldier;
             }
@@ -68,7 +68,7 @@ public class SoldierEvolveController : MonoBehaviour
         }
 		Debug.Log ("222=="+m_waitingEvolveSoldier.keyId);
 
-        // Evolve level 4 switches the screen to the gold-and-materials panel and sets isNotEvolve
+        // Evolve level 4 switches the screen to the gold-and-materials panel and sets isEvolve
         // to true. Any lower level shows the star-up panel, which consumes a duplicate soldier.
         if (m_waitingEvolveSoldier.evolve == 4)
         {
@@ -105,13 +105,13 @@ public class SoldierEvolveController : MonoBehaviour
             }
             m_EvolvePanel.SetActive(true);
             m_UpgradePanel.SetActive(false);
-            isNotEvolve = true;
+            isEvolve = true;
         }
         else
         {
             m_UpgradePanel.SetActive(true);
             m_EvolvePanel.SetActive(false);
-            isNotEvolve = false;
+            isEvolve = false;
             m_UpgradeNeedGold.text = "---";
             m_addBut.SetActive(true);
             m_UpgradeHeadButton.SetActive(false);
@@ -192,9 +192,9 @@ public class SoldierEvolveController : MonoBehaviour
         int starNum = m_soldierBase.Star;
         SoldierBase soldierBase = null;
         soldierBase = SQLiteDataManager.GetInstance().GetSoldierData(baseId, starNum);
-        // A higher-star base is looked up only in the isNotEvolve mode and only below MaxStar.
+        // A higher-star base is looked up only in the isEvolve mode and only below MaxStar.
         // Otherwise the current base is returned, so the "after" image matches the "before" one.
-        if(isNotEvolve && starNum < m_soldierBase.MaxStar)
+        if(isEvolve && starNum < m_soldierBase.MaxStar)
         {
             soldierBase = SQLiteDataManager.GetInstance().GetSoldierData(baseId, starNum + 1);
         }
@@ -210,9 +210,9 @@ public class SoldierEvolveController : MonoBehaviour
     }
     public void ChangeNextStar()
     {
-        if (isNotEvolve)
+        if (isEvolve)
         {
-            // In the isNotEvolve mode the star display is set to level 0 only when the next base
+            // In the isEvolve mode the star display is set to level 0 only when the next base
             // has a different star.
             if (m_soldierBase.Star != m_nextStageSoldierBase.Star)
             {
@@ -362,7 +362,7 @@ public class SoldierEvolveController : MonoBehaviour
     {
         int evolveBefore = -1;
         int evolveAfter = -1;
-        if (isNotEvolve)
+        if (isEvolve)
         {
             int soldierStar = m_waitingEvolveSoldier.star;
             int soldierMaxStar = m_soldierBase.MaxStar;
@@ -592,7 +592,7 @@ public class SoldierEvolveController : MonoBehaviour
     }
 
     
-    private bool isNotEvolve = false;
+    private bool isEvolve = false;
     private bool isGoldEnough;
     private bool isLevelEnough;
     private bool isStuffEnough;
@@ -699,7 +699,7 @@ public class SoldierEvolveController : MonoBehaviour
         m_soldierList.Clear();
         m_EvolveList.Clear();
         GameObject grid = m_UpgradeStarScrollView.transform.FindChild("Grid").gameObject;
-        GameObject temp = GetLuaBehaviour.LuaInstance.GetGameObject("UpgradeStarPrefab");
+        GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject("UpgradeStarPrefab");
         List<PlayerSoldier> m_playerSoldierList = ManagerHelper.GetGameDataManager().GetPlayerSoldierList();
        
         for (int i = 0; i < m_playerSoldierList.Count; i++)
@@ -739,9 +739,9 @@ public class SoldierEvolveController : MonoBehaviour
             {
                 animTrue = false;
             }
-            GameObject temp2 = PublicTools.NewGameObject(temp, Vector3.zero, grid);
-            temp2.layer = grid.gameObject.layer;
-            EvolveUpgradeInfo info = temp2.GetComponent<EvolveUpgradeInfo>();
+            GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, grid);
+            go.layer = grid.gameObject.layer;
+            EvolveUpgradeInfo info = go.GetComponent<EvolveUpgradeInfo>();
             info.SetInfo(m_soldierList[i], animTrue);
             m_EvolveList.Add(info);
         }
@@ -852,7 +852,7 @@ public class SoldierEvolveController : MonoBehaviour
     // 进化士兵
     public void OnEvolveButtonClick()
     {
-        if (isNotEvolve) //如果是进化状态的话
+        if (isEvolve) //如果是进化状态的话
         {
             // A nonzero mark leads to a check whether the evolved base id would clash with the
             // team at that mark, and the request is refused if it would.
