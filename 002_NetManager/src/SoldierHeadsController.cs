@@ -128,12 +128,12 @@ public class SoldierHeadsController : MonoBehaviour
         // The offset needed to put the group's left edge at the view's start x assumes GroupId
         // equals the item's index in the strip.
         m_MoveDistance = m_ScrollViewMaxX - m_CurCollectGroup.GroupId * itemSize - m_ScrollViewTrans.localPosition.x;
-        float absx = m_MoveDistance >= 0 ? 1 : -1;
-        if (absx == -1)
+        float direction = m_MoveDistance >= 0 ? 1 : -1;
+        if (direction == -1)
         {
             // Both branches add half of (view width - item width) toward the right, which centres
             // the item in the view.
-            m_MoveDistance = absx * (Mathf.Abs(m_MoveDistance) + (itemSize - m_ViewWidth) / 2);
+            m_MoveDistance = direction * (Mathf.Abs(m_MoveDistance) + (itemSize - m_ViewWidth) / 2);
         }
         else
         {
@@ -150,13 +150,13 @@ public class SoldierHeadsController : MonoBehaviour
         {
             m_MoveDistance = m_ScrollViewMaxX - m_ScrollViewTrans.localPosition.x;
         }
-        absx = m_MoveDistance >= 0 ? 1 : -1;
+        direction = m_MoveDistance >= 0 ? 1 : -1;
         // Moves under 10 units are skipped. Otherwise the speed is set so the glide takes
         // m_MoveDelay seconds: 300 units over 0.5 s gives 600 units per second.
         if (m_MoveDistance >= 10 || m_MoveDistance <= -10)
         {
             m_CurMoveDistance = 0;
-            m_MoveSpeed = (absx * Mathf.Abs(m_MoveDistance)) / m_MoveDelay;
+            m_MoveSpeed = (direction * Mathf.Abs(m_MoveDistance)) / m_MoveDelay;
             m_bMoveScroll = true;
         }
         

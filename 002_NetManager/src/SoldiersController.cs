@@ -218,12 +218,12 @@ public class SoldiersController : MonoBehaviour
 
         float itemSize = m_WrapContent.itemSize;
         m_MoveDistance = m_ScrollViewMaxX - m_SelectGroup.StartIndex * itemSize - m_ScrollViewTrans.localPosition.x;
-        float absx = m_MoveDistance >= 0 ? 1 : -1;
-        if (absx == -1)
+        float direction = m_MoveDistance >= 0 ? 1 : -1;
+        if (direction == -1)
         {
             // Both branches centre the whole group in the view. For example, 3 items of 100 in a
             // 600-wide view add 150 toward the right.
-            m_MoveDistance = absx * (Mathf.Abs(m_MoveDistance) + ((m_SelectGroup.EndIndex - m_SelectGroup.StartIndex + 1) * itemSize - m_ViewWidth) / 2);
+            m_MoveDistance = direction * (Mathf.Abs(m_MoveDistance) + ((m_SelectGroup.EndIndex - m_SelectGroup.StartIndex + 1) * itemSize - m_ViewWidth) / 2);
         }
         else
         {
@@ -240,13 +240,13 @@ public class SoldiersController : MonoBehaviour
         {
             m_MoveDistance = m_ScrollViewMaxX - m_ScrollViewTrans.localPosition.x;
         }
-        absx = m_MoveDistance >= 0 ? 1 : -1;
+        direction = m_MoveDistance >= 0 ? 1 : -1;
         // Moves under 10 units are skipped. The speed is set so the glide always takes m_MoveDelay
         // seconds, whatever the distance.
         if (m_MoveDistance >= 10 || m_MoveDistance <= -10)
         {
             m_CurMoveDistance = 0;
-            m_MoveSpeed = (absx * Mathf.Abs(m_MoveDistance)) / m_MoveDelay;
+            m_MoveSpeed = (direction * Mathf.Abs(m_MoveDistance)) / m_MoveDelay;
             m_bMoveScroll = true;
         }
     }
