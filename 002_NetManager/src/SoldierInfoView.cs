@@ -111,12 +111,12 @@ public class SoldierInfoView : MonoBehaviour
     /// </summary>
     /// <param name="sell"></param>
     /// <param name="upgrade"></param>
-    public void SetButtonsState(bool sell, bool upgrade, bool IsNotShow)
+    public void SetButtonsState(bool sell, bool upgrade, bool evolve)
     {
-        // IsNotShow toggles the evolve button and lock tag together. The grid is repositioned
+        // evolve toggles the evolve button and lock tag together. The grid is repositioned
         // after the toggles so the layout follows the new visibility.
-        evolveButton.gameObject.SetActive(IsNotShow);
-        lockTag.gameObject.SetActive(IsNotShow);
+        evolveButton.gameObject.SetActive(evolve);
+        lockTag.gameObject.SetActive(evolve);
         sellButton.gameObject.SetActive(sell);
         upGradeButton.gameObject.SetActive(upgrade);
 
@@ -271,7 +271,7 @@ public class SoldierInfoView : MonoBehaviour
 		float expValue = (float)(soldier.curExp * 100 / maxExp) / 100;
         expBar.value = expValue;
         // Seven digits, as Unity's runtime prints a float (0.3f * 100f shows "30").
-        expLabel.text = ((float)(expValue * 100f)).ToString("G7") + "%";
+        expLabel.text = (expValue * 100f).ToString("G7") + "%";
         foodLabel.text = soldier.Food.ToString();
 
         // base
@@ -322,9 +322,9 @@ public class SoldierInfoView : MonoBehaviour
         // credit.
         int price = SoldierCaculate.CaculatePrice(soldier.lv, soldier.star);
 
-        SoldierSellTip.Create("要贩售当前选择的角色吗？", price, (bool obj) =>
+        SoldierSellTip.Create("要贩售当前选择的角色吗？", price, (bool result) =>
         {
-            if (obj)
+            if (result)
             {
                 ReqSellSoldier(price);
             }
