@@ -31,7 +31,7 @@ public class SupportSelectController : MonoBehaviour
     /// Set once any selection highlight is found and never reset here, so after a first start with
     /// a selection it stays true.
     /// </summary>
-    private bool isNotFriendLight;
+    private bool hasSelectLight;
 
     /// <summary>
     /// Init runs in Awake so the selected support and the sorted friend list exist before Start
@@ -125,7 +125,7 @@ public class SupportSelectController : MonoBehaviour
             }
             if(friendGrid.transform.GetChild(i).FindChild("SelectLight").gameObject.activeSelf)
             {
-                isNotFriendLight = true;
+                hasSelectLight = true;
             }
         }
 
@@ -138,11 +138,11 @@ public class SupportSelectController : MonoBehaviour
             }
             if (mercenaryGrid.transform.GetChild(i).FindChild("SelectLight").gameObject.activeSelf)
             {
-                isNotFriendLight = true;
+                hasSelectLight = true;
             }
         }
 
-        if(!isNotFriendLight)
+        if(!hasSelectLight)
         {
             support = null;
         }
@@ -204,16 +204,13 @@ public class SupportSelectController : MonoBehaviour
     //好友协助的框
     IEnumerator UpdateSupport()
     {
-        GameObject ObjTemp = GetLuaBehaviour.LuaInstance.GetGameObject("SupportTipBox");
-        PublicTools.NewGameObject(ObjTemp, Vector3.zero, friendGrid.gameObject);
+        PublicTools.NewGameObject(GetLuaBehaviour.LuaInstance.GetGameObject("SupportTipBox"), Vector3.zero, friendGrid.gameObject);
         for (int i = 0; i < friends.Count; i++)
         {
             FriendSupportBox supportBox = FriendSupportBox.Create(friendGrid.gameObject, friends[i]);
             supportBox.supportSelectCallback = OnFriendSupportBoxSelect;
         }
-        GameObject ObjTempTemp = GetLuaBehaviour.LuaInstance.GetGameObject("SupportTipBox");
-
-        PublicTools.NewGameObject(ObjTempTemp, Vector3.zero, mercenaryGrid.gameObject);
+        PublicTools.NewGameObject(GetLuaBehaviour.LuaInstance.GetGameObject("SupportTipBox"), Vector3.zero, mercenaryGrid.gameObject);
         for(int j = 0;j < mercenarys.Count;j++)
         {
             MercenarySupportBox supportBox = MercenarySupportBox.Create(mercenaryGrid.gameObject, mercenarys[j]);
