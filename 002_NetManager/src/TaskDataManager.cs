@@ -143,161 +143,161 @@ public class TaskDataManager {
     {
         if(taskDB.ConType == (int)QuestType.PLAYER_LEVEL)
         {
-            QuestPlayerLevel qp = new QuestPlayerLevel();
-            qp.Init(taskDB, progress,status);
-            if(qp.State != -1)
+            QuestPlayerLevel quest = new QuestPlayerLevel();
+            quest.Init(taskDB, progress,status);
+            if(quest.State != -1)
             {
-                m_currentTaskList.Add(qp);
+                m_currentTaskList.Add(quest);
 
                 
             }
             else
             {
-                m_waitTaskList.Add(qp);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.SOLDIER_LEVEL)
         {
-            QuestSoliderLevel qs = new QuestSoliderLevel();
-            qs.Init(taskDB, progress, status);
-            if (qs.State != -1)
+            QuestSoliderLevel quest = new QuestSoliderLevel();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qs);             
+                m_currentTaskList.Add(quest);             
             }
             else
             {
-                m_waitTaskList.Add(qs);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.GET_SOLDIER)
         {
-            QuestGetSolider qs = new QuestGetSolider();
-            qs.Init(taskDB, progress, status);
-            if (qs.State != -1)
+            QuestGetSolider quest = new QuestGetSolider();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qs);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qs);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.HELP_FRIEND)
         {
-            QuestHelpFriend qf = new QuestHelpFriend();
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            QuestHelpFriend quest = new QuestHelpFriend();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.FRIEND_FIGHT)
         {
-            QuestFriendFight qf = new QuestFriendFight();
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            QuestFriendFight quest = new QuestFriendFight();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.PASS_NORMAL)
         {
-            QuestPassNormal qf = new QuestPassNormal();
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            QuestPassNormal quest = new QuestPassNormal();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.PASS_SPECIAL)
         {
-            QuestPassSpecial qf = new QuestPassSpecial();
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            QuestPassSpecial quest = new QuestPassSpecial();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.ENDLESS_FIGHT)
         {
-            QuestEndLessFight qf = new QuestEndLessFight();
-            qf.Init(taskDB, progress, status);         
-            if (qf.State != -1)
+            QuestEndLessFight quest = new QuestEndLessFight();
+            quest.Init(taskDB, progress, status);         
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.ARENA_FIGHT)
         {
-            QuestArenaFight qf = new QuestArenaFight();
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            QuestArenaFight quest = new QuestArenaFight();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.TECHNOLOGY)
         {
-            QuestTechnologyInfo qf = new QuestTechnologyInfo();
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            QuestTechnologyInfo quest = new QuestTechnologyInfo();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         else if (taskDB.ConType == (int)QuestType.REGISTER_DAY)
         {
-            QuestRegisterDay qf = new QuestRegisterDay();
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            QuestRegisterDay quest = new QuestRegisterDay();
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         } 
         else if(taskDB.ConType == (int)QuestType.PASS_NORMAL_SPECIAL)
         {
-            QuestPassNormalID qf = new QuestPassNormalID();
+            QuestPassNormalID quest = new QuestPassNormalID();
 
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         else if(taskDB.ConType == (int)QuestType.PASS_NORMAL_SPECIAL_ID)
@@ -307,16 +307,16 @@ public class TaskDataManager {
         }
         else if(taskDB.ConType == (int)QuestType.SOLDIER_LEVEL_ID)
         {
-            QuestSoliderIdLevel qf = new QuestSoliderIdLevel();
+            QuestSoliderIdLevel quest = new QuestSoliderIdLevel();
 
-            qf.Init(taskDB, progress, status);
-            if (qf.State != -1)
+            quest.Init(taskDB, progress, status);
+            if (quest.State != -1)
             {
-                m_currentTaskList.Add(qf);
+                m_currentTaskList.Add(quest);
             }
             else
             {
-                m_waitTaskList.Add(qf);
+                m_waitTaskList.Add(quest);
             }
         }
         
@@ -334,7 +334,7 @@ public class TaskDataManager {
         {
             if (m_currentTaskList[i].QuestId == taskId)
             {
-                m_currentTaskList[i].State = 2;
+                m_currentTaskList[i].State = (int)QuestType_ConditionState.HAS_GOT;
                 m_endTaskList.Add(m_currentTaskList[i]);
                 DeleteTask(m_currentTaskList[i]);
             }
