@@ -100,7 +100,7 @@ public class TaskActivityController : MonoBehaviour
             // event. State 2 is the finished state ComPleteDeal gives to finished ids.
             if (m_listRightObj[i].getQuest.Id == TaskActivityDataManager.GetInstance().activityCompleteId)
             {
-                m_listRightObj[i].m_currentTask.state = 2;
+                m_listRightObj[i].m_currentTask.state = (int)QuestType_ConditionState.HAS_GOT;
                 m_listRightObj[i].EndInit();
             }
         }

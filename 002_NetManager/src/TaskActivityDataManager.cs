@@ -46,7 +46,7 @@ public class TaskActivityDataManager
             {
                 TaskDB task = SQLiteDataManager.GetInstance().GetActivityTaskDB(CurMissionTemp.Value[j].id);
                 int groupId = task.MGroup;
-                if (m_acpData[i].MGroup == groupId && CurMissionTemp.Value[j].status == 1)
+                if (m_acpData[i].MGroup == groupId && CurMissionTemp.Value[j].status == (int)QuestType_ConditionState.FINISH)
                 {
                     m_acpData[i].IsNotShowNew = true;
                     break;
@@ -96,7 +96,7 @@ public class TaskActivityDataManager
             {
                 if (FinishedTemp.Value[j] == m_activityData[i].Id)
                 {
-                    m_activityData[i].state = 2;
+                    m_activityData[i].state = (int)QuestType_ConditionState.HAS_GOT;
                     break;
                 }
             }
