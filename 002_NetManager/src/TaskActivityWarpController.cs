@@ -27,8 +27,8 @@ public class TaskActivityWarpController : MonoBehaviour
     void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
     {
         List<ActivityEventData> events = TaskActivityDataManager.GetInstance().m_acpData;
-        int num = m_WrapContent.maxIndex - realIndex;
+        int index = m_WrapContent.maxIndex - realIndex;
         // A row past the end is given nothing, which hides it.
-        go.GetComponent<TaskLeftEveryInfo>().Refresh(num >= 0 && num < events.Count ? events[num] : null);
+        go.GetComponent<TaskLeftEveryInfo>().Refresh(index >= 0 && index < events.Count ? events[index] : null);
     }
 }

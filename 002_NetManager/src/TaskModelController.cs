@@ -133,7 +133,7 @@ public class TaskModelController : MonoBehaviour {
 
             //时间转换
             System.DateTime starttime = new System.DateTime(1970, 1, 1, 0, 0, 0);
-            System.DateTime nowtime = starttime.AddTicks((long)(m_currentTask.TaskData.EndTime * 10000000L));
+            System.DateTime nowtime = starttime.AddTicks(m_currentTask.TaskData.EndTime * 10000000L);
             // Shows month:day:hour:minute with no zero padding.
             m_leftTimeRealy.text = nowtime.Month + ":" + nowtime.Day + ":" + nowtime.Hour + ":" + nowtime.Minute;
         }

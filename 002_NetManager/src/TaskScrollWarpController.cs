@@ -155,15 +155,15 @@ public class TaskScrollWarpController : MonoBehaviour
     {
         // Maps realIndex 0, -1, -2 to quest slots 0, 1, 2. Rows outside that range are left
         // untouched.
-        int num = m_WrapContent.maxIndex - realIndex;
-        if (num < 0)
+        int index = m_WrapContent.maxIndex - realIndex;
+        if (index < 0)
         {
             return;
         }
-        if (num < m_currentTask.Count)
+        if (index < m_currentTask.Count)
         {
 
-            go.GetComponent<TaskModelController>().Refresh(m_currentTask[num]);
+            go.GetComponent<TaskModelController>().Refresh(m_currentTask[index]);
             return;
         }
     }
