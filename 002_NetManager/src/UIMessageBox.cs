@@ -23,9 +23,9 @@ public class UIMessageBox : MonoBehaviour
     {
         GameObject prefab = ManagerHelper.GetResManager().GetSharedGameObject("UIMessageBox");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        if (callback == null) stb.Show(content);
-        else stb.Show(content, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        if (callback == null) box.Show(content);
+        else box.Show(content, callback);
     }
 
     /// <summary>
@@ -63,64 +63,64 @@ public class UIMessageBox : MonoBehaviour
 
         GameObject prefab = ManagerHelper.GetResManager().GetSharedGameObject("InfoBox");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.Show(errorContent, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        box.Show(errorContent, callback);
     }
 
     public static void ShowInputField(string content, UIMessageBoxEvent callback)
     {
         GameObject prefab = ManagerHelper.GetResManager().GetSharedGameObject("InputField");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.Show(content, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        box.Show(content, callback);
     }
 
     public static void ShowInputFieldPlayerName(string content, UIMessageBoxEvent callback)
     {
         GameObject prefab = ManagerHelper.GetResManager().GetSharedGameObject("InputFieldPlayer");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.Show(content, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        box.Show(content, callback);
     }
 
     public static void ShowInputGuideFieldPlayerName(string content, UIMessageBoxEvent callback)
     {
         GameObject prefab = ManagerHelper.GetResManager().GetSharedGameObject("GuideInputFieldPlayer");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.Show(content, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        box.Show(content, callback);
     }
 
     public static void ShowInformation(int icon, string contentTop, string contentBottom, UIMessageBoxEvent callback)
     {
         GameObject prefab = ManagerHelper.GetResManager().GetSharedGameObject("Information");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.ShowInformationAction(icon, contentTop, contentBottom, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        box.ShowInformationAction(icon, contentTop, contentBottom, callback);
     }
 
     public static void ShowBossHarmInfo(string content, UIMessageBoxEvent callback)
     {
         GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject("BossHarmInfo");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.ShowBossModel(content, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        box.ShowBossModel(content, callback);
     }
 
     public static void ShowBossRewardInfo(string content, UIMessageBoxEvent callback)
     {
         GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject("BossRewardInfo");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.ShowBossModel(content, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        box.ShowBossModel(content, callback);
     }
 
-    public static void ShowBossSkillInfo(string skill, string str1, UIMessageBoxEvent callback)
+    public static void ShowBossSkillInfo(string skill, string skillDesc, UIMessageBoxEvent callback)
     {
         GameObject prefab = GetLuaBehaviour.LuaInstance.GetGameObject("BossSkillInfo");
         GameObject go = PublicTools.NewGameObject(prefab, Vector3.zero, PublicGameObject.publicGameObj);
-        UIMessageBox stb = go.GetComponent<UIMessageBox>();
-        stb.ShowBossSkill(skill, str1, callback);
+        UIMessageBox box = go.GetComponent<UIMessageBox>();
+        box.ShowBossSkill(skill, skillDesc, callback);
     }
 
 
@@ -184,10 +184,10 @@ public class UIMessageBox : MonoBehaviour
     }
 
 
-    public void ShowBossSkill(string skillName, string str1, UIMessageBoxEvent callback)
+    public void ShowBossSkill(string skillName, string skillDesc, UIMessageBoxEvent callback)
     {
         lableTop.text = skillName;
-        lableBottom.text = str1;
+        lableBottom.text = skillDesc;
         eventCallback = callback;
     }
 
