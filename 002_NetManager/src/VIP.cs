@@ -19,9 +19,9 @@ public class VIP : MonoBehaviour {
     void ReqBuyVIP()
     {
         // The 200-diamond price is checked here on the client before sending the request.
-        int KeyCurrent = ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond;
-        int KeyToBuy = 200;
-        if (KeyCurrent >= KeyToBuy)
+        int ownedDiamond = ManagerHelper.GetGameDataManager().GetPlayerInfo().Diamond;
+        int vipPrice = 200;
+        if (ownedDiamond >= vipPrice)
         {
             NetManager.ActivityDataReq.SendRequestBuyVIP();
         }
