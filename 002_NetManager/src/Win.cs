@@ -106,8 +106,7 @@ public class Win : MonoBehaviour
 
 
         // The results scene reads the win flag from fight data, not m_LeftWin.
-        bool Iswin = FightData.GetInstance().m_isLeftWin;
-        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(new object[] { GameScene.BattleSettle, Iswin });
+        ManagerHelper.GetSceneManager().ChangeSceneWithAnim(new object[] { GameScene.BattleSettle, FightData.GetInstance().m_isLeftWin });
     }
 
     void OnNetEndLessSettleInfo(EventCustom ev)

@@ -59,7 +59,7 @@ public class WinSettleController : MonoBehaviour
             for (int i = 0; i < m_Result.Reward.Count; i++)
             {
                 //gold
-                if (m_Result.Reward[i].Type == 3)
+                if (m_Result.Reward[i].Type == (int)EItemType.Gold)
                 {
                     m_LevelGold = m_Result.Reward[i].Num;
                     break;
@@ -113,14 +113,14 @@ public class WinSettleController : MonoBehaviour
 
     }
 
-    bool IsNotCanOnclick = false;
+    bool canClick = false;
     public void OnClick()
     {
         // Clicks are ignored until InitInfo has queued every action, and after each accepted click
         // for one second, until ClickStateChange re-enables them.
-        if (IsNotCanOnclick)
+        if (canClick)
         {
-            IsNotCanOnclick = false;
+            canClick = false;
             // Once the lottery pop-up is shown, clicks on this screen no longer advance the queue;
             // the lottery callback drives ActionOperate instead.
             if (!mIsSettleLottery)
@@ -133,7 +133,7 @@ public class WinSettleController : MonoBehaviour
 
     void ClickStateChange()
     {
-        IsNotCanOnclick = true;
+        canClick = true;
     }
 
     void InitInfo()
@@ -174,7 +174,7 @@ public class WinSettleController : MonoBehaviour
             m_ActionList.Add(ShowRewardItem);
         }
         // Set last so that a click can never run ActionOperate against a half-filled action list.
-        IsNotCanOnclick = true; //啥都干完了之后在允许点击
+        canClick = true; //啥都干完了之后在允许点击
     }
 
     IEnumerator UpdateSoldiers()
@@ -184,8 +184,7 @@ public class WinSettleController : MonoBehaviour
         {
             // Any remaining VIP time adds half the arms experience, truncated. Example: 25 becomes
             // 25 + 12 = 37.
-            int _exp = (int)(_armsExp * 0.5);
-            _armsExp += _exp;
+            _armsExp += (int)(_armsExp * 0.5);
         }
 
         var teamSoldiers = PlayerDataManager.GetInstance().GetSoldiersInTeam();
@@ -247,9 +246,9 @@ public class WinSettleController : MonoBehaviour
         {
             // Guard so that the scene change back to LastScene is requested only once, even after
             // repeated clicks.
-            if (!isNotFalse)
+            if (!isReturning)
             {
-                isNotFalse = true;
+                isReturning = true;
                 Battle _mCurBattle = FightDataManager.Instance().CurrentBattle;
                 if (_mCurBattle != null)
                 {
@@ -289,7 +288,7 @@ public class WinSettleController : MonoBehaviour
         BattleSettleController.Instance.ShowSettleLottery(m_Result.BattleId, m_Result.Item, ActionOperate);
     }
 
-    bool isNotFalse = false;
+    bool isReturning = false;
 
     public class PlayerLevelInfo
     {
