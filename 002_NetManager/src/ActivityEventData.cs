@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// An open activity event shown on the left of the activity screen; IsNotShowNew true shows the
+/// An open activity event shown on the left of the activity screen; IsShowNew true shows the
 /// "new" mark.
 /// </summary>
 public class ActivityEventData
@@ -10,5 +10,5 @@ public class ActivityEventData
     public Int32 ShowId { get; set; }
     public Int32 Icon { get; set; }
     public Int32 WordIcon { get; set; }
-    public bool IsNotShowNew { get; set; }
+    public bool IsShowNew { get; set; }
 }

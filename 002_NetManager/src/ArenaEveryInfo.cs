@@ -97,7 +97,7 @@ public class ArenaEveryInfo : MonoBehaviour
                 }
             }
             // The flag is set before the request so that the response handler can read it.
-            PlayerDataManager.GetInstance().isNotFriend.SetValue(isFriend);
+            PlayerDataManager.GetInstance().isFriend.SetValue(isFriend);
             if (!isFriend)
             {
                 // Only for non-friends is the row kept on the arena controller, for use when the

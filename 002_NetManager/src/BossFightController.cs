@@ -73,7 +73,7 @@ public class BossFightController : MonoBehaviour
     /// 是否继续
     /// </summary>
 
-    private bool m_isNotGo = false;
+    private bool m_isRequested = false;
 
     /// <summary>
     /// 当前过期时间
@@ -213,11 +213,11 @@ public class BossFightController : MonoBehaviour
     {
         long _subTime = (m_expireTime - currentTime);
 
-        // Once time has run out, new boss data is requested only once; m_isNotGo is never cleared
-        // here, so later expiries send no further request.
-        if (_subTime < 0 && !m_isNotGo)
+        // Once time has run out, new boss data is requested only once; m_isRequested is never
+        // cleared here, so later expiries send no further request.
+        if (_subTime < 0 && !m_isRequested)
         {
-            m_isNotGo = true;
+            m_isRequested = true;
             //请求网络数据
             NetManager.BossDataReq.SendRequestBossShow();
         }

@@ -172,7 +172,7 @@ public class FriendController : MonoBehaviour
             UIMessageBox.ShowErrorCodeBox(errorcode);
             return;
         }
-        PlayerDataManager.GetInstance().isNotFriend.SetValue(true);
+        PlayerDataManager.GetInstance().isFriend.SetValue(true);
         FightDataManager.Instance().SetBattle(FriendFight.Name);
         ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.FriendFight);
     }

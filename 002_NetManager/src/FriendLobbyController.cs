@@ -48,7 +48,7 @@ public class FriendLobbyController : MonoBehaviour, ISoldierInfoView
     {
         // Picks the battle type on entering the lobby. ClickFightFriendBut sets FriendFight again
         // just before a fight.
-        if (PlayerDataManager.GetInstance().isNotFriend.Value)
+        if (PlayerDataManager.GetInstance().isFriend.Value)
         {
             FightDataManager.Instance().SetBattle(FriendFight.Name);
         }

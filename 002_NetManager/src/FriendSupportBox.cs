@@ -76,7 +76,7 @@ public class FriendSupportBox : MonoBehaviour
         levelLabel.text = "Lv." + supportPlayer.level.ToString();
         headImage.mainTexture = PublicTools.GetPlayerHeadImage(supportPlayer.headImage);
         nameLabel.text = supportPlayer.nickName;
-        UpdateSupportCompleteNode(supportPlayer.surplusTime, supportPlayer.IsNotHelp, supportPlayer.surCurTime);
+        UpdateSupportCompleteNode(supportPlayer.surplusTime, supportPlayer.IsHelpReady, supportPlayer.surCurTime);
         UpdateSelectStateShow();
 
     }
@@ -111,7 +111,7 @@ public class FriendSupportBox : MonoBehaviour
         return dateTimeStart.Add(toNow);
     }
 
-    void UpdateSupportCompleteNode(int surplusTime, int isnotHelp, int curTime)
+    void UpdateSupportCompleteNode(int surplusTime, int isHelpReady, int curTime)
     {
         int NowTime = (int)PlayerDataManager.GetInstance().GetServerCurrentTime();
 

@@ -89,7 +89,7 @@ public class InstanceScene : MonoBehaviour {
             UIMessageBox.ShowErrorCodeBox(ErrCode);
             return;
         }
-        PlayerDataManager.GetInstance().isNotFriend.SetValue(true);
+        PlayerDataManager.GetInstance().isFriend.SetValue(true);
         FightDataManager.Instance().SetBattle(StageFight.Name);
         ManagerHelper.GetSceneManager().ChangeSceneWithAnim(GameScene.FriendFight);
 

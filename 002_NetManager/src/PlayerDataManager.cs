@@ -82,7 +82,7 @@ public class PlayerDataManager
 	public ModuleData<NetVersionData> VersionData = new ModuleData<NetVersionData>();
 	public ModuleData<VersionDataTemp> VersionDataTemp = new ModuleData<VersionDataTemp>();
 	public ModuleData<VersionDataTemp> VersionDataLocal = new ModuleData<VersionDataTemp>();
-	public ModuleData<bool> isNotFriend = new ModuleData<bool>();
+	public ModuleData<bool> isFriend = new ModuleData<bool>();
 	public ModuleData<int> evoleResultId = new ModuleData<int>();
 	public ModuleData<string> tempLastScene = new ModuleData<string>();
 	public ModuleData<UpgradeState> UpgradeIsNot = new ModuleData<UpgradeState>();
@@ -266,7 +266,7 @@ public class PlayerDataManager
 			}
 		}
 		/// <summary>
-		/// IsNotHelp is 1 only when more than a full day (86400 s) has passed since cheerT.
+		/// IsHelpReady is 1 only when more than a full day (86400 s) has passed since cheerT.
 		/// Example: server time 200000 and cheerT 100000 gives 13600 &gt; 0, so help is allowed.
 		/// Uses the stored server time, not the advancing current time.
 		/// </summary>
@@ -282,9 +282,9 @@ public class PlayerDataManager
 
 			if(timeNow - support.surplusTime - SECOND_ONE_DAY > 0){
 		
-				support.IsNotHelp = 1;
+				support.IsHelpReady = 1;
 			}else{
-				support.IsNotHelp = 0;
+				support.IsHelpReady = 0;
 			}
 
 			return support;
@@ -319,7 +319,7 @@ public class PlayerDataManager
 
 			SupportPlayer support = supportPla (friendData[i]);
 			m_supportFriendList.Add (support);
-			// canHelpRealy follows the same one-day rule as IsNotHelp but measured from canHelp
+			// canHelpRealy follows the same one-day rule as IsHelpReady but measured from canHelp
 			// instead of cheerT.
 			if(timeNow  - m_friendList[i].canHelp - SECOND_ONE_DAY > 0){
 				m_friendList[i].canHelpRealy = 1;
@@ -384,7 +384,7 @@ public class PlayerDataManager
 	private bool _OptionSoundIsNotOpen;
 
 	/// <summary>
-	/// Stamps the time since the server sync and clears IsNotHelp for every support entry with this
+	/// Stamps the time since the server sync and clears IsHelpReady for every support entry with this
 	/// id, marking the helper as used.
 	/// </summary>
 	public void SetSupportFriendState(int id)
@@ -392,7 +392,7 @@ public class PlayerDataManager
 		for (int i = 0; i < m_supportFriendList.Count; i ++) {
 			if (id == m_supportFriendList[i].playerID) {
 				m_supportFriendList[i].surCurTime = GetRealyTime();
-				m_supportFriendList[i].IsNotHelp = 0;
+				m_supportFriendList[i].IsHelpReady = 0;
 			}
 		}
 	}
@@ -1144,9 +1144,9 @@ public class PlayerDataManager
 		// Fragment slot comes from BaseId % 3: remainder 1 fills Fr1Id/Label1, 2 fills
 		// Fr2Id/Label2, 0 fills Fr3Id/Label3. Example: BaseId 7 goes to slot 1, BaseId 9 to slot
 		// 3.
-		bool isNotSigne  = false;
+		bool hasMatch  = false;
 	
-		int tempfagerempt = baseid % 3;
+		int fragmentSlot = baseid % 3;
 		if (m_Treasures != null && m_Treasures.Count > 0) {			
 			for (int j=0; j<m_Treasures.Count; j++) {
 			
@@ -1176,11 +1176,11 @@ public class PlayerDataManager
 					}
 				}
 			
-				// Every entry whose TrId matches is updated, not just the first; isNotSigne
+				// Every entry whose TrId matches is updated, not just the first; hasMatch
 				// records that at least one match exists.
 				if (trId == m_Treasures [j].TrId) {
 
-					isNotSigne = true;
+					hasMatch = true;
 				
 					// When a fragment with the same BaseId is already held, the slot id is
 					// replaced but its Label is left as it was; only a fragment with a new BaseId
@@ -1188,34 +1188,34 @@ public class PlayerDataManager
 					if(tempBaseId == baseid)
 					{
 					
-						if(tempfagerempt == 1)
+						if(fragmentSlot == 1)
 						{
 						
 							m_Treasures[j].Fr1Id = id;
 													
-						}else if(tempfagerempt == 2)
+						}else if(fragmentSlot == 2)
 						{
 						
 							m_Treasures[j].Fr2Id = id;
 												
-						}else if(tempfagerempt==0){
+						}else if(fragmentSlot==0){
 						
 							m_Treasures[j].Fr3Id = id;
 						}
 					}else{
-						if(tempfagerempt == 1)
+						if(fragmentSlot == 1)
 						{
 						
 							m_Treasures[j].Fr1Id = id;
 							m_Treasures[j].Label1 =1;
 						
-						}else if(tempfagerempt == 2)
+						}else if(fragmentSlot == 2)
 						{
 						
 							m_Treasures[j].Fr2Id = id;
 							m_Treasures[j].Label2 =1;
 						
-						}else if(tempfagerempt==0){
+						}else if(fragmentSlot==0){
 						
 							m_Treasures[j].Fr3Id = id;
 							m_Treasures[j].Label3 =1;
@@ -1226,11 +1226,11 @@ public class PlayerDataManager
 			}	
 			// No treasure with this TrId yet, so a new entry is created with only the derived slot
 			// filled and the other two slots set to -1.
-			if(isNotSigne == false){
-				isNotSigne = false;
+			if(hasMatch == false){
+				hasMatch = false;
 				TreasureIntData tempData = new TreasureIntData ();
 				tempData.TrId = (SQLiteDataManager.GetInstance ()).GetTreasureFragmentData (id).TrId;
-				if(tempfagerempt == 1){
+				if(fragmentSlot == 1){
 					
 					tempData.Fr1Id = id;
 					tempData.Fr2Id = -1;
@@ -1239,7 +1239,7 @@ public class PlayerDataManager
 					tempData.Label2 = 0;
 					tempData.Label3 = 0;
 					
-				}else if(tempfagerempt == 2){
+				}else if(fragmentSlot == 2){
 					
 					tempData.Fr1Id = -1;
 					tempData.Fr2Id = id;
@@ -1248,7 +1248,7 @@ public class PlayerDataManager
 					tempData.Label2 = 1;
 					tempData.Label3 = 0;
 					
-				}else if(tempfagerempt==0){
+				}else if(fragmentSlot==0){
 					
 					tempData.Fr1Id = -1;
 					tempData.Fr2Id = -1;
@@ -1265,7 +1265,7 @@ public class PlayerDataManager
 			// anyone holding the previous empty list no longer sees additions.
 			m_Treasures =new List<TreasureIntData>();
 			tempData.TrId = (SQLiteDataManager.GetInstance ()).GetTreasureFragmentData (id).TrId;
-			if(tempfagerempt == 1){
+			if(fragmentSlot == 1){
 				
 				tempData.Fr1Id = id;
 				tempData.Fr2Id = -1;
@@ -1274,7 +1274,7 @@ public class PlayerDataManager
 				tempData.Label2 = 0;
 				tempData.Label3 = 0;
 				
-			}else if(tempfagerempt == 2){
+			}else if(fragmentSlot == 2){
 				
 				tempData.Fr1Id = -1;
 				tempData.Fr2Id = id;
@@ -1283,7 +1283,7 @@ public class PlayerDataManager
 				tempData.Label2 = 1;
 				tempData.Label3 = 0;
 				
-			}else if(tempfagerempt==0){
+			}else if(fragmentSlot==0){
 				
 				tempData.Fr1Id = -1;
 				tempData.Fr2Id = -1;

@@ -839,7 +839,7 @@ public class SupportPlayer
     public string nickName;
     public int cost;
     public int surplusTime;
-    public int IsNotHelp;
+    public int IsHelpReady;
     public int surCurTime;
     public int AArms1;//租借英雄
     public int AArms2;

@@ -191,10 +191,10 @@ public class SupportSelectController : MonoBehaviour
         }
         friends = PlayerDataManager.GetInstance().GetSupportFriendDate();
 
-		// Descending by IsNotHelp, so friends with the higher value come first; the subtraction
+		// Descending by IsHelpReady, so friends with the higher value come first; the subtraction
 		// assumes the values are small.
 		friends.Sort((SupportPlayer x, SupportPlayer y) => {
-			return y.IsNotHelp - x.IsNotHelp;
+			return y.IsHelpReady - x.IsHelpReady;
 		});
 
         // The mercenary list always starts empty here, so only the tip box goes into that grid.

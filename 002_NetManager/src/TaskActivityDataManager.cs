@@ -39,16 +39,16 @@ public class TaskActivityDataManager
    
         for (int i = 0; i < m_acpData.Count; i++)
         {
-            m_acpData[i].IsNotShowNew = false;
-            // An event is marked when any current mission in its group has status 1. Despite the
-            // name, true shows the mark. Each event does one database lookup per current mission.
+            m_acpData[i].IsShowNew = false;
+            // An event is marked when any current mission in its group has status 1. True shows
+            // the mark. Each event does one database lookup per current mission.
             for (int j = 0; j < CurMissionTemp.Value.Count; j++)
             {
                 TaskDB task = SQLiteDataManager.GetInstance().GetActivityTaskDB(CurMissionTemp.Value[j].id);
                 int groupId = task.MGroup;
                 if (m_acpData[i].MGroup == groupId && CurMissionTemp.Value[j].status == (int)QuestType_ConditionState.FINISH)
                 {
-                    m_acpData[i].IsNotShowNew = true;
+                    m_acpData[i].IsShowNew = true;
                     break;
                 }
             }
@@ -70,7 +70,7 @@ public class TaskActivityDataManager
                 }
                 else
                 {
-                    m_acpData[i].IsNotShowNew = false;
+                    m_acpData[i].IsShowNew = false;
                 }
             }
         }

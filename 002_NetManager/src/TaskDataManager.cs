@@ -26,7 +26,7 @@ public class TaskDataManager {
         /// <summary>
         ///   是否需要特征
         /// </summary>
-        public bool isNotFeature = true;
+        public bool needFeature = true;
 
     public TaskDataManager()
     {
@@ -364,7 +364,7 @@ public class TaskDataManager {
             {
                 // Marks the task feature as having something new once a quest opens.
                 FeatureManager.GetInstance().SetMeetCondition(Feature.Task, true);
-                isNotFeature = true;
+                needFeature = true;
                 m_currentTaskList.Add(m_waitTaskList[i]);
                 m_waitTaskList.Remove(m_waitTaskList[i]);
             }

@@ -26,7 +26,7 @@ public class TaskLeftEveryInfo : MonoBehaviour
         {
             return;
         }
-        if (m_ActivityData.IsNotShowNew)
+        if (m_ActivityData.IsShowNew)
         {
             m_NewIcon.gameObject.SetActive(true);
         }

@@ -136,7 +136,7 @@ public class TaskSceneJump : MonoBehaviour
             return;
         }
 
-        PlayerDataManager.GetInstance().isNotFriend.SetValue(true);
+        PlayerDataManager.GetInstance().isFriend.SetValue(true);
         FightDataManager.Instance().SetBattle(FriendFight.Name);
 
         FriendFight battle=(FriendFight)FightDataManager.Instance().CurrentBattle;

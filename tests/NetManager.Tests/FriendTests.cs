@@ -53,7 +53,7 @@ public class FriendTests : GameTest
         Assert.True(data.IsFriend(10003));
         Assert.False(data.IsFriend(10005));
         List<SupportPlayer> support = data.GetSupportFriendDate();
-        Assert.Equal(new[] { 1, 0 }, new[] { support.Find(s => s.playerID == 10003).IsNotHelp, support.Find(s => s.playerID == 10002).IsNotHelp });
+        Assert.Equal(new[] { 1, 0 }, new[] { support.Find(s => s.playerID == 10003).IsHelpReady, support.Find(s => s.playerID == 10002).IsHelpReady });
 
         TestGame.Click("FriendPanel/ReturnButton");
         TestGame.WaitFor("LobbyPanel");
