@@ -1,5 +1,5 @@
 /// <summary>
-/// CopiesDB.CopiesType values; callers also compare it with the literals 2 and 3.
+/// CopiesDB.CopiesType values.
 /// </summary>
 public static class CopiesType
 {

@@ -63,7 +63,7 @@ public class LuaFramework_Manager_ResourcesManagerWrap
 		object o = LuaScriptMgr.GetLuaObject(L, 1);
 		LuaFramework.Manager.ResourcesManager obj = (LuaFramework.Manager.ResourcesManager)o;
 		// A null here means argument 1 is a plain table or nil rather than a wrapped manager. The
-		// error message differs by case, and line 72 is reached only with a real instance.
+		// error message differs by case, and the push below is reached only with a real instance.
 		if (obj == null)
 		{
 			LuaTypes types = LuaDLL.lua_type(L, 1);

@@ -14,9 +14,9 @@ namespace NetManager
     }
 
     /// <summary>
-    /// Connection state codes raised by SocketClient. LoginController and LoadingDataTip read them
-    /// as numbers: 101 and 106 start a wait, 102, 103 and 107 end it, 102 starts the login, 103
-    /// resends the queued requests, 105 may show the connect box.
+    /// Connection state codes raised by SocketClient. For LoginController and LoadingDataTip, 101
+    /// and 106 start a wait, 102, 103 and 107 end it, 102 starts the login, 103 resends the queued
+    /// requests, 105 may show the connect box.
     /// </summary>
     public enum CGNETWORK_EVENT
     {

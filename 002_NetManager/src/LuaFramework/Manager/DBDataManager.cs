@@ -109,7 +109,7 @@ namespace LuaFramework.Manager
         {
             return m_CountryList;
         }
-        public TribeContributeDB GetTribeInfo(int id)
+        public TribeContributeDB GetTribeContributeInfo(int id)
         {
             return m_TribeContributeList.Find(data => data.Id == id);
         }
