@@ -387,17 +387,17 @@ namespace LuaFramework {
     }
 
     /// <summary>
-    /// Sets stats on the first non-null soldier whose BaseData.Id equals keyId. attribute is read in
+    /// Sets stats on the first non-null soldier whose BaseData.Id equals soldierId. attribute is read in
     /// the order HP, Atk, MoveSpeed, Dodge. A shorter array changes only the leading stats, and
     /// entries past index 3 are ignored.
     /// </summary>
-    public static void ChangeSoldierAttribute(int keyId, float[] attribute)
+    public static void ChangeSoldierAttribute(int soldierId, float[] attribute)
     {
         foreach(BattleSoldier soldier in LocalPlayer.Instance.m_SoldierList)
         {
             if(soldier != null)
             {
-                if(soldier.BaseData.Id == keyId)
+                if(soldier.BaseData.Id == soldierId)
                 {
                     for(int index = 0; index < attribute.Length; ++index)
                     {

@@ -22,7 +22,7 @@ namespace NetManager
 		/// <summary>
 		/// 设置英雄头像
 		/// </summary>
-		/// <param name="headId">HEADID.</param>
+		/// <param name="headId">The head id.</param>
 		public static void SendRequestPlayerHeadData(int headId)
 		{
 			JsonObject jsonData = new JsonObject ();
